@@ -25,13 +25,6 @@ namespace WorkBreakdown
 {
     public partial class WBSTools
     {
-        public int FolderID { get; set; }
-        public int WBSID { get; set; }
-
-        Tools oTools;
-        private int iWBSId;
-
-        Nucleus_GateWay.cWorkBreakdownStructure oNucleus_Task;
 
         public void PasteSpecial(string sClipBoardFileName, DataSet oDsCopiedRows, ref string sErr)
         {

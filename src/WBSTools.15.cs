@@ -7,10 +7,8 @@ using System.Linq;
 
 namespace WorkBreakdown
 {
-	public class WBSTools
+	public partial class WBSTools
 	{
-		private Shared.Tools oTools;
-		private Nucleus_GateWay.cWorkBreakdownStructure oNucleus_Task;
 
 		#region - - - - - - - - - - new implimentation for frm task detail form call - - - - - - - - - -
 

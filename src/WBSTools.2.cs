@@ -34,7 +34,7 @@ namespace WorkBreakdown
     /// Builds one progress chart from a points data set and attaches it either to a task-details
     /// panel or straight to the given form.
     /// </summary>
-    public class WBSTools
+    public partial class WBSTools
     {
         #region Methods..
         /// <summary>

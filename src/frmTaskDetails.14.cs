@@ -21,22 +21,6 @@ namespace WorkBreakdown
     public partial class frmTaskDetails : Form
     {
 
-        /// <summary>
-        /// Numeric codes for how a detail field may be shown or edited. The values are compared as
-        /// integers, so keep each member's number fixed.
-        /// </summary>
-        public enum Details_Edit_Permission            //enums used Whether View permission/Edit permission
-        {
-            Txt_Editable = 0,
-            DropDown = 1, DropDown_Editable = 2,
-            CheckBox = 3,
-            CheckBox_Editable = 4,
-            Date = 5, Date_Editable = 6,
-            Numeric = 7,
-            Numeric_Editable = 8,
-            Percentage = 9,
-            Tree = 10
-        }
 
         #region DISABLING CONTROLS
 

@@ -8,7 +8,6 @@ namespace WorkBreakdown
 {
     public partial class frmTaskDetails : Form
     {
-        private Shared.Tools oTools;
         #region Update Percentage Complete
         /// <summary>
         /// Updates a task's percentage complete for the requested operation. Any exception is shown

@@ -20,7 +20,6 @@ namespace WorkBreakdown
 {  
     public partial class frmTaskDetails : System.Windows.Forms.Form 
     {
-        private Tools oTools;
 
         //--------------------------------------------------------------------------------------------------
         #region  Methods and functions 

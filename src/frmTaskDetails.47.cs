@@ -673,7 +673,6 @@ namespace WorkBreakdown
         /// <summary>
         /// Filled after a workflow is assigned and the route is enabled.
         /// </summary>
-        public DataSet oDsWorkflow = new DataSet();
 
         /// <summary>
         /// Bind data to S-Curve 

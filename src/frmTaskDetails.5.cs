@@ -8,25 +8,6 @@ namespace WorkBreakdown
 {
     public partial class frmTaskDetails : System.Windows.Forms.Form
     {
-        private Tools oTools = null;
-        private int iParent_ID = 0, iSlNo = 0, iWBS_ID = 0;
-        public int iTask_ID = 0;
-        
-
-        private WBSFunctions oWBSFunctions = null;
-        private Utilities.WBSPublicTools oWBSPublicTools = null;
-        private WBSTools oWBSTools = null;
-        private WSecurity.CSecurity oSecurityCSecurity;
-        private Utilities.WBSPublicTools oUtilWBSPublicTools = null;
-        private Utilities.OrderTools oUtilOrderTools = null;
-        private Workflow.cWorkFlow ocWorkFlow = null;
-        private Workflow.CommonSearch oWFCommenSearch = null;
-        private LevelManager.LevelTools oLevelTools = null;
-        private MOM.MOMTools oMOM_MOMTools = null;
-        private MOM.ManageMOM oManageMOM = null;
-
-        public DataSet oDsTasks = null;
-        private DataSet oDsTasksOriginal = null;
 
         /// <summary>
         /// Opens a new task under iParentID, with iSl_No as its serial number; iTask_ID stays 0 to

@@ -791,13 +791,6 @@ namespace WorkBreakdown
 
         #region ENUMS
 
-        /// <summary>
-        /// The names are used through ToString() as column names in the UI customization data set.
-        /// Renaming a member breaks the lookup of that column.
-        /// </summary>
-        enum UICustomizationDSColumns
-        { LEVEL_ID, CHAR_ID, FIELD_NAME, DATA_TYPE, LOV_TYPE, ENABLED, VISIBLE, MANDATORY, MAX_LENGTH, GROUP_NAME, GROUP_ORDER, VALUE, VALUE_DESC, 
-            SEARCH_LOVTYPE, KEY_FIELD, RANGE_ID, SEARCH_LOV_RANGEID, LOV_RANGEID, READ_ONLY, DECIMAL_PLACES };
         #endregion
     }
 }

@@ -28,44 +28,12 @@ namespace WorkBreakdown
     {
         #region Variables
 
-        public DateTime odttimeRuleDate;
-
-        private Tools oTools;
-        public DataSet oDsTaskDetails_Nucleus;
-        private TextBox txtTaskName;
-        private GridControl gdcCorrespondence;
-        public bool bMultiple_Update;
-        public int iTask_ID;
-
-        public XtraTabPage xtpRelatedItem;
-        public XtraTabPage xtpCorrespondence;
-        private Label lblMsg;
-        private GridControl grdTaskProperties;
-        private GridView gvTaskDetails;
-        private TextBox txtWF;
-        private DevExpress.XtraTreeList.TreeList xtlCorrespondance;
-
-
-        private cWorkBreakdownStructure oNucleus_Task;
-        private WBSFunctions oWBSFunctions;
-        private WBSTools oWBSTools;
-
-        private string sErr;
-        private string sUICErr;
-
-        private DataSet oDsRules;
-
-        public int iTaskRevNo;
-        public int iOrder_ID;
-        public string sOrderDesc;
-        int iRulesetid;
 
 
 
 
         #endregion
 
-        public DataSet ODsTasks { get; set; }
 
         #region Events
 

@@ -29,11 +29,6 @@ namespace WorkBreakdown
             Mail = 6
         }
 
-        private enum SearchType
-        {
-            Next,
-            Previous
-        }
 
         public delegate int Mydelegate();
     }
