@@ -17,13 +17,14 @@ using WorkBreakdown.Enumerators;
 using NucleusEnumerators = Shared.NucleusEnumerators;
 using DatabaseType = Shared.Enumerators.ControlData.DatabaseType;
 using SelectedItem = Shared.Enumerators.WorkBreakdown.SelectedItem;
+using AddFileType = Shared.Enumerators.AddFileType;
 
 namespace WorkBreakdown
 {
     /// <summary>
     /// Common functions to Work Breakdown structure.
     /// </summary>
-    public class WBSFunctions
+    public partial class WBSFunctions
     {
         #region private variables
 

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using Shared;
 using Utilities;
 using Search;
+using WBSEnumerators = Shared.Enumerators.WorkBreakdown;
 
 namespace WorkBreakdown
 {

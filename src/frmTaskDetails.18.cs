@@ -49,7 +49,7 @@ namespace WorkBreakdown
             {
                 oCustProp = new CustomProperties.Custom(ref oTools);
                 oDocTools = new Document.DocumentTools(ref oTools);
-                Tools oTool = new Tools(ref oTools);
+                WSecurity.Tools oTool = new WSecurity.Tools(ref oTools);
 
                 // The task genealogy key must be present and the trimmed task name must be
                 // non-empty once passed through CompileSQL. Either gap sends the user back to the

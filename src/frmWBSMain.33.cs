@@ -465,7 +465,10 @@ namespace WorkBreakdown
         {
             None = 0,
             Locked = 1,
-            Edit = 2
+            Edit = 2,
+            New = 3,
+            Insert = 4,
+            Default = 5
         }
 
         #endregion

@@ -1,0 +1,9 @@
+namespace CheckList
+{
+    public class Functions
+    {
+    }
+    public class frmCheckPointUpdations : System.Windows.Forms.Form
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace DeclareDefinitions
+{
+    public class wWorkFlow
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace DocGen
+{
+    public class frmDocGen : System.Windows.Forms.Form
+    {
+    }
+    public class Generator
+    {
+    }
+}

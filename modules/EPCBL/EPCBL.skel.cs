@@ -1,0 +1,6 @@
+namespace EPCBL
+{
+    public class WBS
+    {
+    }
+}

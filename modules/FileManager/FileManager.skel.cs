@@ -1,0 +1,6 @@
+namespace FileManager
+{
+    public class FileManager
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ImportWizard
+{
+    public class frmImportWizard : System.Windows.Forms.Form
+    {
+    }
+    public class WBSTools
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace LevelManager
+{
+    public class LevelTools
+    {
+    }
+    public class LevelSecurity
+    {
+    }
+}

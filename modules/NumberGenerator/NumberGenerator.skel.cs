@@ -1,0 +1,6 @@
+namespace NumberGenerator
+{
+    public class NumberGen
+    {
+    }
+}

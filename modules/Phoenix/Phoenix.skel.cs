@@ -1,0 +1,6 @@
+namespace Phoenix
+{
+    public class ProcessAutomationBL
+    {
+    }
+}

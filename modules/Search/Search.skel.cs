@@ -1,0 +1,12 @@
+namespace Search
+{
+    public class CommomSearch
+    {
+    }
+    public class frmSearchWBSCode : System.Windows.Forms.Form
+    {
+    }
+    public class SearchExplorerUI
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Transmittal
+{
+    public class frmTransmittal : System.Windows.Forms.Form
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TransmittalProperty
+{
+    public class Transmittal
+    {
+    }
+}

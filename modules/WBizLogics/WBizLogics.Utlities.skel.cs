@@ -1,0 +1,6 @@
+namespace WBizLogics.Utlities
+{
+    public class TaskStatus
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace WBizLogics
+{
+    public class CEnum
+    {
+    }
+    public class CChecklist
+    {
+    }
+}

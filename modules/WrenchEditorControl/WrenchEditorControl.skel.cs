@@ -1,0 +1,9 @@
+namespace WrenchEditorControl
+{
+    public class LAMBEditor : System.Windows.Forms.Control
+    {
+    }
+    public class FontSize
+    {
+    }
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using Shared;
+
+namespace WorkBreakdown
+{
+    /// <summary>
+    /// The start of the module: creates the Tools object from the settings and shows the shortest main window that
+    /// hosts the module (an MDI parent) with entries that open its windows through the module's own entry points.
+    /// </summary>
+    static class Program
+    {
+        /// <summary>
+        /// Starts the program. A project number (ORDER_NO) on the command line opens its WBS at once.
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Tools oTools = new Tools();
+            frmMain oMain = new frmMain(ref oTools);
+            if (args.Length > 0)
+                oMain.Shown += (s, e) => oMain.OpenWBS(args[0]);
+            Application.Run(oMain);
+        }
+    }
+
+    /// <summary>
+    /// The host's main window: an MDI parent whose menu opens the WBS of a project, the task workspace and the WBS masters.
+    /// </summary>
+    public class frmMain : Form
+    {
+        #region Variables
+        private Tools oTools;
+        private MenuStrip msMain = new MenuStrip();
+        private ToolStripMenuItem tsmWBS = new ToolStripMenuItem("WBS");
+        #endregion
+
+        /// <summary>
+        /// Builds the window and lists the projects of ORDER_MASTER under the WBS menu.
+        /// </summary>
+        public frmMain(ref Tools roTools)
+        {
+            oTools = roTools;
+            Text = oTools.ApplicationName + " - " + oTools.LoginName;
+            IsMdiContainer = true;
+            WindowState = FormWindowState.Maximized;
+            msMain.Items.Add(tsmWBS);
+            msMain.Items.Add(new ToolStripMenuItem("Task Workspace", null, (s, e) => OpenTaskWorkspace()));
+            msMain.Items.Add(new ToolStripMenuItem("WBS Masters", null, (s, e) => OpenWBSMasters()));
+            MainMenuStrip = msMain;
+            Controls.Add(msMain);
+
+            DataSet oDs = null;
+            string sErr = string.Empty;
+            if (oTools.GetData(oTools.Native, new string[] { "*, SELECT ORDER_NO, ORDER_DESCRIPTION FROM ORDER_MASTER ORDER BY ORDER_NO" }, ref oDs, ref sErr) != 1)
+                MessageBox.Show(sErr, oTools.ApplicationName);
+            else
+                foreach (DataRow oRow in oDs.Tables[0].Rows)
+                {
+                    string sOrderNo = oRow["ORDER_NO"].ToString();
+                    tsmWBS.DropDownItems.Add(new ToolStripMenuItem(sOrderNo + " - " + oRow["ORDER_DESCRIPTION"], null, (s, e) => OpenWBS(sOrderNo)));
+                }
+        }
+
+        /// <summary>
+        /// Opens the WBS window of the project with the given number (WBSTools.Get_WBS_ID, then WBSTools.Display_WBS).
+        /// </summary>
+        /// <returns>1 on success, -1 on failure (the message is shown)</returns>
+        public int OpenWBS(string sOrderNo)
+        {
+            string sErr = string.Empty;
+            DataSet oDs = null;
+            WBSTools oWBSTools = new WBSTools(ref oTools);
+            string[] saSql = { "*, SELECT ORDER_ID FROM ORDER_MASTER WHERE ORDER_NO = N'" + oTools.CompileSQL(sOrderNo) + "'" };
+            if (oTools.GetData(oTools.Native, saSql, ref oDs, ref sErr) == 1 && oDs.Tables[0].Rows.Count == 0)
+                sErr = "No project " + sOrderNo;
+            else if (sErr.Length == 0 && oWBSTools.Get_WBS_ID(Convert.ToInt32(oDs.Tables[0].Rows[0]["ORDER_ID"]), ref oDs, ref sErr) == 1 && oDs.Tables[0].Rows.Count > 0
+                && oWBSTools.Display_WBS(Convert.ToInt32(oDs.Tables[0].Rows[0]["WBS_ID"]), this, oDs.Tables[0].Rows[0]["WBS_NAME"].ToString(), ref sErr) == 1)
+                return 1;
+            MessageBox.Show(sErr.Length > 0 ? sErr : "No WBS for project " + sOrderNo, oTools.ApplicationName);
+            return -1;
+        }
+
+        /// <summary>
+        /// Opens the task workspace of the signed-in user, filled by FillTaskWorkSpace with WBSTools.GetTaskWorkspaceData.
+        /// </summary>
+        public void OpenTaskWorkspace()
+        {
+            string sErr = string.Empty;
+            string[] saSql = null;
+            DataSet oDs = new DataSet();
+            frmTaskWorkspace oFrm = new frmTaskWorkspace(ref oTools);
+            oFrm.MdiParent = this;
+            if (new WBSTools(ref oTools).GetTaskWorkspaceData(0, ref saSql, string.Empty, ref oDs, string.Empty, string.Empty, -1, string.Empty, ref sErr) != 1)
+                MessageBox.Show(sErr, oTools.ApplicationName);
+            oFrm.Show();
+            oFrm.FillTaskWorkSpace(oDs);
+        }
+
+        /// <summary>
+        /// Opens the WBS masters window (WBSFunctions.Get_Export2WBSMaster with no WBS to export).
+        /// </summary>
+        public void OpenWBSMasters()
+        {
+            string sErr = string.Empty;
+            if (new WBSFunctions(ref oTools).Get_Export2WBSMaster(new DataSet(), ref sErr) != 1)
+                MessageBox.Show(sErr, oTools.ApplicationName);
+        }
+    }
+}
