@@ -14,7 +14,6 @@ using CustomProperties;
 using Search;
 using Utilities;
 using WorkBreakdown.Enumerators;
-using NucleusEnumerators = Shared.NucleusEnumerators;
 using DatabaseType = Shared.Enumerators.ControlData.DatabaseType;
 using SelectedItem = Shared.Enumerators.WorkBreakdown.SelectedItem;
 using AddFileType = Shared.Enumerators.AddFileType;

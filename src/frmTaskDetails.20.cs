@@ -8,7 +8,6 @@ using DevExpress.XtraPivotGrid;
 using DevExpress.XtraPivotGrid.Data;
 using Shared;
 using WMsg;
-using WSecurity = WSecurity;
 using NucleusEnum = Shared.NucleusEnumerators;
 using Shared.Exceptions;
 using DevExpress.XtraEditors;

@@ -507,7 +507,7 @@ namespace WorkBreakdown
                     #region Enable / Disable Fields
                     // Summary tasks cannot hold document or duration fields. Plain tasks cannot
                     // edit the WBS code or the summary-weightage flag.
-                    if (iSummaryTask == (int)Shared.NucleusEnumerators.Task.Summary)
+                    if (iSummaryTask == (int)Shared.NucleusEnumerators.TaskType.SUMMARY)
                     {
                         SetValue("ACTUAL_DURATION", UICustomizationDSColumns.ENABLED.ToString(), false, ref sUICErr);
                         SetValue("DOC_NO", UICustomizationDSColumns.ENABLED.ToString(), false, ref sUICErr);
@@ -601,9 +601,9 @@ namespace WorkBreakdown
                             }
                             // This check compares against Task.Task, while the workflow step below
                             // uses TaskType.TASK.
-                            if (iSummaryTask == (int)Shared.NucleusEnumerators.Task.Task)
+                            if (iSummaryTask == (int)Shared.NucleusEnumerators.TaskType.TASK)
                             {
-                                if (odsCUserDefaultTasks.Tables[0].Rows[0]["IS_DOCUMENT_TASK"].ToString() != string.Empty && Convert.ToInt32(odsCUserDefaultTasks.Tables[0].Rows[0]["IS_DOCUMENT_TASK"].ToString()) == (int)Shared.NucleusEnumerators.Task.DocumentTask)
+                                if (odsCUserDefaultTasks.Tables[0].Rows[0]["IS_DOCUMENT_TASK"].ToString() != string.Empty && Convert.ToInt32(odsCUserDefaultTasks.Tables[0].Rows[0]["IS_DOCUMENT_TASK"].ToString()) == (int)Shared.DocumentTask.Yes)
                                 {
                                     // A task may become a document task only if it has no EOR, no
                                     // support documents and no DEA objects linked.

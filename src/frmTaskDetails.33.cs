@@ -13,7 +13,6 @@ using DevExpress.Data;
 using DevExpress.Data.Filtering;
 
 using Shared;
-using NucleusEnumerators = Shared.NucleusEnumerators;
 using WBSEnumerators = Shared.Enumerators.WorkBreakdown;
 using Search;
 using WSecurity;

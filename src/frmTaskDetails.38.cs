@@ -289,7 +289,7 @@ namespace WorkBreakdown
 
                 MapFields(ref oDsProperties);
 
-                Document.DocumentTools oDocTools = new DocumentTools(ref oTools);
+                Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
                 oDocTools.oDsCorrespMapDetails = oDsProperties;
                 oDocTools.ShowMailOption = true;
                 oDocTools.FrmCalledFrom = this;

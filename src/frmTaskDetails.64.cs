@@ -581,7 +581,7 @@ namespace WorkBreakdown
             catch { }
         }
 
-        private void xtlRuleSet_FocusedColumnChanged(object sender, FocusedColumnChangedEventArgs e)
+        private void xtlRuleSet_FocusedColumnChanged(object sender, DevExpress.XtraTreeList.FocusedColumnChangedEventArgs e)
         {
             System.Data.DataRow oCurRow = null;
             int iRuleType = 0;

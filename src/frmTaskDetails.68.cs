@@ -17,7 +17,7 @@ using DevExpress.XtraEditors.Controls;
 using System.ComponentModel;
 using Nucleus_GateWay.Forms;
 using WMsg.Forms;
-using static Shared.NucleusEnumerators;
+using Shared.NucleusEnumerators;
 using EPCBL;
 using LevelManager.Forms;
 using PartMaster;

@@ -490,7 +490,15 @@ namespace WorkBreakdown
             Update,
             View,
             InsertBefore,
-            InsertAfter
+            InsertAfter,
+            // Names the WBS window and older parts use for the same modes.
+            Insert = Add,
+            NODE_CREATION = Add,
+            None = Add,
+            Edit = Update,
+            Package = Update,
+            Properties = Update,
+            ReadOnly = View
         };
 
 
@@ -498,7 +506,9 @@ namespace WorkBreakdown
         {
             No_Permission,
             Partial_Permission,
-            Full_Permission
+            Full_Permission,
+            View_Only = No_Permission,
+            ReadOnly = No_Permission
         };
 
         private enum OperationRequested

@@ -12,6 +12,7 @@ using Shared;
 using Search;
 using Transmittal;
 using Document;
+using DocumentTools = Utilities.DocumentTools;
 
 #endregion
 

@@ -14,6 +14,7 @@ using WorkspaceCustomer;
 using DevExpress.XtraPivotGrid;
 using Utilities;
 using Document;
+using DocumentTools = Utilities.DocumentTools;
 using DevExpress.XtraGrid.Views.Grid;
 using Transmittal;
 

@@ -355,7 +355,7 @@ namespace WorkBreakdown
                 ArrayList sViewName = new ArrayList();
                 // The first cached search value for the task module is taken as the saved view
                 // name; with no cache the default workspace is shown.
-                sViewName = oCommonSearch.Get_SearchValueFromCache(CommomSearch.SearhModule.TASK);
+                sViewName = oCommonSearch.Get_SearchValueFromCache(CommomSearch.SearhModule.TASK_WORKBREAKDOWN);
                 if (sViewName.Count > 0)
                     SetWorkspaceView(sViewName[0].ToString());
                 else

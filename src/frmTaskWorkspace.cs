@@ -61,7 +61,7 @@ namespace WorkBreakdown
 
                 bool bUserAsigned = false;
                 string sMsg = string.Empty;
-                cWorkFlow oWF = new cWorkFlow(ref oTools);
+                Workflow.cWorkFlow oWF = new Workflow.cWorkFlow(ref oTools);
                 oWF.CurrUsrInActStage(iTaskId, "TSK", ref bUserAsigned, ref sMsg);
 
                 // When the workflow says the user is not in the task's active stage, the user must

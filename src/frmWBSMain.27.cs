@@ -487,7 +487,7 @@ namespace WorkBreakdown
         /// Cell edits are processed only in the grid view (iActiveView 1) with the advanced view
         /// on.
         /// </summary>
-        private void gvTasks_CellValueChanged(object sender, CellValueChangedEventArgs e)
+        private void gvTasks_CellValueChanged(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
         {
             DataRow oRow;
             string Value;

@@ -106,6 +106,17 @@ namespace ModuleKit
             using (frmPick oFrm = new frmPick(sCaption, oDtRows, false, true)) oFrm.ShowDialog();
         }
 
+        /// <summary>Lets the user edit the given columns of the rows (changes stay in the handed table).</summary>
+        internal void AllowEdit(params string[] saColumns)
+        {
+            dgvRows.ReadOnly = false;
+            dgvRows.SelectionMode = DataGridViewSelectionMode.CellSelect;
+            dgvRows.DataBindingComplete += (s, e) =>
+            {
+                foreach (DataGridViewColumn oCol in dgvRows.Columns) oCol.ReadOnly = Array.IndexOf(saColumns, oCol.DataPropertyName) < 0;
+            };
+        }
+
         /// <summary>Keeps the rows whose text columns contain the filter text.</summary>
         private void ApplyFilter()
         {

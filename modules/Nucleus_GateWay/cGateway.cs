@@ -39,12 +39,11 @@ namespace Nucleus_GateWay
             try
             {
                 rsErr = string.Empty;
-                string sObject = eObject.ToString().ToUpperInvariant(), sLoginQ = oDb.Q(sLogin ?? oDb.Login);
+                string sLoginQ = oDb.Q(sLogin ?? oDb.Login);
                 bool bAllowed = true;
                 if (!string.Equals(sLogin, "ADMIN", StringComparison.OrdinalIgnoreCase))
                 {
-                    bool bTask = sObject.Contains("TASK") && !sObject.Contains("MANAGEMENT");
-                    bool bWbs = !bTask && (sObject.Contains("WORK") || sObject.Contains("WBS") || sObject.Contains("MANAGEMENT"));
+                    bool bTask = eObject == NE.Nucleus_Objects.Task, bWbs = eObject == NE.Nucleus_Objects.WBS;
                     if (bTask || bWbs)
                     {
                         int iWbs = bTask ? oDb.ScalarInt("SELECT WBS_ID FROM WBS_DETAILS WHERE TASK_ID = " + iObjectId) : iObjectId;

@@ -299,8 +299,12 @@ namespace Nucleus_GateWay
                 int iPre = GwDb.Int(r, "PRE_TASK_ID", 0);
                 if (iPre <= 0) continue;
                 if (iPre == iTask) throw new Exception("A task cannot be its own predecessor.");
+                // The link type comes as a number or as FS / SS / FF / SF.
+                object oType = GwDb.Has(r, "TYPE") ? r["TYPE"] : (object)0;
+                int iType = Array.IndexOf(new[] { "FS", "SS", "FF", "SF" }, oType.ToString().Trim().ToUpperInvariant());
+                if (iType >= 0 && oDb.Columns("TASK_RELATIONSHIP").Columns.Contains("TYPE") && GwDb.IsNumeric(oDb.Columns("TASK_RELATIONSHIP").Columns["TYPE"].DataType)) oType = iType;
                 lSql.Add(oDb.Insert("TASK_RELATIONSHIP", new Dictionary<string, object> { { "TASK_ID", iTask }, { "PRE_TASK_ID", iPre },
-                    { "TYPE", GwDb.Has(r, "TYPE") ? r["TYPE"] : 0 }, { "LAG", GwDb.Has(r, "LAG") ? r["LAG"] : 0 }, { "LAST_EDITED_BY", oDb.Login }, { "LAST_EDITED_ON", sNow } }));
+                    { "TYPE", oType }, { "LAG", GwDb.Has(r, "LAG") ? r["LAG"] : 0 }, { "LAST_EDITED_BY", oDb.Login }, { "LAST_EDITED_ON", sNow } }));
             }
 
             bool bRules = false;
@@ -657,9 +661,12 @@ namespace Nucleus_GateWay
             DataTable oRev = oDb.Columns("WBS_DETAILS_REV");
             List<string> lCols = oDb.Columns("WBS_DETAILS").Columns.Cast<DataColumn>().Select(c => c.ColumnName).Where(c => oRev.Columns.Contains(c)).ToList();
             int iRev = oDb.ScalarInt("SELECT TASK_REVNO FROM WBS_DETAILS WHERE TASK_ID = " + iTask) + 1;
+            // The archived row also records the WBS revision it belongs to, when the table keeps it.
+            bool bWbsRev = oRev.Columns.Contains("WBS_REVNO") && !lCols.Contains("WBS_REVNO");
             List<string> lSql = new List<string>
             {
-                "INSERT INTO WBS_DETAILS_REV (" + string.Join(",", lCols) + ") SELECT " + string.Join(",", lCols) + " FROM WBS_DETAILS WHERE TASK_ID = " + iTask,
+                "INSERT INTO WBS_DETAILS_REV (" + string.Join(",", lCols) + (bWbsRev ? ",WBS_REVNO" : string.Empty) + ") SELECT " + string.Join(",", lCols.Select(c => "WD." + c))
+                    + (bWbsRev ? ",WH.WBS_REVNO" : string.Empty) + " FROM WBS_DETAILS WD INNER JOIN WBS_HEADER WH ON WH.WBS_ID = WD.WBS_ID WHERE WD.TASK_ID = " + iTask,
                 "UPDATE WBS_DETAILS SET TASK_REVNO = " + iRev + ", LAST_EDITED_BY = " + oDb.Q(oDb.Login) + ", LAST_EDITED_ON = " + oDb.Q(oDb.Now()) + " WHERE TASK_ID = " + iTask
             };
             foreach (string[] a in new[] { new[] { "WBS_TASK_RESOURCE_DUR", "TASK_REVNO" }, new[] { "WBS_TASK_RULES", "TASK_REV_NO" }, new[] { "WBS_TASK_RULE_SET", "TASK_REV_NO" }, new[] { "WBS_OBJECTS", "TASK_REV_NO" } })

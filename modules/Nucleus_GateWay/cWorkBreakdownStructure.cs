@@ -418,27 +418,23 @@ namespace Nucleus_GateWay
         }
 
         /// <summary>
-        /// Reads the workspace on a worker thread and hands it to the registered workspace form
-        /// (Tools.oTaskWKSpace.FillTaskWorkSpace) on its UI thread. The DataSet argument is the
-        /// form's current data and is not changed.
+        /// Reads the workspace after the current UI message is done and hands it to the registered
+        /// workspace form (Tools.oTaskWKSpace.FillTaskWorkSpace). The read runs on the form's thread
+        /// because Tools keeps one database connection. The DataSet argument (the form's current
+        /// data) is not changed.
         /// </summary>
         public void GetTaskWorkspaceAsync(string sLoginName, int iCount, string sColList, string sCondition, DataSet oDsCurrent, string sWfZoom)
         {
             System.Windows.Forms.Form oTarget = oTools.oTaskWKSpace;
             System.Reflection.MethodInfo oFill = oTarget == null ? null : oTarget.GetType().GetMethod("FillTaskWorkSpace", new[] { typeof(DataSet) });
-            if (oFill == null) return;
-            System.Threading.ThreadPool.QueueUserWorkItem(delegate
+            if (oFill == null || !oTarget.IsHandleCreated || oTarget.IsDisposed) return;
+            oTarget.BeginInvoke(new Action(() =>
             {
                 DataSet oDs = new DataSet();
                 string sErr = string.Empty;
-                if (GetTaskWorkspace(sLoginName, iCount, sColList, sCondition, ref oDs, ref sErr) != OK) return;
-                try
-                {
-                    if (oTarget.IsHandleCreated && !oTarget.IsDisposed) oTarget.BeginInvoke(new Action(() => oFill.Invoke(oTarget, new object[] { oDs })));
-                }
-                catch (ObjectDisposedException) { }
-                catch (InvalidOperationException) { }
-            });
+                if (oTarget.IsDisposed || GetTaskWorkspace(sLoginName, iCount, sColList, sCondition, ref oDs, ref sErr) != OK) return;
+                oFill.Invoke(oTarget, new object[] { oDs });
+            }));
         }
 
         private DataTable ReadWorkspace(string sLoginName, int iCount, string sCondition)

@@ -13,8 +13,8 @@ namespace Shared.NucleusEnumerators
     public enum ReturnCode_Nucleus
     {
         Success = 1, SUCCESS = 1, success = 1, Succeeded = 1, SUCCEEDED = 1, Succeed = 1, Successful = 1,
-        Successfull = 1, OK = 1, CALL_SUCCEEDED = 1, Passed = 1, Nuc_SUCCESS = 1, Nucleus_Success = 1, OperationSuccess = 1,
-        ReturnSuccess = 1, Returned_True = 1, Err_NoError = 1, DBSqlexecutesuccessfully = 1,
+        Successfull = 1, OK = 1, CALL_SUCCEEDED = 1, Passed = 1, Nuc_SUCCESS = 1, Nucleus_Success = 1,
+        OperationSuccess = 1, ReturnSuccess = 1, Returned_True = 1, Err_NoError = 1, DBSqlexecutesuccessfully = 1,
         Nucleus_False = 0,
         Failure = -1, FAILURE = -1, Failed = -1, FAILED = -1, failed = -1, FAIL = -1, Fail = -1, Error = -1,
         ERROR = -1, ReturnFail = -1, OperationFailed = -1, Nuc_NOT_SUCCESSFUL = -1,
@@ -47,9 +47,10 @@ namespace Shared.NucleusEnumerators
         WBS = 4, WorkBreakdown = 4, WorkBreakDown = 4, Workbreakdown = 4, WorkbreakdownStructure = 4,
         Workbreakdown_Structure = 4, Work_Breakdown_Structure = 4, WORK_BREAKDOWN_STRUCTURE = 4,
         WORKBREAKDOWNSTRUCTURE = 4, Task_Management_Structure = 4,
-        Project = 5, JOB = 5, Work_Order = 5,
+        Project = 5, JOB = 5,
         Transmittal = 6, iWork_Flow = 7, Genealogy = 8, DocumentGenealogy = 8, EOR = 9, SUPPORT_DOC = 10,
         IFC_DOCUMENT = 11, CInstance = 12, DEA_OBJECT = 13, TaskWorkspace = 14, WorkSpaceCustomer = 15, FILE_MASTER = 16,
+        Work_Order = 18,
         UNTYPED = -1, None = -1, NONE = -1
     }
 
@@ -59,8 +60,8 @@ namespace Shared.NucleusEnumerators
     /// <summary>Object kinds (BOM lookups).</summary>
     public enum Objects { Part = 2, BOM = 3 }
 
-    /// <summary>Status codes of a linked object.</summary>
-    public enum ObjectStatus { WA, MR, OBS }
+    /// <summary>Lifecycle status of a task object: MR (ready, the new task's 0), WA (waiting), OBS (obsolete).</summary>
+    public enum ObjectStatus { MR = 0, WA = 1, OBS = 9 }
 
     /// <summary>How an object is tied to a task (WBS_OBJECTS.LINK_TYPE): linked (its own, 0) or only referred to (1).</summary>
     public enum LinkStatus { Linked = 0, Referred = 1 }

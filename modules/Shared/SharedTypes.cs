@@ -44,7 +44,7 @@ namespace Shared
         /// <summary>PLAN_STATUS.</summary>
         public enum PlanStatus { Unscheduled = 0, Scheduled = 1 }
         /// <summary>PROGRESS_VALUE_TYPE.</summary>
-        public enum ProgressValueType { Percentage = 0, Date = 1, Quanity = 2, Hybrid = 3 }
+        public enum ProgressValueType { Date = 0, Percentage = 1, Quanity = 2, Hybrid = 3 }
     }
 
     /// <summary>IS_DOCUMENTTASK flag of a task.</summary>

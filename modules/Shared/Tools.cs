@@ -85,8 +85,8 @@ namespace Shared
         /// <summary>Language of the session's texts (EN, ES, JA, RU ..).</summary>
         public string Locale { get; set; }
 
-        /// <summary>The application database.</summary>
-        public DataBaseType Native { get { return DataBaseType.Native; } }
+        /// <summary>The name of the application database (shown as a caption by some callers, passed as the database by the data calls).</summary>
+        public string Native { get { return DataBaseType.Native.ToString(); } }
 
         /// <summary>
         /// The dialect the editors are set up for. PostgreSQL takes int ids and flags as SQL Server did, so this is
@@ -220,7 +220,7 @@ namespace Shared
         /// The text of message iMessageID of the product's catalogue. The catalogue is not here: the text the code
         /// gives is the text shown.
         /// </summary>
-        public string GetMessage(string sMessage, int iMessageID, bool bShowID = false)
+        public string GetMessage(string sMessage, int iMessageID, bool blnShowMsg = false)
         {
             return sMessage;
         }

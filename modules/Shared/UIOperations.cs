@@ -1,5 +1,5 @@
 // Host-window services of the Shared module: the explorer list of open windows (UIOperations), the UI
-// customisation of a window (CGuiApi) and the window initialisation of a module (CWEIManager).
+// customisation of a window (CGuiApi) and the plug-ins of a module window (CWEIManager).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -156,19 +156,23 @@ namespace Shared
         }
     }
 
-    /// <summary>Initialises the windows of a module and keeps the list of the live ones.</summary>
+    /// <summary>
+    /// Runs the plug-ins (extensions) of a module window. A plug-in is a public method of a class in an
+    /// assembly of the application folder; it gets the calling window and may change it (for example its
+    /// iWEIRoute field). The plug-ins of a window are listed in the application settings under
+    /// "WEI.&lt;assembly&gt;.&lt;class&gt;" as "PluginAssembly.dll,Class,Method" entries separated by ';'.
+    /// </summary>
     public class CWEIManager
     {
         /// <summary>Result codes of Initialise.</summary>
         public static class enumCWEI
         {
-            /// <summary>No error.</summary>
+            /// <summary>No error (the plug-ins present ran, or there were none).</summary>
             public const int NO_ERR = 1;
             /// <summary>Failure.</summary>
             public const int ERR = -1;
         }
 
-        private static readonly Dictionary<string, List<Form>> oWindows = new Dictionary<string, List<Form>>(StringComparer.OrdinalIgnoreCase);
         private readonly Tools oTools;
 
         /// <summary>Creates the manager on the session's Tools.</summary>
@@ -177,29 +181,56 @@ namespace Shared
             oTools = roTools;
         }
 
-        /// <summary>The live windows initialised for module and form name ("module/form").</summary>
-        public static IReadOnlyDictionary<string, List<Form>> Windows { get { return oWindows; } }
-
-        /// <summary>
-        /// Initialises window roWindow (a Form) named sFormName of module sModule: it is listed under
-        /// "module/form" until it closes. Returns enumCWEI.NO_ERR, or ERR with the reason in rsErr.
-        /// </summary>
-        public int Initialise(string sModule, string sFormName, ref object roWindow, ref string rsErr)
+        /// <summary>Runs the plug-ins listed for window sClass of assembly sAssembly with roCaller.</summary>
+        public int Initialise(string sAssembly, string sClass, ref object roCaller, ref string rsErr)
         {
-            Form oForm = roWindow as Form;
-            if (oForm == null || oForm.IsDisposed)
+            string sList = System.Configuration.ConfigurationManager.AppSettings["WEI." + sAssembly + "." + sClass];
+            foreach (string sEntry in (sList ?? string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
             {
-                rsErr = "No window to initialise.";
-                return enumCWEI.ERR;
-            }
-            string sKey = (sModule ?? string.Empty) + "/" + (sFormName ?? oForm.Name);
-            if (!oWindows.TryGetValue(sKey, out List<Form> lst)) oWindows[sKey] = lst = new List<Form>();
-            if (!lst.Contains(oForm))
-            {
-                lst.Add(oForm);
-                oForm.FormClosed += (s, e) => lst.Remove(oForm);
+                string[] saPart = sEntry.Split(',').Select(x => x.Trim()).ToArray();
+                if (saPart.Length != 3)
+                {
+                    rsErr = "Invalid plug-in entry: " + sEntry;
+                    return enumCWEI.ERR;
+                }
+                if (Initialise(sAssembly, sClass, saPart[0], saPart[1], saPart[2], ref roCaller, ref rsErr) != enumCWEI.NO_ERR) return enumCWEI.ERR;
             }
             return enumCWEI.NO_ERR;
+        }
+
+        /// <summary>
+        /// Runs method sMethod of class sPluginClass in plug-in assembly sPluginAssembly for window sClass
+        /// with roCaller, when that assembly is present in the application folder. The method may take
+        /// (ref object), (object) or nothing; the class is made with (ref Tools) or without arguments.
+        /// </summary>
+        public int Initialise(string sAssembly, string sClass, string sPluginAssembly, string sPluginClass, string sMethod,
+            ref object roCaller, ref string rsErr)
+        {
+            try
+            {
+                string sPath = System.IO.Path.Combine(oTools.ApplicationPath, sPluginAssembly ?? string.Empty);
+                if (string.IsNullOrEmpty(sPluginAssembly) || !System.IO.File.Exists(sPath)) return enumCWEI.NO_ERR;
+                Type oType = System.Reflection.Assembly.LoadFrom(sPath).GetTypes()
+                    .FirstOrDefault(t => t.FullName == sPluginClass || t.Name == sPluginClass);
+                if (oType == null) throw new InvalidOperationException(sPluginAssembly + " has no class " + sPluginClass + ".");
+                System.Reflection.MethodInfo oMethod = oType.GetMethods().FirstOrDefault(m => m.Name == sMethod && m.GetParameters().Length <= 1);
+                if (oMethod == null) throw new InvalidOperationException(sPluginClass + " has no method " + sMethod + ".");
+                object oPlugin = null;
+                if (!oMethod.IsStatic)
+                {
+                    System.Reflection.ConstructorInfo oCtor = oType.GetConstructor(new[] { typeof(Tools).MakeByRefType() });
+                    oPlugin = oCtor != null ? oCtor.Invoke(new object[] { oTools }) : Activator.CreateInstance(oType);
+                }
+                object[] oArgs = oMethod.GetParameters().Length == 0 ? new object[0] : new[] { roCaller };
+                object oResult = oMethod.Invoke(oPlugin, oArgs);
+                if (oArgs.Length == 1) roCaller = oArgs[0];
+                return oResult is int iResult && iResult < 0 ? enumCWEI.ERR : enumCWEI.NO_ERR;
+            }
+            catch (Exception ex)
+            {
+                rsErr = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex).Message;
+                return enumCWEI.ERR;
+            }
         }
     }
 }

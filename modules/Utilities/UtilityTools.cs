@@ -9,15 +9,8 @@ using DevExpress.XtraGrid.Views.Grid;
 using Nucleus_GateWay;
 using Shared;
 
-namespace Utilities.CONSTGCLASSES
-{
-    /// <summary>Constant classes of the utilities (the WBS window imports the namespace).</summary>
-    public static class WBSConstants
-    {
-        /// <summary>Item id of the WBS window's settings in the user cache.</summary>
-        public const string WBS_WINDOW = "frmWBSMain";
-    }
-}
+/// <summary>Constant classes of the utilities; the WBS window imports the namespace.</summary>
+namespace Utilities.CONSTGCLASSES { }
 
 namespace Utilities
 {
@@ -85,7 +78,7 @@ namespace Utilities
 
     #region GridViewRefreshHelper
     /// <summary>
-    /// Keeps a grid's focused row, selection and top row across a reload: SaveViewInfo remembers
+    /// Keeps a grid's focused row and selection across a reload: SaveViewInfo remembers
     /// them by key column value, LoadViewInfo finds those rows again.
     /// </summary>
     public class GridViewRefreshHelper
@@ -94,7 +87,6 @@ namespace Utilities
         private readonly string sKeyColumn;
         private object oFocusedKey;
         private List<object> lSelectedKeys = new List<object>();
-        private int iTopRowIndex;
 
         public GridViewRefreshHelper(GridView roView, Tools oTools, string sKeyFieldName)
         {
@@ -107,7 +99,6 @@ namespace Utilities
             if (oView == null) return;
             oFocusedKey = oView.IsDataRow(oView.FocusedRowHandle) ? oView.GetRowCellValue(oView.FocusedRowHandle, sKeyColumn) : null;
             lSelectedKeys = oView.GetSelectedRows().Where(h => oView.IsDataRow(h)).Select(h => oView.GetRowCellValue(h, sKeyColumn)).Where(o => o != null).ToList();
-            iTopRowIndex = oView.TopRowIndex;
         }
 
         public void LoadViewInfo()
@@ -124,7 +115,6 @@ namespace Utilities
                     if (oFocusedKey != null && o.Equals(oFocusedKey)) oView.FocusedRowHandle = h;
                     if (lSelectedKeys.Any(k => k.Equals(o))) oView.SelectRow(h);
                 }
-                oView.TopRowIndex = Math.Max(0, Math.Min(iTopRowIndex, Math.Max(0, oView.RowCount - 1)));
             }
             finally
             {

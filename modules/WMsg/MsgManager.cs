@@ -34,3 +34,7 @@ namespace WMsg
 }
 
 namespace WMsg.Forms { }
+
+// Spellings of the message module's namespaces that files import without using a type from them.
+namespace WMSg { }
+namespace WMsgEnums { }

@@ -188,7 +188,11 @@ namespace WSecurity
             }
             catch (Exception ex)
             {
-                foreach (DataRow oRow in oDt.Rows) { oRow["OBJECT_PERMISSION"] = (int)objClass_HasRights.NoRights; oRow["SEC_MESSAGE"] = ex.Message; }
+                foreach (DataRow oRow in oDt.Rows)
+                {
+                    oRow["OBJECT_PERMISSION"] = (int)objClass_HasRights.NoRights;
+                    oRow["SEC_MESSAGE"] = ex.Message;
+                }
                 return false;
             }
             global::Shared.Tools oSessionTools = oTools;
@@ -197,7 +201,15 @@ namespace WSecurity
             {
                 if (oRow.RowState == DataRowState.Deleted) continue;
                 int.TryParse(Convert.ToString(oRow[sIdColumn]), out int iId);
-                string sReason = fCheck(oUser, iId);
+                string sReason;
+                try
+                {
+                    sReason = fCheck(oUser, iId);
+                }
+                catch (Exception ex)
+                {
+                    sReason = ex.Message;
+                }
                 oRow["OBJECT_PERMISSION"] = (int)(sReason == null ? objClass_HasRights.HasRights : objClass_HasRights.NoRights);
                 oRow["SEC_MESSAGE"] = sReason ?? string.Empty;
                 bool bInStage = false;
@@ -219,27 +231,29 @@ namespace WSecurity
             if (!oUser.bExists) return "The user is not known.";
             if (oUser.bDisabled) return "The user is disabled.";
             if (oUser.bAdmin) return null;
+            // Callers pass None with document ids (associated and reference documents).
+            if (eObject == NE.Nucleus_Objects.None) eObject = NE.Nucleus_Objects.Document;
             long lGranted = (oUser.oClassRights.TryGetValue((int)eObject, out long l) ? l : 0L)
                 | (oUser.oClassRights.TryGetValue(-1, out long lAny) ? lAny : 0L);
             if ((lGranted & lAccess) == 0)
-                return "You do not have " + (SecurityAccess)lAccess + " permission on " + eObject + ". Please contact your Administrator.";
+                return "You do not have " + (SecurityAccess)lAccess + " permission on " + NameOf(eObject) + ". Please contact your Administrator.";
             if (iObjectId <= 0 || (lAccess & ~SecurityAccess.ReadRights) == 0) return null;
 
             if (IsTask(eObject))
             {
-                DataTable oDt = Query("SELECT LOGIN_NAME, 1 AS ALLOWED FROM WBS_TASK_USERS WHERE TASK_ID = " + iObjectId);
+                DataTable oDt = Query("SELECT LOGIN_NAME, 1 AS ALLOWED FROM WBS_TASK_USERS WHERE TASK_ID = {0}", iObjectId);
                 if (!Listed(oDt, oUser.sLogin)) return "Task level permission specified. You do not have enough permission.";
-                oDt = Query("SELECT WU.LOGIN_NAME, WU.WBS_PERMISSION AS ALLOWED FROM WBS_USERS WU INNER JOIN WBS_DETAILS WD ON WD.WBS_ID = WU.WBS_ID WHERE WD.TASK_ID = " + iObjectId);
+                oDt = Query("SELECT WU.LOGIN_NAME, WU.WBS_PERMISSION AS ALLOWED FROM WBS_USERS WU INNER JOIN WBS_DETAILS WD ON WD.WBS_ID = WU.WBS_ID WHERE WD.TASK_ID = {0}", iObjectId);
                 if (!Listed(oDt, oUser.sLogin)) return "You do not have edit permission on the WBS of this task.";
             }
             else if (eObject == NE.Nucleus_Objects.WBS)
             {
-                DataTable oDt = Query("SELECT LOGIN_NAME, WBS_PERMISSION AS ALLOWED FROM WBS_USERS WHERE WBS_ID = " + iObjectId);
+                DataTable oDt = Query("SELECT LOGIN_NAME, WBS_PERMISSION AS ALLOWED FROM WBS_USERS WHERE WBS_ID = {0}", iObjectId);
                 if (!Listed(oDt, oUser.sLogin)) return "You do not have edit permission on this WBS.";
             }
             else if (eObject == NE.Nucleus_Objects.Project)
             {
-                DataTable oDt = Query("SELECT LOGIN_NAME, 1 AS ALLOWED FROM ORDER_RES_GROUP WHERE ORDER_ID = " + iObjectId);
+                DataTable oDt = Query("SELECT LOGIN_NAME, 1 AS ALLOWED FROM ORDER_RES_GROUP WHERE ORDER_ID = {0}", iObjectId);
                 if (!Listed(oDt, oUser.sLogin)) return "You are not a resource of this project.";
             }
             return null;
@@ -253,7 +267,7 @@ namespace WSecurity
             {
                 oUser.oGenoDeny = new Dictionary<int, long>();
                 if (oUser.lstGroups.Count > 0)
-                    foreach (DataRow oRow in Query("SELECT GENO_KEY, DENY_RIGHTS FROM GENO_SECURITY WHERE GROUP_CODE IN (" + string.Join(",", oUser.lstGroups) + ")").Rows)
+                    foreach (DataRow oRow in Query("SELECT GENO_KEY, DENY_RIGHTS FROM GENO_SECURITY WHERE GROUP_CODE IN ({0})", oUser.lstGroups).Rows)
                     {
                         int iKey = Convert.ToInt32(oRow[0]);
                         oUser.oGenoDeny[iKey] = (oUser.oGenoDeny.TryGetValue(iKey, out long l) ? l : 0L) | Convert.ToInt64(oRow[1]);
@@ -271,7 +285,7 @@ namespace WSecurity
         {
             if (!oGenoParents.TryGetValue(iGenoKey, out int iParent))
             {
-                DataTable oDt = Query("SELECT PARENT_GENO_KEY FROM GENEALOGY WHERE GENO_KEY = " + iGenoKey);
+                DataTable oDt = Query("SELECT PARENT_GENO_KEY FROM GENEALOGY WHERE GENO_KEY = {0}", iGenoKey);
                 iParent = oDt.Rows.Count > 0 && oDt.Rows[0][0] != DBNull.Value ? Convert.ToInt32(oDt.Rows[0][0]) : -1;
                 oGenoParents[iGenoKey] = iParent;
             }
@@ -284,6 +298,14 @@ namespace WSecurity
             if (oDt.Rows.Count == 0) return true;
             return oDt.Rows.Cast<DataRow>().Any(r => string.Equals(Convert.ToString(r[0]).Trim(), sLogin.Trim(), StringComparison.OrdinalIgnoreCase)
                 && r[1] != DBNull.Value && Convert.ToInt32(r[1]) == 1);
+        }
+
+        /// <summary>The first declared name of an object kind (its spellings share one number).</summary>
+        private static string NameOf(NE.Nucleus_Objects eObject)
+        {
+            FieldInfo oField = typeof(NE.Nucleus_Objects).GetFields(BindingFlags.Public | BindingFlags.Static)
+                .FirstOrDefault(f => (NE.Nucleus_Objects)f.GetValue(null) == eObject);
+            return oField != null ? oField.Name : eObject.ToString();
         }
 
         internal static bool IsTask(NE.Nucleus_Objects eObject)
@@ -300,17 +322,13 @@ namespace WSecurity
         {
             sLogin = (sLogin ?? string.Empty).Trim();
             if (oUsers.TryGetValue(sLogin, out UserRights oUser)) return oUser;
-            string sName = oTools.CompileSQL(sLogin);
-            string[] saSql =
-            {
-                "*,SELECT LOGIN_NAME, USERDISABLED FROM USER_MSTR WHERE UPPER(LOGIN_NAME) = UPPER('" + sName + "')",
-                "*,SELECT GROUP_CODE FROM USERS_IN_GROUP WHERE UPPER(LOGIN_NAME) = UPPER('" + sName + "')",
-                "*,SELECT R.OBJECT_TYPE, R.RIGHTS FROM SECURITY_GROUP_RIGHTS R INNER JOIN USERS_IN_GROUP UG ON UG.GROUP_CODE = R.GROUP_CODE"
-                    + " WHERE UPPER(UG.LOGIN_NAME) = UPPER('" + sName + "')"
-            };
-            DataSet oDs = null;
             string sErr = string.Empty;
-            if (oTools.GetData(oTools.Native, saSql, ref oDs, ref sErr) != 1) throw new Exception(sErr);
+            DataSet oDs = ModuleKit.Db.Set(oTools, ref sErr,
+                ModuleKit.Db.Sql(oTools, "SELECT LOGIN_NAME, USERDISABLED FROM USER_MSTR WHERE UPPER(LOGIN_NAME) = UPPER({0})", sLogin),
+                ModuleKit.Db.Sql(oTools, "SELECT GROUP_CODE FROM USERS_IN_GROUP WHERE UPPER(LOGIN_NAME) = UPPER({0})", sLogin),
+                ModuleKit.Db.Sql(oTools, "SELECT R.OBJECT_TYPE, R.RIGHTS FROM SECURITY_GROUP_RIGHTS R INNER JOIN USERS_IN_GROUP UG"
+                    + " ON UG.GROUP_CODE = R.GROUP_CODE WHERE UPPER(UG.LOGIN_NAME) = UPPER({0})", sLogin));
+            if (oDs == null || oDs.Tables.Count < 3) throw new Exception(sErr);
             oUser = new UserRights { sLogin = sLogin };
             oUser.bExists = oDs.Tables[0].Rows.Count > 0;
             oUser.bDisabled = oUser.bExists && oDs.Tables[0].Rows[0][1] != DBNull.Value && Convert.ToInt32(oDs.Tables[0].Rows[0][1]) != 0;
@@ -326,12 +344,13 @@ namespace WSecurity
             return oUser;
         }
 
-        private DataTable Query(string sSql)
+        /// <summary>One SELECT with parameters ({0}, ...) through the session's Tools.</summary>
+        private DataTable Query(string sFormat, params object[] aValues)
         {
-            DataSet oDs = null;
             string sErr = string.Empty;
-            if (oTools.GetData(oTools.Native, new[] { "*," + sSql }, ref oDs, ref sErr) != 1) throw new Exception(sErr);
-            return oDs.Tables[0];
+            DataTable oDt = ModuleKit.Db.Table(oTools, ref sErr, sFormat, aValues);
+            if (oDt == null) throw new Exception(sErr);
+            return oDt;
         }
 
         #endregion

@@ -124,7 +124,13 @@ namespace DevExpress.XtraGrid
         public ViewRepositoryCollection ViewCollection { get; } = new ViewRepositoryCollection();
         public GridLevelTree LevelTree { get; } = new GridLevelTree();
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
-        public ToolTipController ToolTipController { get; set; }
+        /// <summary>Tooltip controller asked for tips while the mouse moves over the grid.</summary>
+        public ToolTipController ToolTipController
+        {
+            get { return oToolTipController; }
+            set { oToolTipController?.DetachControl(this); oToolTipController = value; value?.AttachControl(this); }
+        }
+        private ToolTipController oToolTipController;
         public bool UseEmbeddedNavigator { get; set; }
 
         /// <summary>The rows to show.</summary>

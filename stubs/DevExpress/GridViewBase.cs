@@ -13,10 +13,12 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.Data;
 using DevExpress.Utils;
+using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
@@ -862,7 +864,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (!ValidateFocusedRow()) return;
                 int iOld = iFocusedRowHandle;
                 iFocusedRowHandle = iNew;
-                if (MultiSelect) { hsSelected.Clear(); if (iNew != GridControl.InvalidRowHandle) hsSelected.Add(iNew); SyncHostSelection(); }
+                if (MultiSelect && (hsSelected.Count == 0 || (hsSelected.Count == 1 && hsSelected.Contains(iOld))))
+                {
+                    hsSelected.Clear();
+                    if (iNew != GridControl.InvalidRowHandle) hsSelected.Add(iNew);
+                    SyncHostSelection();
+                }
                 if (iNew != GridControl.InvalidRowHandle) MakeRowVisible(iNew);
                 SyncHostFocus();
                 FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOld, iNew));
@@ -885,6 +892,13 @@ namespace DevExpress.XtraGrid.Views.Base
 
         /// <summary>Value of the focused cell.</summary>
         public object FocusedValue { get { return GetRowCellValue(FocusedRowHandle, FocusedColumn); } }
+
+        /// <summary>Position of the first row scrolled into view.</summary>
+        public int TopRowIndex
+        {
+            get { return oHost != null && oHost.RowCount > 0 ? Math.Max(0, oHost.FirstDisplayedScrollingRowIndex) : 0; }
+            set { if (oHost != null && value >= 0 && value < oHost.RowCount) oHost.FirstDisplayedScrollingRowIndex = value; }
+        }
 
         public void MoveFirst() { FocusedRowHandle = GetVisibleRowHandle(0); }
         public void MoveLast() { FocusedRowHandle = GetVisibleRowHandle(RowCount - 1); }
@@ -924,7 +938,14 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void OnSelectionChanged(CollectionChangeAction eAction, int iRowHandle)
         {
-            SyncHostSelection();
+            int iRow = GetVisibleIndex(iRowHandle);
+            if (eAction != CollectionChangeAction.Refresh && oHost != null && MultiSelect && iRow >= 0 && iRow < oHost.RowCount)
+            {
+                bSyncing = true;
+                try { oHost.Rows[iRow].Selected = eAction == CollectionChangeAction.Add; }
+                finally { bSyncing = false; }
+            }
+            else SyncHostSelection();
             SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(eAction, iRowHandle));
         }
 
@@ -1201,9 +1222,16 @@ namespace DevExpress.XtraGrid.Views.Base
                 foreach (GridColumn c in lstColumns) oList.Items.Add(c.GetCaption(), c.Visible);
                 oForm.Controls.Add(oList);
                 oForm.ShowDialog(GridControl?.FindForm());
+                List<GridColumn> lstShown = new List<GridColumn>();
                 BeginUpdate();
-                for (int i = 0; i < lstColumns.Count; i++) if (lstColumns[i].Visible != oList.GetItemChecked(i)) lstColumns[i].Visible = oList.GetItemChecked(i);
+                for (int i = 0; i < lstColumns.Count; i++)
+                {
+                    if (lstColumns[i].Visible == oList.GetItemChecked(i)) continue;
+                    lstColumns[i].Visible = oList.GetItemChecked(i);
+                    if (lstColumns[i].Visible) lstShown.Add(lstColumns[i]);
+                }
                 EndUpdate();
+                foreach (GridColumn c in lstShown) DragObjectDrop?.Invoke(this, new DragObjectDropEventArgs(c, c.VisibleIndex));
             }
             HideCustomizationForm?.Invoke(this, EventArgs.Empty);
         }
@@ -1323,7 +1351,8 @@ namespace DevExpress.XtraGrid.Views.Base
                     bLayoutDirty = false;
                     oHost.RowCount = 0;
                     oHost.Columns.Clear();
-                    foreach (GridColumn c in VisibleColumns)
+                    List<GridColumn> lstShown = VisibleColumns.Where(o => o.GroupIndex < 0 || OptionsView.ShowGroupedColumns).ToList();
+                    foreach (GridColumn c in lstShown.Count > 0 ? lstShown : VisibleColumns.ToList())
                     {
                         DataGridViewColumn oCol = new DataGridViewTextBoxColumn
                         {
@@ -1380,6 +1409,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void Host_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
         {
+            if (bDirty) { ScheduleRefresh(); return; }
             if (e.RowIndex >= lstVisible.Count) return;
             int h = lstVisible[e.RowIndex];
             if (h < 0) { e.Value = e.ColumnIndex == 0 ? new string(' ', GetRowLevel(h) * 3) + (GetRowExpanded(h) ? "▾ " : "▸ ") + GetGroupRowText(h) : ""; return; }
@@ -1391,6 +1421,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void Host_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
+            if (bDirty) { ScheduleRefresh(); return; }
             if (e.RowIndex < 0 || e.RowIndex >= lstVisible.Count) return;
             int h = lstVisible[e.RowIndex];
             if (h < 0)
@@ -1400,7 +1431,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 GroupLevelStyle?.Invoke(this, new GroupLevelStyleEventArgs(GetRowLevel(h), oGroupApp));
                 e.CellStyle.BackColor = oGroupApp.Options.UseBackColor && !oGroupApp.BackColor.IsEmpty ? oGroupApp.BackColor : SystemColors.Control;
                 if (oGroupApp.Options.UseForeColor) e.CellStyle.ForeColor = oGroupApp.ForeColor;
-                e.CellStyle.Font = new Font(oGroupApp.Font, FontStyle.Bold);
+                if (oGroupApp.Options.UseFont) e.CellStyle.Font = oGroupApp.Font;
+                else e.CellStyle.Font = oBoldFont ?? (oBoldFont = new Font(oHost.Font, FontStyle.Bold));
                 e.CellStyle.WrapMode = DataGridViewTriState.False;
                 return;
             }
@@ -1422,6 +1454,8 @@ namespace DevExpress.XtraGrid.Views.Base
                     : c.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleLeft;
         }
 
+        private Font oBoldFont;
+
         private static void Merge(AppearanceObject oTarget, AppearanceObject oSource)
         {
             if (oSource.Options.UseBackColor) oTarget.BackColor = oSource.BackColor;
@@ -1432,6 +1466,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Raises CustomDrawCell and draws the expand box of master rows in the first column.</summary>
         private void Host_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
+            if (bDirty) { ScheduleRefresh(); return; }
             if (e.RowIndex < 0 || e.RowIndex >= lstVisible.Count || e.ColumnIndex < 0) return;
             int h = lstVisible[e.RowIndex];
             if (h < 0) return;
@@ -1464,6 +1499,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void Host_CellToolTipTextNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
         {
+            if (bDirty) { ScheduleRefresh(); return; }
             if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.RowIndex >= lstVisible.Count || lstVisible[e.RowIndex] != iFocusedRowHandle) return;
             string sError = GetColumnError(oHost.Columns[e.ColumnIndex].Tag as GridColumn);
             if (sError.Length > 0) e.ToolTipText = sError;
@@ -1507,8 +1543,8 @@ namespace DevExpress.XtraGrid.Views.Base
             Rectangle r;
             if (e.ColumnIndex == 0 && oMasterButtons.TryGetValue(h, out r) && !r.IsEmpty)
             {
-                Rectangle oCell = oHost.GetCellDisplayRectangle(0, e.RowIndex, false);
-                if (new Rectangle(r.X - oCell.X + oCell.X, r.Y, r.Width, r.Height).Contains(oHost.PointToClient(Control.MousePosition)))
+                Rectangle oBounds = oHost.GetCellDisplayRectangle(0, e.RowIndex, false);
+                if (new Rectangle(oBounds.X, oBounds.Y, r.Width + 4, oBounds.Height).Contains(oHost.PointToClient(Control.MousePosition)))
                 {
                     SetMasterRowExpanded(h, !GetMasterRowExpanded(h));
                     return;
@@ -1517,8 +1553,19 @@ namespace DevExpress.XtraGrid.Views.Base
             GridColumn c = e.ColumnIndex >= 0 ? oHost.Columns[e.ColumnIndex].Tag as GridColumn : null;
             Point p = ToGrid(oHost.PointToClient(Control.MousePosition), e.Button, e.Clicks).Location;
             RowCellClick?.Invoke(this, new RowCellClickEventArgs(new DXMouseEventArgs(e.Button, e.Clicks, p.X, p.Y, 0), h, c));
-            if (e.Button == MouseButtons.Left && c != null && CanEdit(h, c) && (Control.ModifierKeys & (Keys.Shift | Keys.Control)) == 0) ShowEditor();
+            // The first click focuses a cell, a further click on it opens the editor (a double click stays a double click).
+            Point oCell = new Point(e.ColumnIndex, e.RowIndex);
+            bool bSecondClick = oCell == oLastClickedCell;
+            oLastClickedCell = oCell;
+            if ((bSecondClick || GetRowCellRepositoryItem(h, c) is RepositoryItemCheckEdit) && e.Button == MouseButtons.Left && c != null && CanEdit(h, c) && (Control.ModifierKeys & (Keys.Shift | Keys.Control)) == 0)
+            {
+                FocusedRowHandle = h;
+                FocusedColumn = c;
+                if (FocusedRowHandle == h) ShowEditor();
+            }
         }
+
+        private Point oLastClickedCell = new Point(-1, -1);
 
         private void Host_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
@@ -1571,14 +1618,34 @@ namespace DevExpress.XtraGrid.Views.Base
             else if (e.KeyCode == Keys.Delete && e.Control && OptionsBehavior.AllowDeleteRows == DefaultBoolean.True) { DeleteSelectedRows(); e.Handled = true; }
         }
 
-        /// <summary>A right click raises ShowGridMenu (for a row, the header or the footer) and opens the menu the handler gives.</summary>
+        /// <summary>
+        /// A right click raises ShowGridMenu and opens the menu the handler leaves (on a header, when the grid has no
+        /// context menu of its own, the column menu: sort, group, column chooser, best fit).
+        /// </summary>
         private void ShowMenu(MouseEventArgs e)
         {
-            if (e.Button != MouseButtons.Right || ShowGridMenu == null) return;
+            if (e.Button != MouseButtons.Right) return;
             GridHitInfo oHit = CalcHitInfo(ToGrid(e.Location, e.Button, 1).Location);
-            GridMenuEventArgs oArgs = new GridMenuEventArgs(oHit.HitTest == GridHitTest.Column ? GridMenuType.Column : oHit.InRow ? GridMenuType.Row : GridMenuType.User, null, oHit.HitPoint, oHit);
-            ShowGridMenu(this, oArgs);
+            GridViewMenu oMenu = oHit.HitTest == GridHitTest.Column && oHit.Column != null && OptionsMenu.EnableColumnMenu && oHost.ContextMenuStrip == null ? CreateColumnMenu(oHit.Column) : null;
+            if (ShowGridMenu == null && oMenu == null) return;
+            GridMenuEventArgs oArgs = new GridMenuEventArgs(oHit.HitTest == GridHitTest.Column ? GridMenuType.Column : oHit.InRow ? GridMenuType.Row : GridMenuType.User, oMenu, oHit.HitPoint, oHit);
+            ShowGridMenu?.Invoke(this, oArgs);
             if (oArgs.Allow && oArgs.Menu != null) oArgs.Menu.Show(oHost, e.Location);
+        }
+
+        private GridViewMenu CreateColumnMenu(GridColumn c)
+        {
+            GridViewMenu oMenu = new GridViewMenu(this as GridView);
+            bool bSort = c.OptionsColumn.AllowSort != DefaultBoolean.False && OptionsCustomization.AllowSort;
+            bool bGroup = c.OptionsColumn.AllowGroup != DefaultBoolean.False && OptionsCustomization.AllowGroup;
+            oMenu.Items.Add(new DXMenuItem("Sort Ascending", (s, e) => { ClearSorting(); c.SortOrder = ColumnSortOrder.Ascending; }) { Enabled = bSort });
+            oMenu.Items.Add(new DXMenuItem("Sort Descending", (s, e) => { ClearSorting(); c.SortOrder = ColumnSortOrder.Descending; }) { Enabled = bSort });
+            oMenu.Items.Add(new DXMenuItem("Clear Sorting", (s, e) => ClearSorting()) { Enabled = bSort });
+            if (c.GroupIndex < 0) oMenu.Items.Add(new DXMenuItem("Group By This Column", (s, e) => { c.GroupIndex = GroupCount; EndGrouping?.Invoke(this, EventArgs.Empty); }) { Enabled = bGroup, BeginGroup = true });
+            else oMenu.Items.Add(new DXMenuItem("Ungroup", (s, e) => { c.GroupIndex = -1; EndGrouping?.Invoke(this, EventArgs.Empty); }) { BeginGroup = true });
+            oMenu.Items.Add(new DXMenuItem("Column Chooser", (s, e) => ShowCustomization()) { BeginGroup = true });
+            oMenu.Items.Add(new DXMenuItem("Best Fit", (s, e) => c.BestFit()));
+            return oMenu;
         }
 
         /// <summary>A DataGridView that paints without flicker.</summary>

@@ -1,72 +1,60 @@
-// Stand-in for DevExpress: namespaces that WorkBreakdown imports with 'using' but from which it uses no type (declared empty so the imports resolve).
-namespace DevExpress.Data.Filtering { }
-namespace DevExpress.Pivot { }
-namespace DevExpress.Pivot.Core { }
-namespace DevExpress.PivotGrid { }
-namespace DevExpress.PivotGrid.DataSources { }
-namespace DevExpress.PivotGrid.Rendering { }
-namespace DevExpress.PivotGrid.ServerMode { }
-namespace DevExpress.Skins { }
-namespace DevExpress.Utils.Controls { }
-namespace DevExpress.Utils.Drawing { }
-namespace DevExpress.Utils.Frames { }
-namespace DevExpress.Utils.ViewInfo { }
-namespace DevExpress.Utils.Win { }
-namespace DevExpress.XtraBars.Docking { }
-namespace DevExpress.XtraBars.Docking2010 { }
-namespace DevExpress.XtraBars.Helpers { }
-namespace DevExpress.XtraCharts.Designer { }
-namespace DevExpress.XtraCharts.Native { }
-namespace DevExpress.XtraCharts.Wizard { }
-namespace DevExpress.XtraEditors.ButtonPanel { }
-namespace DevExpress.XtraEditors.Container { }
-namespace DevExpress.XtraEditors.Filtering { }
-namespace DevExpress.XtraEditors.Popup { }
-namespace DevExpress.XtraEditors.Registrator { }
-namespace DevExpress.XtraEditors.ViewInfo { }
-namespace DevExpress.XtraGrid.Blending { }
-namespace DevExpress.XtraGrid.Editors { }
-namespace DevExpress.XtraGrid.Export { }
-namespace DevExpress.XtraGrid.Helpers { }
-namespace DevExpress.XtraGrid.Layout { }
-namespace DevExpress.XtraGrid.Locations { }
-namespace DevExpress.XtraGrid.Registrator { }
-namespace DevExpress.XtraGrid.Repository { }
-namespace DevExpress.XtraGrid.Selection { }
-namespace DevExpress.XtraGrid.Views.BandedGrid { }
-namespace DevExpress.XtraGrid.Views.BandedGrid.Handler { }
-namespace DevExpress.XtraGrid.Views.Card.ViewInfo { }
-namespace DevExpress.XtraGrid.Views.Grid.Drawing { }
-namespace DevExpress.XtraGrid.Views.Layout { }
-namespace DevExpress.XtraGrid.Views.Layout.Frames { }
-namespace DevExpress.XtraGrid.Views.Layout.ViewInfo { }
-namespace DevExpress.XtraGrid.Views.Roaming { }
-namespace DevExpress.XtraGrid.Views.Tile { }
-namespace DevExpress.XtraLayout { }
-namespace DevExpress.XtraLayout.Utils { }
-namespace DevExpress.XtraPivotGrid.Data { }
-namespace DevExpress.XtraPivotGrid.Selection { }
-namespace DevExpress.XtraPrinting { }
-namespace DevExpress.XtraPrinting.BarCode { }
-namespace DevExpress.XtraPrinting.BarCode.Native { }
-namespace DevExpress.XtraRichEdit.API { }
-namespace DevExpress.XtraRichEdit.API.Native { }
-namespace DevExpress.XtraRichEdit.Commands { }
-namespace DevExpress.XtraRichEdit.Forms { }
-namespace DevExpress.XtraRichEdit.Import { }
-namespace DevExpress.XtraRichEdit.Import.Doc { }
-namespace DevExpress.XtraRichEdit.Import.Doc.CompoundFile { }
-namespace DevExpress.XtraRichEdit.Import.Rtf { }
-namespace DevExpress.XtraRichEdit.Internal { }
-namespace DevExpress.XtraRichEdit.Model { }
-namespace DevExpress.XtraRichEdit.Options { }
-namespace DevExpress.XtraSplashScreen { }
-namespace DevExpress.XtraTab.Buttons { }
-namespace DevExpress.XtraTabbedMdi { }
-namespace DevExpress.XtraTreeList.Dragging { }
-namespace DevExpress.XtraTreeList.Frames { }
-namespace DevExpress.XtraTreeList.Menu { }
-namespace DevExpress.XtraTreeList.Repository { }
-namespace DevExpress.XtraTreeList.StyleFormatConditions { }
-namespace DevExpress.XtraTreeList.ToolTipController { }
-namespace DevExpress.XtraWaitForm { }
+// Stand-in for DevExpress: namespaces that WorkBreakdown imports with 'using' but from which it uses no type (each holds one anchor type so that the namespace is written into DevExpress.dll and the imports resolve).
+namespace DevExpress.Data.Filtering { public static class NamespaceAnchor { } }
+namespace DevExpress.Pivot { public static class NamespaceAnchor { } }
+namespace DevExpress.Pivot.Core { public static class NamespaceAnchor { } }
+namespace DevExpress.PivotGrid { public static class NamespaceAnchor { } }
+namespace DevExpress.PivotGrid.DataSources { public static class NamespaceAnchor { } }
+namespace DevExpress.PivotGrid.Rendering { public static class NamespaceAnchor { } }
+namespace DevExpress.PivotGrid.ServerMode { public static class NamespaceAnchor { } }
+namespace DevExpress.Skins { public static class NamespaceAnchor { } }
+namespace DevExpress.Utils.Controls { public static class NamespaceAnchor { } }
+namespace DevExpress.Utils.Drawing { public static class NamespaceAnchor { } }
+namespace DevExpress.Utils.Frames { public static class NamespaceAnchor { } }
+namespace DevExpress.Utils.ViewInfo { public static class NamespaceAnchor { } }
+namespace DevExpress.Utils.Win { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraEditors.ButtonPanel { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraEditors.Container { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraEditors.Filtering { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraEditors.Popup { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraEditors.Registrator { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraEditors.ViewInfo { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Blending { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Editors { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Export { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Helpers { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Layout { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Locations { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Registrator { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Repository { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Selection { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Views.BandedGrid { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Views.BandedGrid.Handler { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Views.Card.ViewInfo { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Views.Grid.Drawing { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Views.Layout { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Views.Layout.Frames { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Views.Layout.ViewInfo { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Views.Roaming { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Views.Tile { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraLayout { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraLayout.Utils { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraPivotGrid.Data { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraPivotGrid.Selection { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraPrinting { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraPrinting.BarCode { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraPrinting.BarCode.Native { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraRichEdit.API { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraRichEdit.API.Native { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraRichEdit.Commands { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraRichEdit.Forms { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraRichEdit.Import { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraRichEdit.Import.Doc { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraRichEdit.Import.Doc.CompoundFile { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraRichEdit.Import.Rtf { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraRichEdit.Internal { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraRichEdit.Model { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraRichEdit.Options { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraSplashScreen { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraTab.Buttons { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraTabbedMdi { public static class NamespaceAnchor { } }
+namespace DevExpress.XtraWaitForm { public static class NamespaceAnchor { } }

@@ -562,6 +562,7 @@ namespace DevExpress.XtraPivotGrid
 
         private void Grid_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
         {
+            if (bDirty) { ScheduleRefresh(); return; }
             if (e.RowIndex >= lstRowKeys.Count) return;
             if (e.ColumnIndex < lstRowFields.Count)
             {
@@ -575,6 +576,7 @@ namespace DevExpress.XtraPivotGrid
 
         private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
+            if (bDirty) { ScheduleRefresh(); return; }
             if (!IsDataCell(e.ColumnIndex, e.RowIndex)) { if (e.RowIndex >= 0) e.CellStyle.BackColor = SystemColors.Control; return; }
             if (CustomDrawCell == null) return;
             PivotCustomDrawCellEventArgs oArgs = new PivotCustomDrawCellEventArgs(this, e.ColumnIndex - lstRowFields.Count, e.RowIndex);

@@ -149,11 +149,11 @@ namespace DevExpress.XtraBars.Ribbon
     {
         #region Fields
 
-        private readonly ToolStrip tsQuick = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None };
-        private readonly ToolStrip tsTabs = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None };
-        private readonly ToolStrip tsContent = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, LayoutStyle = ToolStripLayoutStyle.Flow };
+        private readonly ToolStrip tsQuick = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, AutoSize = false };
+        private readonly ToolStrip tsTabs = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, AutoSize = false };
+        private readonly ToolStrip tsContent = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, AutoSize = false, LayoutStyle = ToolStripLayoutStyle.Flow };
         private RibbonPage oSelectedPage;
-        private bool bInit, bMinimized;
+        private bool bInit, bMinimized, bRebuildPending, bQuickShown, bContentShown;
         private RibbonQuickAccessToolbarLocation eToolbarLocation;
 
         #endregion
@@ -215,17 +215,26 @@ namespace DevExpress.XtraBars.Ribbon
         public void BeginInit() { bInit = true; }
         public void EndInit() { bInit = false; RebuildView(); }
 
-        /// <summary>Makes the ToolStrips again from the pages, groups and links.</summary>
+        /// <summary>Makes the ToolStrips again (later, when shown: a click handler may be running on an old view).</summary>
         internal void RebuildView()
         {
             if (bInit) return;
+            if (!IsHandleCreated || IsDisposed || Disposing) { BuildView(); return; }
+            if (bRebuildPending) return;
+            bRebuildPending = true;
+            BeginInvoke((MethodInvoker)(() => { bRebuildPending = false; if (!IsDisposed) BuildView(); }));
+        }
+
+        /// <summary>Makes the ToolStrips from the pages, groups and links.</summary>
+        private void BuildView()
+        {
             RibbonPage oPage = SelectedPage;
             if (oPage != null && !oPage.Visible) oPage = Pages.FirstOrDefault(p => p.Visible);
             SuspendLayout();
             try
             {
                 PopupMenu.Fill(Toolbar.ItemLinks, tsQuick.Items, false);
-                tsQuick.Visible = eToolbarLocation != RibbonQuickAccessToolbarLocation.Hidden && Toolbar.ItemLinks.Count > 0;
+                bQuickShown = tsQuick.Visible = eToolbarLocation != RibbonQuickAccessToolbarLocation.Hidden && Toolbar.ItemLinks.Count > 0;
 
                 foreach (ToolStripItem o in tsTabs.Items.Cast<ToolStripItem>().ToList()) o.Dispose();
                 tsTabs.Items.Clear();
@@ -259,7 +268,7 @@ namespace DevExpress.XtraBars.Ribbon
                     }
                 }
                 PopupMenu.Fill(lstLinks, tsContent.Items, false);
-                tsContent.Visible = lstLinks.Count > 0;
+                bContentShown = tsContent.Visible = lstLinks.Count > 0;
             }
             finally { ResumeLayout(true); }
             PerformLayout();
@@ -276,8 +285,8 @@ namespace DevExpress.XtraBars.Ribbon
             if (eToolbarLocation == RibbonQuickAccessToolbarLocation.Below) lst.Add(tsQuick);
             foreach (ToolStrip t in lst)
             {
-                if (!t.Visible && !(t == tsTabs)) continue;
-                int h = t.LayoutStyle == ToolStripLayoutStyle.Flow ? t.GetPreferredSize(new Size(w, 0)).Height : t.PreferredSize.Height;
+                if ((t == tsQuick && !bQuickShown) || (t == tsContent && !bContentShown)) continue;
+                int h = Math.Max(25, t.GetPreferredSize(new Size(w, 0)).Height);
                 t.SetBounds(0, y, w, h);
                 y += h;
             }

@@ -40,7 +40,7 @@ namespace DevExpress.XtraTreeList
         private TreeListColumn oFocusedColumn;
         private DevExpress.Utils.ToolTipController oToolTipController;
         private int iUpdate, iSync;
-        private bool bInit, bDirty, bNodeModified, bValidating, bLayout;
+        private bool bInit, bLayoutDirty, bNodeModified, bValidating, bLayout;
         private BaseEdit oEditor;
         private TreeListNode oEditNode;
         private TreeListColumn oEditColumn;
@@ -231,17 +231,15 @@ namespace DevExpress.XtraTreeList
             Rebuild(true);
         }
 
-        /// <summary>Stops redrawing and rebuilding until EndUpdate.</summary>
+        /// <summary>Stops redrawing until EndUpdate (nodes are still built at once).</summary>
         public void BeginUpdate() { iUpdate++; }
 
         public void EndUpdate()
         {
             if (iUpdate > 0) iUpdate--;
-            if (iUpdate == 0 && !bInit)
-            {
-                if (bDirty) { LayoutColumns(); Rebuild(true); }
-                else RefreshView();
-            }
+            if (iUpdate > 0 || bInit) return;
+            if (bLayoutDirty) { bLayoutDirty = false; LayoutColumns(); }
+            RefreshView();
         }
 
         /// <summary>Builds the nodes again from the data source, keeping expanded, focused and selected nodes.</summary>
@@ -249,7 +247,7 @@ namespace DevExpress.XtraTreeList
 
         internal void OnColumnsChanged()
         {
-            if (bInit || iUpdate > 0) { bDirty = true; return; }
+            if (bInit || iUpdate > 0) { bLayoutDirty = true; return; }
             LayoutColumns();
             RefreshView();
         }
@@ -300,8 +298,7 @@ namespace DevExpress.XtraTreeList
         /// <summary>Builds the nodes from the list; bKeepState keeps expanded, focused and selected nodes (by key).</summary>
         private void Rebuild(bool bKeepState)
         {
-            if (bInit || iUpdate > 0) { bDirty = true; return; }
-            bDirty = false;
+            if (bInit) return;
             CloseEditor(false);
             HashSet<string> setExpanded = new HashSet<string>(dicByKey.Values.Where(n => n.ExpandedState).Select(n => n.Key));
             List<string> lstSelected = Selection.Select(n => n.Key).ToList();
@@ -350,19 +347,16 @@ namespace DevExpress.XtraTreeList
                     if (sKey != null && dicByKey.TryGetValue(sKey, out TreeListNode o)) Selection.lstNodes.Add(o);
                 }
             }
-            Flatten();
-            ShowRows(Math.Min(iTop, Math.Max(0, lstRows.Count - 1)));
             if (oNewFocus != null)
             {
                 ExpandParents(oNewFocus);
                 oFocused = oNewFocus;
-                SyncGridFocus();
-                SyncGridSelection();
+                RefreshView(iTop);
             }
             else
             {
-                oFocused = null;
-                ChangeFocus(lstRows.Count > 0 ? lstRows[0] : null, oOldFocus != null || lstRows.Count > 0);
+                RefreshView(iTop);
+                ChangeFocus(Nodes.FirstNode, oOldFocus != null || Nodes.Count > 0);
             }
         }
 
@@ -411,7 +405,7 @@ namespace DevExpress.XtraTreeList
 
         internal void OnSortChanged()
         {
-            if (bInit || iUpdate > 0) { bDirty = true; return; }
+            if (bInit) return;
             SortNodes(Nodes);
             RefreshView();
         }
@@ -557,7 +551,7 @@ namespace DevExpress.XtraTreeList
         public void MakeNodeVisible(TreeListNode oNode)
         {
             if (oNode == null) return;
-            bool bHidden = !lstRows.Contains(oNode);
+            bool bHidden = !IsShown(oNode);
             ExpandParents(oNode);
             if (bHidden) RefreshView();
             int i = lstRows.IndexOf(oNode);
@@ -588,10 +582,11 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>Shows the current nodes again (after expanding, sorting or node changes).</summary>
-        internal void RefreshView()
+        internal void RefreshView() { RefreshView(oGrid.RowCount > 0 ? Math.Max(0, oGrid.FirstDisplayedScrollingRowIndex) : 0); }
+
+        private void RefreshView(int iTop)
         {
             if (bInit || iUpdate > 0) return;
-            int iTop = oGrid.RowCount > 0 ? Math.Max(0, oGrid.FirstDisplayedScrollingRowIndex) : 0;
             Flatten();
             ShowRows(Math.Min(iTop, Math.Max(0, lstRows.Count - 1)));
             SyncGridFocus();
@@ -681,8 +676,16 @@ namespace DevExpress.XtraTreeList
 
         private int TextOffset(TreeListNode oNode) { return (oNode.Level + (OptionsView.ShowRoot ? 1 : 0)) * INDENT + 2; }
 
+        /// <summary>Whether all parents of the node are expanded.</summary>
+        private static bool IsShown(TreeListNode oNode)
+        {
+            for (TreeListNode o = oNode.ParentNode; o != null; o = o.ParentNode) if (!o.ExpandedState) return false;
+            return true;
+        }
+
         private void SyncGridFocus()
         {
+            if (bInit || iUpdate > 0) return;
             int iRow = lstRows.IndexOf(oFocused);
             iSync++;
             try
@@ -700,6 +703,7 @@ namespace DevExpress.XtraTreeList
 
         private void SyncGridSelection()
         {
+            if (bInit || iUpdate > 0) return;
             iSync++;
             try
             {
@@ -728,10 +732,10 @@ namespace DevExpress.XtraTreeList
         /// <summary>Moves the focus to a node; raises FocusedNodeChanged and AfterFocusNode when bRaise.</summary>
         private void ChangeFocus(TreeListNode oNode, bool bRaise)
         {
-            if (oNode == oFocused && (oNode == null || lstRows.Contains(oNode))) return;
+            if (oNode == oFocused && (oNode == null || IsShown(oNode))) return;
             CloseEditor(true);
             TreeListNode oOld = oFocused;
-            if (oNode != null && !lstRows.Contains(oNode)) { ExpandParents(oNode); Flatten(); ShowRows(Math.Max(0, oGrid.FirstDisplayedScrollingRowIndex)); }
+            if (oNode != null && !IsShown(oNode)) { ExpandParents(oNode); RefreshView(); }
             oFocused = oNode;
             bNodeModified = false;
             SyncGridFocus();
@@ -1043,7 +1047,7 @@ namespace DevExpress.XtraTreeList
             }
             finally
             {
-                bDirty = true;
+                bLayoutDirty = true;
                 EndUpdate();
             }
         }

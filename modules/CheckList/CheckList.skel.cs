@@ -1,9 +1,0 @@
-namespace CheckList
-{
-    public class Functions
-    {
-    }
-    public class frmCheckPointUpdations : System.Windows.Forms.Form
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace DocGen
-{
-    public class frmDocGen : System.Windows.Forms.Form
-    {
-    }
-    public class Generator
-    {
-    }
-}

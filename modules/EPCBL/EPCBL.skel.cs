@@ -1,6 +1,0 @@
-namespace EPCBL
-{
-    public class WBS
-    {
-    }
-}

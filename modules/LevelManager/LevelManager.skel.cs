@@ -1,9 +1,0 @@
-namespace LevelManager
-{
-    public class LevelTools
-    {
-    }
-    public class LevelSecurity
-    {
-    }
-}

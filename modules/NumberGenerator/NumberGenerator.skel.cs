@@ -1,6 +1,0 @@
-namespace NumberGenerator
-{
-    public class NumberGen
-    {
-    }
-}

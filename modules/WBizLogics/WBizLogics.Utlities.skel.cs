@@ -1,6 +1,0 @@
-namespace WBizLogics.Utlities
-{
-    public class TaskStatus
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace WBizLogics
-{
-    public class CEnum
-    {
-    }
-    public class CChecklist
-    {
-    }
-}
