@@ -18,6 +18,7 @@ using MOM;
 using EPCBL;
 using LevelManager;
 using Workflow;
+using cWorkFlow = Workflow.cWorkFlow;
 
 namespace WorkBreakdown
 {

@@ -9,6 +9,7 @@ using Shared.Enumerators;
 using WSecurity;
 using WMsg;
 using Workflow;
+using cWorkFlow = Workflow.cWorkFlow;
 using Nucleus_GateWay;
 using CustomProperties;
 using Search;

@@ -19,6 +19,7 @@ using Lassalle.Flow;
 using Nucleus_GateWay;
 using WMsg;
 using Workflow;
+using cWorkFlow = Workflow.cWorkFlow;
 using System.Linq;
 
 namespace WorkBreakdown

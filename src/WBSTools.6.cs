@@ -9,6 +9,7 @@ namespace WorkBreakdown
     using Shared;
     using WMsg;
     using Workflow;
+    using cWorkFlow = Workflow.cWorkFlow;
     using WSecurity;
 
     /// <summary>

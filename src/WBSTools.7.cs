@@ -8,6 +8,7 @@ namespace WorkBreakdown
     using EPCBL;
     using WorkspaceCustomer;
     using Workflow;
+    using cWorkFlow = Workflow.cWorkFlow;
     using Utilities;
     using WMsg;
     using Nucleus_GateWay;

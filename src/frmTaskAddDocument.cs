@@ -17,6 +17,7 @@ using WMsg;
 using DevExpress.XtraGrid.Columns;
 using Nucleus_GateWay;
 using Workflow;
+using cWorkFlow = Workflow.cWorkFlow;
 using AppLink;
 using E = Shared.NucleusEnumerators;
 

@@ -16,6 +16,7 @@ using DeclareDefinitions;
 using DevExpress.XtraCharts;
 using WorkflowItem = DeclareDefinitions.wWorkFlow;
 using Workflow;
+using cWorkFlow = Workflow.cWorkFlow;
 using Utilities;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit.Forms;
@@ -66,7 +67,7 @@ namespace WorkBreakdown
 
                 // Only the DOCUMENT type fills drRow from the first selected row. Linked task rows
                 // end the method here, because tasks have no viewer files.
-                if (eDocumentsType == Enumerators.WorkBreakdown.ObjectType.DOCUMENT)
+                if (eDocumentsType == Shared.Enumerators.WorkBreakdown.ObjectType.DOCUMENT)
                 {
                     if (gvDocuments.RowCount == 0 || gvDocuments.SelectedRowsCount == 0)
                         return;
@@ -207,7 +208,7 @@ namespace WorkBreakdown
                 this.oTools.Msg(WMsg.MsgManager.GetMessage("M_16800"));
                 Cursor.Current = Cursors.WaitCursor;
                 DevExpress.XtraGrid.Views.Grid.GridView gvDocuments = ((DevExpress.XtraGrid.Views.Grid.GridView)(gdcDoc).FocusedView);
-                if (eDocumentsType == Enumerators.WorkBreakdown.ObjectType.DOCUMENT)
+                if (eDocumentsType == Shared.Enumerators.WorkBreakdown.ObjectType.DOCUMENT)
                 {
 
                     // When oSelRow is passed, it is used instead of the grid selection. The row
@@ -511,7 +512,7 @@ namespace WorkBreakdown
                         ShowTaskDetails(iTaskId, iTaskRevNo, sObjectName, sObjectDesc, iObject_Id);
                     }
                 }
-                else if (eDocumentsType == Enumerators.WorkBreakdown.ObjectType.KNOWLEDGE)
+                else if (eDocumentsType == Shared.Enumerators.WorkBreakdown.ObjectType.KNOWLEDGE)
                 {
                     if (oSelRow == null)
                     {
@@ -569,7 +570,7 @@ namespace WorkBreakdown
 
                     }
                 }
-                else if (eDocumentsType == Enumerators.WorkBreakdown.ObjectType.CORRESPONDENCE)
+                else if (eDocumentsType == Shared.Enumerators.WorkBreakdown.ObjectType.CORRESPONDENCE)
                 {
                     if (oSelRow == null)
                     {

@@ -453,11 +453,11 @@ namespace WorkBreakdown
                     oRow = oDtSelectedDocs.Rows[0];
                     if (xtcTaskProperties.SelectedTabPage == xtpRelatedItem)
                     {
-                        ObjectDetails(Enumerators.WorkBreakdown.ObjectType.DoorDocument, oRow);
+                        ObjectDetails(Shared.Enumerators.WorkBreakdown.ObjectType.DoorDocument, oRow);
                     }
                     else if (xtcTaskProperties.SelectedTabPage == xtpCorrespondence)
                     {
-                        ObjectDetails(Enumerators.WorkBreakdown.ObjectType.Correspondence, oRow);
+                        ObjectDetails(Shared.Enumerators.WorkBreakdown.ObjectType.Correspondence, oRow);
                     }
 
 

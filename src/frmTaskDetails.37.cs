@@ -692,7 +692,7 @@ namespace WorkBreakdown
 				// reloaded afterwards.
 				if (IsAttachementValid(WSecurity.CSecurity.SecurityAccess.Write, OperationMode.View))
 				{
-					DocumentDetailsAttachments(Enumerators.WorkBreakdown.ObjectType.Document);
+					DocumentDetailsAttachments(Shared.Enumerators.WorkBreakdown.ObjectType.Document);
 
 					Display_Documents();
 				}

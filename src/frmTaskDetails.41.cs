@@ -299,7 +299,7 @@ namespace WorkBreakdown
                     }
                     #endregion
                 }
-                UpdateDocumentDetails(oType, oDtDetails);
+                UpdateDocumentDetails((Enumerators.WorkBreakdown.ObjectType)oType, oDtDetails);
 
             }
             catch (Exception exp)

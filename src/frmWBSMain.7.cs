@@ -14,6 +14,7 @@ using Nucleus_GateWay;
 using Shared;
 using Utilities;
 using Workflow;
+using cWorkFlow = Workflow.cWorkFlow;
 
 namespace WorkBreakdown
 {

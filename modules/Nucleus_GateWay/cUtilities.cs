@@ -147,6 +147,8 @@ namespace Nucleus_GateWay
                         }
                         else if (d.Keys.Any(k => k != "LAST_EDITED_BY" && k != "LAST_EDITED_ON" && k != "USAGE" && oDb.HasColumn("OBJECT_VIEWS", k)))
                             lSql.Add(oDb.Update("OBJECT_VIEWS", d, "VIEW_ID = " + iView));
+                        oDb.Exec(lSql);
+                        lSql.Clear();
                         DataRow oView = oDb.Query("SELECT VIEW_TYPE, OBJECT_TYPE FROM OBJECT_VIEWS WHERE VIEW_ID = " + iView).Rows.Cast<DataRow>().FirstOrDefault();
                         if (oView == null) throw new Exception("The view no longer exists.");
                         foreach (string s in new[] { "INPUT_VIEW_USER_DEFAULTS_REMOVE", "INPUT_VIEW_USER_DEFAULTS_ADD" })
