@@ -69,8 +69,8 @@ namespace WorkBreakdown
             ILookup<string, DataRow> oChildren = oDtWbs.Rows.Cast<DataRow>().ToLookup(r => r["PARENT_ID"].ToString());
             HashSet<string> oAdded = new HashSet<string>();
             rdtAllTasks = oDtWbs.Clone();
-            Stack<DataRow> stRows = new Stack<DataRow>(oDtWbs.Rows.Cast<DataRow>()
-                .Where(r => rdsTasks.Tables[0].Select("TASK_ID = " + oTools.ConvertToInt(r["TASK_ID"].ToString())).Length > 0));
+            HashSet<string> oSelected = new HashSet<string>(rdsTasks.Tables[0].Rows.Cast<DataRow>().Select(r => r["TASK_ID"].ToString()));
+            Stack<DataRow> stRows = new Stack<DataRow>(oDtWbs.Rows.Cast<DataRow>().Where(r => oSelected.Contains(r["TASK_ID"].ToString())));
             while (stRows.Count > 0)
             {
                 DataRow oRow = stRows.Pop();
@@ -185,8 +185,8 @@ namespace WorkBreakdown
             List<string> lErrors = new List<string>();
             foreach (DataRow oRow in oDsTasks.Tables[0].Rows)
             {
-                string sErr;
-                if (oWF.Flush(oTools.ConvertToInt(oRow["TASK_ID"].ToString()), "TSK", out sErr, false) == 1) iFlushed = 1;
+                string sErr = string.Empty;
+                if (oWF.Flush(oTools.ConvertToInt(oRow["TASK_ID"].ToString()), "TSK", ref sErr, false) == 1) iFlushed = 1;
                 else lErrors.Add(oRow["TASK_NAME"] + ": " + sErr);
             }
             sOut = string.Join(Environment.NewLine, lErrors);
@@ -230,6 +230,41 @@ namespace WorkBreakdown
             oDsBulkTaskUpdate = null;
         }
 
+        /// <summary>
+        /// Shows the correspondence related to a task: the only one is opened at once; with several,
+        /// iCorrespondences tells the caller to open the task details. Returns 1, or -1 with the message.
+        /// </summary>
+        public int ViewCorrespondences(int iTaskId, DataSet oDsTaskDetails, ref int iCorrespondences, int iLinkType, ref string sErr)
+        {
+            DataSet oDs = new DataSet();
+            if (ModuleKit.Db.Fill(oTools, ref oDs, ref sErr, "SELECT WO.OBJECT_ID, DI.INT_REV_NO FROM WBS_OBJECTS WO INNER JOIN DOC_INFO DI ON DI.IDOC_ID = WO.OBJECT_ID "
+                + "WHERE WO.TASK_ID = {0} AND WO.OBJECT_TYPE = {1}", iTaskId, (int)Shared.Enumerators.WorkBreakdown.ObjectType.Correspondence) != 1) return -1;
+            iCorrespondences = oDs.Tables[0].Rows.Count;
+            if (iCorrespondences == 0)
+            {
+                sErr = "No correspondence is related to this task.";
+                return -1;
+            }
+            if (iCorrespondences == 1)
+                ViewFile(oTools.ConvertToInt(oDs.Tables[0].Rows[0]["OBJECT_ID"].ToString()), oTools.ConvertToInt(oDs.Tables[0].Rows[0]["INT_REV_NO"].ToString()));
+            return 1;
+        }
+
         #endregion
+    }
+}
+
+namespace WorkBreakdown
+{
+    /// <summary>The out-parameter forms of WBSTools calls (C# cannot overload on ref/out alone).</summary>
+    public static class WBSToolsOutCalls
+    {
+        /// <summary>GetWorkFolwDetails with the workspace details and the message as out parameters.</summary>
+        public static int GetWorkFolwDetails(this WBSTools oTool, System.Collections.Generic.List<string> sTaskID, out DataSet oDsWorkFolw, out string sErr)
+        {
+            oDsWorkFolw = new DataSet();
+            sErr = string.Empty;
+            return oTool.GetWorkFolwDetails(sTaskID, ref oDsWorkFolw, ref sErr);
+        }
     }
 }

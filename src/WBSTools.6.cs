@@ -643,7 +643,7 @@ namespace WorkBreakdown
                         dtData = dsOut.Tables[4].Copy();
                         dsCurWfUser_OutSet.Tables.Add(dtData);
 
-                        n = Get_Task_Users_DurationNew(iOrderID, iTask_ID, ref dsCurWfUser_OutSet, ref dsResUsers_DurNewForWf_Set, iGenoKey, blnIsDoc, out sErr);
+                        n = Get_Task_Users_DurationNew(iOrderID, iTask_ID, ref dsCurWfUser_OutSet, ref dsResUsers_DurNewForWf_Set, iGenoKey, blnIsDoc, ref sErr);
                         if (n != (int)ReturnCode.Success)
                         {
                             sErr = MsgManager.GetMessage("M_6087");

@@ -28,6 +28,9 @@ namespace WorkBreakdown
     /// <summary>Conditions of the WBS filter (INPUT_MAIN.CONDITION of GetSchemaWBSFilter); 4 filters by task ids.</summary>
     public enum EnumWBSFilter { TaskId = 4 }
 
+    /// <summary>Kinds of view of the WBS window (iViewType): 5 is the resource grouped view.</summary>
+    public enum ViewType { ResourceGrouped = 5 }
+
     /// <summary>Message ids passed to Tools.GetMessage.</summary>
     public enum Message_Nucleus { Bulk_Route_Grid = 2100160 }
 

@@ -6,6 +6,7 @@ using System.Reflection;
 
 using Shared;
 using Shared.NucleusEnumerators;
+using Task = Shared.NucleusEnumerators.Task;
 using DataDefinition;
 using WMsg;
 using Utilities;

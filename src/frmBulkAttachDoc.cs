@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Reflection;
+using Task = Shared.NucleusEnumerators.Task;
 using DevExpress.XtraGrid.Views.Base;
 using WSecurity;
 using WMsg;

@@ -477,7 +477,7 @@ namespace WorkBreakdown
         /// the route depending on veSendOption. Every path except forward closes this form on
         /// success.
         /// </summary>
-        private void RouteWorkflow(Workflow.cWorkFlow.DefaultWorkflowTab tbOption, bool ShowDetails, Workflow.cWorkFlow.SendOption veSendOption)
+        private void RouteWorkflow(Workflow.cWorkFlow.DefaultWorkflowTab tbOption, bool ShowDetails, Workflow.cWorkFlow.SendOption veSendOption = Workflow.cWorkFlow.SendOption.Normal)
         {
             int iRetVal = -1;
             string sErrMsg = "";

@@ -252,7 +252,7 @@ namespace WorkBreakdown
                                     // matching row is enough to turn on the external stage, the
                                     // client status update and document changes.
                                     sSQL[0] = "*,SELECT TM.TRANS_ID,TM.TRANS_CATEGORY,TD.APP_STAT_CODE FROM WBS_OBJECTS WO " +
-                                              " INNER JOIN  TRANS_DOC_DET TD ON WO.OBJECT_ID=TD.IDOC_ID AND WO.OBJECT_TYPE=" + (int)Shared.Enumerators.ObjectType.Document + " AND WO.LINK_TYPE=" + (int)LinkType.Document +
+                                              " INNER JOIN  TRANS_DOC_DET TD ON WO.OBJECT_ID=TD.IDOC_ID AND WO.OBJECT_TYPE=" + (int)Shared.Enumerators.ObjectType.Document + " AND WO.LINK_TYPE=" + (int)Shared.Enumerators.LinkType.Document +
                                             "  INNER JOIN TRANSMITTAL_MST TM ON TM.TRANS_ID=TD.TRANS_ID AND TM.TRANS_CATEGORY IN (" + (int)Shared.Enumerators.Transmittal.TransType.HighlevelTransmittal + "," + (int)Shared.Enumerators.Transmittal.TransType.LowlevelTransmittal + ") "
                                             +
                                             " WHERE WO.TASK_ID=" + this.iTask_ID + "";
@@ -568,7 +568,7 @@ namespace WorkBreakdown
                 string sDate = string.Empty;
                 // The edit timestamp comes from GetDate instead of the local clock. A failure
                 // there throws after the workflow is already flushed.
-                iReturn = oWBSFunctions.GetDate(out sDate, out sErr);
+                iReturn = oWBSFunctions.GetDate(ref sDate, ref sErr);
                 if (iReturn != 1) throw (new Exception(sErr));
 
                 // Resets the task to status 0 and clears actual and manual dates. AcceptChanges
@@ -616,7 +616,7 @@ namespace WorkBreakdown
                 oTools.RefreshWorkspace_Event((Tools.RefreshWS.All), 0, 0, 0, false);
 
                 string _ErrMsg = string.Empty;
-                oTools.WriteLog(LogOperations.Flush, Objects.Task, iTask_ID, iTaskRevNo, 0, "Workflow flushed", out _ErrMsg);
+                oTools.WriteLog(LogOperations.Flush, Shared.Enumerators.Objects.Task, iTask_ID, iTaskRevNo, 0, "Workflow flushed", out _ErrMsg);
 
 
 

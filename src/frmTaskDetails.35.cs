@@ -13,6 +13,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Shared;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Repository;
+using ObjectType = Shared.Enumerators.ObjectType;
 
 
 namespace WorkBreakdown
@@ -366,7 +367,7 @@ namespace WorkBreakdown
                 // Int32.Parse is safe here only because PART_GENO_KEY in loDr was always set from
                 // a TryParse result, which is 0 when the task row holds no number.
                 oWBSFunctions.iPart_Geno_key = Int32.Parse(loDr["PART_GENO_KEY"].ToString());
-                liAddItemsRetVal = oWBSFunctions.AddRelatedItemsToTask(leLinkType, loDs, ref oDsObjects, ref oDsCorrespondence, this.iTaskRevNo, ref loDsIds, ref sErrMsg, ref lDef_Lgovsn_No, lbDisableLinkedDoc_Val
+                liAddItemsRetVal = oWBSFunctions.AddRelatedItemsToTask((Shared.Enumerators.WorkBreakdown.ObjectType)leLinkType, loDs, ref oDsObjects, ref oDsCorrespondence, this.iTaskRevNo, ref loDsIds, ref sErrMsg, ref lDef_Lgovsn_No, lbDisableLinkedDoc_Val
                     , sFilePath, eAddFileType);
                 // The document list is redisplayed right after the add and before the field locks
                 // below, which read oDsObjects.

@@ -20,6 +20,7 @@ using DevExpress.XtraCharts.Wizard;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views;
 using DevExpress.XtraGrid.Views.Grid.Drawing;
+using WBSEnumerators = Shared.Enumerators.WorkBreakdown;
 
 
 namespace WorkBreakdown

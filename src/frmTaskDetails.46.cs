@@ -6,7 +6,6 @@ using DevExpress.XtraPivotGrid;
 using DevExpress.XtraPivotGrid.Selection;
 using Lassalle.Flow;
 using lassalleFlow = Lassalle.Flow;
-using Nucleus = Shared.NucleusEnumerators;
 using UserLibrary = Shared;
 
 namespace WorkBreakdown
@@ -340,16 +339,16 @@ namespace WorkBreakdown
 
                 // Tasks in MR status keep all workflow controls. WA keeps the workflow select and
                 // clear buttons, and obsolete tasks also lose rule editing.
-                if (iSelectedTaskStatus != (int)Nucleus.ObjectStatus.MR)
+                if (iSelectedTaskStatus != (int)NucleusEnumerators.ObjectStatus.MR)
                 {
-                    if (iSelectedTaskStatus != (int)Nucleus.ObjectStatus.WA)
+                    if (iSelectedTaskStatus != (int)NucleusEnumerators.ObjectStatus.WA)
                     {
                         this.btnWFSelect.Enabled = false;
                         this.btnWFClear.Enabled = false;
                     }
                         
 
-                    if (iSelectedTaskStatus == (int)Nucleus.ObjectStatus.OBS)
+                    if (iSelectedTaskStatus == (int)NucleusEnumerators.ObjectStatus.OBS)
                     {
                         this.nbiAddRule.Enabled = false;
                         this.nbiRemoveRule.Enabled = false;
@@ -647,7 +646,7 @@ namespace WorkBreakdown
                 {
                     if (this.GetValue("IS_DOCUMENTTASK", UICustomizationDSColumns.VALUE.ToString(), ref sUICErr).Trim() == "1")
                     {
-                        if (oWBSFunctions.Task_Has_Objects(iTask_ID, Nucleus.Nucleus_Objects.Document) == 0)
+                        if (oWBSFunctions.Task_Has_Objects(iTask_ID, NucleusEnumerators.Nucleus_Objects.Document) == 0)
                         {
                             return;
                         }

@@ -17,9 +17,7 @@ using StarTrackerException;
 
 using WBizLogics;
 using Document;
-using Application;
 using DocumentObject;
-using Task;
 using Link;
 using FileManager;
 

@@ -33,10 +33,13 @@ namespace WorkBreakdown
 
         #region Details tab
 
+        /// <summary>True while ReloadDetailsView reloads the tab, so the values on screen are kept.</summary>
+        private bool bKeepScreenValues = false;
+
         /// <summary>
         /// Loads the details tab of one task for the genealogy iGenoKey in view iViewId (-2 the
-        /// user's default, -1 the personal view, 0 the field master, else that view). Values
-        /// already on screen are carried into the new layout. Returns 1, or -1 with sErr set.
+        /// user's default, -1 the personal view, 0 the field master, else that view) and lists the
+        /// views to choose from. Returns 1, or -1 with sErr set.
         /// </summary>
         private int LoadTaskDetailsTab_Single(int iGenoKey, int iViewId, ref string sErr)
         {
@@ -61,7 +64,9 @@ namespace WorkBreakdown
                 if (this.oWBSTools.GetUICustomizationDetails(iCustomizeObject, ref iGenoKey, iViewId, false, ref this.oDsFields, ref sErr) < 1)
                     return -1;
                 this.oWBSTools.SetUIFieldValues(iCustomizeObject, oDsTaskDetails_Nucleus, ref this.oDsFields, ref sErr);
-                if (oDsOld != null && oDsOld.Tables.Count > 0)
+                // Screen values win for a new task and when only the view changes; otherwise the
+                // freshly read task (after a save, revise or completion) wins.
+                if (oDsOld != null && oDsOld.Tables.Count > 0 && (iTask_ID < 1 || bKeepScreenValues))
                     LoadExistingValues(oDsOld, ref sErr);
 
                 this.grdTaskProperties.DataSource = this.oDsFields.Tables[0].DefaultView;
@@ -192,6 +197,7 @@ namespace WorkBreakdown
             try
             {
                 bRestrict = true;
+                bKeepScreenValues = true;
                 if (LoadTaskDetailsTab_Single(iGenoKey, iViewId, ref sUICErr) != 1)
                     throw new Exception(sUICErr);
                 CacheView();
@@ -203,6 +209,7 @@ namespace WorkBreakdown
             finally
             {
                 bRestrict = false;
+                bKeepScreenValues = false;
                 Cursor.Current = Cursors.Default;
             }
         }

@@ -136,7 +136,8 @@ namespace WorkBreakdown
         private void cmnuDocs_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
             GridView oView = (IsCorrespondenceTab ? gdcCorrespondence.FocusedView : gdcDoc.FocusedView) as GridView;
-            bool bSelected = oView != null && oView.SelectedRowsCount > 0 && oView.FocusedRowHandle >= 0;
+            bool bSelected = (oView != null && oView.SelectedRowsCount > 0 && oView.FocusedRowHandle >= 0)
+                || (IsCorrespondenceTab && xtlCorrespondance.Selection.Count > 0);
             foreach (ToolStripItem oItem in cmnuDocs.Items)
                 oItem.Enabled = bSelected || oItem == cmnuAdd;
         }

@@ -245,6 +245,15 @@ namespace WorkBreakdown
             iStartWF = 0;
         }
 
+        /// <summary>Shows the workflow of the selected task (WBSFunctions.ShowWorkflow shows its own messages).</summary>
+        private bool ShowWorkflow(ref string rsErr)
+        {
+            DataTable oDt = SelectedTaskRows();
+            if (oDt.Rows.Count == 0) { rsErr = WMsg.MsgManager.GetMessage("M_3244"); return false; }
+            oWFTools.ShowWorkflow(oTools.ConvertToInt(oDt.Rows[0]["TASK_ID"].ToString()), "TSK");
+            return true;
+        }
+
         /// <summary>Schedules the selected tasks (WBSTools.SheduleTask, schedule only) and reloads the WBS.</summary>
         private void ApproveSelectedTasks()
         {

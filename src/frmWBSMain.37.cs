@@ -208,6 +208,18 @@ namespace WorkBreakdown
             return rsIds.Length > 0 ? 1 : -1;
         }
 
+        /// <summary>The rows (DataRowView) of a group row of the grid and of the groups inside it.</summary>
+        public void getChildRows(GridView view, int groupRowHandle, ref System.Collections.ArrayList childRows)
+        {
+            if (!view.IsGroupRow(groupRowHandle)) return;
+            for (int i = 0; i < view.GetChildRowCount(groupRowHandle); i++)
+            {
+                int iChild = view.GetChildRowHandle(groupRowHandle, i);
+                if (view.IsGroupRow(iChild)) getChildRows(view, iChild, ref childRows);
+                else if (view.GetRow(iChild) != null) childRows.Add(view.GetRow(iChild));
+            }
+        }
+
         /// <summary>Lists only the selected tasks in the active view (bbiSelectedTasks); all tasks again with bAll.</summary>
         private void FilterListedTasks(bool bAll)
         {

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace WorkBreakdown
 {

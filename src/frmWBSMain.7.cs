@@ -501,7 +501,7 @@ namespace WorkBreakdown
 					if (oWBSTools == null) oWBSTools = new WBSTools(ref oTools);
 					// Related tasks are checked before anything is scheduled. A result of 0 stops
 					// here with M_17005, and no scheduling call is made.
-					if (ValidateRelatedTask(NucleusEnumerators.Task.Start_Complete, ref strErrorMessage) == 0)
+					if (ValidateRelatedTask(NucleusEnumerators.Task.Start_Complete.Start, ref strErrorMessage) == 0)
 					{
 						MessageBox.Show(WMsg.MsgManager.GetMessage("M_17005"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 						return;

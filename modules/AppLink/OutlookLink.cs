@@ -73,20 +73,21 @@ namespace AppLink
             return oHeaders;
         }
     }
+}
 
-    /// <summary>The variants of the mail calls that hand their message back through an out parameter.</summary>
-    public static class WrenchOutlookLinkOutCalls
+// Extension methods in the global namespace, so the callers find them without importing the module.
+/// <summary>The variants of the mail calls that hand their message back through an out parameter.</summary>
+public static class WrenchOutlookLinkOutCalls
+{
+    public static DataSet Get_SelectedMails(this AppLink.WrenchOutlookLink oLink, int iOption, out string sMessage)
     {
-        public static DataSet Get_SelectedMails(this WrenchOutlookLink oLink, int iOption, out string sMessage)
-        {
-            sMessage = string.Empty;
-            return oLink.Get_SelectedMails(iOption, ref sMessage);
-        }
+        sMessage = string.Empty;
+        return oLink.Get_SelectedMails(iOption, ref sMessage);
+    }
 
-        public static DataSet Get_SelectedMails(this WrenchOutlookLink oLink, int iOption, string[] saFiles, out string sMessage)
-        {
-            sMessage = string.Empty;
-            return oLink.Get_SelectedMails(iOption, saFiles, ref sMessage);
-        }
+    public static DataSet Get_SelectedMails(this AppLink.WrenchOutlookLink oLink, int iOption, string[] saFiles, out string sMessage)
+    {
+        sMessage = string.Empty;
+        return oLink.Get_SelectedMails(iOption, saFiles, ref sMessage);
     }
 }

@@ -10,12 +10,6 @@ using ModuleKit;
 
 namespace CustomProperties
 {
-    /// <summary>Return codes of the custom-property calls, in the shared enumeration's type.</summary>
-    public static class ReturnCode_Nucleus
-    {
-        public const Shared.NucleusEnumerators.ReturnCode_Nucleus Success = Shared.NucleusEnumerators.ReturnCode_Nucleus.Success;
-    }
-
     /// <summary>Enumerations of the custom properties (imported under an alias).</summary>
     public static class Enumerators
     {
@@ -226,16 +220,6 @@ namespace CustomProperties
         #endregion
     }
 
-    /// <summary>The variants of the Custom calls that hand their message back through an out parameter.</summary>
-    public static class CustomOutCalls
-    {
-        /// <summary>ShowCustomCharValues with an out message.</summary>
-        public static int ShowCustomCharValues(this Custom oCustom, int iGenoKey, int iObjectId, int iObjectType, int iRevNo, ref DataSet dsChars, int iAccess, int iMode, bool bShow, out string sErr, bool bReadOnly, bool bCopy)
-        {
-            sErr = string.Empty;
-            return oCustom.ShowCustomCharValues(iGenoKey, iObjectId, iObjectType, iRevNo, ref dsChars, iAccess, iMode, bShow, ref sErr, bReadOnly, bCopy);
-        }
-    }
 
     #region Windows
 
@@ -378,4 +362,16 @@ namespace CustomProperties
     }
 
     #endregion
+}
+
+// Extension methods in the global namespace, so the callers find them without importing the module.
+/// <summary>The variants of the Custom calls that hand their message back through an out parameter.</summary>
+public static class CustomOutCalls
+{
+    /// <summary>ShowCustomCharValues with an out message.</summary>
+    public static int ShowCustomCharValues(this CustomProperties.Custom oCustom, int iGenoKey, int iObjectId, int iObjectType, int iRevNo, ref DataSet dsChars, int iAccess, int iMode, bool bShow, out string sErr, bool bReadOnly, bool bCopy)
+    {
+        sErr = string.Empty;
+        return oCustom.ShowCustomCharValues(iGenoKey, iObjectId, iObjectType, iRevNo, ref dsChars, iAccess, iMode, bShow, ref sErr, bReadOnly, bCopy);
+    }
 }

@@ -32,16 +32,17 @@ namespace Document
             return sPath;
         }
 
-        /// <summary>Copies a file into the vault as a new FILE_INDEX row; returns the new FILE_ID or -1.</summary>
-        internal static int Store(Tools oTools, string sSourcePath, int iFileType, ref string sErr)
+        /// <summary>Copies a file into the vault as a new FILE_INDEX row (under <paramref name="sName"/>, else its own name); the new FILE_ID or -1.</summary>
+        internal static int Store(Tools oTools, string sSourcePath, int iFileType, ref string sErr, string sName = null)
         {
+            if (string.IsNullOrEmpty(sName)) sName = Path.GetFileName(sSourcePath);
             if (!File.Exists(sSourcePath)) { sErr = "File not found: " + sSourcePath; return -1; }
             int iFileId = Db.NextId(oTools, "NEXT_FILE_ID", ref sErr);
             if (iFileId < 0) return -1;
-            string sTarget = Path.Combine(Root(oTools), iFileId + "_" + Path.GetFileName(sSourcePath));
+            string sTarget = Path.Combine(Root(oTools), iFileId + "_" + sName);
             File.Copy(sSourcePath, sTarget, true);
             if (Db.Run(oTools, ref sErr, "INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, VAULT_PATH, CREATED_BY, CREATED_ON) VALUES ({0}, {1}, {2}, {3}, {4}, {5}, {6})",
-                iFileId, Path.GetFileName(sSourcePath), iFileType, Path.GetExtension(sSourcePath).TrimStart('.').ToUpperInvariant(), sTarget, oTools.LoginName, Db.Now(oTools)) != 1)
+                iFileId, sName, iFileType, Path.GetExtension(sName).TrimStart('.').ToUpperInvariant(), sTarget, oTools.LoginName, Db.Now(oTools)) != 1)
             {
                 File.Delete(sTarget);
                 return -1;
@@ -68,6 +69,7 @@ namespace Document
             string sPath = PathOf(oTools, iFileId, ref sName, ref sErr);
             if (sPath == null) return -1;
             string sView = Path.Combine(WorkFolder(oTools, "View"), sName);
+            if (File.Exists(sView)) File.SetAttributes(sView, FileAttributes.Normal);
             File.Copy(sPath, sView, true);
             File.SetAttributes(sView, FileAttributes.ReadOnly);
             return Shell(sView, ref sErr);

@@ -675,7 +675,8 @@ namespace Document
         /// <summary>Stores <paramref name="sPath"/> as the next version of the document of <paramref name="oDoc"/> and frees its check-out.</summary>
         private int ReplaceFile(DataRow oDoc, string sPath, string sComment, ref string sErr)
         {
-            int iNewFile = DocVault.Store(oTools, sPath, Db.Col(oDoc, "FILE_TYPE", 0), ref sErr);
+            string sName = string.Equals(sPath, Db.Str(oDoc, "COUT_PATH"), StringComparison.OrdinalIgnoreCase) ? Db.Str(oDoc, "ORIGINAL_F_NAME") : null;
+            int iNewFile = DocVault.Store(oTools, sPath, Db.Col(oDoc, "FILE_TYPE", 0), ref sErr, sName);
             if (iNewFile < 0) return -1;
             int iDoc = Db.Col(oDoc, "IDOC_ID");
             DateTime dtNow = Db.Now(oTools);
@@ -966,30 +967,31 @@ namespace Document
 
         #endregion
     }
+}
 
-    /// <summary>The variants of the DocumentTools calls that hand their results back through out parameters.</summary>
-    public static class DocumentToolsOutCalls
+// Extension methods in the global namespace, so the callers find them without importing the module.
+/// <summary>The variants of the DocumentTools calls that hand their results back through out parameters.</summary>
+public static class DocumentToolsOutCalls
+{
+    /// <summary>GetDocumentWorkspaceData with out parameters.</summary>
+    public static int GetDocumentWorkspaceData(this Document.DocumentTools oTools, int iDocId, out DataSet dsWorkspace, out string sErr)
     {
-        /// <summary>GetDocumentWorkspaceData with out parameters.</summary>
-        public static int GetDocumentWorkspaceData(this DocumentTools oTools, int iDocId, out DataSet dsWorkspace, out string sErr)
-        {
-            dsWorkspace = null; sErr = string.Empty;
-            return oTools.GetDocumentWorkspaceData(iDocId, ref dsWorkspace, ref sErr);
-        }
+        dsWorkspace = null; sErr = string.Empty;
+        return oTools.GetDocumentWorkspaceData(iDocId, ref dsWorkspace, ref sErr);
+    }
 
-        /// <summary>CheckDocumetInTransmittal with an out message.</summary>
-        public static int CheckDocumetInTransmittal(this DocumentTools oTools, int iDocId, out string sErr)
-        {
-            sErr = string.Empty;
-            return oTools.CheckDocumetInTransmittal(iDocId, ref sErr);
-        }
+    /// <summary>CheckDocumetInTransmittal with an out message.</summary>
+    public static int CheckDocumetInTransmittal(this Document.DocumentTools oTools, int iDocId, out string sErr)
+    {
+        sErr = string.Empty;
+        return oTools.CheckDocumetInTransmittal(iDocId, ref sErr);
+    }
 
-        /// <summary>Add_InWBS (correspondence) with out id and message.</summary>
-        public static int Add_InWBS(this DocumentTools oTools, int iTaskId, int iTaskRevNo, int iOrderId, out int iDocId, DocumentTools.DocumentTaskRevsionData oRev, bool bCorrespondence,
-            int iWFMode, ref DataSet dsMails, int iGroupMailId, int iParentMailId, ref string sGroupCaption, int iMailDirection, int iGenoKey, ref int iFileType, int iMainDocId, string sDocNo, out string sErr)
-        {
-            iDocId = -1; sErr = string.Empty;
-            return oTools.Add_InWBS(iTaskId, iTaskRevNo, iOrderId, ref iDocId, oRev, bCorrespondence, iWFMode, ref dsMails, iGroupMailId, iParentMailId, ref sGroupCaption, iMailDirection, iGenoKey, ref iFileType, iMainDocId, sDocNo, ref sErr);
-        }
+    /// <summary>Add_InWBS (correspondence) with out id and message.</summary>
+    public static int Add_InWBS(this Document.DocumentTools oTools, int iTaskId, int iTaskRevNo, int iOrderId, out int iDocId, Document.DocumentTools.DocumentTaskRevsionData oRev, bool bCorrespondence,
+        int iWFMode, ref DataSet dsMails, int iGroupMailId, int iParentMailId, ref string sGroupCaption, int iMailDirection, int iGenoKey, ref int iFileType, int iMainDocId, string sDocNo, out string sErr)
+    {
+        iDocId = -1; sErr = string.Empty;
+        return oTools.Add_InWBS(iTaskId, iTaskRevNo, iOrderId, ref iDocId, oRev, bCorrespondence, iWFMode, ref dsMails, iGroupMailId, iParentMailId, ref sGroupCaption, iMailDirection, iGenoKey, ref iFileType, iMainDocId, sDocNo, ref sErr);
     }
 }

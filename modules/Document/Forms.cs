@@ -233,6 +233,10 @@ namespace Document
         public int TaskID { get; set; } = -1;
         public int TaskRevNo { get; set; } = -1;
 
+        /// <summary>Creates the window on a Tools of its own (made from the settings), for a file to pick.</summary>
+        public frmAddDocument() : this(ref oOwnTools, null, Shared.Enumerators.AddFileType.File) { }
+        private static Tools oOwnTools = new Tools();
+
         /// <summary>Creates the window for the file (or folder) <paramref name="sFilePath"/>.</summary>
         public frmAddDocument(ref Tools oTools, string sFilePath, Shared.Enumerators.AddFileType eAddFileType)
         {

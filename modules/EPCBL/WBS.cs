@@ -77,15 +77,16 @@ namespace EPCBL
             return Db.Fill(oTools, ref dsObjects, ref sErr, sSql, lstIds);
         }
     }
+}
 
-    /// <summary>The variants of the WBS calls that hand their message back through an out parameter.</summary>
-    public static class WBSOutCalls
+// Extension methods in the global namespace, so the callers find them without importing the module.
+/// <summary>The variants of the WBS calls that hand their message back through an out parameter.</summary>
+public static class WBSOutCalls
+{
+    /// <summary>GetObjectDetails of a task with an out message.</summary>
+    public static int GetObjectDetails(this EPCBL.WBS oWBS, int iTaskId, ref DataSet dsObjects, out string sErr)
     {
-        /// <summary>GetObjectDetails of a task with an out message.</summary>
-        public static int GetObjectDetails(this WBS oWBS, int iTaskId, ref DataSet dsObjects, out string sErr)
-        {
-            sErr = string.Empty;
-            return oWBS.GetObjectDetails(iTaskId, ref dsObjects, ref sErr);
-        }
+        sErr = string.Empty;
+        return oWBS.GetObjectDetails(iTaskId, ref dsObjects, ref sErr);
     }
 }

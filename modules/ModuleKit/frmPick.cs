@@ -70,12 +70,15 @@ namespace ModuleKit
 
         #region Members
 
+        /// <summary>The table the grid shows.</summary>
+        protected DataTable Rows { get { return (dgvRows.DataSource as DataView)?.Table ?? moDtRows; } }
+
         /// <summary>The rows picked (a copy of the handed table's schema); empty until OK.</summary>
         internal DataTable Selected
         {
             get
             {
-                DataTable oDt = moDtRows.Clone();
+                DataTable oDt = Rows.Clone();
                 if (DialogResult != DialogResult.OK) return oDt;
                 foreach (DataGridViewRow oRow in dgvRows.Rows)
                 {
@@ -125,7 +128,7 @@ namespace ModuleKit
             string sFilter = string.Empty;
             if (sText.Length > 0)
             {
-                foreach (DataColumn oCol in moDtRows.Columns)
+                foreach (DataColumn oCol in Rows.Columns)
                 {
                     sFilter += (sFilter.Length > 0 ? " OR " : "") + "CONVERT([" + oCol.ColumnName + "], 'System.String') LIKE '%" + sText + "%'";
                 }

@@ -171,4 +171,6 @@ namespace Shared.Enumerators.WorkBreakdown
     public enum WBSItemStatus { Unscheduled = 0, Scheduled = 1, WorkorBack = 2, SendBack = 3, Completed = 4 }
     /// <summary>Object kinds of WBS links.</summary>
     public enum WBSObjectType { Documents = 0 }
+    /// <summary>Object kinds of the items associated with a task (OBJECT_TYPE of its related items: a document is 0).</summary>
+    public enum AssociatedItemObjectType { Document = 0 }
 }

@@ -249,7 +249,7 @@ namespace Shared.NucleusEnumerators
         /// <summary>WBS property groups.</summary>
         public enum WBSProperties { Grid = 1, NotificationContents, PackageBased }
         /// <summary>Alternate working day options.</summary>
-        public enum AWDaysOption { None = 0 }
+        public enum AWDaysOption { None = 0, SchduledStartDate = 1, PriorToScduledStartDate = 2 }
         /// <summary>Constraint operations.</summary>
         public enum ConstarintType { CREATE_CONSTRAINT = 1, REMOVE_CONSTAINT = 2, RESET_CONSTAINT = 3 }
         /// <summary>Cut or copy.</summary>
@@ -259,7 +259,7 @@ namespace Shared.NucleusEnumerators
         /// <summary>Link kinds of WBS objects.</summary>
         public enum LinkType { Reference = 0, Attachment = 1 }
         /// <summary>Key mapping.</summary>
-        public enum PrimaryKeyMapping { TASK_ID = 1 }
+        public enum PrimaryKeyMapping { TASK_ID = 1, WbsId = 1 }
         /// <summary>Condition codes of the WBS filter.</summary>
         public enum WBSConditionCodes { TASKID = 1 }
         /// <summary>Filter conditions.</summary>
@@ -294,6 +294,15 @@ namespace Shared.NucleusEnumerators.Task
         Link = 12, LINK_TASK = 12, DETACH = 13, DetachDoc = 13, Assign = 14, MANAGE_CHECKLIST = 15, TaskRule = 16,
         ManageTask_Rule_Manual = 17, TaskAndTemplate_Update = 18
     }
+
+    /// <summary>Tables of the task schema handed to ManageTask (the names are the table names).</summary>
+    public enum TaskSchema { INPUT_MAIN, INPUT_TASK_RELATED_ITEMS_CREATE, PROCESS_DETAILS }
+    /// <summary>Columns of INPUT_MAIN.</summary>
+    public enum InputMain { PROCESS_ID, TASK_ID, _PROCESS_STATUS_ }
+    /// <summary>Columns ManageTask adds to INPUT_MAIN.</summary>
+    public enum InputTask { _NUCLEUS_ERROR_MESSAGE_ }
+    /// <summary>Columns of INPUT_TASK_RELATED_ITEMS_CREATE.</summary>
+    public enum TaskRelatedItems { PROCESS_ID, OBJECT_ID, OBJECT_TYPE, LINK_TYPE, WEIGHTAGE }
 
     /// <summary>Task rights.</summary>
     public enum Security { Start = 1, Execute, ControlWorkflow, ReferDocument, Sec_To_Work_With_Workflow, Edit_Msg_Attachments }

@@ -260,24 +260,25 @@ namespace Workflow
 
         #endregion
     }
+}
 
-    /// <summary>The variants of the calls that hand their results back through out parameters.</summary>
-    public static class CommonSearchOutCalls
+// Extension methods in the global namespace, so the callers find them without importing the module.
+/// <summary>The variants of the calls that hand their results back through out parameters.</summary>
+public static class CommonSearchOutCalls
+{
+    /// <summary>BulkRoute with out parameters.</summary>
+    public static int BulkRoute(this Workflow.CommonSearch oSearch, ref DataSet dsSelected, string sObjectType, out DataSet dsFailed, out string sMessage)
     {
-        /// <summary>BulkRoute with out parameters.</summary>
-        public static int BulkRoute(this CommonSearch oSearch, ref DataSet dsSelected, string sObjectType, out DataSet dsFailed, out string sMessage)
-        {
-            dsFailed = new DataSet();
-            sMessage = string.Empty;
-            return oSearch.BulkRoute(ref dsSelected, sObjectType, ref dsFailed, ref sMessage);
-        }
+        dsFailed = new DataSet();
+        sMessage = string.Empty;
+        return oSearch.BulkRoute(ref dsSelected, sObjectType, ref dsFailed, ref sMessage);
+    }
 
-        /// <summary>ShowWorkFlow (routing window) with out parameters.</summary>
-        public static int ShowWorkFlow(this CommonSearch oSearch, cWorkFlow.DefaultWorkflowTab eTab, DataSet dsWorkflow, cWorkFlow.SendUIOption eUIOption, out int iCancel, out string sErr)
-        {
-            iCancel = 0;
-            sErr = string.Empty;
-            return oSearch.ShowWorkFlow(eTab, dsWorkflow, eUIOption, ref iCancel, ref sErr);
-        }
+    /// <summary>ShowWorkFlow (routing window) with out parameters.</summary>
+    public static int ShowWorkFlow(this Workflow.CommonSearch oSearch, Workflow.cWorkFlow.DefaultWorkflowTab eTab, DataSet dsWorkflow, Workflow.cWorkFlow.SendUIOption eUIOption, out int iCancel, out string sErr)
+    {
+        iCancel = 0;
+        sErr = string.Empty;
+        return oSearch.ShowWorkFlow(eTab, dsWorkflow, eUIOption, ref iCancel, ref sErr);
     }
 }

@@ -161,6 +161,14 @@ namespace Workflow
             return 1;
         }
 
+        /// <summary>The runs of the objects whose ids are in column <paramref name="sIdColumn"/> of the rows (OBJECT_ID, RUN_ID, WF_TEAM_ID, STATUS, GUIDED_UNGUIDED).</summary>
+        public int HasWorkFlow(DataSet dsObjects, string sIdColumn, string sObjectType, ref DataSet dsRuns, ref string sErr)
+        {
+            List<int> lstIds = Db.HasRows(dsObjects) && dsObjects.Tables[0].Columns.Contains(sIdColumn)
+                ? dsObjects.Tables[0].AsEnumerable().Select(r => Db.Col(r, sIdColumn)).Where(i => i > 0).Distinct().ToList() : new List<int>();
+            return Db.Fill(oTools, ref dsRuns, ref sErr, "SELECT OBJECT_ID, RUN_ID, WF_TEAM_ID, STATUS, GUIDED_UNGUIDED FROM WF_RUN WHERE OBJECT_TYPE = {0} AND OBJECT_ID IN ({1})", sObjectType, lstIds);
+        }
+
         /// <summary>Whether the object has a run, whether it is guided, and the project (WBS) the task belongs to.</summary>
         public void HasWorkFlowIsGuidedWorkflow(int iObjectId, string sObjectType, ref bool bIsGuided, ref bool bIsWorkflowCreated, ref int iOrderId, ref string sErr)
         {
@@ -809,29 +817,37 @@ namespace Workflow
 
         #endregion
     }
+}
 
-    /// <summary>The variants of the cWorkFlow calls that hand their results back through out parameters.</summary>
-    public static class cWorkFlowOutCalls
+// Extension methods in the global namespace, so the callers find them without importing the module.
+/// <summary>The variants of the cWorkFlow calls that hand their results back through out parameters.</summary>
+public static class cWorkFlowOutCalls
+{
+    /// <summary>HasWorkFlow with out parameters.</summary>
+    public static int HasWorkFlow(this Workflow.cWorkFlow oWF, int iObjectId, string sObjectType, out bool bHasWorkFlow, out int iActiveFlag, out string sErr)
     {
-        /// <summary>HasWorkFlow with out parameters.</summary>
-        public static int HasWorkFlow(this cWorkFlow oWF, int iObjectId, string sObjectType, out bool bHasWorkFlow, out int iActiveFlag, out string sErr)
-        {
-            bHasWorkFlow = false; iActiveFlag = 0; sErr = string.Empty;
-            return oWF.HasWorkFlow(iObjectId, sObjectType, ref bHasWorkFlow, ref iActiveFlag, ref sErr);
-        }
+        bHasWorkFlow = false; iActiveFlag = 0; sErr = string.Empty;
+        return oWF.HasWorkFlow(iObjectId, sObjectType, ref bHasWorkFlow, ref iActiveFlag, ref sErr);
+    }
 
-        /// <summary>CurrUsrInActStage with out parameters.</summary>
-        public static int CurrUsrInActStage(this cWorkFlow oWF, int iObjectId, string sObjectType, out bool bIsInActiveStage, out string sErr)
-        {
-            bIsInActiveStage = false; sErr = string.Empty;
-            return oWF.CurrUsrInActStage(iObjectId, sObjectType, ref bIsInActiveStage, ref sErr);
-        }
+    /// <summary>CurrUsrInActStage with out parameters.</summary>
+    public static int CurrUsrInActStage(this Workflow.cWorkFlow oWF, int iObjectId, string sObjectType, out bool bIsInActiveStage, out string sErr)
+    {
+        bIsInActiveStage = false; sErr = string.Empty;
+        return oWF.CurrUsrInActStage(iObjectId, sObjectType, ref bIsInActiveStage, ref sErr);
+    }
 
-        /// <summary>Flush with an out message.</summary>
-        public static int Flush(this cWorkFlow oWF, int iObjectId, string sObjectType, out string sErr, bool bAsk)
-        {
-            sErr = string.Empty;
-            return oWF.Flush(iObjectId, sObjectType, ref sErr, bAsk);
-        }
+    /// <summary>IsLastUserInSequence with an out status.</summary>
+    public static int IsLastUserInSequence(this Workflow.cWorkFlow oWF, int iRoutingId, string sLogin, out Workflow.cWorkFlow.SequenceStatus eStatus, int iSequence)
+    {
+        eStatus = Workflow.cWorkFlow.SequenceStatus.NotLastUser;
+        return oWF.IsLastUserInSequence(iRoutingId, sLogin, ref eStatus, iSequence);
+    }
+
+    /// <summary>Flush with an out message.</summary>
+    public static int Flush(this Workflow.cWorkFlow oWF, int iObjectId, string sObjectType, out string sErr, bool bAsk)
+    {
+        sErr = string.Empty;
+        return oWF.Flush(iObjectId, sObjectType, ref sErr, bAsk);
     }
 }

@@ -1,6 +1,0 @@
-namespace DeclareDefinitions
-{
-    public class wWorkFlow
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace FileManager
-{
-    public class FileManager
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace ImportWizard
-{
-    public class frmImportWizard : System.Windows.Forms.Form
-    {
-    }
-    public class WBSTools
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace Phoenix
-{
-    public class ProcessAutomationBL
-    {
-    }
-}

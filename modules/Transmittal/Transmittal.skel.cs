@@ -1,6 +1,0 @@
-namespace Transmittal
-{
-    public class frmTransmittal : System.Windows.Forms.Form
-    {
-    }
-}

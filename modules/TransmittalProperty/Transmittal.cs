@@ -1,0 +1,7 @@
+namespace TransmittalProperty
+{
+    /// <summary>Properties of a transmittal (imported under an alias).</summary>
+    public class Transmittal
+    {
+    }
+}

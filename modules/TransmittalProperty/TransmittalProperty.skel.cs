@@ -1,6 +1,0 @@
-namespace TransmittalProperty
-{
-    public class Transmittal
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace WrenchEditorControl
-{
-    public class LAMBEditor : System.Windows.Forms.Control
-    {
-    }
-    public class FontSize
-    {
-    }
-}
