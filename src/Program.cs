@@ -46,6 +46,7 @@ namespace WorkBreakdown
             oTools = roTools;
             Text = oTools.ApplicationName + " - " + oTools.LoginName;
             IsMdiContainer = true;
+            Size = new System.Drawing.Size(1280, 860);
             WindowState = FormWindowState.Maximized;
             msMain.Items.Add(tsmWBS);
             msMain.Items.Add(new ToolStripMenuItem("Task Workspace", null, (s, e) => OpenTaskWorkspace()));
