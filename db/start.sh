@@ -3,9 +3,10 @@
 # "wbs" (role wbs, password wbs) fresh from db/schema.sql and db/seed.sql. Installs Debian's postgresql if missing.
 # Safe to run again: a running cluster is left running, only the database is dropped and made anew.
 set -euo pipefail
-ROOT="$(cd "$(dirname "$0")/.." && pwd)"
+ROOT="$(cd "$(dirname "$(readlink -f "$0")")/.." && pwd)"
 DATA="$ROOT/.db"
 PORT=55432
+DB="${WBS_DB:-wbs}"   # another database name lets several runs share the cluster
 
 pgbin() { ls -d /usr/lib/postgresql/*/bin 2>/dev/null | sort -V | tail -n 1; }
 if [ -z "$(pgbin)" ]; then
@@ -48,18 +49,18 @@ if ! asowner "$BIN/pg_ctl" -D "$DATA" status >/dev/null 2>&1; then
 fi
 
 psql_su() { asowner "$BIN/psql" -h "$DATA" -p "$PORT" -U postgres -X -q -v ON_ERROR_STOP=1 "$@"; }
-psql_su -d postgres <<'EOF'
+psql_su -d postgres <<EOF
 SET client_min_messages = warning;
-DO $$BEGIN
+DO \$\$BEGIN
     IF NOT EXISTS (SELECT 1 FROM pg_roles WHERE rolname = 'wbs') THEN CREATE ROLE wbs LOGIN PASSWORD 'wbs'; END IF;
-END$$;
-DROP DATABASE IF EXISTS wbs WITH (FORCE);
-CREATE DATABASE wbs OWNER wbs ENCODING 'UTF8' TEMPLATE template0;
+END\$\$;
+DROP DATABASE IF EXISTS $DB WITH (FORCE);
+CREATE DATABASE $DB OWNER wbs ENCODING 'UTF8' TEMPLATE template0;
 EOF
 # citext is created by the superuser; the tables are created by (and belong to) wbs.
-psql_su -d wbs -c "CREATE EXTENSION IF NOT EXISTS citext"
+psql_su -d "$DB" -c "CREATE EXTENSION IF NOT EXISTS citext"
 export PGPASSWORD=wbs PGOPTIONS="-c client_min_messages=warning"
 for f in schema.sql seed.sql; do
-    "$BIN/psql" -h 127.0.0.1 -p "$PORT" -U wbs -d wbs -X -q -v ON_ERROR_STOP=1 -f "$ROOT/db/$f" >/dev/null
+    "$BIN/psql" -h 127.0.0.1 -p "$PORT" -U wbs -d "$DB" -X -q -v ON_ERROR_STOP=1 -f "$ROOT/db/$f" >/dev/null
 done
-echo "database wbs ready on 127.0.0.1:$PORT"
+echo "database $DB ready on 127.0.0.1:$PORT"

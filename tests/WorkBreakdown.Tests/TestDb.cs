@@ -1,0 +1,36 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+
+// One database serves every test: they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace WorkBreakdown.Tests
+{
+    /// <summary>
+    /// The seeded database of db/start.sh, reloaded by the tests that change it, and the pumping of window messages
+    /// for the tests that drive the program's windows.
+    /// </summary>
+    public static class TestDb
+    {
+        /// <summary>Reloads db/schema.sql and db/seed.sql (db/start.sh), so a test starts from the seed.</summary>
+        public static void Reset()
+        {
+            string sRoot = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(TestDb).Assembly.Location), "..", "..", ".."));
+            var oStart = new ProcessStartInfo("bash", "db/start.sh") { WorkingDirectory = sRoot, UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process oProc = Process.Start(oStart))
+            {
+                oProc.StandardOutput.ReadToEnd();
+                oProc.WaitForExit();
+                if (oProc.ExitCode != 0) throw new InvalidOperationException("db/start.sh failed");
+            }
+        }
+
+        /// <summary>Lets the windows handle the messages queued so far.</summary>
+        public static void Pump()
+        {
+            for (int i = 0; i < 5; i++) Application.DoEvents();
+        }
+    }
+}
