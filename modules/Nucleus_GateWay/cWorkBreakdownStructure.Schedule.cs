@@ -10,7 +10,7 @@ namespace Nucleus_GateWay
     {
         #region Scheduling and workflow start
         /// <summary>Task status values of WBS_DETAILS.STATUS.</summary>
-        internal const int STATUS_NOT_SCHEDULED = 0, STATUS_SCHEDULED = 1, STATUS_IN_PROGRESS = 2, STATUS_COMPLETED = 3, STATUS_CANCELLED = 4;
+        internal const int STATUS_NOT_SCHEDULED = 0, STATUS_SCHEDULED = 1, STATUS_IN_PROGRESS = 2, STATUS_ISSUED = 3, STATUS_COMPLETED = 4;
 
         /// <summary>Input of TaskScheduleAndStartWorkflow: INPUT_MAIN (PROCESS_ID, TASK_ID).</summary>
         public NE.ReturnCode_Nucleus GetSchemaTaskScheduleAndStartWorkflow(ref DataSet roDs, ref string rsErr)
@@ -44,7 +44,7 @@ namespace Nucleus_GateWay
                         DataRow t = oT.Rows[0];
                         sName = GwDb.Str(t, "TASK_NAME");
                         int iStatus = GwDb.Int(t, "STATUS", 0);
-                        if (iStatus >= STATUS_COMPLETED) throw new Exception("The task is completed or cancelled.");
+                        if (iStatus >= STATUS_ISSUED) throw new Exception("The task is issued or completed.");
                         object oStart = GwDb.Has(t, "PLAN_START_DATE") ? t["PLAN_START_DATE"] : t["FORECAST_START_DATE"];
                         object oFinish = GwDb.Has(t, "PLAN_FINISH_DATE") ? t["PLAN_FINISH_DATE"] : t["FORECAST_FINISH_DATE"];
                         if (!(oStart is DateTime) || !(oFinish is DateTime)) throw new Exception("The task has no start and finish dates.");
@@ -291,7 +291,7 @@ namespace Nucleus_GateWay
                         }
                         if (lSet.Count > 0)
                             oDb.Exec("UPDATE WBS_DETAILS SET " + string.Join(", ", lSet) + ", LAST_EDITED_BY = " + oDb.Q(oDb.Login) + ", LAST_EDITED_ON = " + oDb.Q(sNow)
-                                + " WHERE " + sWhere + (iTask > 0 ? string.Empty : " AND (STATUS IS NULL OR STATUS < " + STATUS_COMPLETED + ")"));
+                                + " WHERE " + sWhere + (iTask > 0 ? string.Empty : " AND (STATUS IS NULL OR STATUS < " + STATUS_ISSUED + ")"));
                         oRes.Ok(iPid, iTask);
                     }
                     catch (Exception oEx)
@@ -391,7 +391,7 @@ namespace Nucleus_GateWay
 
         /// <summary>
         /// Completes a task once its related objects are all released: PERCENT_COMPLETED 100,
-        /// actual dates set where missing, STATUS 3.
+        /// actual dates set where missing, STATUS 4.
         /// </summary>
         public NE.ReturnCode_Nucleus UpdateRelatedTaskDetails(int iTaskId, NE.Nucleus_Objects eObject, ref string rsErr)
         {
