@@ -1411,17 +1411,25 @@ CREATE TABLE wbs_mail_events (
 );
 
 CREATE TABLE wbs_notification (
+    after_event numeric(18,4),
+    before_event numeric(18,4),
     budget_expedit numeric(18,4),
+    group_code integer,
     hours_after_finish numeric(18,4),
     hours_after_start numeric(18,4),
+    hours_before_finish numeric(18,4),
     hours_before_forecasted_finish numeric(18,4),
     hours_before_forecasted_start numeric(18,4),
+    hours_before_start numeric(18,4),
     last_edited_by citext,
     last_edited_on timestamp,
     login_name citext,
+    notification_event_type integer,
     notification_id integer,
     on_completion integer,
     on_delay integer,
+    on_delay_event integer,
+    on_event integer,
     on_start integer,
     rule_id integer,
     task_id integer
@@ -1437,19 +1445,26 @@ CREATE TABLE wbs_notification_contents (
 );
 
 CREATE TABLE wbs_notification_geno (
+    after_event numeric(18,4),
+    before_event numeric(18,4),
     budget_expedit numeric(18,4),
     geno_key integer,
     group_code integer,
     hours_after_finish numeric(18,4),
     hours_after_start numeric(18,4),
+    hours_before_finish numeric(18,4),
     hours_before_forecasted_finish numeric(18,4),
     hours_before_forecasted_start numeric(18,4),
+    hours_before_start numeric(18,4),
     last_edited_by citext,
     last_edited_on timestamp,
     login_name citext,
+    notification_event_type integer,
     notification_geno_id integer,
     on_completion integer,
     on_delay integer,
+    on_delay_event integer,
+    on_event integer,
     on_start integer
 );
 

@@ -255,3 +255,30 @@ INSERT INTO wbs_details_mst (task_id, wbs_id, parent_id, slno, task_level, task_
 VALUES (1, 1, 0, 1, 1, 'Engineering', 'ENG', 1, 2, NULL, 0, NULL, 2, 40, 'admin', '2025-01-06'),
        (2, 1, 1, 2, 2, 'Hydraulic calculations', 'ENG-010', 0, 4, 12, 1, 1, 2, 20, 'admin', '2025-01-06'),
        (3, 1, 0, 3, 1, 'Construction', 'CON', 1, 3, NULL, 0, NULL, 2, 60, 'admin', '2025-01-06');
+
+------------------------------------------------------------------------------------------------------------------------
+-- A workflow run waiting on admin (the task workspace): the document task went through Prepare (engineer) and
+-- Check (planner) and now waits for Approve (admin)
+------------------------------------------------------------------------------------------------------------------------
+
+INSERT INTO wf_run (run_id, object_type, object_id, wf_team_id, guided_unguided, status, started_by, started_on, routing_sub_id)
+VALUES (1, 'TSK', 2, 1, 0, 0, 'admin', '2025-01-20', 1);
+INSERT INTO wf_run_stage_status (routing_id, run_id, stage_id, stage_type, status, is_held, is_external, approval_of_stage)
+VALUES (1, 1, 1, 0, 1, 0, 0, 0), (2, 1, 2, 0, 1, 0, 0, 0), (3, 1, 3, 0, 0, 0, 0, 0);
+INSERT INTO wf_run_routing_history (routing_id, routing_sub_id, run_id, guided_unguided, sent_by, sent_date, from_stage_id, sent_to_stage_id,
+                                    sent_to, routing_comments, due_date, sequence, status, route_status, is_read, route_sub_type,
+                                    progress_mode, action_date)
+VALUES (1, 1, 1, 0, 'admin', '2025-01-20', 0, 1, 'engineer', 'Please prepare', '2025-01-27', 1, 1, 1, 1, 2, 1, '2025-01-30'),
+       (2, 1, 1, 0, 'engineer', '2025-01-30', 1, 2, 'planner', 'Issued for review', '2025-02-03', 1, 1, 1, 1, 2, 1, '2025-02-14'),
+       (3, 1, 1, 0, 'planner', '2025-02-14', 2, 3, 'admin', 'Checked, please approve', '2025-02-17', 1, 0, 0, 0, 2, 1, NULL);
+UPDATE wbs_counters SET next_run_id = 2, next_routing_id = 4;
+
+-- Mail events whose notification texts a WBS can configure (frmNotificationMailConfig): OBJECT_TYPE 1 tasks, 44 rules
+INSERT INTO wbs_mail_events (object_type, mail_event, event_description)
+VALUES (1, 1, 'Task scheduling'), (1, 2, 'Task start'), (1, 3, 'Task completion'), (1, 4, 'Task delay'),
+       (1, 5, 'Before schedule start'), (1, 6, 'Before schedule finish'), (1, 7, 'After actual start'), (1, 8, 'After actual finish'),
+       (44, 9, 'Rule completion'), (44, 10, 'Rule delay');
+
+-- Hours booked on the document task (TSHT_TIME_LOGS), read against its budget by the budget-utilisation alert
+INSERT INTO tsht_time_logs (login_name, task_id, order_id, log_date, duration, remarks, created_on)
+VALUES ('engineer', 2, 1, '2025-01-24', 12, 'Pump head and NPSH calculations', '2025-01-24');

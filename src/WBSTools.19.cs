@@ -363,6 +363,7 @@ namespace WorkBreakdown
                 oDsMailContent.Tables["TO"].Columns.Add("LOGIN_NAME");
                 DataRow oDRToNew = oDsMailContent.Tables["TO"].NewRow();
                 oDRToNew["LOGIN_NAME"] = oTools.LoginName;
+                oDsMailContent.Tables["TO"].Rows.Add(oDRToNew);
                 oDsMailContent.AcceptChanges();
                 MailTools oMail = new MailTools(ref oTools);
                 iStatus = oMail.SendMailToOutlook(oTools.LoginName, oDsMailContent, sSubject, sBody, 1, ref sErr, true);

@@ -63,10 +63,9 @@ namespace WorkBreakdown
                     oNewInputRow = dsInputSchema.Tables["INPUT_MAIN"].NewRow();
                     oNewInputRow["PROCESS_ID"] = 1;
 
-                    // The test is on string length, so an id of one character, such as "7", or an
-                    // empty one goes to the PARENT_ID branch. Only ids of two or more characters,
-                    // such as "12", are sent as TASK_ID.
-                    if (dsTaskList.Tables[0].Rows[0]["TASK_ID"].ToString().Length > 1)
+                    // A saved task (id above 0) is sent as TASK_ID; a new one, with no id yet, goes
+                    // to the PARENT_ID branch.
+                    if (oTools.ConvertToInt(dsTaskList.Tables[0].Rows[0]["TASK_ID"].ToString()) > 0)
                     {
                         oNewInputRow["TASK_ID"] = dsTaskList.Tables[0].Rows[0]["TASK_ID"];
                     }

@@ -773,8 +773,8 @@ namespace WorkBreakdown
                         {
                      
                             // The first stage is skipped only when every listed task has the same
-                            // WF_TEAM_ID as the first row; mixed teams skip nothing.
-                            if (oDsAddRemove.Tables[0].Select("WF_TEAM_ID NOT IN ("+ oDsAddRemove.Tables[0].Rows[0]["WF_TEAM_ID"] + ")").Length == 0)
+                            // WF_TEAM_ID as the first row, which has one; mixed teams skip nothing.
+                            if (oDsAddRemove.Tables[0].Rows[0]["WF_TEAM_ID"] != DBNull.Value && oDsAddRemove.Tables[0].Select("WF_TEAM_ID NOT IN ("+ oDsAddRemove.Tables[0].Rows[0]["WF_TEAM_ID"] + ")").Length == 0)
                             {
                                 string sFilter = "WF_TEAM_ID = " + oDsAddRemove.Tables[0].Rows[0]["WF_TEAM_ID"];
                                 int iBypassValue = -1;

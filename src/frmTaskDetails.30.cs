@@ -711,7 +711,7 @@ namespace WorkBreakdown
                     string[] sKeyFields = new string[] { "TASK_ID", "LOGIN_NAME", "GROUP_CODE" };
                     string[] sPrefixValues = new string[] { "", "", "" };
                     string[] sDataTypes = new string[] { "System.Int32", "System.String", "System.Int32" };
-                    string[] sAuditFields = new string[] { "USER_NAME", "POSITION_CODE", "POSITION_NAME", "HAS_LINKED_TASK", "A_DURAION", "ACTUAL_DURATION", "GROUP_DESC" };
+                    string[] sAuditFields = new string[] { "USER_NAME", "POSITION_CODE", "POSITION_NAME", "HAS_LINKED_TASK", "A_DURATION", "ACTUAL_DURATION", "GROUP_DESC" };
                     sSql = new string[iRow];
                     // The delete uses the form's iTask_ID, not irTaskId, so it clears the rows of
                     // the task shown on screen before the rebuilt rows are added.

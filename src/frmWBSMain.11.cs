@@ -700,10 +700,10 @@ namespace WorkBreakdown
                 // Result table 0 and table 1 follow the same order.
                 sSqlMaxLevel[0] = "*,SELECT MAX(LEVEL_NUMBER)  FROM GENEALOGY " +
                                    " WHERE OBJECT = 1 AND GENO_KEY IN " +
-                                   " (SELECT DISTINCT GENO_KEY FROM WBS_DETAILS WHERE AND WBS_ID=" + iWBS_ID + ")";
+                                   " (SELECT DISTINCT GENO_KEY FROM WBS_DETAILS WHERE WBS_ID=" + iWBS_ID + ")";
                 sSqlMaxLevel[1] = "*,SELECT MAX(LEVEL_NUMBER)  FROM GENEALOGY " +
                                   " WHERE OBJECT = 0 AND GENO_KEY IN " +
-                                  " (SELECT DISTINCT DOC_GENO_KEY FROM WBS_DETAILS WHERE AND WBS_ID=" + iWBS_ID + ")";
+                                  " (SELECT DISTINCT DOC_GENO_KEY FROM WBS_DETAILS WHERE WBS_ID=" + iWBS_ID + ")";
 
                 iRet = oTools.GetData(oTools.Native, sSqlMaxLevel, ref oDsMaxLevel, ref sSql);
                 if (iRet == (int)ReturnCode_Nucleus.Success)

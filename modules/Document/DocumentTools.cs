@@ -206,7 +206,7 @@ namespace Document
             if (iTaskId > 0 && iTaskRevNo < 0) iTaskRevNo = Db.Int(oTools, 0, "SELECT TASK_REVNO FROM WBS_DETAILS WHERE TASK_ID = {0}", iTaskId);
             int iFileId = DocVault.Store(oTools, sFilePath, bCorrespondence ? 5 : 0, ref sErr);
             if (iFileId < 0) return -1;
-            int iNewDoc = Db.NextId(oTools, "NEXT_IDOC_ID", ref sErr);
+            int iNewDoc = Db.NextId(oTools, "NEXT_DOC_ID", ref sErr);
             if (iNewDoc < 0) return -1;
             DateTime dtNow = Db.Now(oTools);
             if (string.IsNullOrEmpty(sDocNo)) sDocNo = Path.GetFileNameWithoutExtension(sFilePath);
@@ -750,13 +750,21 @@ namespace Document
             return 1;
         }
 
-        /// <summary>Zips a folder next to it (or into the temp folder); <paramref name="sZipFile"/> gets the zip's path.</summary>
+        /// <summary>
+        /// Zips a folder: given as "&lt;folder&gt;.zip" (the drop handlers) the zip is written there, next to the folder; given as the
+        /// folder itself, into the temp folder. <paramref name="sZipFile"/> gets the zip's path (the message on failure).
+        /// </summary>
         public int ZipFolder(string sFolder, ref string sZipFile)
         {
             try
             {
-                string sName = new DirectoryInfo(sFolder).Name + ".zip";
-                sZipFile = Path.Combine(Path.GetTempPath(), sName);
+                if (!Directory.Exists(sFolder) && sFolder.EndsWith(".zip", StringComparison.OrdinalIgnoreCase))
+                {
+                    sZipFile = sFolder;
+                    sFolder = sFolder.Substring(0, sFolder.Length - 4);
+                }
+                else
+                    sZipFile = Path.Combine(Path.GetTempPath(), new DirectoryInfo(sFolder).Name + ".zip");
                 if (File.Exists(sZipFile)) File.Delete(sZipFile);
                 System.IO.Compression.ZipFile.CreateFromDirectory(sFolder, sZipFile);
                 return 1;

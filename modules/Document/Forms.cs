@@ -325,7 +325,21 @@ namespace Document
                     if (!moDtTasks.Columns.Contains("PROCESS_STATUS")) moDtTasks.Columns.Add("PROCESS_STATUS", typeof(int));
                     if (!moDtTasks.Columns.Contains("ERROR_MSG")) moDtTasks.Columns.Add("ERROR_MSG", typeof(string));
                     if (!moDtTasks.Columns.Contains("WF_TEAM_ID")) moDtTasks.Columns.Add("WF_TEAM_ID", typeof(int));
-                    foreach (DataRow r in moDtTasks.Rows) { r["PROCESS_STATUS"] = 1; r["ERROR_MSG"] = string.Empty; r["WF_TEAM_ID"] = iWorkFlowTeamID; }
+                    Nucleus_GateWay.cWorkBreakdownStructure oWbs = new Nucleus_GateWay.cWorkBreakdownStructure(ref oTools);
+                    foreach (DataRow r in moDtTasks.Rows)
+                    {
+                        r["PROCESS_STATUS"] = 1; r["ERROR_MSG"] = string.Empty; r["WF_TEAM_ID"] = iWorkFlowTeamID;
+                        if (!bIsMultipleAssign) continue;
+                        // Each task takes the team and its workflow starts for the task's resources; a failure stays on the row.
+                        try
+                        {
+                            int iTask = Db.Col(r, "TASK_ID");
+                            string sErr = string.Empty;
+                            if (Db.Run(oTools, ref sErr, "UPDATE WBS_DETAILS SET WF_TEAM_ID = {0} WHERE TASK_ID = {1}", iWorkFlowTeamID, iTask) != 1) throw new Exception(sErr);
+                            oWbs.StartRunFor(iTask, iWorkFlowTeamID, oWbs.StageResources(iTask, iWorkFlowTeamID).Rows.Cast<DataRow>().ToArray(), null);
+                        }
+                        catch (Exception oEx) { r["PROCESS_STATUS"] = -1; r["ERROR_MSG"] = oEx.Message; iAssignSuccess = -1; }
+                    }
                 }
             };
         }
@@ -670,7 +684,7 @@ namespace Document
                     if (sPath == null) continue;
                     string sErr = string.Empty;
                     int iFile = DocVault.Store(o, sPath, iAssociationType, ref sErr);
-                    int iAsso = iFile > 0 ? Db.NextId(o, "NEXT_DOC_ID_ASSO", ref sErr) : -1;
+                    int iAsso = iFile > 0 ? Db.NextId(o, "NEXT_DOC_ASSO_ID", ref sErr) : -1;
                     if (iAsso < 0 || Db.Run(o, ref sErr,
                         "INSERT INTO DOC_INFO_ASSO (DOC_ID_ASSO, LINK_OBJECT_ID, LINK_OBJECT_TYPE, LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, ASSO_INT_REV_NO, ASSOCIATION_TYPE, FILE_ID, DESCRIPTION, AUTO_ATTACH, CREATED_BY, CREATED_ON) " +
                         "SELECT {0}, IDOC_ID, 0, INT_REV_NO, VERSION_NO, 0, {1}, {2}, {3}, 0, {4}, {5} FROM DOC_INFO WHERE IDOC_ID = {6}",

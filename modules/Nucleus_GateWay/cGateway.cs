@@ -146,7 +146,7 @@ namespace Nucleus_GateWay
                                 lSql.Add(oDb.Insert("WF_RUN_ROUTING_HISTORY", new Dictionary<string, object> { { "RUN_ID", iRun }, { "ROUTING_ID", iRouting }, { "ROUTING_SUB_ID", ++iSub },
                                     { "SENT_BY", sLogin }, { "SENT_TO", x["LOGIN_NAME"] }, { "SENT_DATE", sNow }, { "SENT_TO_STAGE_ID", GwDb.Int(x, "STAGE_ID", iStage) },
                                     { "FROM_STAGE_ID", GwDb.Int(r, "STAGE_ID", 0) }, { "SEQUENCE", GwDb.Int(x, "SEQUENCE", 1) }, { "STATUS", 0 }, { "ROUTE_STATUS", 0 }, { "IS_READ", 0 },
-                                    { "ROUTE_SUB_TYPE", GwDb.Int(x, "RESOURCE_TYPE", 0) }, { "DUE_DATE", x["PLAN_DATE"] }, { "ROUTING_COMMENTS", GwDb.Str(r, "ROUTING_COMMENTS") } }));
+                                    { "ROUTE_SUB_TYPE", GwDb.Int(x, "RESOURCE_TYPE", 0) == 1 ? 1 : 2 }, { "DUE_DATE", x["PLAN_DATE"] }, { "ROUTING_COMMENTS", GwDb.Str(r, "ROUTING_COMMENTS") } }));
                         }
                     }
                     foreach (DataRow x in GwDb.Rows(roDs, "INPUT_TASK_RELATED_ITEMS_REMOVE", iPid))
@@ -208,7 +208,7 @@ namespace Nucleus_GateWay
                 rsErr = string.Empty;
                 roDs = new DataSet();
                 roDs.Tables.Add(oDb.Query("SELECT WR.OBJECT_ID, WR.OBJECT_TYPE, WR.WF_TEAM_ID, RH.RUN_ID, RH.ROUTING_ID, RH.ROUTING_SUB_ID, RH.SENT_BY, RH.SENT_TO, RH.SENT_DATE,"
-                    + " RH.SENT_TO_STAGE_ID AS STAGE_ID, RH.SEQUENCE, RH.STATUS FROM WF_RUN WR INNER JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID"
+                    + " RH.SENT_TO_STAGE_ID AS STAGE_ID, RH.SEQUENCE, RH.STATUS, RH.ROUTE_SUB_TYPE FROM WF_RUN WR INNER JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID"
                     + " WHERE WR.OBJECT_TYPE = 'TSK' AND RH.STATUS = 0 AND WR.OBJECT_ID IN (" + GwDb.IdList(iaObjectIds ?? new int[0]) + ") " + (sFilter ?? string.Empty), "ROUTING_DETAILS"));
                 return NE.ReturnCode_Nucleus.Success;
             }

@@ -155,7 +155,7 @@ namespace Nucleus_GateWay
             foreach (DataRow r in lRes)
                 lSql.Add(oDb.Insert("WF_RUN_ROUTING_HISTORY", new Dictionary<string, object> { { "RUN_ID", iRun }, { "ROUTING_ID", iRouting }, { "ROUTING_SUB_ID", ++iSub },
                     { "SENT_BY", oDb.Login }, { "SENT_TO", r["LOGIN_NAME"] }, { "SENT_DATE", sNow }, { "SENT_TO_STAGE_ID", GwDb.Int(r, "STAGE_ID", iStage) }, { "FROM_STAGE_ID", 0 },
-                    { "SEQUENCE", GwDb.Int(r, "SEQUENCE", 1) }, { "STATUS", 0 }, { "ROUTE_STATUS", 0 }, { "IS_READ", 0 }, { "ROUTE_SUB_TYPE", 0 }, { "GUIDED_UNGUIDED", 0 },
+                    { "SEQUENCE", GwDb.Int(r, "SEQUENCE", 1) }, { "STATUS", 0 }, { "ROUTE_STATUS", 0 }, { "IS_READ", 0 }, { "ROUTE_SUB_TYPE", 2 }, { "GUIDED_UNGUIDED", 0 },
                     { "ROUTING_COMMENTS", sComments } }));
             lSql.Add("UPDATE WBS_DETAILS SET STATUS = " + STATUS_IN_PROGRESS + " WHERE TASK_ID = " + iTask + " AND (STATUS IS NULL OR STATUS < " + STATUS_IN_PROGRESS + ")");
             oDb.Exec(lSql);

@@ -542,7 +542,7 @@ namespace Shared
             try
             {
                 DataSet oDs = new DataSet();
-                oDs.Tables.Add(Query("SELECT CHAR_ID, FIELD_NAME, CHAR_NAME FROM CUSTOM_CHAR_MSTR WHERE DATA_TYPE = 0 AND COALESCE(LOV_TYPE, 0) <> 2 ORDER BY CHAR_ID"));
+                oDs.Tables.Add(Query("SELECT CHAR_ID, FIELD_NAME, CHAR_NAME FROM CUSTOM_CHAR_MSTR WHERE DATA_TYPE = 0 AND COALESCE(LOV_TYPE, 0) <> 2 ORDER BY CHAR_ID").Copy());
                 roDs = oDs;
                 return 1;
             }

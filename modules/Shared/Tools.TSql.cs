@@ -299,11 +299,16 @@ namespace Shared
                 if (t[0].Is("WITH") && t.Count > 1 && !t[1].Is("RECURSIVE")) t.Insert(1, new Tok(Kind.Word, "RECURSIVE"));
                 if (t[0].Is("DELETE") && t.Count > 1 && t[1].eKind == Kind.Word && !t[1].Is("FROM")) t.Insert(1, new Tok(Kind.Word, "FROM"));
 
+                bool bUnion = t.Any(x => x.Is("UNION"));
                 for (int i = 0; i < t.Count; i++)
                 {
                     Tok o = t[i];
                     Tok oNext = i + 1 < t.Count ? t[i + 1] : null;
-                    if (o.Is("dbo") && oNext != null && oNext.IsOp("."))
+                    // DO is a keyword of PostgreSQL only: as an alias it is quoted.
+                    if (i > 0 && o.Is("DO")) { o.eKind = Kind.QuotedId; o.sText = "\"do\""; }
+                    // '' AS X of one UNION branch meets a number column of another: T-SQL reads it as 0/empty, so NULL.
+                    else if (bUnion && o.eKind == Kind.Str && o.sText == "''" && oNext != null && oNext.Is("AS")) o.sText = "NULL";
+                    else if (o.Is("dbo") && oNext != null && oNext.IsOp("."))
                     {
                         t.RemoveRange(i, 2);
                         if (i < t.Count) t[i].sWs = o.sWs;

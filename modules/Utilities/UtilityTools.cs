@@ -273,7 +273,9 @@ namespace Utilities
                 if (sTo.Length == 0) throw new Exception("The recipients have no mail address.");
                 string sMail = "mailto:" + Uri.EscapeDataString(sTo) + "?subject=" + Uri.EscapeDataString(sSubject ?? string.Empty)
                     + (sCc.Length > 0 ? "&cc=" + Uri.EscapeDataString(sCc) : string.Empty) + "&body=" + Uri.EscapeDataString(sBody ?? string.Empty);
-                System.Diagnostics.Process.Start(sMail);
+                // Mono's shell execute does not hand a mailto: link on to the desktop's opener, so on Unix xdg-open gets it directly.
+                if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + sMail + "\"") { UseShellExecute = false });
+                else System.Diagnostics.Process.Start(sMail);
                 return 1;
             }
             catch (Exception oEx)

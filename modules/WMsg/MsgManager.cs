@@ -23,7 +23,7 @@ namespace WMsg
     public enum CustomObjects { Document = 0, Task = 1, Part = 2, BOM = 3 }
 
     /// <summary>Modules of the UI customisation tools.</summary>
-    public enum UICustomizationToolsModule { TASKS = 1 }
+    public enum UICustomizationToolsModule { TASKS = 5 }
 
     /// <summary>Message numbers of the web messages.</summary>
     public static class WebMessages

@@ -489,7 +489,7 @@ namespace Workflow
                 {
                     lstSql.Add(Db.Sql(oTools,
                         "INSERT INTO WF_RUN_ROUTING_HISTORY (ROUTING_ID, ROUTING_SUB_ID, RUN_ID, GUIDED_UNGUIDED, SENT_BY, SENT_DATE, FROM_STAGE_ID, SENT_TO_STAGE_ID, SENT_TO, ROUTING_COMMENTS, DUE_DATE, SEQUENCE, STATUS, ROUTE_STATUS, IS_READ, ROUTE_SUB_TYPE, PROGRESS_MODE) " +
-                        "VALUES ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, 0, 0, 0, 0, 1)",
+                        "VALUES ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, 0, 0, 0, 2, 1)",
                         iNewRouting, i + 1, iRunId, Db.Col(oRun.Rows[0], "GUIDED_UNGUIDED", 0), oTools.LoginName, dtNow, iCurStage, iStageId, lstUsers[i], sComments,
                         iAllot > 0 ? (object)dtNow.AddDays(iAllot) : null, i + 1));
                 }
@@ -531,7 +531,7 @@ namespace Workflow
             {
                 lstSql.Add(Db.Sql(oTools,
                     "INSERT INTO WF_RUN_ROUTING_HISTORY (ROUTING_ID, ROUTING_SUB_ID, RUN_ID, GUIDED_UNGUIDED, SENT_BY, SENT_DATE, FROM_STAGE_ID, SENT_TO_STAGE_ID, SENT_TO, ROUTING_COMMENTS, SEQUENCE, STATUS, ROUTE_STATUS, IS_READ, ROUTE_SUB_TYPE, PROGRESS_MODE) " +
-                    "VALUES ({0}, {1}, {2}, 0, {3}, {4}, 0, {5}, {6}, {7}, {1}, 0, 0, 0, 0, 1)",
+                    "VALUES ({0}, {1}, {2}, 0, {3}, {4}, 0, {5}, {6}, {7}, {1}, 0, 0, 0, 2, 1)",
                     iRoutingId, i + 1, iRunId, oTools.LoginName, dtNow, iStageId, lstUsers[i], sComments));
             }
             return Db.Exec(oTools, ref sErr, lstSql.ToArray());
@@ -630,7 +630,7 @@ namespace Workflow
             return Db.Exec(oTools, ref sErr,
                 Db.Sql(oTools, "UPDATE WF_RUN_ROUTING_HISTORY SET STATUS = 2, ROUTE_STATUS = 4, ACTION_DATE = {2} WHERE ROUTING_ID = {0} AND ROUTING_SUB_ID = {1}", iRoutingId, iRoutingSubId, dtNow),
                 Db.Sql(oTools, "INSERT INTO WF_RUN_ROUTING_HISTORY (ROUTING_ID, ROUTING_SUB_ID, RUN_ID, GUIDED_UNGUIDED, SENT_BY, SENT_DATE, FROM_STAGE_ID, SENT_TO_STAGE_ID, SENT_TO, SEQUENCE, STATUS, ROUTE_STATUS, IS_READ, ROUTE_SUB_TYPE, PROGRESS_MODE) " +
-                    "VALUES ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {6}, {7}, 1, 0, 0, 0, 0, 1)",
+                    "VALUES ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {6}, {7}, 1, 0, 0, 0, 2, 1)",
                     iRoutingId, iNewSub, Db.Col(oRow, "RUN_ID"), Db.Col(oRow, "GUIDED_UNGUIDED", 0), oTools.LoginName, dtNow, Db.Col(oRow, "SENT_TO_STAGE_ID"), Db.Str(oRow, "SENT_BY")));
         }
 

@@ -404,8 +404,11 @@ namespace DevExpress.XtraBars
 
     /// <summary>A menu of item links, shown as the drop-down of a button or as a context menu (ShowPopup).</summary>
     [ToolboxItem(false)]
-    public class PopupMenu : Component
+    public class PopupMenu : Component, ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
+
         private ContextMenuStrip oMenu;
 
         public PopupMenu() { ItemLinks = new BarItemLinkCollection(null); }

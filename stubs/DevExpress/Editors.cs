@@ -812,8 +812,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Zoom slider (TrackBar); Value within Properties.Minimum..Maximum.</summary>
-    public class ZoomTrackBarControl : BaseEdit
+    public class ZoomTrackBarControl : BaseEdit, ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
+
         public event EventHandler ValueChanged;
 
         public ZoomTrackBarControl() : this(new RepositoryItemZoomTrackBar()) { }

@@ -183,8 +183,11 @@ namespace DevExpress.XtraNavBar
     #region NavBarControl
 
     /// <summary>The navigation bar: shows visible groups top-down, each header toggles Expanded, links raise LinkClicked.</summary>
-    public class NavBarControl : Panel
+    public class NavBarControl : Panel, ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
+
         #region Fields
 
         private readonly Dictionary<NavBarGroup, Button> dicHeaders = new Dictionary<NavBarGroup, Button>();

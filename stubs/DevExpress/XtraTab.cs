@@ -86,8 +86,11 @@ namespace DevExpress.XtraTab
     }
 
     /// <summary>Tab control switching XtraTabPages; raises SelectedPageChanged.</summary>
-    public class XtraTabControl : TabControl
+    public class XtraTabControl : TabControl, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
+
         private XtraTabPage oPrevPage;
 
         public event TabPageChangedEventHandler SelectedPageChanged;
