@@ -435,7 +435,7 @@ CREATE TABLE form_menu_mstr (
     menu_id integer,
     menu_name varchar(200),
     object integer,
-    project integer
+    project varchar(200)  -- the module's name, e.g. N'WorkBreakDown' (frmWBSMain.32.cs)
 );
 
 CREATE TABLE genealogy (
@@ -1012,6 +1012,9 @@ CREATE TABLE wbs_customise_tabs (
 );
 
 CREATE TABLE wbs_details (
+    budgeted_duration numeric(18,4),
+    edit_actual integer DEFAULT 0,
+    external_applink_id integer,
     task_id integer PRIMARY KEY,
     wbs_id integer NOT NULL,
     task_revno integer NOT NULL DEFAULT 0,
@@ -1245,6 +1248,8 @@ CREATE TABLE wbs_details_mst (
 );
 
 CREATE TABLE wbs_details_rev (
+    budgeted_duration numeric(18,4),
+    is_deleted integer DEFAULT 0,
     act_finish_date timestamp,
     act_finish_date_manual timestamp,
     act_start_date timestamp,
@@ -1348,7 +1353,7 @@ CREATE TABLE wbs_details_rev (
 
 CREATE TABLE wbs_header (
     wbs_id integer PRIMARY KEY,
-    order_id integer NOT NULL,
+    order_id integer,  -- NULL: a WBS of no project (WBSTools.Nucleus_CreateWBS leaves it unset)
     wbs_name varchar(500),
     wbs_revno integer NOT NULL DEFAULT 0,
     auto_sch_option integer,
@@ -1531,7 +1536,11 @@ CREATE TABLE wbs_task_related_files (
     created_by citext,
     created_on timestamp,
     related_file_id integer,
-    task_id integer
+    task_id integer,
+    file_id integer,
+    purpose_id integer,
+    remarks varchar(2000),
+    is_encrypted integer
 );
 
 CREATE TABLE wbs_task_resource_dur (

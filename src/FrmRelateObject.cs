@@ -182,7 +182,9 @@ namespace WorkBreakdown
             oTools = roTools;
             iTaskID = iTask_ID;
             iTaskRevNo = iTask_Rev_No;
-            eObject = eRelationType;
+            // The callers pass Document (task dialog), TASK (WBS, workspace) or WBS (drop on the WBS): each relates
+            // documents, parts, BOMs or tasks, which is what this window calls FinalObject.
+            eObject = eRelationType == Shared.Enumerators.WorkBreakdown.ObjectType.Correspondence ? eRelationType : Shared.Enumerators.WorkBreakdown.ObjectType.FinalObject;
             // This keeps a reference to the caller's dataset, not a copy. Rows imported or removed
             // in Add_selected_object therefore show up directly in the caller's DataSet object.
             oDsObjectsOriginal = roDsObjects;

@@ -421,9 +421,8 @@ namespace WorkBreakdown
                         dr["PROCESS_ID"] = 1;
                         dr["WBS_ID"] = iWBSID;
                         dr["TASK_ID"] = -1;
-                        // ACTION is always 1 here, whatever viOperation is, and the failure text
-                        // below always names the remove operation.
-                        dr["ACTION"] = 1;
+                        // ACTION carries the operation code: 1 for remove and 2 for resolve.
+                        dr["ACTION"] = viOperation;
                         dr["IS_FORECAST_START_CONSTRAINT"] = 0;
                         dr["IS_FORECAST_FINISH_CONSTRAINT"] = 0;
                         dsInput_Master.Tables["INPUT_MAIN"].Rows.Add(dr);
@@ -434,7 +433,7 @@ namespace WorkBreakdown
                         if (dsInput_Master != null && dsInput_Master.Tables.Count > 1 && dsInput_Master.Tables[1].Rows.Count > 0)
                         {
                             nucleusShowError = new DataSet();
-                            sNuclErrMsg = "Remove constraints operation failed for the following tasks.";
+                            sNuclErrMsg = (viOperation == 1 ? "Remove" : "Resolve") + " constraints operation failed for the following tasks.";
                             nucleusShowError.Merge(dsInput_Master.Tables[1]);
                             oNucleusGateWayUtils.ShowHelpWindow(nucleusShowError, sNuclErrMsg, 0, ref cErr);
                             strTaskidExcludesIds = string.Join(",", nucleusShowError.Tables[0].AsEnumerable().Select(r => r.Field<int>("OBJECT_ID")));

@@ -1,5 +1,8 @@
 using System;
+using System.Configuration;
 using System.Data;
+using System.Diagnostics;
+using System.Linq;
 using System.Windows.Forms;
 using Shared;
 
@@ -29,6 +32,7 @@ namespace WorkBreakdown
 
     /// <summary>
     /// The host's main window: an MDI parent whose menu opens the WBS of a project, the task workspace and the WBS masters.
+    /// It hands the module its services (Tools.oIShowObj, HostServices) and answers its requests (Tools.HostRequest).
     /// </summary>
     public class frmMain : Form
     {
@@ -36,10 +40,14 @@ namespace WorkBreakdown
         private Tools oTools;
         private MenuStrip msMain = new MenuStrip();
         private ToolStripMenuItem tsmWBS = new ToolStripMenuItem("WBS");
+        private ToolStripMenuItem tsmTaskWorkspace;
+        private StatusStrip ssMain = new StatusStrip();
+        private ToolStripStatusLabel tslStatus = new ToolStripStatusLabel();
+        private readonly HostServices oServices;
         #endregion
 
         /// <summary>
-        /// Builds the window and lists the projects of ORDER_MASTER under the WBS menu.
+        /// Builds the window, lists the projects of ORDER_MASTER under the WBS menu and sets itself up as the module's host.
         /// </summary>
         public frmMain(ref Tools roTools)
         {
@@ -48,12 +56,26 @@ namespace WorkBreakdown
             IsMdiContainer = true;
             Size = new System.Drawing.Size(1280, 860);
             WindowState = FormWindowState.Maximized;
+            tsmTaskWorkspace = new ToolStripMenuItem("Task Workspace", null, (s, e) => OpenTaskWorkspace());
             msMain.Items.Add(tsmWBS);
-            msMain.Items.Add(new ToolStripMenuItem("Task Workspace", null, (s, e) => OpenTaskWorkspace()));
+            msMain.Items.Add(tsmTaskWorkspace);
             msMain.Items.Add(new ToolStripMenuItem("WBS Masters", null, (s, e) => OpenWBSMasters()));
             MainMenuStrip = msMain;
+            ssMain.Items.Add(tslStatus);
+            Controls.Add(ssMain);
             Controls.Add(msMain);
+            LoadProjects();
+            oServices = new HostServices(oTools, this);
+            oTools.oIShowObj = oServices;
+            oTools.HostRequest += OnHostRequest;
+        }
 
+        /// <summary>
+        /// Lists the projects of ORDER_MASTER under the WBS menu.
+        /// </summary>
+        internal void LoadProjects()
+        {
+            tsmWBS.DropDownItems.Clear();
             DataSet oDs = null;
             string sErr = string.Empty;
             if (oTools.GetData(oTools.Native, new string[] { "*, SELECT ORDER_NO, ORDER_DESCRIPTION FROM ORDER_MASTER ORDER BY ORDER_NO" }, ref oDs, ref sErr) != 1)
@@ -64,6 +86,45 @@ namespace WorkBreakdown
                     string sOrderNo = oRow["ORDER_NO"].ToString();
                     tsmWBS.DropDownItems.Add(new ToolStripMenuItem(sOrderNo + " - " + oRow["ORDER_DESCRIPTION"], null, (s, e) => OpenWBS(sOrderNo)));
                 }
+        }
+
+        /// <summary>
+        /// Answers the module's requests: "Msg" shows its text in the status bar; "ShowHelp" opens the help file of the setting
+        /// HelpFile (else says so in the status bar); "RefreshWorkspace" refreshes the open task workspaces (All, Refresh) or shows their task count on the menu
+        /// (TaskCount, TaskWorkspace); "ShowCn" raises the change of the document (HostServices.ReviseDocument).
+        /// Only the main window that last took the Tools answers.
+        /// </summary>
+        private void OnHostRequest(string sRequest, object[] oArgs)
+        {
+            if (oTools.oIShowObj != oServices) return;
+            string sErr = string.Empty;
+            switch (sRequest)
+            {
+                case "Msg":
+                    tslStatus.Text = Convert.ToString(oArgs[0]);
+                    ssMain.Refresh();
+                    break;
+                case "ShowHelp":
+                    string sHelp = ConfigurationManager.AppSettings["HelpFile"];
+                    if (string.IsNullOrEmpty(sHelp))
+                        tslStatus.Text = "No help file is set (setting HelpFile).";
+                    else
+                        Process.Start(new ProcessStartInfo(sHelp) { UseShellExecute = true });
+                    break;
+                case "RefreshWorkspace":
+                    Tools.RefreshWS eRefresh = (Tools.RefreshWS)oArgs[0];
+                    if (eRefresh == Tools.RefreshWS.All || eRefresh == Tools.RefreshWS.Refresh)
+                        foreach (frmTaskWorkspace oFrm in Application.OpenForms.OfType<frmTaskWorkspace>().ToList()) oFrm.AutoRefresh();
+                    else if (eRefresh == Tools.RefreshWS.TaskCount || eRefresh == Tools.RefreshWS.TaskWorkspace)
+                        tsmTaskWorkspace.Text = "Task Workspace (" + ((int)oArgs[1] + (int)oArgs[2]) + ")";
+                    break;
+                case "ShowCn":
+                    if (oServices.ReviseDocument((int)oArgs[0], ref sErr) == 1)
+                        tslStatus.Text = "Document " + oArgs[0] + " revised.";
+                    else
+                        MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    break;
+            }
         }
 
         /// <summary>

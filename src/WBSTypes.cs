@@ -38,7 +38,7 @@ namespace WorkBreakdown
     public static class Operation
     {
         /// <summary>Export of the tasks to a file for editing (frmImportWizard.eOperation).</summary>
-        public const int ExpTask = 1;
+        public const int ExpTask = ImportWizard.frmImportWizard.Operation.ExpTask;
     }
 
     /// <summary>Task enumerations of the task details window.</summary>

@@ -142,7 +142,7 @@ namespace WorkBreakdown
 
                 // Custom properties are handled when task details are loaded or when the task is
                 // new (id below 1).
-                if ((oDsTaskDetails_Nucleus != null && oDsTaskDetails_Nucleus.Tables[0] != null && oDsTaskDetails_Nucleus.Tables[0].Rows.Count > 0) || iTask_ID < 1)
+                if ((oDsTaskDetails_Nucleus != null && oDsTaskDetails_Nucleus.Tables.Count > 0 && oDsTaskDetails_Nucleus.Tables[0].Rows.Count > 0) || iTask_ID < 1)
                 {
                     if (oFrmCustom != null)
                     {

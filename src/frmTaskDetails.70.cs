@@ -50,7 +50,7 @@ namespace WorkBreakdown
                     this.oWBSTools = new WBSTools(ref oTools);
                 DataSet oDsOld = this.oDsFields != null ? this.oDsFields.Copy() : null;
                 // New tasks read the layout of the add screen (5), existing ones of the details page (4).
-                int iCustomizeObject = eOperationMode == OperationMode.Add ? 5 : 4;
+                int iCustomizeObject = iTask_ID < 1 ? 5 : 4;
 
                 // On a first load the default view of the genealogy is taken, when there is one.
                 iGenDefaultViewId = -1;
@@ -160,7 +160,7 @@ namespace WorkBreakdown
                 int iGenoKey = -1;
                 int.TryParse(GetValue("TASK_GENEALOGY_STRING", UICustomizationDSColumns.KEY_FIELD.ToString(), ref sUICErr), out iGenoKey);
                 if (iGenoKey <= 0) return;
-                int iCustomizeObject = eOperationMode == OperationMode.Add ? 5 : 4;
+                int iCustomizeObject = iTask_ID < 1 ? 5 : 4;
                 if (!bIsPersonalizedView)
                 {
                     string sColumns = "FIELD_NAME, IS_MANDATORY, DEFAULT_VALUE, DEFAULT_VALUE_INTERNAL, GROUP_ID, SL_NO, IS_CUSTOM, DISPLAY";

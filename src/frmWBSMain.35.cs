@@ -75,7 +75,7 @@ namespace WorkBreakdown
                     DataTable oDt = oDsTasks != null && oDsTasks.Tables.Contains("TASKS") ? oDsTasks.Tables["TASKS"] : null;
                     if (oDt == null || !oDt.Columns.Contains("PERCENT_COMPLETED")) return;
                     decimal dSum = 0, dWeight = 0, dCount = 0;
-                    foreach (DataRow oRow in oDt.Select("PARENT_ID IS NULL"))
+                    foreach (DataRow oRow in oDt.Select("ISNULL(PARENT_ID, 0) = 0"))
                     {
                         decimal dPct, dW = 0;
                         decimal.TryParse(oRow["PERCENT_COMPLETED"].ToString(), out dPct);
@@ -190,7 +190,8 @@ namespace WorkBreakdown
             List<string> lFields = new List<string> { "TASK_ID", "TASK_REVNO", "WBS_ID", "ORDER_ID", "PARENT_ID", "SLNO", "TASK_LEVEL",
                 "TASK_NAME", "STATUS", "IS_SUMMARY", "IS_DOCUMENTTASK", "GENO_KEY", "DOC_GENO_KEY", "PART_GENO_KEY", "WF_TEAM_ID",
                 "CAN_VIEW", "CAN_EDIT", "ROW_STATUS", "SCHEDULE_VIOLATED", "PERCENT_COMPLETED", "CUST_WEIGHTAGE", "CONTRIBUTION_TO_PROJECT",
-                "EDIT_ACTUAL", "SYSTEM_ID", "AREACODE_ID", "HAS_DOCUMENT", "IS_CHECKEDOUT" };
+                "EDIT_ACTUAL", "SYSTEM_ID", "AREACODE_ID", "HAS_DOCUMENT", "IS_CHECKEDOUT", "CONSTRAINT_START", "CONSTRAINT_FINISH", "CONSTRAINT_CREATED_BY",
+                "EXTERNAL_APPLINK_ID", "RULE_SET_ID" };
             foreach (TreeListColumn oCol in xtlTasks.Columns) lFields.Add(oCol.FieldName);
             foreach (GridColumn oCol in gvTasks.Columns) lFields.Add(oCol.FieldName);
             sViewColumns = string.Join(",", lFields.Where(s => !string.IsNullOrEmpty(s) && s != "ERROR" && s != "DOC_TASK" && !s.Contains("("))
@@ -353,8 +354,9 @@ namespace WorkBreakdown
                 if (sErr.Length > 0) throw new Exception(sErr);
                 return;
             }
-            if (oDs == null || oDs.Tables.Count == 0 || oDs.Tables[0].Rows.Count == 0) return;
-            int iId = oTools.ConvertToInt(oDs.Tables[0].Rows[0]["WBS_ID"].ToString());
+            DataRow[] aPicked = oDs == null || oDs.Tables.Count == 0 ? new DataRow[0] : oDs.Tables[0].Select("ICHK = 1");
+            if (aPicked.Length == 0) return;
+            int iId = oTools.ConvertToInt(aPicked[0]["WBS_ID"].ToString());
             if (iId > 0) OpenWBS(iId);
         }
 

@@ -537,10 +537,17 @@ namespace WorkBreakdown
                 MessageBox.Show(sOrderNo + " - " + txtOrderName.Text, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
-        /// <summary>Maintains the users of the WBS and their rights (frmWBSUsers).</summary>
+        /// <summary>Maintains the users of the WBS and their rights (frmWBSUsers over the WBS_USERS rows, ROW_STATUS 'O').</summary>
         private void ShowWBSUsersForm()
         {
-            frmWBSUsers oUsers = new frmWBSUsers(ref oTools, iWBS_ID);
+            string sErr = string.Empty;
+            DataTable oDt = ModuleKit.Db.Table(oTools, ref sErr, "SELECT WU.LOGIN_NAME, UM.USER_NAME, WU.WBS_PERMISSION, 'O' AS ROW_STATUS FROM WBS_USERS WU " +
+                "LEFT JOIN USER_MSTR UM ON UPPER(UM.LOGIN_NAME) = UPPER(WU.LOGIN_NAME) WHERE WU.WBS_ID = {0} ORDER BY WU.LOGIN_NAME", iWBS_ID);
+            if (oDt == null) throw new Exception(sErr);
+            DataSet oDs = new DataSet();
+            oDs.Tables.Add(oDt.Copy());
+            frmWBSUsers oUsers = new frmWBSUsers(ref oTools, oDs, 0, iWBS_ID);
+            oUsers.iISEditMode = bEdit_Wbs_Permission ? 1 : 0;
             oUsers.ShowDialog(this);
             if (oUsers.iIsUpdated == 1) bEdit_Wbs_Permission = new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.WorkBreakDown, iWBS_ID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref sEditWBSPermissionMsg);
             oUsers.Dispose();

@@ -121,11 +121,15 @@ namespace WorkBreakdown
                     if (oCol.Visible || oCol.OptionsColumn.ShowInCustomizationForm) oDtTreeColumns.Rows.Add(oCol.Name, oCol.Caption.Length > 0 ? oCol.Caption : oCol.FieldName);
             }
             oDtTreeColumns.DefaultView.Sort = "CAPTION";
+            // Binding selects the first column: the jump box starts empty and no column is focused by it.
+            tscmbColumnFilter.SelectedIndexChanged -= tscmbColumnFilter_SelectedIndexChanged;
+            tscmbColumnFilter.ComboBox.BindingContext = BindingContext;
             tscmbColumnFilter.ComboBox.DataSource = null;
             tscmbColumnFilter.ComboBox.DisplayMember = "CAPTION";
             tscmbColumnFilter.ComboBox.ValueMember = "COLM_NAME";
             tscmbColumnFilter.ComboBox.DataSource = oDtTreeColumns.DefaultView;
             tscmbColumnFilter.SelectedIndex = -1;
+            tscmbColumnFilter.SelectedIndexChanged += tscmbColumnFilter_SelectedIndexChanged;
         }
 
         /// <summary>Brings the grid column named sColumnName into view (showing it when it may be shown) and marks its header.</summary>

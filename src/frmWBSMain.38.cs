@@ -298,12 +298,12 @@ namespace WorkBreakdown
 
         private void bbiExport_ItemClick(object sender, ItemClickEventArgs e) { ValidateExportWBS(2); }
         private void bbiExpWBSMaster_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiExpWBSMaster_ItemClick", () => ValidateExportWBS(0)); }
-        private void bbiExpWBSMSProj_ItemClick(object sender, ItemClickEventArgs e) { ValidateExportWBS(1); }
-        private void bbiExpMSproj_ItemClick(object sender, ItemClickEventArgs e) { ValidateExportWBS(1); }
-        private void bbiExpWBSExcel_ItemClick(object sender, ItemClickEventArgs e) { ValidateExportWBS(4); }
+        private void bbiExpWBSMSProj_ItemClick(object sender, ItemClickEventArgs e) { ValidateExportWBS(2); }
+        private void bbiExpMSproj_ItemClick(object sender, ItemClickEventArgs e) { ValidateExportWBS(2); }
+        private void bbiExpWBSExcel_ItemClick(object sender, ItemClickEventArgs e) { ValidateExportWBS(1); }
         private void bbiExpExcel_ItemClick(object sender, ItemClickEventArgs e) { ValidateExportWBS(4); }
         private void bbiExpUnformatExcel_ItemClick(object sender, ItemClickEventArgs e) { ValidateExportWBS(5); }
-        private void bbiUnformatExp_ItemClick(object sender, ItemClickEventArgs e) { ValidateExportWBS(5); }
+        private void bbiUnformatExp_ItemClick(object sender, ItemClickEventArgs e) { ValidateExportWBS(3); }
         private void bbiExpHTML_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiExpHTML_ItemClick", () => ExportActiveView(false)); }
         private void bbiExpToPDF_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiExpToPDF_ItemClick", () => ExportActiveView(true)); }
 

@@ -96,6 +96,7 @@ namespace CustomProperties
             }
             oChars.AcceptChanges();
             dsChars = new DataSet();
+            oChars.DataSet?.Tables.Remove(oChars);
             dsChars.Tables.Add(oChars);
             if (oChars.Rows.Count == 0) return 0;
             if (bShow && OpenShowDialogue)

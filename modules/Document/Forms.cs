@@ -335,8 +335,8 @@ namespace Document
                         {
                             int iTask = Db.Col(r, "TASK_ID");
                             string sErr = string.Empty;
-                            if (Db.Run(oTools, ref sErr, "UPDATE WBS_DETAILS SET WF_TEAM_ID = {0} WHERE TASK_ID = {1}", iWorkFlowTeamID, iTask) != 1) throw new Exception(sErr);
                             oWbs.StartRunFor(iTask, iWorkFlowTeamID, oWbs.StageResources(iTask, iWorkFlowTeamID).Rows.Cast<DataRow>().ToArray(), null);
+                            if (Db.Run(oTools, ref sErr, "UPDATE WBS_DETAILS SET WF_TEAM_ID = {0} WHERE TASK_ID = {1}", iWorkFlowTeamID, iTask) != 1) throw new Exception(sErr);
                         }
                         catch (Exception oEx) { r["PROCESS_STATUS"] = -1; r["ERROR_MSG"] = oEx.Message; iAssignSuccess = -1; }
                     }

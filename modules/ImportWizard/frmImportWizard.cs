@@ -111,7 +111,8 @@ namespace ImportWizard
 
         private void Browse()
         {
-            string sFilter = bCsvFormat ? "CSV files (*.csv)|*.csv" : "Excel files (*.xlsx)|*.xlsx|CSV files (*.csv)|*.csv";
+            string sFilter = bCsvFormat ? "CSV files (*.csv)|*.csv" : oImportFileType == ImportFileTypes.ProjectPlanning && !IsExport ? "Microsoft Project XML (*.xml)|*.xml"
+                : "Excel files (*.xlsx)|*.xlsx|CSV files (*.csv)|*.csv";
             FileDialog oDlg = IsExport ? (FileDialog)new SaveFileDialog { Filter = sFilter, FileName = "Tasks" + (bCsvFormat ? ".csv" : ".xlsx") } : new OpenFileDialog { Filter = sFilter };
             using (oDlg) if (oDlg.ShowDialog() == DialogResult.OK) txtFile.Text = oDlg.FileName;
         }
@@ -233,7 +234,7 @@ namespace ImportWizard
             return s;
         }
 
-        /// <summary>The first sheet (or the CSV) as a table; column names upper case with blanks as underscores.</summary>
+        /// <summary>The first sheet (or the CSV, or a Project XML file's tasks) as a table; column names upper case with blanks as underscores.</summary>
         private static DataTable ReadFile(string sFile)
         {
             DataTable oDt = new DataTable();
@@ -241,6 +242,17 @@ namespace ImportWizard
             if (sFile.EndsWith(".csv", StringComparison.OrdinalIgnoreCase))
             {
                 foreach (string sLine in File.ReadAllLines(sFile, Encoding.UTF8)) if (sLine.Trim().Length > 0) lstRows.Add(SplitCsv(sLine));
+            }
+            else if (sFile.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
+            {
+                // A Microsoft Project XML file: one row per task below the project summary (OutlineLevel 0).
+                string[] saMsp = { "UID", "OutlineLevel", "Name", "Start", "Finish", "PercentComplete", "Notes" };
+                lstRows.Add(new[] { "TASK_ID", "LEVEL", "TASK_NAME", "PLAN_START_DATE", "PLAN_FINISH_DATE", "PERCENT_COMPLETED", "REMARKS" });
+                foreach (System.Xml.Linq.XElement x in System.Xml.Linq.XDocument.Load(sFile).Descendants().Where(e => e.Name.LocalName == "Task"))
+                {
+                    string[] saRow = saMsp.Select(n => (string)x.Elements().FirstOrDefault(e => e.Name.LocalName == n) ?? string.Empty).ToArray();
+                    if (saRow[1] != "0") lstRows.Add(saRow);
+                }
             }
             else
             {

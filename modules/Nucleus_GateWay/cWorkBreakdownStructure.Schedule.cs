@@ -305,6 +305,8 @@ namespace Nucleus_GateWay
                 foreach (DataRow r in oRes.oDt.Rows)
                     foreach (DataRow m in oMain.Select("PROCESS_ID = " + GwDb.Int(r["PROCESS_ID"]))) m["_NUCLEUS_ERROR_MESSAGE_"] = r["NUCLEUS_ERROR_MESSAGE"];
                 oMain.AcceptChanges();
+                // The callers read any row of the second table as a failed task: only the failures stay in it.
+                foreach (DataRow r in oRes.oDt.Select("PROCESS_STATUS = 1")) oRes.oDt.Rows.Remove(r);
                 return e;
             }
             catch (Exception oEx)

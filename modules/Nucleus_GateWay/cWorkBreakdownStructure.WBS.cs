@@ -65,6 +65,8 @@ namespace Nucleus_GateWay
                         else if (oDb.ScalarInt("SELECT COUNT(*) FROM WBS_HEADER WHERE WBS_ID = " + iWbs) == 0) throw new Exception("The WBS no longer exists.");
                         else if (sOp == "DELETE")
                         {
+                            if (oDb.ScalarInt("SELECT COUNT(*) FROM WBS_DETAILS WHERE WBS_ID = " + iWbs + " AND ACT_START_DATE IS NOT NULL") > 0)
+                                throw new Exception("The WBS has tasks with actual progress and cannot be deleted.");
                             foreach (DataRow t in oDb.Query("SELECT TASK_ID FROM WBS_DETAILS WHERE WBS_ID = " + iWbs + " AND (PARENT_ID IS NULL OR PARENT_ID NOT IN (SELECT TASK_ID FROM WBS_DETAILS WHERE WBS_ID = " + iWbs + "))").Rows)
                                 DeleteTask(GwDb.Int(t["TASK_ID"]));
                             foreach (string s in new[] { "WBS_USERS", "WBS_NOTIFICATION_CONTENTS", "WBS_HEADER" }) lSql.Add("DELETE FROM " + s + " WHERE WBS_ID = " + iWbs);

@@ -103,6 +103,11 @@ namespace Nucleus_GateWay
             { "TASK_UOM", "WD.UOM" }, { "DOC_TASK", "WD.IS_DOCUMENTTASK" }, { "ROW_STATUS", "'O'" },
             { "CAN_VIEW", "1" }, { "CAN_EDIT", "1" }, { "CANT_VIEW_ALL_CHILD", "0" },
             { "HAS_DOCUMENT", "CAST((SELECT COUNT(*) FROM WBS_OBJECTS WO WHERE WO.TASK_ID = WD.TASK_ID AND WO.OBJECT_TYPE = 0) AS INT)" },
+            // The document column's icon: 5 a linked document checked out, 1 a document task with a document, 0 one without,
+            // 2 another task with a document, 3 one without.
+            { "DOC_PIN", "CASE WHEN EXISTS (SELECT 1 FROM WBS_OBJECTS WO INNER JOIN DOC_INFO DI ON DI.IDOC_ID = WO.OBJECT_ID INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE WO.TASK_ID = WD.TASK_ID AND WO.OBJECT_TYPE = 0 AND FI.COUT_BY IS NOT NULL) THEN 5"
+                + " WHEN EXISTS (SELECT 1 FROM WBS_OBJECTS WO WHERE WO.TASK_ID = WD.TASK_ID AND WO.OBJECT_TYPE = 0) THEN CASE WHEN WD.IS_DOCUMENTTASK = 1 THEN 1 ELSE 2 END"
+                + " WHEN WD.IS_DOCUMENTTASK = 1 THEN 0 ELSE 3 END" },
             { "HAS_LINKED_TASK", "CASE WHEN EXISTS (SELECT 1 FROM TASK_RELATIONSHIP TR WHERE TR.TASK_ID = WD.TASK_ID) THEN 1 ELSE 0 END" },
             { "IS_CHECKEDOUT", "CASE WHEN EXISTS (SELECT 1 FROM WBS_OBJECTS WO INNER JOIN DOC_INFO DI ON DI.IDOC_ID = WO.OBJECT_ID INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE WO.TASK_ID = WD.TASK_ID AND WO.OBJECT_TYPE = 0 AND FI.COUT_BY IS NOT NULL) THEN 1 ELSE 0 END" },
             { "HAS_ACTIVE_WF", "CASE WHEN EXISTS (SELECT 1 FROM WF_RUN WR WHERE WR.OBJECT_TYPE = 'TSK' AND WR.OBJECT_ID = WD.TASK_ID AND WR.STATUS = 0) THEN 1 ELSE 0 END" },
@@ -356,8 +361,9 @@ namespace Nucleus_GateWay
         }
 
         /// <summary>
-        /// A WBS as it was at revision <paramref name="iRevNo"/> (-1 = current): "WBS" and "TASKS".
-        /// Older revisions come from WBS_HEADER_REV / WBS_DETAILS_REV.
+        /// The tasks of a WBS as they were at revision <paramref name="iRevNo"/> ("TASKS", then its header "WBS"); older
+        /// revisions come from WBS_HEADER_REV / WBS_DETAILS_REV. With -1: the current tasks ("TASKS") and one row per task
+        /// and revision, current one included ("REVISIONS", keyed by TASK_ID and WBS_REVNO). Tasks carry IS_DELETED.
         /// </summary>
         public NE.ReturnCode_Nucleus GetWBSRevisionDetails(int iWBSId, int iRevNo, bool bView, ref DataSet roDs, ref string rsErr)
         {
@@ -366,15 +372,22 @@ namespace Nucleus_GateWay
                 rsErr = string.Empty;
                 roDs = new DataSet();
                 int iCurrent = oDb.ScalarInt("SELECT WBS_REVNO FROM WBS_HEADER WHERE WBS_ID = " + iWBSId, 0);
-                if (iRevNo < 0 || iRevNo == iCurrent)
-                {
-                    roDs.Tables.Add(oDb.Query("SELECT * FROM WBS_HEADER WHERE WBS_ID = " + iWBSId, "WBS"));
-                    roDs.Tables.Add(ReadTasks(null, "WD.WBS_ID = " + iWBSId, "TASKS"));
-                }
+                bool bOld = iRevNo >= 0 && iRevNo != iCurrent;
+                DataTable oTasks = bOld
+                    ? oDb.Query("SELECT WD.*" + string.Concat(oDictTaskExpr.Where(kv => !oDb.Columns("WBS_DETAILS_REV").Columns.Contains(kv.Key)).Select(kv => ", " + kv.Value + " AS " + kv.Key))
+                        + TASK_FROM.Replace(" FROM WBS_DETAILS WD", " FROM WBS_DETAILS_REV WD") + " WHERE WD.WBS_ID = " + iWBSId + " AND WD.WBS_REVNO = " + iRevNo + " ORDER BY WD.SLNO", "TASKS")
+                    : ReadTasks(null, "WD.WBS_ID = " + iWBSId, "TASKS");
+                if (!oTasks.Columns.Contains("IS_DELETED")) oTasks.Columns.Add("IS_DELETED", typeof(int)).DefaultValue = 0;
+                foreach (DataRow r in oTasks.Rows) if (r["IS_DELETED"] is DBNull) r["IS_DELETED"] = 0;
+                oTasks.AcceptChanges();
+                roDs.Tables.Add(oTasks);
+                if (iRevNo >= 0)
+                    roDs.Tables.Add(oDb.Query(bOld ? "SELECT * FROM WBS_HEADER_REV WHERE WBS_ID = " + iWBSId + " AND WBS_REVNO = " + iRevNo : "SELECT * FROM WBS_HEADER WHERE WBS_ID = " + iWBSId, "WBS"));
                 else
                 {
-                    roDs.Tables.Add(oDb.Query("SELECT * FROM WBS_HEADER_REV WHERE WBS_ID = " + iWBSId + " AND WBS_REVNO = " + iRevNo, "WBS"));
-                    roDs.Tables.Add(oDb.Query("SELECT WDR.*, 'O' AS ROW_STATUS FROM WBS_DETAILS_REV WDR WHERE WDR.WBS_ID = " + iWBSId + " AND WDR.WBS_REVNO = " + iRevNo + " ORDER BY WDR.SLNO", "TASKS"));
+                    DataTable oRevs = oDb.Query("SELECT WDR.* FROM WBS_DETAILS_REV WDR WHERE WDR.WBS_ID = " + iWBSId, "REVISIONS");
+                    oRevs.Merge(oDb.Query("SELECT WD.*, " + iCurrent + " AS WBS_REVNO FROM WBS_DETAILS WD WHERE WD.WBS_ID = " + iWBSId), false, MissingSchemaAction.Ignore);
+                    roDs.Tables.Add(oRevs);
                 }
                 return OK;
             }

@@ -109,7 +109,7 @@ namespace Search
             HashSet<int> oChecked = new HashSet<int>(oPick == null ? new int[0] : oPick.AsEnumerable().Select(r => Db.Col(r, "WBS_ID")));
             foreach (DataRow r in oDt.Rows) r["ICHK"] = oChecked.Contains(Db.Col(r, "WBS_ID")) ? 1 : 0;
             ds = new DataSet();
-            ds.Tables.Add(oDt);
+            ds.Tables.Add(oDt.Copy());
             return 1;
         }
 
@@ -117,17 +117,39 @@ namespace Search
         public int Get_SelectUsers(int iTaskId, int iOrderId, Shared.Enumerators.ObjectType eType, bool bMultiple, ref DataSet ds, ref string sErr)
         {
             int iCount = Db.Int(oTools, 0, "SELECT COUNT(*) FROM ORDER_RES_GROUP WHERE ORDER_ID = {0}", iOrderId);
-            return iCount > 0
-                ? Pick("Users", ref ds, ref sErr, true, "SELECT DISTINCT UM.LOGIN_NAME, UM.USER_NAME FROM USER_MSTR UM INNER JOIN ORDER_RES_GROUP RG ON UPPER(RG.LOGIN_NAME) = UPPER(UM.LOGIN_NAME) WHERE RG.ORDER_ID = {0} ORDER BY UM.LOGIN_NAME", iOrderId)
-                : Get_SelectUsers(ref ds, ref sErr, bMultiple, null);
+            if (iCount == 0) return Get_SelectUsers(ref ds, ref sErr, bMultiple, null);
+            DataSet oDsPicked = null;
+            if (Pick("Users", ref oDsPicked, ref sErr, true, "SELECT DISTINCT UM.LOGIN_NAME, UM.USER_NAME FROM USER_MSTR UM INNER JOIN ORDER_RES_GROUP RG ON UPPER(RG.LOGIN_NAME) = UPPER(UM.LOGIN_NAME) WHERE RG.ORDER_ID = {0} ORDER BY UM.LOGIN_NAME", iOrderId) != 1) return -1;
+            AppendPicked(ref ds, oDsPicked.Tables[0]);
+            return 1;
         }
 
         /// <summary>Users to pick from all enabled users (those already in <paramref name="ds"/>'s LOGIN_NAME are left out).</summary>
         public int Get_SelectUsers(ref DataSet ds, ref string sErr, bool bIncludeGroupUsers, object oFilter)
         {
             List<string> lstHave = Db.HasRows(ds) && ds.Tables[0].Columns.Contains("LOGIN_NAME") ? ds.Tables[0].AsEnumerable().Select(r => r["LOGIN_NAME"].ToString().ToUpperInvariant()).ToList() : new List<string>();
-            return Pick("Users", ref ds, ref sErr, true, "SELECT LOGIN_NAME, USER_NAME FROM USER_MSTR WHERE COALESCE(USERDISABLED, 0) = 0 AND UPPER(LOGIN_NAME) NOT IN ({0}) ORDER BY LOGIN_NAME",
-                lstHave.Count > 0 ? (object)lstHave : new[] { string.Empty });
+            DataSet oDsPicked = null;
+            if (Pick("Users", ref oDsPicked, ref sErr, true, "SELECT LOGIN_NAME, USER_NAME FROM USER_MSTR WHERE COALESCE(USERDISABLED, 0) = 0 AND UPPER(LOGIN_NAME) NOT IN ({0}) ORDER BY LOGIN_NAME",
+                lstHave.Count > 0 ? (object)lstHave : new[] { string.Empty }) != 1) return -1;
+            AppendPicked(ref ds, oDsPicked.Tables[0]);
+            return 1;
+        }
+
+        /// <summary>Adds the picked rows to the caller's list (kept with its columns; a new one when it has none) as added rows, ROW_STATUS 'A'.</summary>
+        private static void AppendPicked(ref DataSet ds, DataTable oDtPicked)
+        {
+            if (ds == null) ds = new DataSet();
+            if (ds.Tables.Count == 0) ds.Tables.Add(oDtPicked.Clone());
+            DataTable oDt = ds.Tables[0];
+            foreach (DataColumn oCol in oDtPicked.Columns) if (!oDt.Columns.Contains(oCol.ColumnName)) oDt.Columns.Add(oCol.ColumnName, oCol.DataType);
+            if (!oDt.Columns.Contains("ROW_STATUS")) oDt.Columns.Add("ROW_STATUS", typeof(string));
+            foreach (DataRow oPicked in oDtPicked.Rows)
+            {
+                DataRow oRow = oDt.NewRow();
+                foreach (DataColumn oCol in oDtPicked.Columns) oRow[oCol.ColumnName] = oPicked[oCol];
+                oRow["ROW_STATUS"] = "A";
+                oDt.Rows.Add(oRow);
+            }
         }
 
         /// <summary>User groups to pick.</summary>

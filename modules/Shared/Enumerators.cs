@@ -127,8 +127,8 @@ namespace Shared.Enumerators.MOM
 
 namespace Shared.Enumerators.Transmittal
 {
-    /// <summary>Transmittal categories.</summary>
-    public enum TransmittalCategory { General = 0, Standard = 1, Release = 2, FinalRelease = 3 }
+    /// <summary>Transmittal categories (the workspace's "General" transmittal is the standard one).</summary>
+    public enum TransmittalCategory { General = 0, Standard = 0, Release = 2, FinalRelease = 3 }
     /// <summary>Transmittal levels.</summary>
     public enum TransType { HighlevelTransmittal = 1, LowlevelTransmittal = 2 }
     /// <summary>Window a transmittal is created from.</summary>
@@ -165,8 +165,8 @@ namespace Shared.Enumerators.WorkBreakdown
     public enum ProcessOption { NewTask = 0, ExistingTask = 1 }
     /// <summary>Status of a WBS.</summary>
     public enum Status { Open = 0, Closed = 4 }
-    /// <summary>Link kinds of WBS objects.</summary>
-    public enum WBSLinkType { Deliverable = 0, Related = 1 }
+    /// <summary>Link kinds of WBS objects (WBS_OBJECTS.LINK_TYPE: 0 objects related to the task, 1 workspaces).</summary>
+    public enum WBSLinkType { Related = 0 }
     /// <summary>WBS task status (STATUS) of the related-item operations.</summary>
     public enum WBSItemStatus { Unscheduled = 0, Scheduled = 1, WorkorBack = 2, SendBack = 3, Completed = 4 }
     /// <summary>Object kinds of WBS links.</summary>

@@ -62,13 +62,19 @@ namespace Shared
         #endregion
 
         #region Constructor
+        /// <summary>
+        /// The settings as first read: under a test runner's application domain, Mono's web-service proxies (SoapHttpClientProtocol)
+        /// switch the configuration system so that later reads of appSettings come back empty.
+        /// </summary>
+        private static readonly System.Collections.Specialized.NameValueCollection oSettings = new System.Collections.Specialized.NameValueCollection(ConfigurationManager.AppSettings);
+
         /// <summary>Reads the settings; the database is opened on first use.</summary>
         public Tools()
         {
-            sConnectionString = ConfigurationManager.AppSettings["ConnectionString"];
-            LoginName = ConfigurationManager.AppSettings["LoginName"] ?? Environment.UserName;
-            ApplicationName = ConfigurationManager.AppSettings["ApplicationName"] ?? "WorkBreakdown";
-            Locale = ConfigurationManager.AppSettings["Locale"] ?? "EN";
+            sConnectionString = oSettings["ConnectionString"];
+            LoginName = oSettings["LoginName"] ?? Environment.UserName;
+            ApplicationName = oSettings["ApplicationName"] ?? "WorkBreakdown";
+            Locale = oSettings["Locale"] ?? "EN";
             WFZoomLevel = 100;
             PanelWidth = 200;
             WSViewPanelWidth = 250;

@@ -22,11 +22,11 @@ namespace Utilities
         AssignWf = 2100302
     }
 
-    /// <summary>Where a task is inserted relative to the selected one (as AFTER_BEFORE_ADJACENT_TASK).</summary>
+    /// <summary>Where a task is inserted relative to the selected one (the operation of frmWBSMain.ValidateAndInsertTask).</summary>
     public enum TaskMenuOperation
     {
-        InsertAfter = 0,
-        InsertBefore = 1
+        InsertBefore = 0,
+        InsertAfter = 1
     }
 
     /// <summary>Results of starting workflows for several objects.</summary>

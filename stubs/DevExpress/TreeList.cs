@@ -658,9 +658,8 @@ namespace DevExpress.XtraTreeList
 
         private int GridColumnOf(TreeListColumn oColumn)
         {
-            if (oColumn == null) return oGrid.ColumnCount > 0 ? 0 : -1;
-            foreach (DataGridViewColumn g in oGrid.Columns) if (g.Tag == oColumn) return g.Index;
-            return oGrid.ColumnCount > 0 ? 0 : -1;
+            foreach (DataGridViewColumn g in oGrid.Columns) if (oColumn != null && g.Tag == oColumn) return g.Index;
+            return TreeColumnIndex;
         }
 
         /// <summary>Grid column index that draws the tree (the first displayed column).</summary>

@@ -11,12 +11,15 @@ namespace WorkBreakdown.Tests
 {
     /// <summary>
     /// Answers the modal dialogs a job opens (message boxes, pick lists, the module windows) from a timer, so a test never
-    /// hangs, and keeps what each one showed: its kind, its text (the message of a message box) and the rows of its list.
+    /// hangs, and keeps what each one showed: its kind and text (the message of a message box) and the rows of its list.
+    /// An answer returns the dialog's result, or None when it closes the dialog itself (see <see cref="Press"/>); a dialog
+    /// still open 5 s after its answer is closed.
     /// </summary>
     internal sealed class JobDialogs : IDisposable
     {
         private readonly Timer oTimer = new Timer { Interval = 100 };
         private readonly Queue<Func<Form, DialogResult>> qAnswers = new Queue<Func<Form, DialogResult>>();
+        private readonly Dictionary<Form, DateTime> oSeen = new Dictionary<Form, DateTime>();
 
         /// <summary>"Kind: text" of each dialog in the order they came.</summary>
         public readonly List<string> Shown = new List<string>();
@@ -32,12 +35,14 @@ namespace WorkBreakdown.Tests
             {
                 foreach (Form oForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
                 {
+                    if (oSeen.ContainsKey(oForm)) { if ((DateTime.Now - oSeen[oForm]).TotalSeconds > 5) oForm.Close(); continue; }
+                    oSeen[oForm] = DateTime.Now;
                     FieldInfo oText = oForm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     Shown.Add(oForm.GetType().Name + ": " + (oText != null ? oText.GetValue(oForm) : oForm.Text));
-                    DataGridView oGrid = Controls(oForm).OfType<DataGridView>().FirstOrDefault();
-                    if (oGrid != null && oGrid.DataSource is DataView) Lists.Add(((DataView)oGrid.DataSource).ToTable());
-                    oForm.DialogResult = qAnswers.Count > 0 ? qAnswers.Dequeue()(oForm) : DialogResult.OK;
-                    if (oForm.Visible) oForm.Close();
+                    object oSource = All(oForm).OfType<DataGridView>().Select(g => g.DataSource).FirstOrDefault(d => d != null);
+                    if (oSource is DataView || oSource is DataTable) Lists.Add(oSource is DataView ? ((DataView)oSource).ToTable() : ((DataTable)oSource).Copy());
+                    DialogResult eResult = qAnswers.Count > 0 ? qAnswers.Dequeue()(oForm) : DialogResult.OK;
+                    if (eResult != DialogResult.None && oForm.Visible) oForm.DialogResult = eResult;
                 }
             };
             oTimer.Start();
@@ -48,8 +53,9 @@ namespace WorkBreakdown.Tests
         {
             return f =>
             {
-                DataGridView oGrid = Controls(f).OfType<DataGridView>().First();
-                foreach (DataGridViewRow oRow in oGrid.Rows) oRow.Selected = Convert.ToString(oRow.Cells[0].Value) == sValue;
+                DataGridView oGrid = All(f).OfType<DataGridView>().First();
+                foreach (DataGridViewRow oRow in oGrid.Rows)
+                    if (Convert.ToString(oRow.Cells[0].Value) == sValue) { oGrid.CurrentCell = oRow.Cells[0]; oRow.Selected = true; }
                 return DialogResult.OK;
             };
         }
@@ -57,12 +63,70 @@ namespace WorkBreakdown.Tests
         /// <summary>An answer with a fixed result.</summary>
         public static Func<Form, DialogResult> Answer(DialogResult eResult) { return f => eResult; }
 
-        private static IEnumerable<Control> Controls(Control oParent)
+        /// <summary>
+        /// An answer that sets the dialog's fields (<paramref name="oSet"/>, on its private fields by name) and then, from
+        /// the message loop, presses its button <paramref name="sButton"/> (a field name, or the button's text).
+        /// </summary>
+        public static Func<Form, DialogResult> Press(string sButton, Action<Func<string, object>> oSet = null)
         {
-            foreach (Control c in oParent.Controls) { yield return c; foreach (Control d in Controls(c)) yield return d; }
+            return f =>
+            {
+                Func<string, object> Field = n => f.GetType().GetField(n, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(f);
+                oSet?.Invoke(Field);
+                Button oButton = All(f).OfType<Button>().FirstOrDefault(b => b.Name == sButton || b.Text == sButton);
+                f.BeginInvoke((Action)(() => oButton.PerformClick()));
+                return DialogResult.None;
+            };
+        }
+
+        private static IEnumerable<Control> All(Control oParent)
+        {
+            foreach (Control c in oParent.Controls) { yield return c; foreach (Control d in All(c)) yield return d; }
         }
 
         public void Dispose() { oTimer.Dispose(); }
+    }
+
+    /// <summary>
+    /// The WBS window of project P-1001 opened as the start opens it (frmMain.OpenWBS), with its tasks selected and its
+    /// handlers run as the ribbon and menus run them; closing it closes the main window.
+    /// </summary>
+    internal sealed class WbsWindow : IDisposable
+    {
+        private readonly frmMain oMain;
+        public readonly frmWBSMain oWbs;
+
+        public WbsWindow()
+        {
+            Tools oTools = JobData.oTools;
+            oMain = new frmMain(ref oTools);
+            oMain.Show();
+            Assert.Equal(1, oMain.OpenWBS("P-1001"));
+            TestDb.Pump();
+            oWbs = oMain.MdiChildren.OfType<frmWBSMain>().Single();
+        }
+
+        /// <summary>A private field of the window.</summary>
+        public T Field<T>(string sName) { return (T)typeof(frmWBSMain).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oWbs); }
+
+        /// <summary>Selects the tasks in the tree.</summary>
+        public WbsWindow Select(params int[] aTaskIds)
+        {
+            DevExpress.XtraTreeList.TreeList oTree = Field<DevExpress.XtraTreeList.TreeList>("xtlTasks");
+            oTree.ExpandAll();
+            oTree.Selection.Set(aTaskIds.Select(i => oTree.FindNodeByFieldValue("TASK_ID", i)));
+            return this;
+        }
+
+        /// <summary>Runs a handler of the window (a ribbon item, a menu item) with the given arguments.</summary>
+        public void Run(string sHandler, params object[] aArgs)
+        {
+            MethodInfo oMethod = typeof(frmWBSMain).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance).First(m => m.Name == sHandler);
+            oMethod.Invoke(oWbs, aArgs.Length > 0 ? aArgs : new object[oMethod.GetParameters().Length]);
+            TestDb.Pump();
+        }
+
+        public void Dispose() { oMain.Close(); oMain.Dispose(); }
     }
 
     /// <summary>What the job tests share: the seeded database and the tasks of WBS 1 as the window hands them on.</summary>
@@ -107,7 +171,221 @@ namespace WorkBreakdown.Tests
     {
         private static Tools oTools = JobData.oTools;
 
-        #region Task status numbers
+        #region Jobs
+
+        [Fact]
+        public void Job25_ScheduleFromTheRibbon_SetsTheTasksScheduled()
+        {
+            TestDb.Reset();
+            JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 0, PLAN_STATUS = 0 WHERE TASK_ID IN (3, 5)");
+            using (JobDialogs oDialogs = new JobDialogs())
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(3, 5).Run("bbiSchedule_ItemClick");
+                Assert.Equal(new[] { "MessageBoxForm: M_3730" }, oDialogs.Shown);
+            }
+            Assert.Equal("1 1 2025-03-03|1 1 2025-05-05", string.Join("|", JobData.Query("SELECT STATUS, PLAN_STATUS, BASELINE_START_DATE FROM WBS_DETAILS WHERE TASK_ID IN (3, 5) ORDER BY TASK_ID")
+                .Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + ((DateTime)r[2]).ToString("yyyy-MM-dd"))));
+        }
+
+        [Fact]
+        public void Job26_StartWorkflowFromTheRibbon_GivesTheTaskThePickedTeamAndRoutesItToItsResource()
+        {
+            TestDb.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Pick("1")))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(3).Run("bbiStartWrkFlw_ItemClick");
+                Assert.Equal(new[] { "frmAssignWF: Assign workflow", "MessageBoxForm: M_3731" }, oDialogs.Shown);
+            }
+            Assert.Equal("2 1", JobData.Value("SELECT STATUS || ' ' || WF_TEAM_ID FROM WBS_DETAILS WHERE TASK_ID = 3"));
+            Assert.Equal("engineer 1 2", JobData.Value("SELECT RH.SENT_TO || ' ' || RH.SENT_TO_STAGE_ID || ' ' || RH.ROUTE_SUB_TYPE FROM WF_RUN WR "
+                + "JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID WHERE WR.OBJECT_ID = 3 AND WR.STATUS = 0 AND RH.STATUS = 0"));
+        }
+
+        [Fact]
+        public void Job27_ScheduleAndStartFromTheRibbon_SchedulesAndStartsTheTeamsWorkflow()
+        {
+            TestDb.Reset();
+            JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 0, PLAN_STATUS = 0, WF_TEAM_ID = 1 WHERE TASK_ID = 5");
+            using (JobDialogs oDialogs = new JobDialogs())
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(5).Run("bbiSchStrtWrkFlw_ItemClick");
+                Assert.Equal(new[] { "MessageBoxForm: M_3728" }, oDialogs.Shown);
+            }
+            Assert.Equal("2 1", JobData.Value("SELECT STATUS || ' ' || PLAN_STATUS FROM WBS_DETAILS WHERE TASK_ID = 5"));
+            Assert.Equal("planner", JobData.Value("SELECT RH.SENT_TO FROM WF_RUN WR JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID WHERE WR.OBJECT_ID = 5 AND RH.STATUS = 0"));
+        }
+
+        [Fact]
+        public void Job28_SendFromTheRibbon_RoutesTheLastStageAndCompletesTheTask()
+        {
+            TestDb.Reset();
+            using (JobDialogs oDialogs = new JobDialogs())
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(2).Run("bbiSend_ItemClick");
+                Assert.Equal("frmRoute: Route", oDialogs.Shown.Single());
+                Assert.Equal("Approve", oDialogs.Lists[0].Rows[0]["STAGE_NAME"]);
+            }
+            Assert.Equal("4 100.00", JobData.Value("SELECT STATUS || ' ' || PERCENT_COMPLETED FROM WBS_DETAILS WHERE TASK_ID = 2"));
+            Assert.Equal("1 0", JobData.Value("SELECT MIN(WR.STATUS) || ' ' || COUNT(RH.ROUTING_ID) FROM WF_RUN WR LEFT JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID AND RH.STATUS = 0 WHERE WR.OBJECT_ID = 2"));
+        }
+
+        [Fact]
+        public void Job29_ShowWorkflowFromTheRibbon_ListsTheStagesWithTheCurrentOne()
+        {
+            TestDb.Reset();
+            using (JobDialogs oDialogs = new JobDialogs())
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(2).Run("bbiShowWrkFlw_ItemClick");
+                Assert.Equal("Prepare Done|Check Done|Approve Current", string.Join("|", oDialogs.Lists.Single().Rows.Cast<DataRow>().Select(r => r["STAGE_NAME"] + " " + r["STAGE_STATUS"])));
+            }
+        }
+
+        [Fact]
+        public void Job30_FlushFromTheRibbon_RemovesTheRunAndSetsTheTaskBackToScheduled()
+        {
+            TestDb.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Answer(DialogResult.Yes)))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(2).Run("bbiFlushWrkFlw_ItemClick");
+                Assert.Equal("MessageBoxForm: M_16973", oDialogs.Shown.Single());
+            }
+            Assert.Equal("1 0", JobData.Value("SELECT STATUS || ' ' || (SELECT COUNT(*) FROM WF_RUN WHERE OBJECT_ID = 2) FROM WBS_DETAILS WHERE TASK_ID = 2"));
+        }
+
+        [Fact]
+        public void Job31_ScheduleAndStartOfABypassingTeam_BypassesTheFirstStage()
+        {
+            TestDb.Reset();
+            JobData.Exec("UPDATE WF_TEAM_MST SET BYPASS_FIRST_STAGE_ON_START = 1; UPDATE WBS_DETAILS SET STATUS = 0, WF_TEAM_ID = 1 WHERE TASK_ID = 5; "
+                + "UPDATE WBS_TASK_RESOURCE_DUR SET LOGIN_NAME = 'admin' WHERE TASK_ID = 5");
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("Yes")))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(5).Run("bbiSchStrtWrkFlw_ItemClick");
+                Assert.Equal(new[] { "frmMessageBox", "frmRoute", "MessageBoxForm" }, oDialogs.Shown.Select(s => s.Split(':')[0]));
+            }
+            Assert.Equal("Check planner", JobData.Value("SELECT SD.STAGE_NAME || ' ' || RH.SENT_TO FROM WF_RUN WR JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID "
+                + "JOIN WF_TEAM_STAGE_DET SD ON SD.WF_TEAM_ID = WR.WF_TEAM_ID AND SD.STAGE_ID = RH.SENT_TO_STAGE_ID WHERE WR.OBJECT_ID = 5 AND RH.STATUS = 0"));
+        }
+
+        [Fact]
+        public void Job32_ReassignFromTheMenu_HandsTheUsersRoutingToThePickedUser()
+        {
+            TestDb.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Pick("planner")))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Select(2).Run("tsmReAssign_Click");
+            Assert.Equal("planner admin", JobData.Value("SELECT SENT_TO || ' ' || SENT_BY FROM WF_RUN_ROUTING_HISTORY WHERE RUN_ID = 1 AND STATUS = 0"));
+        }
+
+        [Fact]
+        public void Job33_CompleteFromTheMenu_CompletesTheTask()
+        {
+            TestDb.Reset();
+            using (JobDialogs oDialogs = new JobDialogs())
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(3).Run("tsmiComplete_Click");
+                Assert.Empty(oDialogs.Shown);
+            }
+            Assert.Equal("4 100.00 1", JobData.Value("SELECT STATUS || ' ' || PERCENT_COMPLETED || ' ' || (ACT_FINISH_DATE IS NOT NULL)::int FROM WBS_DETAILS WHERE TASK_ID = 3"));
+        }
+
+        [Fact]
+        public void Job34_ConstraintsFromTheRibbon_AreCreatedRemovedAndResolved()
+        {
+            TestDb.Reset();
+            JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 4 WHERE TASK_ID = 3");
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnApply", F => { ((CheckBox)F("cbScheduledStart")).Checked = true; ((CheckBox)F("cbScheduledFinish")).Checked = false; }),
+                JobDialogs.Answer(DialogResult.Yes), JobDialogs.Answer(DialogResult.Yes)))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Run("bbiCreateConstr_ItemClick");
+                // closed tasks keep no constraint; the finish was not asked for
+                Assert.Equal("1:2025-01-06 2: 4:2025-05-05 5:2025-05-05", Constraints());
+                oWindow.Select(4).Run("bbiTaskRemConst_ItemClick");
+                JobData.Exec("UPDATE WBS_DETAILS SET FORECAST_START_DATE = '2025-06-02' WHERE TASK_ID = 5");
+                oWindow.Run("bbiResConstr_ItemClick");
+                Assert.Equal(new[] { "frmConstraints: Constraints", "MessageBoxForm: M_272", "MessageBoxForm: M_299" }, oDialogs.Shown);
+            }
+            Assert.Equal("1:2025-01-06 2: 4: 5:2025-05-05", Constraints());
+            Assert.Equal("2025-05-05", JobData.Value("SELECT TO_CHAR(FORECAST_START_DATE, 'YYYY-MM-DD') FROM WBS_DETAILS WHERE TASK_ID = 5"));
+        }
+
+        private static string Constraints()
+        {
+            return JobData.Value("SELECT STRING_AGG(TASK_ID || ':' || COALESCE(TO_CHAR(CONSTRAINT_START, 'YYYY-MM-DD'), '') || COALESCE(TO_CHAR(CONSTRAINT_FINISH, 'x'), ''), ' ' ORDER BY TASK_ID) "
+                + "FROM WBS_DETAILS WHERE TASK_ID <> 3");
+        }
+
+        [Fact]
+        public void Job35_AutoInitiationOptionsFromTheRibbon_AreKeptOnTheWbs()
+        {
+            TestDb.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnOk", F => { ((RadioButton)F("rdPriorToScheduleDate")).Checked = true; ((NumericUpDown)F("nDdNoOfDays")).Value = 4; })))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Run("bbiAutoInitOpts_ItemClick");
+                Assert.Equal("frmAutoScheduleOptions", oDialogs.Shown.Single().Split(':')[0]);
+            }
+            Assert.Equal("2 4 admin", JobData.Value("SELECT AUTO_SCH_OPTION || ' ' || NO_OF_DAYS || ' ' || AUTO_SCHEDULED_BY FROM WBS_HEADER WHERE WBS_ID = 1"));
+        }
+
+        [Fact]
+        public void Job36_ClickOnTheViolationColumn_ListsTheBrokenScheduleRules()
+        {
+            TestDb.Reset();
+            // the sub-task finishes after its summary task
+            JobData.Exec("UPDATE WBS_DETAILS SET PLAN_FINISH_DATE = '2025-05-31' WHERE TASK_ID = 3");
+            using (JobDialogs oDialogs = new JobDialogs())
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                DevExpress.XtraGrid.Views.Grid.GridView oView = oWindow.Field<DevExpress.XtraGrid.Views.Grid.GridView>("gvTasks");
+                int iRow = Enumerable.Range(0, oView.RowCount).Single(i => oView.GetDataRow(i)["TASK_ID"].ToString() == "3");
+                Assert.Equal("1", oView.GetDataRow(iRow)["SCHEDULE_VIOLATED"].ToString());
+                oView.ClearSelection();
+                oView.SelectRow(iRow);
+                oWindow.Run("gvTasks_RowCellClick", oView, new DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), iRow,
+                    oWindow.Field<DevExpress.XtraGrid.Columns.GridColumn>("gcScheduleViolates")));
+                Assert.Equal("frmSchedulingError", oDialogs.Shown.Single().Split(':')[0]);
+                Assert.NotEmpty(oDialogs.Lists.Single().Rows);
+            }
+        }
+
+        [Fact]
+        public void Job38_BetaDistributionFromTheRibbon_SpreadsTheTaskOverItsPeriods()
+        {
+            TestDb.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnOK", F => { ((RadioButton)F("optNewValues")).Checked = true; ((NumericUpDown)F("nmuAlpha")).Value = 2; ((NumericUpDown)F("nmuBeta")).Value = 3; })))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(3).Run("bbiBetaDistribution_ItemClick");
+                Assert.Equal(new[] { "frmBetaDistribution", "MessageBoxForm" }, oDialogs.Shown.Select(s => s.Split(':')[0]));
+            }
+            Assert.Equal("2.0000 3.0000", JobData.Value("SELECT ALPHA_VALUE || ' ' || BETA_VALUE FROM WBS_DETAILS WHERE TASK_ID = 3"));
+            Assert.Equal("100.0000", JobData.Value("SELECT MAX(CUMULATIVE_PERCENTAGE) FROM WBS_TASK_DISTRIBUTION WHERE TASK_ID = 3"));
+        }
+
+        [Fact]
+        public void Job39_EvmsOptionsFromTheRibbon_AreKeptForTheUser()
+        {
+            TestDb.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnOk", F => ((CheckBox)F("chkASD")).Checked = true)))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Run("bbiEVMSOptions_ItemClick");
+            Assert.Equal("Yes", JobData.Value("SELECT CACHE_VALUE FROM USER_CACHE WHERE LOGIN_NAME = 'admin' AND CACHE_ITEM_ID = '1' AND CACHE_TYPE = "
+                + (int)Shared.NucleusEnumerators.CacheType.CONTROL_ACTUAL_START_DATE));
+        }
+
+        #endregion
+
+        #region Rules the jobs rest on
 
         [Fact]
         public void StatusNumbersFollowTheWindow_IssuedThreeCompletedFour()
@@ -118,11 +396,35 @@ namespace WorkBreakdown.Tests
             string sErr = string.Empty;
             using (new JobDialogs())
                 new WBSTools(ref oTools).SheduleTask(1, JobData.Tasks(3, 5), ref sErr);
-            Assert.Equal("3", JobData.Value("SELECT STATUS FROM WBS_DETAILS WHERE TASK_ID = 3"));
-            Assert.Equal("1", JobData.Value("SELECT STATUS FROM WBS_DETAILS WHERE TASK_ID = 5"));
+            Assert.Equal("3 1", JobData.Value("SELECT STRING_AGG(STATUS::text, ' ' ORDER BY TASK_ID) FROM WBS_DETAILS WHERE TASK_ID IN (3, 5)"));
             Assert.Equal(Shared.NucleusEnumerators.ReturnCode_Nucleus.Success,
                 new Nucleus_GateWay.cWorkBreakdownStructure(ref oTools).UpdateRelatedTaskDetails(5, Shared.NucleusEnumerators.Nucleus_Objects.Task, ref sErr));
             Assert.Equal((int)WBS_STATUS.COMPLETED, int.Parse(JobData.Value("SELECT STATUS FROM WBS_DETAILS WHERE TASK_ID = 5")));
+        }
+
+        [Fact]
+        public void StartingOnATaskWithoutTeamOrResources_FailsAndStartsNothing()
+        {
+            TestDb.Reset();
+            JobData.Exec("DELETE FROM WBS_TASK_RESOURCE_DUR WHERE TASK_ID = 3");
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Pick("1"), JobDialogs.Answer(DialogResult.No)))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Select(3).Run("bbiStartWrkFlw_ItemClick");
+            Assert.Equal("1 0", JobData.Value("SELECT STATUS || ' ' || (SELECT COUNT(*) FROM WF_RUN WHERE OBJECT_ID = 3) FROM WBS_DETAILS WHERE TASK_ID = 3"));
+        }
+
+        [Fact]
+        public void SendingACompletedTask_IsRefused()
+        {
+            TestDb.Reset();
+            JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 4 WHERE TASK_ID = 2");
+            using (JobDialogs oDialogs = new JobDialogs())
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(2).Run("bbiSend_ItemClick");
+                Assert.Equal("MessageBoxForm: M_3736", oDialogs.Shown.Single());
+            }
+            Assert.Equal("0", JobData.Value("SELECT STATUS FROM WF_RUN_ROUTING_HISTORY WHERE ROUTING_ID = 3"));
         }
 
         #endregion
