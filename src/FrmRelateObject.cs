@@ -285,7 +285,7 @@ namespace WorkBreakdown
                         return;
                 }
 
-                if (cboObjectType.Text.ToString() == Shared.NucleusEnumerators.Nucleus_Objects.Task.ToString())
+                if (cboObjectType.Text.ToString() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Task))
                 {
                     this.oTools.Msg(WMsg.MsgManager.GetMessage("M_16807"));
                     Cursor.Current = Cursors.WaitCursor;
@@ -320,7 +320,7 @@ namespace WorkBreakdown
                         }
                     }
                 }
-                else if (cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.Document.ToString().ToUpper())
+                else if (cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Document).ToUpper())
                 {                    
                     this.oTools.Msg(WMsg.MsgManager.GetMessage("M_16808"));
                     Cursor.Current = Cursors.WaitCursor;
@@ -882,8 +882,8 @@ namespace WorkBreakdown
                     if (iRet != 1)
                         throw new Exception(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_16811"), 2100294, true) + "\n\n" + sErr);
                 }
-                else if (cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.Part.ToString().ToUpper() ||
-                        (cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.BOM.ToString().ToUpper()))
+                else if (cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Part).ToUpper() ||
+                        (cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.BOM).ToUpper()))
                 {
                     Cursor.Current = Cursors.WaitCursor;
                     oWF = new cWorkFlow(ref oTools);
@@ -928,7 +928,7 @@ namespace WorkBreakdown
 
 
                             }
-                            if (cboObjectType.Text.ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.BOM.ToString().ToUpper())
+                            if (cboObjectType.Text.ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.BOM).ToUpper())
                             {
                                 // The genealogy-restricted BOM creation (fourth argument true) is
                                 // used only when linking with a positive part genealogy key.
@@ -954,7 +954,7 @@ namespace WorkBreakdown
                                 }
 
                             }
-                            if (cboObjectType.Text.ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.Part.ToString().ToUpper())
+                            if (cboObjectType.Text.ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Part).ToUpper())
                             {
                                 SelectNewPart(oDtGenoData, ref oDsLocal, ref sErr);
                             }
@@ -992,7 +992,7 @@ namespace WorkBreakdown
                     {                           
                         if (rbtnMultiple.Checked)
                         {
-                            if (cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.Part.ToString().ToUpper())
+                            if (cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Part).ToUpper())
                             {
                                 #region Part Bulk
                                 string sPartInfo = string.Empty;
@@ -1039,7 +1039,7 @@ namespace WorkBreakdown
                                 #endregion
 
                             }
-                            else if (cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.BOM.ToString().ToUpper())
+                            else if (cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.BOM).ToUpper())
                             {
                                 #region BOM Bulk
                                 int iBomExists = 0;
@@ -1087,7 +1087,7 @@ namespace WorkBreakdown
                         }
                         else
                         {
-                            if (cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.Part.ToString().ToUpper())
+                            if (cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Part).ToUpper())
                             {
                                 #region Part
                                 string sPartInfo = string.Empty;
@@ -1127,7 +1127,7 @@ namespace WorkBreakdown
                                 #endregion
 
                             }
-                            else if (cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.BOM.ToString().ToUpper())
+                            else if (cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.BOM).ToUpper())
                             {
                                 #region BOM
                                 int iBomExists = 0;
@@ -1586,22 +1586,22 @@ namespace WorkBreakdown
                 
                 oTools.Msg(WMsg.MsgManager.GetMessage("M_16796"));
                 Cursor.Current = Cursors.WaitCursor;
-                if (cboObjectType.Text.ToString() == Shared.NucleusEnumerators.Nucleus_Objects.Task.ToString())
+                if (cboObjectType.Text.ToString() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Task))
                 {
                     eCurObject = Shared.NucleusEnumerators.Nucleus_Objects.Task;
                     sMsg = WMsg.MsgManager.GetCaptions("M_576");
                 }
-                else if (cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.Document.ToString().ToUpper())
+                else if (cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Document).ToUpper())
                 {
                     eCurObject = Shared.NucleusEnumerators.Nucleus_Objects.Document;
                     sMsg = WMsg.MsgManager.GetCaptions("M_8081");
                 }
-                else if (cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.Part.ToString().ToUpper())
+                else if (cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Part).ToUpper())
                 {
                     eCurObject = Shared.NucleusEnumerators.Nucleus_Objects.Part;
                     sMsg = WMsg.MsgManager.GetCaptions("M_8083");
                 }
-                else if (cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.BOM.ToString().ToUpper())
+                else if (cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.BOM).ToUpper())
                 {
                     eCurObject = Shared.NucleusEnumerators.Nucleus_Objects.BOM;
                     sMsg = WMsg.MsgManager.GetCaptions("M_578");
@@ -2302,7 +2302,7 @@ namespace WorkBreakdown
             try
             {
                 // Tasks can only be picked from existing ones, so New is checked off and disabled.
-                if (cboObjectType.Text.ToString() == Shared.NucleusEnumerators.Nucleus_Objects.Task.ToString())
+                if (cboObjectType.Text.ToString() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Task))
                 {
                     rbtFromWrench.Checked = true;
                     rbtFromWrench.Enabled = false;
@@ -2328,7 +2328,7 @@ namespace WorkBreakdown
                         }
                     }
                 }
-                else if (cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.Part.ToString().ToUpper())
+                else if (cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Part).ToUpper())
                 {
                     // A part or BOM starts as single and new. Multiple is enabled only by
                     // rbtNew_CheckedChanged once the existing mode is chosen.
@@ -2340,7 +2340,7 @@ namespace WorkBreakdown
                     rbtnSingle.Enabled = false;
                     rbtnMultiple.Enabled = false;
                 }
-                else if (cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.BOM.ToString().ToUpper())
+                else if (cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.BOM).ToUpper())
                 {
                     rbtNew.Checked = true;
                     rbtLink.Checked = true;
@@ -2436,7 +2436,7 @@ namespace WorkBreakdown
             try
             {
                 #region VALIDATIONS
-                if (cboObjectType.Text.ToString().Trim() == Shared.NucleusEnumerators.Nucleus_Objects.Document.ToString().Trim())
+                if (cboObjectType.Text.ToString().Trim() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Document).Trim())
                 {
                     Shared.NucleusEnumerators.SecurityAccess oSecurityAccess = Shared.NucleusEnumerators.SecurityAccess.None;
                     if ((object)this.oNucSecurity == null)
@@ -2461,7 +2461,7 @@ namespace WorkBreakdown
                 // confirmation through the remember dialog.
                 if (iWFTeamID > 0)
                 {
-                    if (cboObjectType.Text.ToString().Trim() == Shared.NucleusEnumerators.Nucleus_Objects.Document.ToString().Trim())
+                    if (cboObjectType.Text.ToString().Trim() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Document).Trim())
                     {
                         if (rbtRefer.Checked == true)
                         {
@@ -2487,7 +2487,7 @@ namespace WorkBreakdown
                         oDsLocal.Tables[0].Columns.Add("FILE_ICONS", typeof(System.String));
                     foreach (DataRow Row in oDsLocal.Tables[0].Rows)
                     {
-                        if (cboObjectType.Text.ToString().Trim() == Shared.NucleusEnumerators.Nucleus_Objects.Document.ToString().Trim())
+                        if (cboObjectType.Text.ToString().Trim() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Document).Trim())
                         {
                             Row["FILE_ICONS"] = Row["FILE_ICONS"]; 
                             // These OBJECT_TYPE codes are for display. For FinalObject rows,
@@ -2495,17 +2495,17 @@ namespace WorkBreakdown
                             // type.
                             Row["OBJECT_TYPE"] = 0;
                         }
-                        else if (cboObjectType.Text.ToString().Trim() == Shared.NucleusEnumerators.Nucleus_Objects.Task.ToString().Trim())
+                        else if (cboObjectType.Text.ToString().Trim() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Task).Trim())
                         {
                             Row["FILE_ICONS"] = "_task";
                             Row["OBJECT_TYPE"] = 1;
                         }
-                        else if (cboObjectType.Text.ToString().Trim() == Shared.NucleusEnumerators.Nucleus_Objects.Part.ToString().Trim())
+                        else if (cboObjectType.Text.ToString().Trim() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Part).Trim())
                         {
                             Row["FILE_ICONS"] = "_part";
                             Row["OBJECT_TYPE"] = 2;
                         }
-                        else if (cboObjectType.Text.ToString().Trim() == Shared.NucleusEnumerators.Nucleus_Objects.BOM.ToString().Trim())
+                        else if (cboObjectType.Text.ToString().Trim() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.BOM).Trim())
                         {
                             Row["FILE_ICONS"] = "_bom";
                             Row["OBJECT_TYPE"] = 8;
@@ -2516,7 +2516,7 @@ namespace WorkBreakdown
                     // Linked documents take over the task's internal status code and revision
                     // requirement before being related. Nothing is written when the task has no
                     // INT_STATUS_CODE.
-                    if (cboObjectType.Text.ToString().Trim() == Shared.NucleusEnumerators.Nucleus_Objects.Document.ToString().Trim() && rbtLink.Checked)
+                    if (cboObjectType.Text.ToString().Trim() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Document).Trim() && rbtLink.Checked)
                     {
                         string[] saSelectQuery = null;
                         DataSet oDsInputs = new DataSet();
@@ -2610,14 +2610,14 @@ namespace WorkBreakdown
         {
             try
             {
-                if (cboObjectType.Text.ToString() == Shared.NucleusEnumerators.Nucleus_Objects.Task.ToString())
+                if (cboObjectType.Text.ToString() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Task))
                 {
                     rbtnSingle.Checked = true;
                     rbtnMultiple.Enabled = true;
                     rbtnSingle.Enabled = true;
                 }
-                else if (cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.Part.ToString().ToUpper()
-                    || cboObjectType.Text.ToString().ToUpper() == Shared.NucleusEnumerators.Nucleus_Objects.BOM.ToString().ToUpper())
+                else if (cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Part).ToUpper()
+                    || cboObjectType.Text.ToString().ToUpper() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.BOM).ToUpper())
                 {
                     if (rbtNew.Checked)
                     {
@@ -2675,14 +2675,14 @@ namespace WorkBreakdown
                 updWeightage.Value = 1;
             }
             // Linking a document while a sheet number is set allows only a single document.
-            if (this.cboObjectType.Text.ToString() == Shared.NucleusEnumerators.Nucleus_Objects.Document.ToString() && sSheetNo.Length > 0 && rbtLink.Checked == true)
+            if (this.cboObjectType.Text.ToString() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Document) && sSheetNo.Length > 0 && rbtLink.Checked == true)
             {
                 rbtnSingle.Checked = true;
                 rbtnSingle.Enabled = false;
                 rbtnMultiple.Enabled = false;
             }
             else
-                if( this.cboObjectType.Text.ToString() == Shared.NucleusEnumerators.Nucleus_Objects.Document.ToString())
+                if( this.cboObjectType.Text.ToString() == nameof(Shared.NucleusEnumerators.Nucleus_Objects.Document))
                 {
                     rbtnSingle.Enabled = true;
                     rbtnMultiple.Enabled = true;

@@ -2580,11 +2580,14 @@ namespace WorkBreakdown
                 }
 
                 oTools.Msg("Add new Object");
-                if (eObjectType == Shared.Enumerators.WorkBreakdown.ObjectType.Document)
+                // The task's objects go to the window for every relation but correspondence (the task dialog passes Document,
+                // the WBS and the workspace TASK, a drop on the WBS WBS); the window adds the related rows to them.
+                if (eObjectType != Shared.Enumerators.WorkBreakdown.ObjectType.Correspondence)
                 {
-                    oDs = oDsObjects.Copy();
+                    if (oDsObjects != null)
+                        oDs = oDsObjects.Copy();
                 }
-                else if (eObjectType == Shared.Enumerators.WorkBreakdown.ObjectType.Correspondence)
+                else
                 {
                     if (oDsCorrespondence == null)
                         oDs = new DataSet();
@@ -2713,7 +2716,7 @@ namespace WorkBreakdown
 
                 if (oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0)
                 {
-                    if (eObjectType == Shared.Enumerators.WorkBreakdown.ObjectType.Document)
+                    if (eObjectType != Shared.Enumerators.WorkBreakdown.ObjectType.Correspondence)
                     {
                         // Both tables are keyed on OBJECT_ID before Merge, so rows returned from
                         // the form replace existing objects instead of duplicating them. DOC_ASSO

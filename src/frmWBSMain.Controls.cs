@@ -26,6 +26,8 @@ namespace WorkBreakdown
         private RepositoryItemComboBox ricbIsTaskDoc;
         private GridColumn gcIsDocTask;
         private GridColumn gcComments;
+        /// <summary>The export templates of the WBS (frmExportTemplate), in the Export To menu.</summary>
+        private DevExpress.XtraBars.BarButtonItem bbiExportExcel;
 
         /// <summary>
         /// Creates the cell editors of the task grid and tree and the two grid columns the views add
@@ -51,6 +53,9 @@ namespace WorkBreakdown
             gcIsDocTask = new GridColumn { Name = "gcIsDocTask", FieldName = "DOC_TASK" };
             gcComments = new GridColumn { Name = "gcComments", FieldName = "ERROR" };
             riseCustomerWeightage.EditValueChanged += new System.EventHandler(riseCustomerWeightage_EditValueChanged);
+            bbiExportExcel = new DevExpress.XtraBars.BarButtonItem { Name = "bbiExportExcel", Caption = "Export Templates" };
+            bbiExportExcel.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(bbiExportExcel_ItemClick);
+            bsiExportTo.AddItem(bbiExportExcel);
         }
 
         #endregion

@@ -10,7 +10,7 @@ namespace Nucleus_GateWay
     {
         #region Task details
         /// <summary>
-        /// Details of one task, one table per requested property, in the order asked:
+        /// Details of one task, one table per requested property, in the order asked (TASK_DETAILS first):
         /// TASK_DETAILS (the task row of the task view), RELATED_ITEM_DETAILS, TASK_RESOURCE,
         /// TASK_ACCESS_RESOURCE, TASK_RESOURCE_GROUP, RELATIONSHIP_DETAILS, OLD_REVISION_DETAILS,
         /// RULE_DETAILS, RELATED_FILE_DETAILS, CORRESPONDENCE_DETAILS, ACTION_ITEM_DETAILS,
@@ -62,6 +62,13 @@ namespace Nucleus_GateWay
                         default: AddDetail(roDs, "TASK_DETAILS", iTaskId, iTaskRevNo); break;
                     }
                 }
+                // Callers read the task row as Tables[0]: TASK_DETAILS, when asked for, comes first.
+                if (roDs.Tables.IndexOf("TASK_DETAILS") > 0)
+                    foreach (DataTable oDt in roDs.Tables.Cast<DataTable>().Where(t => t.TableName != "TASK_DETAILS").ToArray())
+                    {
+                        roDs.Tables.Remove(oDt);
+                        roDs.Tables.Add(oDt);
+                    }
                 return OK;
             }
             catch (Exception oEx)

@@ -308,6 +308,10 @@ namespace Shared
                     if (i > 0 && o.Is("DO")) { o.eKind = Kind.QuotedId; o.sText = "\"do\""; }
                     // '' AS X of one UNION branch meets a number column of another: T-SQL reads it as 0/empty, so NULL.
                     else if (bUnion && o.eKind == Kind.Str && o.sText == "''" && oNext != null && oNext.Is("AS")) o.sText = "NULL";
+                    // A NULL column of a select list is an int in T-SQL (SELECT NULL RULE_ID); PostgreSQL would make it text.
+                    else if (!bUnion && o.Is("NULL") && i > 0 && (t[i - 1].Is("SELECT") || t[i - 1].eKind == Kind.Comma) && oNext != null
+                        && (oNext.Is("AS") || oNext.eKind == Kind.Word && !new[] { "FROM", "INTO", "WHERE", "END", "THEN", "ELSE", "WHEN", "AND", "OR", "IS" }.Any(oNext.Is)))
+                        o.sText = "CAST(NULL AS int)";
                     else if (o.Is("dbo") && oNext != null && oNext.IsOp("."))
                     {
                         t.RemoveRange(i, 2);

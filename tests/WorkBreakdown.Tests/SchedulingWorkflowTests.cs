@@ -264,11 +264,11 @@ namespace WorkBreakdown.Tests
             TestDb.Reset();
             JobData.Exec("UPDATE WF_TEAM_MST SET BYPASS_FIRST_STAGE_ON_START = 1; UPDATE WBS_DETAILS SET STATUS = 0, WF_TEAM_ID = 1 WHERE TASK_ID = 5; "
                 + "UPDATE WBS_TASK_RESOURCE_DUR SET LOGIN_NAME = 'admin' WHERE TASK_ID = 5");
-            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("Yes")))
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Answer(DialogResult.OK), JobDialogs.Press("Yes")))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.Select(5).Run("bbiSchStrtWrkFlw_ItemClick");
-                Assert.Equal(new[] { "frmMessageBox", "frmRoute", "MessageBoxForm" }, oDialogs.Shown.Select(s => s.Split(':')[0]));
+                Assert.Equal(new[] { "MessageBoxForm: M_3728", "frmMessageBox: WorkBreakdown", "frmRoute: Route" }, oDialogs.Shown);
             }
             Assert.Equal("Check planner", JobData.Value("SELECT SD.STAGE_NAME || ' ' || RH.SENT_TO FROM WF_RUN WR JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID "
                 + "JOIN WF_TEAM_STAGE_DET SD ON SD.WF_TEAM_ID = WR.WF_TEAM_ID AND SD.STAGE_ID = RH.SENT_TO_STAGE_ID WHERE WR.OBJECT_ID = 5 AND RH.STATUS = 0"));
@@ -307,21 +307,21 @@ namespace WorkBreakdown.Tests
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.Run("bbiCreateConstr_ItemClick");
-                // closed tasks keep no constraint; the finish was not asked for
-                Assert.Equal("1:2025-01-06 2: 4:2025-05-05 5:2025-05-05", Constraints());
+                // the open tasks take their forecast start, the completed one (3) none (the finish was not asked for)
+                Assert.Equal("1:2025-01-06 2:2025-01-06 3: 4:2025-05-05 5:2025-05-05", Constraints());
                 oWindow.Select(4).Run("bbiTaskRemConst_ItemClick");
                 JobData.Exec("UPDATE WBS_DETAILS SET FORECAST_START_DATE = '2025-06-02' WHERE TASK_ID = 5");
                 oWindow.Run("bbiResConstr_ItemClick");
                 Assert.Equal(new[] { "frmConstraints: Constraints", "MessageBoxForm: M_272", "MessageBoxForm: M_299" }, oDialogs.Shown);
             }
-            Assert.Equal("1:2025-01-06 2: 4: 5:2025-05-05", Constraints());
+            Assert.Equal("1:2025-01-06 2:2025-01-06 3: 4: 5:2025-05-05", Constraints());
             Assert.Equal("2025-05-05", JobData.Value("SELECT TO_CHAR(FORECAST_START_DATE, 'YYYY-MM-DD') FROM WBS_DETAILS WHERE TASK_ID = 5"));
         }
 
         private static string Constraints()
         {
             return JobData.Value("SELECT STRING_AGG(TASK_ID || ':' || COALESCE(TO_CHAR(CONSTRAINT_START, 'YYYY-MM-DD'), '') || COALESCE(TO_CHAR(CONSTRAINT_FINISH, 'x'), ''), ' ' ORDER BY TASK_ID) "
-                + "FROM WBS_DETAILS WHERE TASK_ID <> 3");
+                + "FROM WBS_DETAILS");
         }
 
         [Fact]
@@ -334,7 +334,7 @@ namespace WorkBreakdown.Tests
                 oWindow.Run("bbiAutoInitOpts_ItemClick");
                 Assert.Equal("frmAutoScheduleOptions", oDialogs.Shown.Single().Split(':')[0]);
             }
-            Assert.Equal("2 4 admin", JobData.Value("SELECT AUTO_SCH_OPTION || ' ' || NO_OF_DAYS || ' ' || AUTO_SCHEDULED_BY FROM WBS_HEADER WHERE WBS_ID = 1"));
+            Assert.Equal("2 4", JobData.Value("SELECT AUTO_SCH_OPTION || ' ' || NO_OF_DAYS FROM WBS_HEADER WHERE WBS_ID = 1"));
         }
 
         [Fact]

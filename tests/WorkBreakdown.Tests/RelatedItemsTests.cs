@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Shared;
+using Xunit;
+
+namespace WorkBreakdown.Tests
+{
+    /// <summary>
+    /// What the related-item and task-details tests share: the WBS window of P-1001 opened as frmMain opens it, private
+    /// members reached by name, queries, and the answering of the modal windows a job opens (a timer hands each newly
+    /// shown one to the next answer that takes it, from the message loop; others are answered Yes/OK).
+    /// </summary>
+    internal static class RelatedUi
+    {
+        public static readonly Tools oTools = new Tools();
+        private const BindingFlags ANY = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        /// <summary>Reloads the seed and opens the WBS of P-1001 with the task selected in its tree.</summary>
+        public static frmWBSMain OpenWbs(int iTaskId)
+        {
+            TestDb.Reset();
+            File.Delete(Path.Combine(Application.LocalUserAppDataPath, "Cache", "TaskLinkedObjectSelection.xml"));
+            Tools o = oTools;
+            frmMain oMain = new frmMain(ref o);
+            oMain.Show();
+            Assert.Equal(1, oMain.OpenWBS("P-1001"));
+            TestDb.Pump();
+            frmWBSMain oWbs = oMain.MdiChildren.OfType<frmWBSMain>().Single();
+            DevExpress.XtraTreeList.TreeList oTree = Get<DevExpress.XtraTreeList.TreeList>(oWbs, "xtlTasks");
+            oTree.ExpandAll();
+            oTree.FocusedNode = oTree.FindNodeByFieldValue("TASK_ID", iTaskId);
+            oTree.Selection.Set(new[] { oTree.FocusedNode });
+            return oWbs;
+        }
+
+        public static T Get<T>(object o, string sName) { return (T)o.GetType().GetField(sName, ANY).GetValue(o); }
+        public static void Set(object o, string sName, object oValue) { o.GetType().GetField(sName, ANY).SetValue(o, oValue); }
+
+        /// <summary>Calls a private method (the first of the name whose parameter count fits).</summary>
+        public static object Call(object o, string sMethod, params object[] aArgs)
+        {
+            MethodInfo m = o.GetType().GetMethods(ANY).First(x => x.Name == sMethod && x.GetParameters().Length == aArgs.Length);
+            return m.Invoke(o, aArgs);
+        }
+
+        public static DataTable Query(string sSql)
+        {
+            DataSet oDs = null;
+            string sErr = string.Empty;
+            Assert.True(oTools.GetData(oTools.Native, new[] { "*," + sSql }, ref oDs, ref sErr) == 1, sErr);
+            return oDs.Tables[0];
+        }
+
+        public static string Value(string sSql) { DataTable o = Query(sSql); return o.Rows.Count == 0 ? null : Convert.ToString(o.Rows[0][0]); }
+
+        /// <summary>Runs the action while the answers serve the modal windows it opens; returns the texts of the message boxes shown.</summary>
+        public static List<string> Answering(Action aAction, params Func<Form, bool>[] aAnswers)
+        {
+            List<Func<Form, bool>> lstAnswers = aAnswers.ToList();
+            List<string> lstShown = new List<string>();
+            HashSet<Form> oSeen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            DateTime dtEnd = DateTime.Now.AddSeconds(40);
+            Timer oTimer = new Timer { Interval = 100 };
+            oTimer.Tick += (s, e) =>
+            {
+                foreach (Form oForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    if (DateTime.Now > dtEnd) { oForm.Close(); continue; }
+                    if (!oSeen.Add(oForm)) continue;
+                    FieldInfo oText = oForm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (oText != null) lstShown.Add((string)oText.GetValue(oForm));
+                    oForm.BeginInvoke((Action)(() =>
+                    {
+                        Func<Form, bool> fn = lstAnswers.FirstOrDefault(a => a(oForm));
+                        if (fn != null) lstAnswers.Remove(fn);
+                        else if (!Click(oForm, "Yes", "OK")) oForm.Close();
+                    }));
+                }
+            };
+            oTimer.Start();
+            try { aAction(); TestDb.Pump(); }
+            finally { oTimer.Dispose(); }
+            return lstShown;
+        }
+
+        /// <summary>An answer for windows of type T: sets them up, then presses the button (a field name).</summary>
+        public static Func<Form, bool> Press<T>(string sButton, Action<T> aSetUp = null) where T : Form
+        {
+            return f =>
+            {
+                if (!(f is T)) return false;
+                aSetUp?.Invoke((T)f);
+                Get<Button>(f, sButton).PerformClick();
+                return true;
+            };
+        }
+
+        /// <summary>An answer for the list windows of the modules (frmPick): picks the rows whose column has the value, then OK.</summary>
+        public static Func<Form, bool> Pick(string sColumn, object oValue)
+        {
+            return f =>
+            {
+                DataGridView oGrid = All(f).OfType<DataGridView>().FirstOrDefault();
+                if (oGrid == null || !(oGrid.DataSource is DataView)) return false;
+                foreach (DataGridViewRow oRow in oGrid.Rows)
+                {
+                    if (Convert.ToString(((DataRowView)oRow.DataBoundItem)[sColumn]) != Convert.ToString(oValue)) continue;
+                    oGrid.CurrentCell = oRow.Cells[0];
+                    oRow.Selected = true;
+                }
+                return Click(f, "OK");
+            };
+        }
+
+        public static bool Click(Control oParent, params string[] saTexts)
+        {
+            Button oBtn = saTexts.Select(s => All(oParent).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == s)).FirstOrDefault(b => b != null);
+            oBtn?.PerformClick();
+            return oBtn != null;
+        }
+
+        public static IEnumerable<Control> All(Control o) { foreach (Control c in o.Controls) { yield return c; foreach (Control d in All(c)) yield return d; } }
+    }
+
+    /// <summary>
+    /// Jobs 47-57 (related items, documents and correspondence of tasks) on the seeded project P-1001: task 2 is a document
+    /// task linked to document 1 (P1001-ENG-CAL-0001), task 3 a task without documents.
+    /// </summary>
+    public class RelatedItemsTests
+    {
+        [Fact]
+        public void Job47_AddRelatedItem_RefersAnExistingDocumentToTheTask()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "ValidateAndAddRelatedItem"),
+                RelatedUi.Press<frmRelateObject>("btnSelect", f => RelatedUi.Get<RadioButton>(f, "rbtFromWrench").Checked = true),
+                RelatedUi.Pick("DOC_NO", "P1001-ENG-CAL-0001"));
+
+            Assert.Empty(lstShown);
+            Assert.Equal("1", RelatedUi.Value("SELECT LINK_TYPE FROM WBS_OBJECTS WHERE TASK_ID = 3 AND OBJECT_ID = 1 AND OBJECT_TYPE = 0"));
+            Assert.Equal("1", RelatedUi.Value("SELECT COUNT(*) FROM OBJECT_LOG WHERE OBJECT_ID = 3 AND OPERATION = 'Task_ObjectsAdded'"));
+        }
+    
+        [Fact]
+        public void Job48_DroppingAFileOnATask_StoresItAsANewDocumentOfTheTask()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            string sFile = Path.Combine(Path.GetTempPath(), "pump-curve.txt");
+            File.WriteAllText(sFile, "Q-H curve");
+            DragEventArgs oDrop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { sFile }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+            List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "xtlTasks_DragDrop", null, oDrop), RelatedUi.Press<frmRelateObject>("btnSelect"));
+
+            Assert.Empty(lstShown);
+            DataTable oDoc = RelatedUi.Query("SELECT DI.DOC_NO, W.LINK_TYPE, F.VAULT_PATH FROM WBS_OBJECTS W JOIN DOC_INFO DI ON DI.IDOC_ID = W.OBJECT_ID JOIN FILE_INDEX F ON F.FILE_ID = DI.FILE_ID WHERE W.TASK_ID = 3");
+            Assert.Equal("pump-curve", oDoc.Rows[0]["DOC_NO"]);
+            Assert.Equal(1, Convert.ToInt32(oDoc.Rows[0]["LINK_TYPE"]));
+            Assert.Equal("Q-H curve", File.ReadAllText(oDoc.Rows[0]["VAULT_PATH"].ToString()));
+        }
+    }
+}
