@@ -1014,6 +1014,9 @@ CREATE TABLE wbs_customise_tabs (
 CREATE TABLE wbs_details (
     budgeted_duration numeric(18,4),
     edit_actual integer DEFAULT 0,
+    planning_mode integer DEFAULT 0,
+    forecast_duration numeric(18,4), forecast_cost numeric(18,4), forecast_quantity numeric(18,4),
+    actual_duration numeric(18,4), actual_cost numeric(18,4), actual_quantity numeric(18,4),
     external_applink_id integer,
     task_id integer PRIMARY KEY,
     wbs_id integer NOT NULL,
@@ -1368,7 +1371,8 @@ CREATE TABLE wbs_header (
     percent_completed numeric(18,4),
     is_archived integer,
     created_by citext,
-    created_on timestamp
+    created_on timestamp,
+    status integer DEFAULT 0  -- issue status of the WBS: 0 open, 1 baselined, 2 approved (frmWBSMain.ShowHeader)
 );
 
 CREATE TABLE wbs_header_mst (

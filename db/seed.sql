@@ -110,6 +110,10 @@ VALUES (5, 'TASK_NAME', 'Task name', 1, 1, 1),
        (5, 'PART_GENEALOGY_STRING', 'Part genealogy', 5, 0, 0),
        (5, 'CHECK_LIST_DESC', 'Checklist', 5, 0, 0);
 
+-- The details page of an existing task (CUSTOMIZE_OBJECT 4, frmTaskDetails outside Add mode) shows the same fields
+INSERT INTO object_field_mstr (customize_object, field_name, field_description, group_id, is_mandatory, default_display)
+SELECT 4, field_name, field_description, group_id, is_mandatory, default_display FROM object_field_mstr WHERE customize_object = 5;
+
 INSERT INTO object_geno_views (view_id, view_name, is_basic, customize_view) VALUES (1, 'Task-Default', 1, 1);
 
 ------------------------------------------------------------------------------------------------------------------------
@@ -180,6 +184,9 @@ INSERT INTO order_system (ord_sys_id, order_id, system_id, system_code, descript
 VALUES (1, 1, 1, 'PS-01', 'Pumping system', NULL, 2, 'EA', '1', 1, 0);
 INSERT INTO order_area (ord_area_id, order_id, area_code, area_description, wf_team_id, filter_task_res_area)
 VALUES (1, 1, 'PH', 'Pump house', 1, 0), (2, 1, 'YD', 'Yard', NULL, 0);
+
+-- The project's document numbering template (WBS window, Generate numbers): {ORDER_NO}-DOC-0001, ...
+INSERT INTO num_template (tmpl_id, next_no, no_length, order_id, pattern, tmpl_desc) VALUES (1, 1, 4, 1, '{ORDER_NO}-DOC-{SEQ}', 'Project documents');
 
 -- Rules of credit: how a task earns its progress
 INSERT INTO order_rule_set_mstr (rule_set_id, order_id, rule_set_name, rule_set_type, progress_value_type)

@@ -86,10 +86,13 @@ namespace WorkBreakdown.Enumerators
     /// <summary>WBS enumerations.</summary>
     public static class WorkBreakdown
     {
-        /// <summary>Kinds of objects related to a task (WBS_OBJECTS.OBJECT_TYPE where they are stored).</summary>
+        /// <summary>
+        /// Kinds of objects related to a task (WBS_OBJECTS.OBJECT_TYPE where they are stored). DoorDocument is the document
+        /// of the related-items grid, which the grid's menu hands on as Document.
+        /// </summary>
         public enum ObjectType
         {
-            Document = 0, DOCUMENT = 0, Correspondence = 5, CORRESPONDENCE = 5, Document_Old = 8, DoorDocument = 9,
+            Document = 0, DOCUMENT = 0, Correspondence = 5, CORRESPONDENCE = 5, Document_Old = 8, DoorDocument = 0,
             KNOWLEDGE = 10
         }
 

@@ -120,10 +120,23 @@ namespace WorkBreakdown
 
         #region Task operations
 
-        /// <summary>Pastes the clipboard tasks (see the PasteTask above); both paste options place them under the selected row.</summary>
+        /// <summary>
+        /// Pastes the clipboard tasks under the selected row: InsideSelected as they are (see the PasteTask above),
+        /// SubTask as paste special, where the user picks what the copies keep and how many (PasteSpecial, frmPasteOptions).
+        /// </summary>
         public int PasteTask(NE.Task.PasteOption ePasteOption, string sClipBoardFileName, int iOperation, int iWBS_ID, DataRow oDrSelRow, ref string rsErr)
         {
-            return PasteTask(sClipBoardFileName, iOperation, iWBS_ID, oDrSelRow, ref rsErr);
+            if (ePasteOption != NE.Task.PasteOption.SubTask) return PasteTask(sClipBoardFileName, iOperation, iWBS_ID, oDrSelRow, ref rsErr);
+            DataSet oDsSelected = new DataSet();
+            if (oDrSelRow != null)
+            {
+                oDsSelected.Tables.Add(oDrSelRow.Table.Clone());
+                oDsSelected.Tables[0].ImportRow(oDrSelRow);
+            }
+            WBSID = iWBS_ID;
+            rsErr = string.Empty;
+            PasteSpecial(sClipBoardFileName, oDsSelected, ref rsErr);
+            return rsErr.Length == 0 ? 1 : -1;
         }
 
         /// <summary>

@@ -126,7 +126,7 @@ namespace WorkBreakdown
         private string sProject = "WorkBreakDown";
         private string sMenuName = "cmnuTaskMenu";
         private int iMenuID = 0;
-        private int iNoOfTimes = 0;
+        private int iNoOfTimes = 1;
         private int iConfureIndex = 0;
         private object[] objCmnu;
         private DataRow oRowDetails;

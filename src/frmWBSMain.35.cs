@@ -60,7 +60,7 @@ namespace WorkBreakdown
 
         /// <summary>
         /// Recalculates the WBS percentage once the window has finished loading (queued on the window's
-        /// thread, so the load is not held up) and shows it in the ribbon toolbar.
+        /// thread, so the load is not held up) and shows the header again with it.
         /// </summary>
         private void UpdateWBSPercentageAsyn()
         {
@@ -71,21 +71,7 @@ namespace WorkBreakdown
                 try
                 {
                     if (iWBS_ID <= 0 || bControlsDisposed) return;
-                    if (oNucleus_WBS.UpdateWBSPercentage(iWBS_ID, ref sErr) != Shared.NucleusEnumerators.ReturnCode_Nucleus.Success) return;
-                    DataTable oDt = oDsTasks != null && oDsTasks.Tables.Contains("TASKS") ? oDsTasks.Tables["TASKS"] : null;
-                    if (oDt == null || !oDt.Columns.Contains("PERCENT_COMPLETED")) return;
-                    decimal dSum = 0, dWeight = 0, dCount = 0;
-                    foreach (DataRow oRow in oDt.Select("ISNULL(PARENT_ID, 0) = 0"))
-                    {
-                        decimal dPct, dW = 0;
-                        decimal.TryParse(oRow["PERCENT_COMPLETED"].ToString(), out dPct);
-                        if (oDt.Columns.Contains("CUST_WEIGHTAGE")) decimal.TryParse(oRow["CUST_WEIGHTAGE"].ToString(), out dW);
-                        dSum += dW > 0 ? dPct * dW : dPct;
-                        dWeight += dW;
-                        dCount++;
-                    }
-                    decimal dWBS = dWeight > 0 ? dSum / dWeight : (dCount > 0 ? dSum / dCount : 0);
-                    bsiPercentage.Caption = Math.Round(dWBS, iDecimalPercentageValue, MidpointRounding.ToEven) + " %";
+                    if (oNucleus_WBS.UpdateWBSPercentage(iWBS_ID, ref sErr) == Shared.NucleusEnumerators.ReturnCode_Nucleus.Success) DisplayHeader();
                 }
                 catch
                 {
@@ -155,7 +141,7 @@ namespace WorkBreakdown
             }
         }
 
-        /// <summary>Shows the WBS header (code, name, order, revision, status and project dates) in the info panel.</summary>
+        /// <summary>Shows the WBS header (code, name, order, revision, status, project dates and percentage) in the info panel and the ribbon.</summary>
         private void ShowHeader(DataRow oHeader)
         {
             Func<string, string> Value = s => oHeader.Table.Columns.Contains(s) ? oHeader[s].ToString() : string.Empty;
@@ -179,6 +165,8 @@ namespace WorkBreakdown
             bool bEnd = DateTime.TryParse(Value("END_DATE"), out dtEnd);
             txtProjectEnd.Text = bEnd ? dtEnd.ToString(oTools.sLocalDateFormat) : string.Empty;
             txtProjectDuration.Text = bEnd && DateTime.TryParse(Value("START_DATE"), out dtStart) ? ((dtEnd - dtStart).Days + 1).ToString() : string.Empty;
+            decimal dPercent;
+            bsiPercentage.Caption = decimal.TryParse(Value("PERCENT_COMPLETED"), out dPercent) ? Math.Round(dPercent, iDecimalPercentageValue, MidpointRounding.ToEven) + " %" : string.Empty;
         }
 
         /// <summary>

@@ -294,7 +294,18 @@ namespace WorkBreakdown
         private void bbiUpdtSubMSproj_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiUpdtSubMSproj_ItemClick", () => TaskLink_ImportFromExcel(true, true)); }
         private void bbiUpdtWBSExcel_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiUpdtWBSExcel_ItemClick", () => TaskLink_ImportFromExcel(false, false)); }
         private void bbiUpdtWBSMSproj_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiUpdtWBSMSproj_ItemClick", () => TaskLink_ImportFromExcel(false, true)); }
-        private void bbiMSProjImpDet_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiMSProjImpDet_ItemClick", () => new frmMSProjectDetails(ref oDsTasks, ref oTools).ShowDialog(this)); }
+        /// <summary>The tasks imported from MS Project plans (EXTERNAL_APPLINK_ID: the stored plan) in frmMSProjectDetails.</summary>
+        private void bbiMSProjImpDet_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            RunCommand("bbiMSProjImpDet_ItemClick", () =>
+            {
+                if (iWBS_ID <= 0 || !oDsTasks.Tables.Contains("TASKS")) return;
+                DataSet oDs = new DataSet();
+                oDs.Tables.Add(oDsTasks.Tables["TASKS"].Clone());
+                foreach (DataRow oRow in oDsTasks.Tables["TASKS"].Select("EXTERNAL_APPLINK_ID IS NOT NULL", "SLNO")) oDs.Tables[0].ImportRow(oRow);
+                new frmMSProjectDetails(ref oDs, ref oTools).ShowDialog(this);
+            });
+        }
 
         private void bbiExport_ItemClick(object sender, ItemClickEventArgs e) { ValidateExportWBS(2); }
         private void bbiExpWBSMaster_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiExpWBSMaster_ItemClick", () => ValidateExportWBS(0)); }

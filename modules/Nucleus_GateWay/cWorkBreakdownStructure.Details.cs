@@ -97,8 +97,19 @@ namespace Nucleus_GateWay
                         {
                             { "DOC_NO", "DI.DOC_NO" }, { "DOC_DESCRIPTION", "DI.DOC_DESCRIPTION" }, { "CLIENT_DOC_NO", "DI.CLIENT_DOC_NO" },
                             { "VENDOR_DOC_NO", "DI.VENDOR_DOC_NO" }, { "REV_NO_VALUE", "DI.REV_NO_VALUE" }, { "DOC_STATUS", "DI.DOC_STATUS" },
-                            { "FILE_ID", "DI.FILE_ID" }, { "ROW_STATUS", "'O'" }
-                        }) + " LEFT OUTER JOIN DOC_INFO DI ON DI.IDOC_ID = WO.OBJECT_ID AND WO.OBJECT_TYPE = 0 WHERE WO.TASK_ID = " + sTask, sName));
+                            { "FILE_ID", "DI.FILE_ID" }, { "ROW_STATUS", "'O'" },
+                            // the row shape of the related items the task window shows and the relate window adds (EPCBL.WBS)
+                            { "IDOC_ID", "DI.IDOC_ID" }, { "INT_REV_NO", "COALESCE(DI.INT_REV_NO, 0)" }, { "VERSION_NO", "DI.VERSION_NO" },
+                            { "USER_REV_NO_VALUE", "DI.USER_REV_NO_VALUE" }, { "SHEET_NO", "DI.SHEET_NO" }, { "APR_REQ_CODE", "DI.APR_REQ_CODE" },
+                            { "OBJ_NO", "COALESCE(DI.DOC_NO, T.TASK_NAME, P.PART_NO, CAST(WO.OBJECT_ID AS VARCHAR))" },
+                            { "ITEM_DESCRIPTION", "COALESCE(DI.DOC_DESCRIPTION, T.REMARKS, P.PART_DESC, '')" },
+                            { "OBJECT_TYPE_DESC", "CASE WO.OBJECT_TYPE WHEN 0 THEN 'Document' WHEN 1 THEN 'Task' WHEN 2 THEN 'Part' WHEN 3 THEN 'BOM' WHEN 8 THEN 'BOM' ELSE 'Object' END" },
+                            { "LINK_TYPE_DESC", "CASE WO.LINK_TYPE WHEN 0 THEN 'Link' ELSE 'Refer' END" },
+                            { "COUT_BY", "CAST(FI.COUT_BY AS VARCHAR)" }, { "COUT_PATH", "FI.COUT_PATH" }, { "ORIGINAL_F_NAME", "FI.ORIGINAL_F_NAME" }, { "FILE_TYPE", "FI.FILE_TYPE" },
+                            { "FILE_ICONS", "CASE WHEN COALESCE(FI.COUT_BY, '') <> '' THEN '.CHECKOUTICON' ELSE '.' || LOWER(COALESCE(FI.DOC_TYPE, '')) END" }
+                        }) + " LEFT OUTER JOIN DOC_INFO DI ON DI.IDOC_ID = WO.OBJECT_ID AND WO.OBJECT_TYPE = 0 LEFT OUTER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID"
+                        + " LEFT OUTER JOIN WBS_DETAILS T ON T.TASK_ID = WO.OBJECT_ID AND WO.OBJECT_TYPE = 1 LEFT OUTER JOIN PART_MASTER P ON P.PART_ID = WO.OBJECT_ID AND WO.OBJECT_TYPE = 2"
+                        + " WHERE WO.TASK_ID = " + sTask, sName));
                     break;
                 case "TASK_RESOURCE":
                 case "TASK_RESOURCE_GROUP":

@@ -119,6 +119,8 @@ namespace Nucleus_GateWay
             { "PARENT_WBS_CODE", "(SELECT P.WBS_CODE FROM WBS_DETAILS P WHERE P.TASK_ID = WD.PARENT_ID)" },
             { "REMAINING_QUANTITY", "WD.BUDGETED_QUANTITY - COALESCE(WD.EARNED_QUANTITY, 0)" },
             { "DESCRIPTION", "WD.TASK_NAME" },
+            { "PART_NO", "(SELECT PM.PART_NO FROM PART_MASTER PM WHERE PM.PART_ID = OS.PART_ID)" }, { "UOM_CODE", "(SELECT MIN(U.UOM_CODE) FROM UOM_MSTR U WHERE U.UOM = WD.UOM)" },
+            { "CONTRIBUTION_TO_PARENT", "(SELECT CASE WHEN P.CONTRIBUTION_TO_PROJECT > 0 THEN ROUND(WD.CONTRIBUTION_TO_PROJECT * 100 / P.CONTRIBUTION_TO_PROJECT, 2) END FROM WBS_DETAILS P WHERE P.TASK_ID = WD.PARENT_ID)" },
             { "PLAN_TEMPLATE_DATE", "(SELECT MIN(R.PLAN_FINISH_DATE) FROM WBS_TASK_RULES R WHERE R.TASK_ID = WD.TASK_ID AND R.ACT_FINISH_DATE IS NULL)" }
         };
 
@@ -397,14 +399,14 @@ namespace Nucleus_GateWay
             }
         }
 
-        /// <summary>Deleted tasks of a WBS (WBS_DETAILS_DELETED), as "TASKS".</summary>
+        /// <summary>Deleted tasks of a WBS (WBS_DETAILS_DELETED), as "DELETED_TASK_DETAILS".</summary>
         public NE.ReturnCode_Nucleus GetDeletedTasks(int iWBSId, ref DataSet roDs, ref string rsErr)
         {
             try
             {
                 rsErr = string.Empty;
                 roDs = new DataSet();
-                roDs.Tables.Add(oDb.Query("SELECT D.*, 'O' AS ROW_STATUS FROM WBS_DETAILS_DELETED D WHERE D.WBS_ID = " + iWBSId + " ORDER BY D.SLNO", "TASKS"));
+                roDs.Tables.Add(oDb.Query("SELECT D.*, 'O' AS ROW_STATUS FROM WBS_DETAILS_DELETED D WHERE D.WBS_ID = " + iWBSId + " ORDER BY D.SLNO", "DELETED_TASK_DETAILS"));
                 return OK;
             }
             catch (Exception oEx)

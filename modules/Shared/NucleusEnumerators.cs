@@ -253,9 +253,9 @@ namespace Shared.NucleusEnumerators
         /// <summary>Constraint operations.</summary>
         public enum ConstarintType { CREATE_CONSTRAINT = 1, REMOVE_CONSTAINT = 2, RESET_CONSTAINT = 3 }
         /// <summary>Cut or copy.</summary>
-        public enum CutOrCopy { CUT = 1, COPY = 2 }
+        public enum CutOrCopy { CUT = 0, COPY = 1 }
         /// <summary>Indent operations of the tree.</summary>
-        public enum IndentType { INDENT = 1, OUTDENT = 2, MOVEUP = 3, MOVEDOWN = 4 }
+        public enum IndentType { INDENT = 0, OUTDENT = 1, MOVEUP = 2, MOVEDOWN = 3 }
         /// <summary>Link kinds of WBS objects.</summary>
         public enum LinkType { Reference = 0, Attachment = 1 }
         /// <summary>Key mapping.</summary>

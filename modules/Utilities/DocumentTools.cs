@@ -91,7 +91,7 @@ namespace Utilities
         internal int StoreFile(byte[] aData, string sName, int iDocType)
         {
             int iFile = Db.NextId("NEXT_FILE_ID");
-            Db.Exec("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, FILE_SIZE, CREATED_BY, CREATED_ON, FILE_DATA) VALUES ("
+            Db.Exec("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, DOC_TYPE, FILE_TYPE, FILE_SIZE, CREATED_BY, CREATED_ON, FILE_DATA) VALUES ("
                 + iFile + ", " + Db.Q(sName) + ", " + Db.Q(Path.GetExtension(sName).TrimStart('.').ToUpperInvariant()) + ", " + iDocType + ", " + aData.Length + ", "
                 + Db.Q(Db.Login) + ", " + Db.Q(Db.Now()) + ", decode('" + ToHex(aData) + "', 'hex'))");
             return iFile;

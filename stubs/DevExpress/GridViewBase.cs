@@ -1398,7 +1398,7 @@ namespace DevExpress.XtraGrid.Views.Base
             bSyncing = true;
             try
             {
-                for (int i = 0; i < oHost.RowCount; i++)
+                for (int i = 0; i < Math.Min(oHost.RowCount, lstVisible.Count); i++)
                 {
                     bool bSelected = hsSelected.Contains(lstVisible[i]) || lstVisible[i] == iFocusedRowHandle && hsSelected.Count == 0;
                     if (oHost.Rows.SharedRow(i).State.HasFlag(DataGridViewElementStates.Selected) != bSelected) oHost.Rows[i].Selected = bSelected;

@@ -146,20 +146,44 @@ namespace WorkBreakdown.Tests
             Assert.Equal("1", RelatedUi.Value("SELECT COUNT(*) FROM OBJECT_LOG WHERE OBJECT_ID = 3 AND OPERATION = 'Task_ObjectsAdded'"));
         }
     
+        /// <summary>Drops a new file (or folder) on the selected task of the WBS window and relates it as the relate window offers.</summary>
+        internal static List<string> Drop(frmWBSMain oWbs, string sPath)
+        {
+            DragEventArgs oDrop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { sPath }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+            return RelatedUi.Answering(() => RelatedUi.Call(oWbs, "xtlTasks_DragDrop", null, oDrop), RelatedUi.Press<frmRelateObject>("btnSelect"));
+        }
+
+        internal static string NewFile(string sName, string sText)
+        {
+            string sFile = Path.Combine(Path.GetTempPath(), "wbs-jobsek", sName);
+            Directory.CreateDirectory(Path.GetDirectoryName(sFile));
+            File.WriteAllText(sFile, sText);
+            return sFile;
+        }
+
         [Fact]
         public void Job48_DroppingAFileOnATask_StoresItAsANewDocumentOfTheTask()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
-            string sFile = Path.Combine(Path.GetTempPath(), "pump-curve.txt");
-            File.WriteAllText(sFile, "Q-H curve");
-            DragEventArgs oDrop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { sFile }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
-            List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "xtlTasks_DragDrop", null, oDrop), RelatedUi.Press<frmRelateObject>("btnSelect"));
+            Assert.Empty(Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve")));
 
-            Assert.Empty(lstShown);
             DataTable oDoc = RelatedUi.Query("SELECT DI.DOC_NO, W.LINK_TYPE, F.VAULT_PATH FROM WBS_OBJECTS W JOIN DOC_INFO DI ON DI.IDOC_ID = W.OBJECT_ID JOIN FILE_INDEX F ON F.FILE_ID = DI.FILE_ID WHERE W.TASK_ID = 3");
             Assert.Equal("pump-curve", oDoc.Rows[0]["DOC_NO"]);
             Assert.Equal(1, Convert.ToInt32(oDoc.Rows[0]["LINK_TYPE"]));
             Assert.Equal("Q-H curve", File.ReadAllText(oDoc.Rows[0]["VAULT_PATH"].ToString()));
+        }
+    
+        [Fact]
+        public void Job50_ViewingTheReferredDocumentsOfATask_OpensTheirFile()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve"));
+            string sView = Path.Combine(RelatedUi.oTools.LocalUserAppDataPath, "View", "pump-curve.txt");
+            if (File.Exists(sView)) { File.SetAttributes(sView, FileAttributes.Normal); File.Delete(sView); }
+            List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "tsmRefer_Click", null, EventArgs.Empty));
+
+            Assert.Equal("Q-H curve", File.ReadAllText(sView));
+            Assert.True(false, string.Join("|", lstShown));
         }
     }
 }

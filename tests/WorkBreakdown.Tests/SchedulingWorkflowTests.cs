@@ -39,7 +39,8 @@ namespace WorkBreakdown.Tests
                     oSeen[oForm] = DateTime.Now;
                     FieldInfo oText = oForm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     Shown.Add(oForm.GetType().Name + ": " + (oText != null ? oText.GetValue(oForm) : oForm.Text));
-                    object oSource = All(oForm).OfType<DataGridView>().Select(g => g.DataSource).FirstOrDefault(d => d != null);
+                    object oSource = All(oForm).OfType<DataGridView>().Select(g => g.DataSource)
+                        .Concat(All(oForm).OfType<DevExpress.XtraGrid.GridControl>().Select(g => g.DataSource)).FirstOrDefault(d => d != null);
                     if (oSource is DataView || oSource is DataTable) Lists.Add(oSource is DataView ? ((DataView)oSource).ToTable() : ((DataTable)oSource).Copy());
                     DialogResult eResult = qAnswers.Count > 0 ? qAnswers.Dequeue()(oForm) : DialogResult.OK;
                     if (eResult != DialogResult.None && oForm.Visible) oForm.DialogResult = eResult;
@@ -53,7 +54,8 @@ namespace WorkBreakdown.Tests
         {
             return f =>
             {
-                DataGridView oGrid = All(f).OfType<DataGridView>().First();
+                DataGridView oGrid = All(f).OfType<DataGridView>().FirstOrDefault();
+                if (oGrid == null) return DialogResult.OK;
                 foreach (DataGridViewRow oRow in oGrid.Rows)
                     if (Convert.ToString(oRow.Cells[0].Value) == sValue) { oGrid.CurrentCell = oRow.Cells[0]; oRow.Selected = true; }
                 return DialogResult.OK;
@@ -98,8 +100,7 @@ namespace WorkBreakdown.Tests
 
         public WbsWindow()
         {
-            Tools oTools = JobData.oTools;
-            oMain = new frmMain(ref oTools);
+            oMain = new frmMain(ref JobData.oTools);
             oMain.Show();
             Assert.Equal(1, oMain.OpenWBS("P-1001"));
             TestDb.Pump();
@@ -133,6 +134,21 @@ namespace WorkBreakdown.Tests
     internal static class JobData
     {
         public static Tools oTools = new Tools();
+
+        /// <summary>
+        /// Reloads the seed (TestDb.Reset) and starts a new Tools: the old connection ended with the database, and the
+        /// driver learns the type ids of the new one.
+        /// </summary>
+        public static void Reset()
+        {
+            TestDb.Reset();
+            using (var oConn = new Npgsql.NpgsqlConnection(System.Configuration.ConfigurationManager.AppSettings["ConnectionString"]))
+            {
+                oConn.Open();
+                oConn.ReloadTypes();
+            }
+            oTools = new Tools();
+        }
 
         /// <summary>The rows of a query.</summary>
         public static DataTable Query(string sSql)
@@ -169,14 +185,12 @@ namespace WorkBreakdown.Tests
     /// </summary>
     public class SchedulingWorkflowTests
     {
-        private static Tools oTools = JobData.oTools;
-
         #region Jobs
 
         [Fact]
         public void Job25_ScheduleFromTheRibbon_SetsTheTasksScheduled()
         {
-            TestDb.Reset();
+            JobData.Reset();
             JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 0, PLAN_STATUS = 0 WHERE TASK_ID IN (3, 5)");
             using (JobDialogs oDialogs = new JobDialogs())
             using (WbsWindow oWindow = new WbsWindow())
@@ -191,7 +205,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job26_StartWorkflowFromTheRibbon_GivesTheTaskThePickedTeamAndRoutesItToItsResource()
         {
-            TestDb.Reset();
+            JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Pick("1")))
             using (WbsWindow oWindow = new WbsWindow())
             {
@@ -206,7 +220,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job27_ScheduleAndStartFromTheRibbon_SchedulesAndStartsTheTeamsWorkflow()
         {
-            TestDb.Reset();
+            JobData.Reset();
             JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 0, PLAN_STATUS = 0, WF_TEAM_ID = 1 WHERE TASK_ID = 5");
             using (JobDialogs oDialogs = new JobDialogs())
             using (WbsWindow oWindow = new WbsWindow())
@@ -221,7 +235,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job28_SendFromTheRibbon_RoutesTheLastStageAndCompletesTheTask()
         {
-            TestDb.Reset();
+            JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs())
             using (WbsWindow oWindow = new WbsWindow())
             {
@@ -236,7 +250,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job29_ShowWorkflowFromTheRibbon_ListsTheStagesWithTheCurrentOne()
         {
-            TestDb.Reset();
+            JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs())
             using (WbsWindow oWindow = new WbsWindow())
             {
@@ -248,7 +262,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job30_FlushFromTheRibbon_RemovesTheRunAndSetsTheTaskBackToScheduled()
         {
-            TestDb.Reset();
+            JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Answer(DialogResult.Yes)))
             using (WbsWindow oWindow = new WbsWindow())
             {
@@ -261,7 +275,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job31_ScheduleAndStartOfABypassingTeam_BypassesTheFirstStage()
         {
-            TestDb.Reset();
+            JobData.Reset();
             JobData.Exec("UPDATE WF_TEAM_MST SET BYPASS_FIRST_STAGE_ON_START = 1; UPDATE WBS_DETAILS SET STATUS = 0, WF_TEAM_ID = 1 WHERE TASK_ID = 5; "
                 + "UPDATE WBS_TASK_RESOURCE_DUR SET LOGIN_NAME = 'admin' WHERE TASK_ID = 5");
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Answer(DialogResult.OK), JobDialogs.Press("Yes")))
@@ -277,7 +291,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job32_ReassignFromTheMenu_HandsTheUsersRoutingToThePickedUser()
         {
-            TestDb.Reset();
+            JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Pick("planner")))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Select(2).Run("tsmReAssign_Click");
@@ -287,7 +301,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job33_CompleteFromTheMenu_CompletesTheTask()
         {
-            TestDb.Reset();
+            JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs())
             using (WbsWindow oWindow = new WbsWindow())
             {
@@ -300,7 +314,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job34_ConstraintsFromTheRibbon_AreCreatedRemovedAndResolved()
         {
-            TestDb.Reset();
+            JobData.Reset();
             JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 4 WHERE TASK_ID = 3");
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnApply", F => { ((CheckBox)F("cbScheduledStart")).Checked = true; ((CheckBox)F("cbScheduledFinish")).Checked = false; }),
                 JobDialogs.Answer(DialogResult.Yes), JobDialogs.Answer(DialogResult.Yes)))
@@ -327,7 +341,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job35_AutoInitiationOptionsFromTheRibbon_AreKeptOnTheWbs()
         {
-            TestDb.Reset();
+            JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnOk", F => { ((RadioButton)F("rdPriorToScheduleDate")).Checked = true; ((NumericUpDown)F("nDdNoOfDays")).Value = 4; })))
             using (WbsWindow oWindow = new WbsWindow())
             {
@@ -340,7 +354,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job36_ClickOnTheViolationColumn_ListsTheBrokenScheduleRules()
         {
-            TestDb.Reset();
+            JobData.Reset();
             // the sub-task finishes after its summary task
             JobData.Exec("UPDATE WBS_DETAILS SET PLAN_FINISH_DATE = '2025-05-31' WHERE TASK_ID = 3");
             using (JobDialogs oDialogs = new JobDialogs())
@@ -359,9 +373,24 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
+        public void Job37_ValidateRulesFromTheRibbon_ListsTheTasksWhoseRulesAreOutOfOrder()
+        {
+            JobData.Reset();
+            JobData.Exec("UPDATE WBS_TASK_RULES SET COMPLETION_PERCENTAGE = 0 WHERE RULE_ID = 1");
+            using (JobDialogs oDialogs = new JobDialogs())
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Run("bbiValidateRules_ItemClick");
+                Assert.Equal("frmValidateRules: Validation Rule Results", oDialogs.Shown.Single());
+                DataRow oRow = oDialogs.Lists.Single().Rows.Cast<DataRow>().Single();
+                Assert.Equal("2 WIP Planned Percentage missing for some rules", oRow["TASK_ID"] + " " + oRow["TASK_STATUS_S"] + " " + oRow["COMMENT"]);
+            }
+        }
+
+        [Fact]
         public void Job38_BetaDistributionFromTheRibbon_SpreadsTheTaskOverItsPeriods()
         {
-            TestDb.Reset();
+            JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnOK", F => { ((RadioButton)F("optNewValues")).Checked = true; ((NumericUpDown)F("nmuAlpha")).Value = 2; ((NumericUpDown)F("nmuBeta")).Value = 3; })))
             using (WbsWindow oWindow = new WbsWindow())
             {
@@ -375,7 +404,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job39_EvmsOptionsFromTheRibbon_AreKeptForTheUser()
         {
-            TestDb.Reset();
+            JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnOk", F => ((CheckBox)F("chkASD")).Checked = true)))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Run("bbiEVMSOptions_ItemClick");
@@ -390,22 +419,22 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void StatusNumbersFollowTheWindow_IssuedThreeCompletedFour()
         {
-            TestDb.Reset();
+            JobData.Reset();
             // an issued task can no longer be scheduled; a completed related object leaves its task completed (4)
             JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 3 WHERE TASK_ID = 3; UPDATE WBS_DETAILS SET STATUS = 0 WHERE TASK_ID = 5");
             string sErr = string.Empty;
             using (new JobDialogs())
-                new WBSTools(ref oTools).SheduleTask(1, JobData.Tasks(3, 5), ref sErr);
+                new WBSTools(ref JobData.oTools).SheduleTask(1, JobData.Tasks(3, 5), ref sErr);
             Assert.Equal("3 1", JobData.Value("SELECT STRING_AGG(STATUS::text, ' ' ORDER BY TASK_ID) FROM WBS_DETAILS WHERE TASK_ID IN (3, 5)"));
             Assert.Equal(Shared.NucleusEnumerators.ReturnCode_Nucleus.Success,
-                new Nucleus_GateWay.cWorkBreakdownStructure(ref oTools).UpdateRelatedTaskDetails(5, Shared.NucleusEnumerators.Nucleus_Objects.Task, ref sErr));
+                new Nucleus_GateWay.cWorkBreakdownStructure(ref JobData.oTools).UpdateRelatedTaskDetails(5, Shared.NucleusEnumerators.Nucleus_Objects.Task, ref sErr));
             Assert.Equal((int)WBS_STATUS.COMPLETED, int.Parse(JobData.Value("SELECT STATUS FROM WBS_DETAILS WHERE TASK_ID = 5")));
         }
 
         [Fact]
         public void StartingOnATaskWithoutTeamOrResources_FailsAndStartsNothing()
         {
-            TestDb.Reset();
+            JobData.Reset();
             JobData.Exec("DELETE FROM WBS_TASK_RESOURCE_DUR WHERE TASK_ID = 3");
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Pick("1"), JobDialogs.Answer(DialogResult.No)))
             using (WbsWindow oWindow = new WbsWindow())
@@ -416,7 +445,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void SendingACompletedTask_IsRefused()
         {
-            TestDb.Reset();
+            JobData.Reset();
             JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 4 WHERE TASK_ID = 2");
             using (JobDialogs oDialogs = new JobDialogs())
             using (WbsWindow oWindow = new WbsWindow())

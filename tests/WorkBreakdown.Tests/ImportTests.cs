@@ -1,0 +1,102 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace WorkBreakdown.Tests
+{
+    /// <summary>Jobs 69-71 (import) on the seeded project P-1001 (WBS 1, tasks 1..5) and its WBS master (order type 1).</summary>
+    public class ImportTests
+    {
+        /// <summary>A Microsoft Project XML plan: the project summary (level 0) and the given tasks (UID, level, name, percent).</summary>
+        private static string ProjectPlan(params object[][] aTasks)
+        {
+            string sFile = DialogWork.TempFile(".xml");
+            System.Xml.Linq.XNamespace ns = "http://schemas.microsoft.com/project";
+            new System.Xml.Linq.XDocument(new System.Xml.Linq.XElement(ns + "Project", new System.Xml.Linq.XElement(ns + "Tasks",
+                new[] { new object[] { 0, 0, "Plan", 0 } }.Concat(aTasks).Select(a => new System.Xml.Linq.XElement(ns + "Task",
+                    new System.Xml.Linq.XElement(ns + "UID", a[0]), new System.Xml.Linq.XElement(ns + "OutlineLevel", a[1]), new System.Xml.Linq.XElement(ns + "Name", a[2]),
+                    new System.Xml.Linq.XElement(ns + "Start", "2025-09-01T08:00:00"), new System.Xml.Linq.XElement(ns + "Finish", "2025-09-30T17:00:00"),
+                    new System.Xml.Linq.XElement(ns + "PercentComplete", a[3])))))).Save(sFile);
+            return sFile;
+        }
+
+        /// <summary>The answer of the import wizard: the file, then Run.</summary>
+        private static Func<Form, DialogResult> Wizard(string sFile)
+        {
+            return DialogWork.Do(f => { DialogWork.Get<TextBox>(f, "txtFile").Text = sFile; DialogWork.Call(f, "Run"); });
+        }
+
+        #region Jobs
+
+        [Fact]
+        public void Job69_ImportFromMSProject_AddsThePlanTasksLinkedToThePlan()
+        {
+            JobData.Reset();
+            string sPlan = ProjectPlan(new object[] { 1, 1, "Commissioning", 0 }, new object[] { 2, 2, "Pump trials", 10 });
+            using (new JobDialogs(Wizard(sPlan)))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Run("bbiImpWBSMSproj_ItemClick");
+            DataTable oDt = JobData.Query("SELECT WD.TASK_ID, WD.PARENT_ID, WD.TASK_NAME, WD.PERCENT_COMPLETED, FI.ORIGINAL_F_NAME FROM WBS_DETAILS WD " +
+                "JOIN FILE_INDEX FI ON FI.FILE_ID = WD.EXTERNAL_APPLINK_ID WHERE WD.WBS_ID = 1 ORDER BY WD.SLNO");
+            Assert.Equal(new[] { "Commissioning", "Pump trials" }, oDt.Rows.Cast<DataRow>().Select(r => r["TASK_NAME"].ToString()));
+            Assert.Equal(oDt.Rows[0]["TASK_ID"], oDt.Rows[1]["PARENT_ID"]);
+            Assert.Equal(10m, oDt.Rows[1]["PERCENT_COMPLETED"]);
+            Assert.Equal(Path.GetFileName(sPlan), oDt.Rows[0]["ORIGINAL_F_NAME"]);
+        }
+
+        [Fact]
+        public void Job70_ImportFromWBSMaster_CopiesTheMasterTasksIntoTheWBS()
+        {
+            JobData.Reset();
+            using (new JobDialogs(DialogWork.Do(f => { DialogWork.Call(f, "btnShow_Click"); DialogWork.Call(f, "btnImportAll_Click"); })))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Run("bbiImpWBSMaster_ItemClick");
+            Assert.Equal("2", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS WHERE WBS_ID = 1 AND TASK_NAME = 'Hydraulic calculations'"));
+            Assert.Equal("6", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS WHERE WBS_ID = 1"));
+        }
+
+        [Fact]
+        public void Job71_UpdateLinkedSubTaskFromItsPlan_AndShowTheImportDetails()
+        {
+            JobData.Reset();
+            string sPlan = ProjectPlan(new object[] { 2, 1, "Hydraulic calculations rev B", 75 }), sErr = string.Empty;
+            int iFile = -1;
+            Assert.Equal(1, new Utilities.DocumentTools(ref JobData.oTools).Add_File(ref iFile, sPlan, ref sErr, Shared.NucleusEnumerators.Document.DocumentType.PLANNER));
+            JobData.Exec("UPDATE WBS_DETAILS SET EXTERNAL_APPLINK_ID = " + iFile + " WHERE TASK_ID IN (2, 3)");
+            int iLinked = -1;
+            using (new JobDialogs(Wizard(sPlan), DialogWork.Do(f => iLinked = DialogWork.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlMsProjectTask").Nodes.Count)))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(2).Run("bbiUpdtSubMSproj_ItemClick");
+                oWindow.Run("bbiMSProjImpDet_ItemClick");
+            }
+            Assert.Equal("Hydraulic calculations rev B|75.00", JobData.Value("SELECT TASK_NAME || '|' || PERCENT_COMPLETED FROM WBS_DETAILS WHERE TASK_ID = 2"));
+            Assert.Equal(2, iLinked);
+        }
+
+        #endregion
+
+        #region Rules
+
+        /// <summary>A file without a TASK_NAME column is refused with that message and adds nothing.</summary>
+        [Fact]
+        public void ImportFromExcel_FileWithoutTaskNames_IsRefused()
+        {
+            JobData.Reset();
+            string sFile = DialogWork.TempFile(".csv");
+            File.WriteAllText(sFile, "TASK_CODE,REMARKS\nX-1,none\n");
+            using (JobDialogs oDialogs = new JobDialogs(Wizard(sFile)))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Run("bbiImpWBSExcel_ItemClick");
+                Assert.Contains("MessageBoxForm: The file has no TASK_NAME column.", oDialogs.Shown);
+            }
+            Assert.Equal("5", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS WHERE WBS_ID = 1"));
+        }
+
+        #endregion
+    }
+}

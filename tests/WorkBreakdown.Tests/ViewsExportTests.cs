@@ -1,0 +1,349 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ClosedXML.Excel;
+using DevExpress.XtraPivotGrid;
+using Xunit;
+
+namespace WorkBreakdown.Tests
+{
+    /// <summary>
+    /// Answers for the dialogs of the view, export, import and WBS master jobs (with JobDialogs): work done in the dialog from
+    /// the message loop, and the file name typed into a file dialog; the private members the work reaches.
+    /// </summary>
+    internal static class DialogWork
+    {
+        /// <summary>Runs <paramref name="oWork"/> on the dialog from the message loop, then closes it if still open.</summary>
+        public static Func<Form, DialogResult> Do(Action<Form> oWork)
+        {
+            return f =>
+            {
+                f.BeginInvoke((Action)(() => { try { oWork(f); } finally { if (f.Visible) f.Close(); } }));
+                return DialogResult.None;
+            };
+        }
+
+        /// <summary>Types <paramref name="sPath"/> as the file name of a file dialog and presses its Save (or Open) button.</summary>
+        public static Func<Form, DialogResult> File(string sPath)
+        {
+            return f =>
+            {
+                All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = sPath;
+                Button oButton = All(f).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open");
+                f.BeginInvoke((Action)(() => oButton.PerformClick()));
+                return DialogResult.None;
+            };
+        }
+
+        /// <summary>A private field or property of an object.</summary>
+        public static T Get<T>(object o, string sName)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo oField = t.GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (oField != null) return (T)oField.GetValue(o);
+                PropertyInfo oProp = t.GetProperty(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (oProp != null) return (T)oProp.GetValue(o);
+            }
+            throw new MissingMemberException(o.GetType().Name, sName);
+        }
+
+        /// <summary>Calls a private method (a button's handler: sender and event arguments are null when not given).</summary>
+        public static void Call(object o, string sMethod, params object[] aArgs)
+        {
+            MethodInfo oMethod = o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .First(m => m.Name == sMethod && (aArgs.Length == 0 || m.GetParameters().Length == aArgs.Length));
+            try { oMethod.Invoke(o, aArgs.Length > 0 ? aArgs : new object[oMethod.GetParameters().Length]); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        public static IEnumerable<Control> All(Control oParent)
+        {
+            foreach (Control c in oParent.Controls) { yield return c; foreach (Control d in All(c)) yield return d; }
+        }
+
+        /// <summary>A new file name in the temp folder.</summary>
+        public static string TempFile(string sExtension)
+        {
+            return Path.Combine(Path.GetTempPath(), "wbs-test-" + Guid.NewGuid().ToString("N") + sExtension);
+        }
+
+        /// <summary>The cell texts of the first sheet of a workbook, row by row.</summary>
+        public static List<string[]> Sheet(string sPath)
+        {
+            using (XLWorkbook oBook = new XLWorkbook(sPath))
+                return oBook.Worksheet(1).RangeUsed().Rows().Select(r => r.Cells().Select(c => c.GetFormattedString()).ToArray()).ToList();
+        }
+    }
+
+    /// <summary>Jobs 58-68 (views, analysis, export) on the seeded project P-1001 (WBS 1, tasks 1..5; task 2 has three rules).</summary>
+    public class ViewsExportTests
+    {
+        #region Jobs
+
+        [Fact]
+        public void Job58_PivotView_EditedPlanFinishIsSavedToTheRule()
+        {
+            JobData.Reset();
+            using (new JobDialogs())
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Run("bbiPivotView_ItemClick");
+                PivotGridControl oPivot = DialogWork.Get<PivotGridControl>(oWindow.Field<frmWBSPivotView>("oView"), "pgcWbsPivot");
+                EditPivotCell(oPivot, "Check", "Plan Finish Date", new DateTime(2025, 2, 18));
+            }
+            Assert.Equal(new DateTime(2025, 2, 18), JobData.Query("SELECT PLAN_FINISH_DATE FROM WBS_TASK_RULES WHERE RULE_ID = 2").Rows[0][0]);
+        }
+
+        [Fact]
+        public void Job59_SCurveTab_DrawsTheCumulativeSeries()
+        {
+            JobData.Reset();
+            JobData.Exec("INSERT INTO WBS_CUSTOMISE_TABS (ID, SL_NO, SEL_TAB_NAME, LOGIN_NAME, WBS_ID, TASK_DETAILS) VALUES (1, 1, 'SCHEDULES', 'admin', 1, 1), (2, 2, 'TIMELINE', 'admin', 1, 1)");
+            List<string> lSeries = new List<string>();
+            using (new JobDialogs(DialogWork.Do(f =>
+            {
+                DevExpress.XtraTab.XtraTabControl oTabs = DialogWork.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties");
+                oTabs.SelectedTabPage = DialogWork.Get<DevExpress.XtraTab.XtraTabPage>(f, "xtpTimeline");
+                foreach (DevExpress.XtraCharts.Series s in DialogWork.Get<DevExpress.XtraCharts.ChartControl>(f, "oChartControl").Series) if (s.Points.Count > 0) lSeries.Add(s.Name);
+            })))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Select(2).Run("tsmTaskProperties_Click");
+            Assert.Equal(new[] { "Actual", "Actual %", "Forecast", "Forecast %", "Planned", "Planned %" }, lSeries.OrderBy(s => s, StringComparer.Ordinal));
+        }
+
+        [Fact]
+        public void Job60_SavedView_IsOfferedInTheGalleryAndAppliesItsLayout()
+        {
+            JobData.Reset();
+            using (new JobDialogs(DialogWork.Do(f => { DialogWork.All(f).OfType<TextBox>().First().Text = "Planner"; DialogWork.All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick(); })))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                DevExpress.XtraTreeList.TreeList oTree = oWindow.Field<DevExpress.XtraTreeList.TreeList>("xtlTasks");
+                oTree.Columns["REMARKS"].Visible = false;
+                oWindow.Run("bbiNewView_ItemClick");
+                oTree.Columns["REMARKS"].Visible = true;
+                DevExpress.XtraBars.Ribbon.GalleryDropDown oGallery = oWindow.Field<DevExpress.XtraBars.Ribbon.GalleryDropDown>("gddView");
+                DevExpress.XtraBars.Ribbon.GalleryItem oItem = oGallery.Gallery.Groups[0].Items.Cast<DevExpress.XtraBars.Ribbon.GalleryItem>().Single(i => i.Caption == "Planner");
+                oWindow.Run("gddView_GalleryItemClick", null, new DevExpress.XtraBars.Ribbon.GalleryItemClickEventArgs(oGallery.Gallery, oItem));
+                Assert.False(oTree.Columns["REMARKS"].Visible);
+            }
+            Assert.Equal("Planner", JobData.Value("SELECT VIEW_NAME FROM OBJECT_VIEWS WHERE OBJECT_TYPE = 6"));
+        }
+
+        [Fact]
+        public void Job61_CustomiseTabs_SavesTheChosenTabsInOrder()
+        {
+            JobData.Reset();
+            using (new JobDialogs(DialogWork.Do(f =>
+            {
+                DevExpress.XtraGrid.Views.Grid.GridView oAvailable = DialogWork.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gvAvailable");
+                int iRow = Enumerable.Range(0, oAvailable.RowCount).Single(i => oAvailable.GetRowCellValue(i, "NAME").ToString() == "TIMELINE");
+                oAvailable.FocusedRowHandle = iRow;
+                oAvailable.ClearSelection();
+                oAvailable.SelectRow(iRow);
+                DialogWork.Call(f, "btnSelect_Click");
+                DialogWork.Call(f, "btnSave_Click");
+            })))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Run("bbiCustTabs_ItemClick");
+            DataSet oDs = null;
+            string sErr = string.Empty;
+            Assert.Equal(1, new WBSTools(ref JobData.oTools).CollectCustomiseTabInfo(1, ref oDs, ref sErr, 1));
+            Assert.Equal(new[] { "SCHEDULES", "RELATED ITEM", "WORKFLOW", "TIMELINE" }, oDs.Tables[0].Rows.Cast<DataRow>().Select(r => r["NAME"].ToString()));
+        }
+
+        [Fact]
+        public void Job62_ConfigureContextMenu_StoresTheHiddenItemForTheUser()
+        {
+            JobData.Reset();
+            using (new JobDialogs(DialogWork.Do(f =>
+            {
+                DialogWork.All(f).OfType<CheckedListBox>().Single().SetItemChecked(0, false);
+                DialogWork.All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            })))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Run("tsmConfigure_Click");
+            DataTable oDt = JobData.Query("SELECT M.MENU_ITEM_NAME, M.VISIBLE FROM FORM_MENU_MSTR F JOIN MENU_ITEM_DETAILS M ON M.MENU_ID = F.MENU_ID " +
+                "WHERE F.LOGIN_NAME = 'admin' AND F.FORM_NAME = 'frmWBSMain' AND F.MENU_NAME = 'cmnuTaskMenu' ORDER BY M.SL_NO");
+            Assert.True(oDt.Rows.Count > 20);
+            Assert.Equal(new object[] { "tsmTaskProperties", 0 }, oDt.Rows[0].ItemArray);
+            Assert.Equal(1, oDt.Rows[1]["VISIBLE"]);
+        }
+
+        [Fact]
+        public void Job63_CompareRevisions_FlagsChangedAndNewTasks()
+        {
+            JobData.Reset();
+            KeepRevisionZero();
+            JobData.Exec("UPDATE WBS_DETAILS SET REMARKS = 'Pump datasheets revised' WHERE TASK_ID = 3");
+            DataSet oDsCompared = null;
+            using (new JobDialogs(DialogWork.Do(f => { DialogWork.Call(f, "btnShowIssue_Click"); oDsCompared = DialogWork.Get<DataSet>(f, "oDsOldSch"); })))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Run("bbiCmpOldSch_ItemClick");
+            Func<int, string> Flag = i => oDsCompared.Tables["SOURCE_WBS_DETAILS"].Rows.Find(i)["ROW_STATUS"].ToString();
+            Assert.Equal("REMARKS~", Flag(3));
+            Assert.Equal("NEW", Flag(5));
+            Assert.Equal("", Flag(2));
+            Assert.Equal(4, oDsCompared.Tables["DESTINATION_WBS_DETAILS"].Rows.Count);
+        }
+
+        [Fact]
+        public void Job64_ViewOldRevision_ShowsItsTasksAndApprover()
+        {
+            JobData.Reset();
+            KeepRevisionZero();
+            string sApprover = null;
+            DataSet oDsOld = null;
+            using (new JobDialogs(DialogWork.Do(f => { DialogWork.Call(f, "btnShow_Click"); oDsOld = DialogWork.Get<DataSet>(f, "oDsOldSch"); sApprover = DialogWork.Get<Control>(f, "txtApprovadBy").Text; })))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Run("bbiViewOldSch_ItemClick");
+            Assert.Equal("admin", sApprover);
+            Assert.Equal(new[] { 1, 2, 3, 4 }, oDsOld.Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["TASK_ID"])));
+        }
+
+        [Fact]
+        public void Job65_CustomerSchedule_ExportsTheFlaggedTasksToExcel()
+        {
+            JobData.Reset();
+            JobData.Exec("UPDATE WBS_DETAILS SET IS_CUST_SCH = 1 WHERE TASK_ID IN (1, 2)");
+            string sFile = null;
+            using (new JobDialogs(DialogWork.Do(f => DialogWork.Call(f, "btnExport_Click")),
+                DialogWork.Do(f => sFile = DialogWork.All(f).OfType<Label>().Single(l => l.Text.Contains(" exported to ")).Text.Split(new[] { " exported to " }, StringSplitOptions.None)[1].Trim())))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.oWbs.RefreshWBS();
+                oWindow.Run("bbiFiltrCustSch_ItemClick");
+            }
+            List<string[]> lRows = DialogWork.Sheet(sFile);
+            Assert.Equal(3, lRows.Count);
+            Assert.Contains(lRows, r => r.Contains("Engineering"));
+            Assert.Contains(lRows, r => r.Contains("Hydraulic calculations"));
+        }
+
+        [Fact]
+        public void Job66_ExportSelectedTasksWithSubTasks_WritesThemToExcel()
+        {
+            JobData.Reset();
+            string sFile = DialogWork.TempFile(".xlsx");
+            using (new JobDialogs(DialogWork.Do(f => { DialogWork.Get<TextBox>(f, "txtFile").Text = sFile; DialogWork.Call(f, "Run"); })))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Select(1).Run("bbiExpExcel_ItemClick");
+            List<string[]> lRows = DialogWork.Sheet(sFile);
+            int iName = Array.IndexOf(lRows[0], "TASK_NAME");
+            Assert.Equal(new[] { "Engineering", "Hydraulic calculations", "Pump selection" }, lRows.Skip(1).Select(r => r[iName]).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void Job67_ExportTemplate_IsAddedWithItsColumnsForTheWBS()
+        {
+            JobData.Reset();
+            using (new JobDialogs(DialogWork.Do(f => DialogWork.Call(f, "btnAdd_Click")), DialogWork.Do(f =>
+            {
+                DialogWork.Get<Control>(f, "txtTemplate").Text = "Dates";
+                DevExpress.XtraGrid.Views.Grid.GridView oColumns = DialogWork.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "grvUnselectedColumn");
+                oColumns.FocusedRowHandle = 0;
+                DialogWork.Call(f, "MoveRight");
+                DialogWork.Call(f, "btnOk_Click");
+            })))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Run("bbiExportExcel_ItemClick");
+            Assert.Equal("Dates|0|1", JobData.Value("SELECT M.TEMPLATE_NAME || '|' || M.TEMP_TYPE || '|' || L.WBS_ID FROM EXPORT_TEMPLATE_MST M JOIN EXPORT_TEMPLATE_WBS_LINK L ON L.TEMPLATE_ID = M.TEMPLATE_ID"));
+            Assert.NotEqual("0", JobData.Value("SELECT COUNT(*) FROM EXPORT_TEMPLATE_MAPPING_FIELDS"));
+        }
+
+        [Fact]
+        public void Job68_AdvancedImportTemplate_HasTheImportColumns()
+        {
+            string sFile = DialogWork.TempFile(".xlsx");
+            using (new JobDialogs(DialogWork.File(sFile)))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Run("tsmAdvancedTemplate_Click");
+            string[] aHead = DialogWork.Sheet(sFile)[0];
+            Assert.Equal(new[] { "LEVEL", "TASK_NAME", "TASK_CODE" }, aHead.Take(3));
+            Assert.Contains("PERCENT_COMPLETED", aHead);
+        }
+
+        #endregion
+
+        #region Rules
+
+        /// <summary>An actual finish before the project's start is refused (M_115) and the rule keeps its date.</summary>
+        [Fact]
+        public void PivotView_ActualFinishBeforeTheProjectStart_IsRefused()
+        {
+            JobData.Reset();
+            using (JobDialogs oDialogs = new JobDialogs())
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Run("bbiPivotView_ItemClick");
+                EditPivotCell(DialogWork.Get<PivotGridControl>(oWindow.Field<frmWBSPivotView>("oView"), "pgcWbsPivot"), "Prepare", "Actual Finish Date", new DateTime(2024, 12, 1));
+                Assert.Contains("MessageBoxForm: M_115", oDialogs.Shown);
+            }
+            Assert.Equal(new DateTime(2025, 1, 30), JobData.Query("SELECT ACT_FINISH_DATE FROM WBS_TASK_RULES WHERE RULE_ID = 1").Rows[0][0]);
+        }
+
+        /// <summary>The MS Project export (after its question, M_756) writes every task with its outline level and dates.</summary>
+        [Fact]
+        public void ExportToMSProject_WritesEachTaskWithItsOutline()
+        {
+            string sFile = DialogWork.TempFile(".xml");
+            using (new JobDialogs(JobDialogs.Answer(DialogResult.Yes), DialogWork.File(sFile)))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Select(1).Run("bbiExpWBSMSProj_ItemClick");
+            var aTasks = System.Xml.Linq.XDocument.Load(sFile).Descendants().Where(x => x.Name.LocalName == "Task")
+                .Select(x => x.Elements().First(e => e.Name.LocalName == "Name").Value + ":" + x.Elements().First(e => e.Name.LocalName == "OutlineLevel").Value);
+            Assert.Equal(new[] { "Engineering:1", "Hydraulic calculations:2", "Pump selection:2", "Construction:1", "Install pumps:2" }, aTasks);
+        }
+
+        /// <summary>With no customer-schedule task the filter only says so (M_4029) and opens no window.</summary>
+        [Fact]
+        public void CustomerSchedule_WithoutFlaggedTasks_OnlyTellsSo()
+        {
+            JobData.Reset();
+            using (JobDialogs oDialogs = new JobDialogs())
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Run("bbiFiltrCustSch_ItemClick");
+                Assert.Equal(new[] { "MessageBoxForm: M_4029" }, oDialogs.Shown);
+            }
+        }
+
+        #endregion
+
+        #region Helpers
+
+        /// <summary>
+        /// Edits a date cell of the pivot as the user does: moves the column fields to the rows (the dates are editable only
+        /// then), clicks the cell of the stage's row and the date column, and posts the new value.
+        /// </summary>
+        private static void EditPivotCell(PivotGridControl oPivot, string sStage, string sColumn, DateTime dtValue)
+        {
+            foreach (PivotGridField oField in oPivot.GetFieldsByArea(PivotArea.ColumnArea)) oField.Area = PivotArea.RowArea;
+            oPivot.RefreshData();
+            DataGridView oGrid = DialogWork.Get<DataGridView>(oPivot, "oGrid");
+            int iColumn = oGrid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == sColumn).Index;
+            int iRow = oGrid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.FormattedValue) == sStage)).Index;
+            DialogWork.Call(oPivot, "Grid_CellMouseClick", oGrid, new DataGridViewCellMouseEventArgs(iColumn, iRow, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
+            DialogWork.Get<DevExpress.XtraEditors.BaseEdit>(oPivot, "oActiveEditor").EditValue = dtValue;
+            oPivot.PostEditor();
+            TestDb.Pump();
+        }
+
+        /// <summary>Keeps the WBS as approved revision 0 (WBS_HEADER_REV, WBS_DETAILS_REV without task 5) and makes it revision 1.</summary>
+        private static void KeepRevisionZero()
+        {
+            string sColumns = JobData.Value("SELECT string_agg(c.column_name, ',') FROM information_schema.columns c WHERE c.table_name = 'wbs_details' " +
+                "AND EXISTS (SELECT 1 FROM information_schema.columns r WHERE r.table_name = 'wbs_details_rev' AND r.column_name = c.column_name)");
+            JobData.Exec("INSERT INTO WBS_HEADER_REV (WBS_ID, ORDER_ID, WBS_NAME, WBS_REVNO, APPROVED_BY) SELECT WBS_ID, ORDER_ID, WBS_NAME, 0, 'admin' FROM WBS_HEADER WHERE WBS_ID = 1");
+            JobData.Exec("INSERT INTO WBS_DETAILS_REV (" + sColumns + ", WBS_REVNO) SELECT " + sColumns + ", 0 FROM WBS_DETAILS WHERE WBS_ID = 1 AND TASK_ID <> 5");
+            JobData.Exec("UPDATE WBS_HEADER SET WBS_REVNO = 1 WHERE WBS_ID = 1");
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace WorkBreakdown.Tests
+{
+    /// <summary>Jobs 72-73 (WBS masters) on the seeded project P-1001 and the seeded master "Standard pump station" (WBS master 1).</summary>
+    public class WBSMasterTests
+    {
+        /// <summary>The answer of the master search: search, select the seeded master, Select.</summary>
+        private static readonly Func<Form, DialogResult> SearchSeededMaster = DialogWork.Do(f =>
+        {
+            DialogWork.Call(f, "tsbSearch_Click");
+            DevExpress.XtraTreeList.TreeList oTree = DialogWork.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlWBS");
+            oTree.FocusedNode = oTree.FindNodeByFieldValue("WBS_ID", 1);
+            oTree.FocusedNode.Selected = true;
+            DialogWork.Call(f, "tsbSelect_Click");
+        });
+
+        /// <summary>Opens the WBS masters as the start's "WBS Masters" entry does, answering the dialogs in turn.</summary>
+        private static void OpenMasters(params Func<Form, DialogResult>[] aAnswers)
+        {
+            using (new JobDialogs(aAnswers))
+            using (frmMain oMain = new frmMain(ref JobData.oTools))
+            {
+                oMain.Show();
+                oMain.OpenWBSMasters();
+            }
+        }
+
+        #region Jobs
+
+        [Fact]
+        public void Job72_ExportSelectedTasksToWBSMaster_SavesThemUnderTheProjectType()
+        {
+            JobData.Reset();
+            using (new JobDialogs(DialogWork.Do(f => { DialogWork.Call(f, "btnOrderType_Click"); DialogWork.Call(f, "tsbSave_Click"); }), JobDialogs.Pick("1")))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Select(1).Run("bbiExpWBSMaster_ItemClick");
+            DataTable oDt = JobData.Query("SELECT H.ORDER_TYPE_ID, D.TASK_NAME, D.PARENT_ID, P.TASK_NAME AS PARENT FROM WBS_HEADER_MST H JOIN WBS_DETAILS_MST D ON D.WBS_ID = H.WBS_ID " +
+                "LEFT JOIN WBS_DETAILS_MST P ON P.TASK_ID = D.PARENT_ID WHERE H.WBS_ID > 1 ORDER BY D.SLNO");
+            Assert.Equal(new[] { "Engineering|", "Hydraulic calculations|Engineering", "Pump selection|Engineering" },
+                oDt.Rows.Cast<DataRow>().Select(r => r["TASK_NAME"] + "|" + r["PARENT"]));
+            Assert.All(oDt.Rows.Cast<DataRow>(), r => Assert.Equal(1, r["ORDER_TYPE_ID"]));
+        }
+
+        [Fact]
+        public void Job73_EditWBSMaster_AddsATaskToTheSavedMaster()
+        {
+            JobData.Reset();
+            OpenMasters(DialogWork.Do(f =>
+            {
+                DialogWork.Call(f, "tsbOpen_ButtonClick");
+                DialogWork.Call(f, "tsbEdit_Click");
+                DialogWork.Call(f, "cmiAddTask_Click");
+                DialogWork.Call(f, "tsbSave_Click");
+            }), SearchSeededMaster, DialogWork.Do(f => { DialogWork.Get<TextBox>(f, "txtTaskName").Text = "Commissioning"; DialogWork.Call(f, "btnOK_Click"); }));
+            Assert.Equal("1", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS_MST WHERE WBS_ID = 1 AND TASK_NAME = 'Commissioning' AND TASK_ID > 3"));
+            Assert.Equal("4", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS_MST WHERE WBS_ID = 1"));
+        }
+
+        #endregion
+
+        #region Rules
+
+        /// <summary>Removing a master asks first (M_293): No keeps it, Yes deletes its header and tasks.</summary>
+        [Fact]
+        public void RemoveMaster_IsDoneOnlyWhenConfirmed()
+        {
+            JobData.Reset();
+            string sAfterNo = null;
+            OpenMasters(DialogWork.Do(f =>
+            {
+                DialogWork.Call(f, "tsbOpen_ButtonClick");
+                DialogWork.Call(f, "tsbRemove_Click");
+                sAfterNo = JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS_MST WHERE WBS_ID = 1");
+                DialogWork.Call(f, "tsbRemove_Click");
+            }), SearchSeededMaster, JobDialogs.Answer(DialogResult.No), JobDialogs.Answer(DialogResult.Yes));
+            Assert.Equal("3", sAfterNo);
+            Assert.Equal("0", JobData.Value("SELECT COUNT(*) FROM WBS_HEADER_MST WHERE WBS_ID = 1"));
+            Assert.Equal("0", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS_MST WHERE WBS_ID = 1"));
+        }
+
+        #endregion
+    }
+}
