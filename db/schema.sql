@@ -811,6 +811,7 @@ CREATE TABLE pdf_request_queue (
 CREATE TABLE personal_folder (
     folder_id integer PRIMARY KEY,
     folder_name varchar(200),
+    folder_type integer,
     login_name citext
 );
 
@@ -1568,6 +1569,7 @@ CREATE TABLE wbs_task_rules (
     early_finish_date timestamp,
     earned_value numeric(18,4),
     forecast_finish_date timestamp,
+    forecasted_value numeric(18,4),
     intr_stat_code varchar(200),
     last_edited_by citext,
     last_edited_on timestamp,
@@ -1765,6 +1767,7 @@ CREATE TABLE wf_run_routing_history (
     sent_to_stage_id integer,
     sequence integer,
     status integer,
+    user_percentage integer,
     usr_access integer
 );
 

@@ -230,9 +230,9 @@ VALUES (2, 0, 'engineer', 'admin', '2025-01-06'), (3, 0, 'engineer', 'admin', '2
 INSERT INTO wbs_task_rule_set (task_id, task_rev_no, rule_set_id) VALUES (2, 0, 1);
 INSERT INTO wbs_task_rules (rule_id, task_id, task_rev_no, parent_rule_id, sl_no, rule_description, rule_type, completion_percentage,
                             plan_finish_date, forecast_finish_date, act_finish_date, stage_name, wf_team_id, link_type, rule_text)
-VALUES (1, 2, 0, NULL, 1, 'Issued for review', 0, 40, '2025-01-31', '2025-01-31', '2025-01-30', 'Prepare', 1, 0, 'IFR'),
-       (2, 2, 0, NULL, 2, 'Issued for approval', 0, 80, '2025-02-14', '2025-02-20', NULL, 'Check', 1, 0, 'IFA'),
-       (3, 2, 0, NULL, 3, 'Approved', 0, 100, '2025-02-28', '2025-02-28', NULL, 'Approve', 1, 0, 'AFC');
+VALUES (1, 2, 0, -1, 1, 'Issued for review', 0, 40, '2025-01-31', '2025-01-31', '2025-01-30', 'Prepare', 1, 0, 'IFR'),
+       (2, 2, 0, -1, 2, 'Issued for approval', 0, 80, '2025-02-14', '2025-02-20', NULL, 'Check', 1, 0, 'IFA'),
+       (3, 2, 0, -1, 3, 'Approved', 0, 100, '2025-02-28', '2025-02-28', NULL, 'Approve', 1, 0, 'AFC');
 
 -- The calculation of the document task, linked as its main document (OBJECT_TYPE 0 document, LINK_TYPE 0 link)
 INSERT INTO file_index (file_id, original_f_name, file_type, doc_type, created_by, created_on)
@@ -289,3 +289,6 @@ VALUES (1, 1, 'Task scheduling'), (1, 2, 'Task start'), (1, 3, 'Task completion'
 -- Hours booked on the document task (TSHT_TIME_LOGS), read against its budget by the budget-utilisation alert
 INSERT INTO tsht_time_logs (login_name, task_id, order_id, log_date, duration, remarks, created_on)
 VALUES ('engineer', 2, 1, '2025-01-24', 12, 'Pump head and NPSH calculations', '2025-01-24');
+
+-- A personal folder of admin (FOLDER_TYPE NULL: it takes objects of any kind)
+INSERT INTO personal_folder (folder_id, folder_name, login_name, folder_type) VALUES (1, 'Pump station', 'admin', NULL);

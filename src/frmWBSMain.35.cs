@@ -179,7 +179,7 @@ namespace WorkBreakdown
                 "TASK_NAME", "STATUS", "IS_SUMMARY", "IS_DOCUMENTTASK", "GENO_KEY", "DOC_GENO_KEY", "PART_GENO_KEY", "WF_TEAM_ID",
                 "CAN_VIEW", "CAN_EDIT", "ROW_STATUS", "SCHEDULE_VIOLATED", "PERCENT_COMPLETED", "CUST_WEIGHTAGE", "CONTRIBUTION_TO_PROJECT",
                 "EDIT_ACTUAL", "SYSTEM_ID", "AREACODE_ID", "HAS_DOCUMENT", "IS_CHECKEDOUT", "CONSTRAINT_START", "CONSTRAINT_FINISH", "CONSTRAINT_CREATED_BY",
-                "EXTERNAL_APPLINK_ID", "RULE_SET_ID" };
+                "EXTERNAL_APPLINK_ID", "RULE_SET_ID", "GUIDED_UNGUIDED" };
             foreach (TreeListColumn oCol in xtlTasks.Columns) lFields.Add(oCol.FieldName);
             foreach (GridColumn oCol in gvTasks.Columns) lFields.Add(oCol.FieldName);
             sViewColumns = string.Join(",", lFields.Where(s => !string.IsNullOrEmpty(s) && s != "ERROR" && s != "DOC_TASK" && !s.Contains("("))

@@ -55,6 +55,12 @@ namespace Nucleus_GateWay
                         case "GENEALOGY": AddDetail(roDs, "GENEALOGY_DETAILS", iTaskId, iTaskRevNo); break;
                         case "TASK_LOG": AddDetail(roDs, "TASK_LOG", iTaskId, iTaskRevNo); break;
                         case "ORDER": AddDetail(roDs, "HEADER", iTaskId, iTaskRevNo); break;
+                        case "COMPLETE":
+                        case "TASKSCHEDULE":
+                            // The task window's load: the task, its rules and the criteria of its rule set.
+                            foreach (string s in new[] { "TASK_DETAILS", "RULE_SET_DETAILS", "RULE_SET_CRITERIA", "RELATED_FILE_DETAILS" })
+                                AddDetail(roDs, s, iTaskId, iTaskRevNo);
+                            break;
                         case "CUSTOMFIELDS":
                             AddDetail(roDs, "TASK_DETAILS", iTaskId, iTaskRevNo);
                             AddDetail(roDs, "TASK_CUSTOM_PROPERTY", iTaskId, iTaskRevNo);
@@ -131,7 +137,12 @@ namespace Nucleus_GateWay
                 case "OLD_REVISION_DETAILS":
                     oDs.Tables.Add(oDb.Query("SELECT R.* FROM WBS_DETAILS_REV R WHERE R.TASK_ID = " + sTask + " ORDER BY R.TASK_REVNO DESC", sName));
                     break;
+                case "RULE_SET_CRITERIA":
+                    oDs.Tables.Add(oDb.Query("SELECT ORL.RULE_SET_ID, ORD.ATTRIBUTE_VALUE, ORD.ATTRIBUTE_ID, ORD.RULE_ID FROM ORDER_RULE_DTLS ORD INNER JOIN ORDER_RULE ORL ON ORL.RULE_ID = ORD.RULE_ID"
+                        + " INNER JOIN WBS_TASK_RULE_SET TRS ON TRS.RULE_SET_ID = ORL.RULE_SET_ID WHERE TRS.TASK_ID = " + sTask, sName));
+                    break;
                 case "RULE_DETAILS":
+                case "RULE_SET_DETAILS":
                     oDs.Tables.Add(oDb.Query(Extend("WBS_TASK_RULES", "R", new Dictionary<string, string>
                         {
                             { "RULE_SET_ID", "TRS.RULE_SET_ID" }, { "RULE_SET_NAME", "RSM.RULE_SET_NAME" }, { "RULE_SET_TYPE", "RSM.RULE_SET_TYPE" },

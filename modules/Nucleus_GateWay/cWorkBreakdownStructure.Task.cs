@@ -362,8 +362,8 @@ namespace Nucleus_GateWay
         }
 
         /// <summary>
-        /// Progress by rules of credit: the task's PERCENT_COMPLETED is the sum of the completion
-        /// percentages of its rules with an actual finish date; the first actual sets ACT_START_DATE
+        /// Progress by rules of credit: the task's PERCENT_COMPLETED is the highest completion
+        /// percentage of its rules with an actual finish date (as the task window reckons it); the first actual sets ACT_START_DATE
         /// and reaching 100 % sets ACT_FINISH_DATE.
         /// </summary>
         private void ProgressFromRules(int iTask, string sNow)
@@ -375,13 +375,16 @@ namespace Nucleus_GateWay
             {
                 if (!(r["ACT_FINISH_DATE"] is DateTime)) continue;
                 decimal d; GwDb.ToDecimal(r["COMPLETION_PERCENTAGE"].ToString(), out d);
-                dPct += d;
+                dPct = Math.Max(dPct, d);
                 DateTime dt = (DateTime)r["ACT_FINISH_DATE"];
                 if (dtFirst == null || dt < dtFirst) dtFirst = dt;
                 if (dtLast == null || dt > dtLast) dtLast = dt;
             }
             dPct = Math.Min(100m, dPct);
             Dictionary<string, object> oUpd = new Dictionary<string, object> { { "PERCENT_COMPLETED", dPct } };
+            // The earned quantity of the task is what its progress entries earned together.
+            decimal dEarned;
+            if (GwDb.ToDecimal(oDb.Query("SELECT SUM(EARNED_VALUE) FROM WBS_TASK_RULES WHERE TASK_ID = " + iTask).Rows[0][0].ToString(), out dEarned)) oUpd["EARNED_QUANTITY"] = dEarned;
             DataRow oTask = oDb.Query("SELECT ACT_START_DATE FROM WBS_DETAILS WHERE TASK_ID = " + iTask).Rows[0];
             if (dtFirst.HasValue && oTask["ACT_START_DATE"] == DBNull.Value) oUpd["ACT_START_DATE"] = dtFirst.Value;
             oUpd["ACT_FINISH_DATE"] = dPct >= 100m && dtLast.HasValue ? (object)dtLast.Value : DBNull.Value;

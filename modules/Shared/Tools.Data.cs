@@ -54,16 +54,25 @@ namespace Shared
                 NpgsqlConnection oCon = Connection();
                 if (oTrans == null)
                 {
-                    oTrans = oCon.BeginTransaction();
-                    try
+                    for (int iTry = 0; ; iTry++)
                     {
-                        oWork();
-                        oTrans.Commit();
-                    }
-                    finally
-                    {
-                        oTrans.Dispose();
-                        oTrans = null;
+                        oTrans = oCon.BeginTransaction();
+                        try
+                        {
+                            oWork();
+                            oTrans.Commit();
+                            break;
+                        }
+                        catch when (iTry == 0 && oCon.State != ConnectionState.Open)
+                        {
+                            // The server ended the connection (the database was reloaded): once more on a new one.
+                        }
+                        finally
+                        {
+                            oTrans.Dispose();
+                            oTrans = null;
+                        }
+                        oCon = Connection();
                     }
                 }
                 else

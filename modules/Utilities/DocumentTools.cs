@@ -100,10 +100,12 @@ namespace Utilities
         /// <summary>Content and name of a stored file.</summary>
         internal byte[] ReadFile(int iFileId, out string sName)
         {
-            DataTable oDt = Db.Query("SELECT ORIGINAL_F_NAME, encode(FILE_DATA, 'hex') AS HEX_DATA FROM FILE_INDEX WHERE FILE_ID = " + iFileId);
+            DataTable oDt = Db.Query("SELECT ORIGINAL_F_NAME, encode(FILE_DATA, 'hex') AS HEX_DATA, VAULT_PATH FROM FILE_INDEX WHERE FILE_ID = " + iFileId);
             if (oDt.Rows.Count == 0) throw new Exception("The file " + iFileId + " is not in the file store.");
             sName = oDt.Rows[0]["ORIGINAL_F_NAME"].ToString();
             string sHex = oDt.Rows[0]["HEX_DATA"].ToString();
+            // files the document module added (documents, their attachments) are kept in its vault
+            if (sHex.Length == 0 && oDt.Rows[0]["VAULT_PATH"].ToString().Length > 0) return File.ReadAllBytes(oDt.Rows[0]["VAULT_PATH"].ToString());
             byte[] a = new byte[sHex.Length / 2];
             for (int i = 0; i < a.Length; i++) a[i] = byte.Parse(sHex.Substring(i * 2, 2), NumberStyles.HexNumber);
             return a;

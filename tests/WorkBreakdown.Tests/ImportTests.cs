@@ -24,9 +24,9 @@ namespace WorkBreakdown.Tests
         }
 
         /// <summary>The answer of the import wizard: the file, then Run.</summary>
-        private static Func<Form, DialogResult> Wizard(string sFile)
+        private static Action<Form> Wizard(string sFile)
         {
-            return DialogWork.Do(f => { DialogWork.Get<TextBox>(f, "txtFile").Text = sFile; DialogWork.Call(f, "Run"); });
+            return Dialogs.Do(f => { DialogWork.Get<TextBox>(f, "txtFile").Text = sFile; DialogWork.Call(f, "Run"); });
         }
 
         #region Jobs
@@ -36,7 +36,7 @@ namespace WorkBreakdown.Tests
         {
             JobData.Reset();
             string sPlan = ProjectPlan(new object[] { 1, 1, "Commissioning", 0 }, new object[] { 2, 2, "Pump trials", 10 });
-            using (new JobDialogs(Wizard(sPlan)))
+            using (new Dialogs(Wizard(sPlan)))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Run("bbiImpWBSMSproj_ItemClick");
             DataTable oDt = JobData.Query("SELECT WD.TASK_ID, WD.PARENT_ID, WD.TASK_NAME, WD.PERCENT_COMPLETED, FI.ORIGINAL_F_NAME FROM WBS_DETAILS WD " +
@@ -51,7 +51,7 @@ namespace WorkBreakdown.Tests
         public void Job70_ImportFromWBSMaster_CopiesTheMasterTasksIntoTheWBS()
         {
             JobData.Reset();
-            using (new JobDialogs(DialogWork.Do(f => { DialogWork.Call(f, "btnShow_Click"); DialogWork.Call(f, "btnImportAll_Click"); })))
+            using (new Dialogs(Dialogs.Do(f => { DialogWork.Call(f, "btnShow_Click"); DialogWork.Call(f, "btnImportAll_Click"); })))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Run("bbiImpWBSMaster_ItemClick");
             Assert.Equal("2", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS WHERE WBS_ID = 1 AND TASK_NAME = 'Hydraulic calculations'"));
@@ -67,7 +67,7 @@ namespace WorkBreakdown.Tests
             Assert.Equal(1, new Utilities.DocumentTools(ref JobData.oTools).Add_File(ref iFile, sPlan, ref sErr, Shared.NucleusEnumerators.Document.DocumentType.PLANNER));
             JobData.Exec("UPDATE WBS_DETAILS SET EXTERNAL_APPLINK_ID = " + iFile + " WHERE TASK_ID IN (2, 3)");
             int iLinked = -1;
-            using (new JobDialogs(Wizard(sPlan), DialogWork.Do(f => iLinked = DialogWork.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlMsProjectTask").Nodes.Count)))
+            using (new Dialogs(Wizard(sPlan), Dialogs.Do(f => iLinked = DialogWork.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlMsProjectTask").Nodes.Count)))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.Select(2).Run("bbiUpdtSubMSproj_ItemClick");
@@ -88,7 +88,7 @@ namespace WorkBreakdown.Tests
             JobData.Reset();
             string sFile = DialogWork.TempFile(".csv");
             File.WriteAllText(sFile, "TASK_CODE,REMARKS\nX-1,none\n");
-            using (JobDialogs oDialogs = new JobDialogs(Wizard(sFile)))
+            using (Dialogs oDialogs = new Dialogs(Wizard(sFile)))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.Run("bbiImpWBSExcel_ItemClick");

@@ -1,30 +1,140 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using Shared;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
 using Xunit;
 
 namespace WorkBreakdown.Tests
 {
-    public class NotificationTests
+    /// <summary>
+    /// Jobs 74-76 (notification mail texts, subscriptions to task and genealogy events, the budget-utilisation alert) from
+    /// the WBS window of P-1001: task 2 (genealogy 4) is budgeted 20 hours and has 12 hours booked by engineer.
+    /// </summary>
+    public class NotificationTests : IDisposable
     {
-        [Fact]
-        public void Probe()
+        /// <summary>Closes the windows the test opened.</summary>
+        public void Dispose() { foreach (Form o in Application.OpenForms.Cast<Form>().Where(f => f is frmMain).ToList()) o.Close(); TestDb.Pump(); }
+
+        /// <summary>Picks the mail event in the dialog (which loads its stored texts), then types subject and body.</summary>
+        private static void Texts(frmNotificationMailConfig f, int iEvent, string sSubject, string sBody)
         {
-            string sDir = Path.Combine(Path.GetTempPath(), "wbs-mail");
+            RelatedUi.Get<ComboBox>(f, "cboMailEvents").SelectedValue = iEvent;
+            RelatedUi.Get<TextBox>(f, "txtSubject").Text = sSubject;
+            RelatedUi.Get<WrenchEditorControl.LAMBEditor>(f, "lambEditor").DocumentText = sBody;
+        }
+
+        private static string Content(int iEvent) { return RelatedUi.Value("SELECT MAIL_SUBJECT || '|' || MAIL_MESSAGE FROM WBS_NOTIFICATION_CONTENTS WHERE WBS_ID = 1 AND MAIL_EVENT = " + iEvent); }
+
+        /// <summary>Selects the row of the event type (0 forecast start .. 3 actual finish) in the subscription grid.</summary>
+        private static void SelectEvent(frmNotification f, int iType)
+        {
+            GridView oView = (GridView)RelatedUi.Get<DevExpress.XtraGrid.GridControl>(f, "gcTask").FocusedView;
+            int iHandle = Enumerable.Range(0, oView.DataRowCount).First(h => oView.GetDataRow(h)["NOTIFICATION_EVENT_TYPE"].ToString() == iType.ToString());
+            oView.ClearSelection();
+            oView.FocusedRowHandle = iHandle;
+            oView.SelectRow(iHandle);
+        }
+
+        [Fact]
+        public void Job74_MailConfig_SavesTheEventsSubjectAndBodyForTheWbs()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "bbiNotifyMailConfig_ItemClick", null, null),
+                RelatedUi.Press<frmNotificationMailConfig>("btnOK", f => Texts(f, 2, "<<Task Name>> started", "<p>The task has started.</p>")));
+
+            Assert.Empty(lstShown);
+            Assert.Equal("<<Task Name>> started|<p>The task has started.</p>", Content(2));
+        }
+
+        /// <summary>Subject and body go together: one alone is refused, both emptied remove the stored texts.</summary>
+        [Fact]
+        public void MailConfig_RefusesHalfFilledTextsAndRemovesEmptiedOnes()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            List<string> lstStored = new List<string>();
+            Action<frmNotificationMailConfig, string, string> Apply = (f, s, b) =>
+            {
+                Texts(f, 3, s, b);
+                RelatedUi.Call(f, "btnApply_Click", null, EventArgs.Empty);
+                lstStored.Add(Content(3));
+            };
+            List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "bbiNotifyMailConfig_ItemClick", null, null),
+                RelatedUi.Press<frmNotificationMailConfig>("btnCancel", f => { Apply(f, "Done", ""); Apply(f, "Done", "<p>Completed.</p>"); Apply(f, "", ""); }));
+
+            Assert.Equal(new[] { "Mandatory details are not  supplied for performing this operation" }, lstShown);
+            Assert.Equal(new string[] { null, "Done|<p>Completed.</p>", null }, lstStored);
+        }
+
+        [Fact]
+        public void Job75_SubscribeNotify_SubscribesAUserToAnEventOfTheTask()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "bbiSubsNotify_ItemClick", null, null),
+                RelatedUi.Press<frmNotification>("btnSave", f =>
+                {
+                    SelectEvent(f, 2);
+                    RelatedUi.Call(f, "btnTskAddUsers_Click", null, EventArgs.Empty);
+                    RelatedUi.Get<DataSet>(f, "oDsTaskDetails").Tables["TASK_NOTIFICATION_DETAILS"].Select("LOGIN_NAME = 'engineer'")[0]["ON_DELAY_EVENT"] = 1;
+                }),
+                RelatedUi.Pick("LOGIN_NAME", "engineer"));
+
+            Assert.Equal(new[] { "Notification configured successfully." }, lstShown);
+            Assert.Equal("2,engineer,2,0,1", string.Join(",", RelatedUi.Query("SELECT TASK_ID, LOGIN_NAME, NOTIFICATION_EVENT_TYPE, ON_EVENT, ON_DELAY_EVENT FROM WBS_NOTIFICATION").Rows[0].ItemArray));
+        }
+
+        [Fact]
+        public void Job75_InheritNotification_SubscribesAGroupToTheTasksGenealogy()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "bbiInheritNotification_ItemClick", null, null),
+                RelatedUi.Press<frmNotification>("btnSave", f =>
+                {
+                    SelectEvent(f, 1);
+                    RelatedUi.Call(f, "btnTskAddUserGroups_Click", null, EventArgs.Empty);
+                    RelatedUi.Get<DataSet>(f, "oDsGenoNotify").Tables[0].Select("GROUP_CODE = 2")[0]["ON_EVENT"] = 1;
+                }),
+                RelatedUi.Pick("GROUP_CODE", 2));
+
+            Assert.Equal(new[] { "Notification configured successfully." }, lstShown);
+            Assert.Equal("4,2,1,1", string.Join(",", RelatedUi.Query("SELECT GENO_KEY, GROUP_CODE, NOTIFICATION_EVENT_TYPE, ON_EVENT FROM WBS_NOTIFICATION_GENO").Rows[0].ItemArray));
+        }
+
+        /// <summary>A subscriber with no event ticked is listed and nothing is saved.</summary>
+        [Fact]
+        public void Subscription_WithoutAnEventTicked_IsNotSaved()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            bool bListed = false;
+            RelatedUi.Answering(() => RelatedUi.Call(oWbs, "bbiSubsNotify_ItemClick", null, null),
+                RelatedUi.Press<frmNotification>("btnClose", f => { SelectEvent(f, 0); RelatedUi.Call(f, "btnTskAddUsers_Click", null, EventArgs.Empty); RelatedUi.Call(f, "btnSave_Click", null, EventArgs.Empty); }),
+                RelatedUi.Pick("LOGIN_NAME", "planner"),
+                f => bListed = f is Utilities.frmHelpGrid && RelatedUi.Click(f, "OK", "Close"));
+
+            Assert.True(bListed);
+            Assert.Equal("0", RelatedUi.Value("SELECT COUNT(*) FROM WBS_NOTIFICATION"));
+        }
+
+        [Fact]
+        public void Job76_BudgetUtilizationAlert_MailsBudgetAgainstBookedHours()
+        {
+            // The mail program is a host program: a stand-in xdg-open (Utilities.MailTools hands it the mailto: link) keeps the link.
+            string sDir = Path.Combine(Path.GetTempPath(), "wbs-jobsij-mail");
+            string sMail = Path.Combine(sDir, "mail.txt");
             Directory.CreateDirectory(sDir);
-            string sOut = Path.Combine(sDir, "mail.txt");
-            File.Delete(sOut);
-            File.WriteAllText(Path.Combine(sDir, "xdg-open"), "#!/bin/sh\nprintf '%s' \"$1\" > " + sOut + "\n");
+            File.Delete(sMail);
+            File.WriteAllText(Path.Combine(sDir, "xdg-open"), "#!/bin/sh\nprintf '%s' \"$1\" > " + sMail + "\n");
             System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(sDir, "xdg-open")).WaitForExit();
             Environment.SetEnvironmentVariable("PATH", sDir + ":" + Environment.GetEnvironmentVariable("PATH"));
-            Tools oTools = new Tools();
-            DataTable oDt = new DataTable();
-            oDt.Columns.Add("TASK_ID");
-            oDt.Rows.Add(2);
-            new WBSTools(ref oTools).SendTimeSheetAlert(oDt);
-            System.Threading.Thread.Sleep(1000);
-            File.WriteAllText("/tmp/jobsij/probe2.txt", File.Exists(sOut) ? Uri.UnescapeDataString(File.ReadAllText(sOut)) : "none");
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+
+            Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(oWbs, "tsmBudgetUtilizationAlert_Click", null, EventArgs.Empty)));
+            for (int i = 0; i < 50 && !File.Exists(sMail); i++) System.Threading.Thread.Sleep(100);
+            string sText = Uri.UnescapeDataString(File.ReadAllText(sMail));
+            Assert.StartsWith("mailto:admin@example.com?subject=Budget Utilization Alert&body=", sText);
+            Assert.Contains("<td>1</td><td>Hydraulic calculations</td> <td>20.0000</td><td>12.0000</td> <td>8.0000</td>", sText);
         }
     }
 }

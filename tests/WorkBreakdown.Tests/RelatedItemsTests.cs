@@ -17,13 +17,20 @@ namespace WorkBreakdown.Tests
     /// </summary>
     internal static class RelatedUi
     {
-        public static readonly Tools oTools = new Tools();
+        public static Tools oTools = new Tools();
         private const BindingFlags ANY = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 
         /// <summary>Reloads the seed and opens the WBS of P-1001 with the task selected in its tree.</summary>
         public static frmWBSMain OpenWbs(int iTaskId)
         {
             TestDb.Reset();
+            // the reload ends the connections open so far and gives the types (citext) new ids
+            using (Npgsql.NpgsqlConnection oCon = new Npgsql.NpgsqlConnection(Get<string>(oTools, "sConnectionString")))
+            {
+                oCon.Open();
+                oCon.ReloadTypes();
+            }
+            oTools = new Tools();
             File.Delete(Path.Combine(Application.LocalUserAppDataPath, "Cache", "TaskLinkedObjectSelection.xml"));
             Tools o = oTools;
             frmMain oMain = new frmMain(ref o);
@@ -36,6 +43,33 @@ namespace WorkBreakdown.Tests
             oTree.FocusedNode = oTree.FindNodeByFieldValue("TASK_ID", iTaskId);
             oTree.Selection.Set(new[] { oTree.FocusedNode });
             return oWbs;
+        }
+
+        /// <summary>Opens the task details of the task from the WBS window (as a double click on its document pin does) and runs the action on them before they close.</summary>
+        public static List<string> TaskDetails(frmWBSMain oWbs, int iTaskId, Action<frmTaskDetails> aAction)
+        {
+            Exception oFailure = null;
+            List<string> lstShown = Answering(() => Call(oWbs, "ShowTaskDetails_Properties", 0, iTaskId, 0, Get<int>(oWbs, "iOrderId"), 1, (int)frmWBSMain.WBSFormName.External, frmTaskDetails.OperationMode.Package),
+                f =>
+                {
+                    if (!(f is frmTaskDetails)) return false;
+                    try { aAction((frmTaskDetails)f); }
+                    catch (Exception ex) { oFailure = ex; }
+                    f.Close();
+                    return true;
+                });
+            if (oFailure != null) throw oFailure;
+            return lstShown;
+        }
+
+        /// <summary>Shows the related-items page of the task details with the first item of its grid selected.</summary>
+        public static DevExpress.XtraGrid.Views.Grid.GridView SelectItem(frmTaskDetails oFrm)
+        {
+            Get<DevExpress.XtraTab.XtraTabControl>(oFrm, "xtcTaskProperties").SelectedTabPage = Get<DevExpress.XtraTab.XtraTabPage>(oFrm, "xtpRelatedItem");
+            DevExpress.XtraGrid.Views.Grid.GridView oView = (DevExpress.XtraGrid.Views.Grid.GridView)Get<DevExpress.XtraGrid.GridControl>(oFrm, "gdcDoc").FocusedView;
+            oView.FocusedRowHandle = 0;
+            oView.SelectRow(0);
+            return oView;
         }
 
         public static T Get<T>(object o, string sName) { return (T)o.GetType().GetField(sName, ANY).GetValue(o); }
@@ -95,7 +129,7 @@ namespace WorkBreakdown.Tests
             {
                 if (!(f is T)) return false;
                 aSetUp?.Invoke((T)f);
-                Get<Button>(f, sButton).PerformClick();
+                typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<Button>(f, sButton), new object[] { EventArgs.Empty });
                 return true;
             };
         }
@@ -131,8 +165,11 @@ namespace WorkBreakdown.Tests
     /// Jobs 47-57 (related items, documents and correspondence of tasks) on the seeded project P-1001: task 2 is a document
     /// task linked to document 1 (P1001-ENG-CAL-0001), task 3 a task without documents.
     /// </summary>
-    public class RelatedItemsTests
+    public class RelatedItemsTests : IDisposable
     {
+        /// <summary>Closes the windows the test opened.</summary>
+        public void Dispose() { foreach (Form o in Application.OpenForms.Cast<Form>().Where(f => f is frmMain).ToList()) o.Close(); TestDb.Pump(); }
+
         [Fact]
         public void Job47_AddRelatedItem_RefersAnExistingDocumentToTheTask()
         {
@@ -180,10 +217,70 @@ namespace WorkBreakdown.Tests
             Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve"));
             string sView = Path.Combine(RelatedUi.oTools.LocalUserAppDataPath, "View", "pump-curve.txt");
             if (File.Exists(sView)) { File.SetAttributes(sView, FileAttributes.Normal); File.Delete(sView); }
-            List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "tsmRefer_Click", null, EventArgs.Empty));
+            RelatedUi.Answering(() => RelatedUi.Call(oWbs, "tsmRefer_Click", null, EventArgs.Empty));
 
+            // the copy to view is handed to the desktop's program for it (none here: the message of the shell is shown)
             Assert.Equal("Q-H curve", File.ReadAllText(sView));
-            Assert.True(false, string.Join("|", lstShown));
+        }
+    
+        [Fact]
+        public void Job51_TheTasksDocument_IsCheckedOutCheckedInAsANewVersionAndDetached()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve"));
+            const string FILE = "SELECT {0} FROM FILE_INDEX F JOIN DOC_INFO D ON D.FILE_ID = F.FILE_ID WHERE D.DOC_NO = 'pump-curve'";
+            List<string> lstShown = RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                RelatedUi.SelectItem(f);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuCheckOut_Click", null, EventArgs.Empty));
+                Assert.Equal("admin", RelatedUi.Value(string.Format(FILE, "COUT_BY")));
+                File.WriteAllText(RelatedUi.Value(string.Format(FILE, "COUT_PATH")), "Q-H curve, rev B");
+
+                RelatedUi.SelectItem(f);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnucheckIn_Click", null, EventArgs.Empty));
+                Assert.Equal("Q-H curve, rev B", File.ReadAllText(RelatedUi.Value(string.Format(FILE, "VAULT_PATH"))));
+                Assert.Equal("2", RelatedUi.Value(string.Format(FILE, "D.VERSION_NO || COALESCE(F.COUT_BY, '')")));
+
+                RelatedUi.SelectItem(f);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuRemove_Click", null, EventArgs.Empty));
+            });
+
+            Assert.Equal("Selected item(s) are detached successfully", lstShown.Last());
+            Assert.Equal("0", RelatedUi.Value("SELECT COUNT(*) FROM WBS_OBJECTS WHERE TASK_ID = 3"));
+        }
+    
+        [Fact]
+        public void Job49_BulkAttachDocuments_OpensTheAttachWindowForTheLeafTasks()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "bbiBulkAttachDocuments_ItemClick", null, null));
+
+            Document.frmBulkDocumentHandling oAttach = oWbs.MdiParent.MdiChildren.OfType<Document.frmBulkDocumentHandling>().Single();
+            Assert.Empty(lstShown);
+            Assert.Equal("Attach Documents", oAttach.Text);
+            Assert.Equal(new[] { 2, 3, 5 }, RelatedUi.Get<DataSet>(oAttach, "moDsTasks").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["TASK_ID"])).OrderBy(i => i));
+        }
+    
+        [Fact]
+        public void Job54_AFileAttachedToTheTask_IsStoredAndDeletedAgain()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            string sFile = NewFile("site-photo.txt", "photo");
+            RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                // the file the user picks in the attach window
+                RelatedUi.Answering(() => RelatedUi.Call(f, "btnAttach_Click", null, EventArgs.Empty),
+                    RelatedUi.Press<frmAttachFile>("btnOK", a => RelatedUi.Get<DataSet>(a, "oDsFiles").Tables[0].Rows.Add(sFile)));
+                Assert.Equal("photo", RelatedUi.Value("SELECT convert_from(F.FILE_DATA, 'UTF8') FROM WBS_TASK_RELATED_FILES R JOIN FILE_INDEX F ON F.FILE_ID = R.FILE_ID WHERE R.TASK_ID = 3"));
+
+                DevExpress.XtraGrid.Views.Grid.GridView oFiles = (DevExpress.XtraGrid.Views.Grid.GridView)RelatedUi.Get<DevExpress.XtraGrid.GridControl>(f, "grdRelatedFiles").DefaultView;
+                Assert.Equal(1, oFiles.RowCount);
+                oFiles.SelectRow(0);
+                var m = RelatedUi.Answering(() => RelatedUi.Call(f, "deleteToolStripMenuItem_Click", null, EventArgs.Empty));
+                Assert.True(false, string.Join("|", m) + oFiles.GetSelectedRows().Length + (oFiles.GetDataRow(0) == null) + string.Join(",", oFiles.GetDataRow(0)?.ItemArray ?? new object[0]));
+            });
+
+            Assert.Equal("0", RelatedUi.Value("SELECT COUNT(*) FROM WBS_TASK_RELATED_FILES WHERE TASK_ID = 3"));
         }
     }
 }

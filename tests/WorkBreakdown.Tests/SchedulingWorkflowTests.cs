@@ -42,7 +42,9 @@ namespace WorkBreakdown.Tests
                     object oSource = All(oForm).OfType<DataGridView>().Select(g => g.DataSource)
                         .Concat(All(oForm).OfType<DevExpress.XtraGrid.GridControl>().Select(g => g.DataSource)).FirstOrDefault(d => d != null);
                     if (oSource is DataView || oSource is DataTable) Lists.Add(oSource is DataView ? ((DataView)oSource).ToTable() : ((DataTable)oSource).Copy());
-                    DialogResult eResult = qAnswers.Count > 0 ? qAnswers.Dequeue()(oForm) : DialogResult.OK;
+                    DialogResult eResult = DialogResult.Cancel;
+                    try { eResult = qAnswers.Count > 0 ? qAnswers.Dequeue()(oForm) : DialogResult.OK; }
+                    catch (Exception ex) { Shown.Add("answer failed: " + ex.Message); }
                     if (eResult != DialogResult.None && oForm.Visible) oForm.DialogResult = eResult;
                 }
             };
@@ -73,12 +75,43 @@ namespace WorkBreakdown.Tests
         {
             return f =>
             {
-                Func<string, object> Field = n => f.GetType().GetField(n, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(f);
-                oSet?.Invoke(Field);
+                oSet?.Invoke(n => Field<object>(f, n));
                 Button oButton = All(f).OfType<Button>().FirstOrDefault(b => b.Name == sButton || b.Text == sButton);
-                f.BeginInvoke((Action)(() => oButton.PerformClick()));
+                Later(() => oButton.PerformClick());
                 return DialogResult.None;
             };
+        }
+
+        /// <summary>An answer that works in the dialog (<paramref name="oWork"/>, from the message loop) and then closes it.</summary>
+        public static Func<Form, DialogResult> Within(Action<Form> oWork)
+        {
+            return f => { Later(() => { try { oWork(f); } finally { f.Close(); } }); return DialogResult.None; };
+        }
+
+        /// <summary>Runs an action from the message loop (a one-shot timer: it also fires inside the dialogs the action opens).</summary>
+        private static void Later(Action oAction)
+        {
+            Timer oOnce = new Timer { Interval = 50 };
+            oOnce.Tick += (s, e) => { oOnce.Dispose(); oAction(); };
+            oOnce.Start();
+        }
+
+        /// <summary>A private field of a window.</summary>
+        public static T Field<T>(object oForm, string sName)
+        {
+            for (Type t = oForm.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo oField = t.GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (oField != null) return (T)oField.GetValue(oForm);
+            }
+            throw new MissingFieldException(oForm.GetType().Name, sName);
+        }
+
+        /// <summary>Runs a private handler of a window.</summary>
+        public static void Run(object oForm, string sHandler, params object[] aArgs)
+        {
+            MethodInfo oMethod = oForm.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance).First(m => m.Name == sHandler);
+            oMethod.Invoke(oForm, aArgs.Length > 0 ? aArgs : new object[oMethod.GetParameters().Length]);
         }
 
         private static IEnumerable<Control> All(Control oParent)
@@ -108,7 +141,7 @@ namespace WorkBreakdown.Tests
         }
 
         /// <summary>A private field of the window.</summary>
-        public T Field<T>(string sName) { return (T)typeof(frmWBSMain).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oWbs); }
+        public T Field<T>(string sName) { return JobDialogs.Field<T>(oWbs, sName); }
 
         /// <summary>Selects the tasks in the tree.</summary>
         public WbsWindow Select(params int[] aTaskIds)
@@ -119,11 +152,19 @@ namespace WorkBreakdown.Tests
             return this;
         }
 
+        /// <summary>Opens the task window of a task from the tree's context menu (Properties).</summary>
+        public void OpenTask(int iTaskId)
+        {
+            Select(iTaskId);
+            DevExpress.XtraTreeList.TreeList oTree = Field<DevExpress.XtraTreeList.TreeList>("xtlTasks");
+            oTree.FocusedNode = oTree.FindNodeByFieldValue("TASK_ID", iTaskId);
+            Run("tsmTaskProperties_Click");
+        }
+
         /// <summary>Runs a handler of the window (a ribbon item, a menu item) with the given arguments.</summary>
         public void Run(string sHandler, params object[] aArgs)
         {
-            MethodInfo oMethod = typeof(frmWBSMain).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance).First(m => m.Name == sHandler);
-            oMethod.Invoke(oWbs, aArgs.Length > 0 ? aArgs : new object[oMethod.GetParameters().Length]);
+            JobDialogs.Run(oWbs, sHandler, aArgs);
             TestDb.Pump();
         }
 
@@ -142,7 +183,7 @@ namespace WorkBreakdown.Tests
         public static void Reset()
         {
             TestDb.Reset();
-            using (var oConn = new Npgsql.NpgsqlConnection(System.Configuration.ConfigurationManager.AppSettings["ConnectionString"]))
+            using (var oConn = new Npgsql.NpgsqlConnection((string)typeof(Tools).GetField("sConnectionString", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oTools)))
             {
                 oConn.Open();
                 oConn.ReloadTypes();

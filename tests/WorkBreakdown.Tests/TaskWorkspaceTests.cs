@@ -1,60 +1,181 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
 using Shared;
 using Xunit;
 
 namespace WorkBreakdown.Tests
 {
-    public class TaskWorkspaceTests
+    /// <summary>
+    /// Jobs 77-83 (the task workspace of admin) on the seed: the document task 2 (document 1, P1001-ENG-CAL-0001) went
+    /// through the stages Prepare and Check of run 1 and waits on admin in its last stage, Approve (routing 3).
+    /// </summary>
+    public class TaskWorkspaceTests : IDisposable
     {
-        static List<string> lLog = new List<string>();
-        static object Call(object o, string s, params object[] a)
-        {
-            MethodInfo m = o.GetType().GetMethod(s, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-            if (a.Length == 0 && m.GetParameters().Length == 2) a = new object[] { null, EventArgs.Empty };
-            return m.Invoke(o, a);
-        }
-        static object Get(object o, string s) { return o.GetType().GetField(s, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o); }
-        static string Q(string sql)
-        {
-            Tools t = new Tools(); DataSet ds = null; string e = "";
-            t.GetData(t.Native, new[] { "*," + sql }, ref ds, ref e);
-            if (ds == null || ds.Tables.Count == 0) return "ERR " + e;
-            return string.Join(" | ", ds.Tables[0].Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray)));
-        }
-        [Fact]
-        public void Probe()
+        private readonly frmTaskWorkspace oWs;
+        private readonly GridView oView;
+
+        /// <summary>Reloads the seed and opens the workspace as the start's "Task Workspace" entry does.</summary>
+        public TaskWorkspaceTests()
         {
             TestDb.Reset();
-            Tools oTools = new Tools();
-            var oTimer = new Timer { Interval = 300 };
-            oTimer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) if (f.Modal) { lLog.Add("  MODAL " + f.GetType().Name + ":" + f.Text + ":" + string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text))); if (f.AcceptButton != null) f.AcceptButton.PerformClick(); else f.Close(); } };
-            oTimer.Start();
+            Tools oTools = RelatedUi.oTools;
             frmMain oMain = new frmMain(ref oTools);
             oMain.Show();
             oMain.OpenTaskWorkspace();
             TestDb.Pump();
-            var oWs = oMain.MdiChildren.OfType<frmTaskWorkspace>().First();
-            var g = (DevExpress.XtraGrid.GridControl)Get(oWs, "grdTasks");
-            var v = (DevExpress.XtraGrid.Views.Grid.GridView)g.MainView;
-            Action<string> Run = h =>
+            oWs = oMain.MdiChildren.OfType<frmTaskWorkspace>().Single();
+            oView = (GridView)RelatedUi.Get<DevExpress.XtraGrid.GridControl>(oWs, "grdTasks").MainView;
+        }
+
+        /// <summary>Closes the windows the test opened.</summary>
+        public void Dispose() { foreach (Form o in Application.OpenForms.Cast<Form>().Where(f => f is frmMain || f is Timesheet.frmWorkspaceDetails).ToList()) o.Close(); TestDb.Pump(); }
+
+        /// <summary>The task ids the workspace shows.</summary>
+        private string Tasks() { return string.Join(",", Enumerable.Range(0, oView.DataRowCount).Select(h => oView.GetDataRow(h)["TASK_ID"])); }
+
+        /// <summary>Selects the workspace row of the task, then presses the handler (menu item or link) answering its dialogs.</summary>
+        private List<string> Press(string sHandler, params Func<Form, bool>[] aAnswers)
+        {
+            int iHandle = Enumerable.Range(0, oView.DataRowCount).First(h => oView.GetDataRow(h)["TASK_ID"].ToString() == "2");
+            oView.ClearSelection();
+            oView.FocusedRowHandle = iHandle;
+            oView.SelectRow(iHandle);
+            return RelatedUi.Answering(() => RelatedUi.Call(oWs, sHandler, null, sHandler.EndsWith("_Click") ? EventArgs.Empty : null), aAnswers);
+        }
+
+        [Fact]
+        public void Job77_Workspace_ShowsTheTaskWaitingOnTheUserAndRefreshes()
+        {
+            Assert.Equal("2", Tasks());
+            Assert.Equal("planner|Checked, please approve", oView.GetDataRow(0)["SENT_BY"] + "|" + oView.GetDataRow(0)["ROUTING_COMMENTS"]);
+
+            RelatedUi.Query("UPDATE WF_RUN_ROUTING_HISTORY SET SENT_TO = 'engineer' WHERE ROUTING_ID = 3 RETURNING 1");
+            Press("tsbRefresh_Click");
+            Assert.Equal(string.Empty, Tasks());
+        }
+
+        /// <summary>A period view keeps the tasks received within its last days, counting today.</summary>
+        [Fact]
+        public void PeriodView_KeepsTheTasksReceivedWithinIt()
+        {
+            RelatedUi.Query("UPDATE WF_RUN_ROUTING_HISTORY SET SENT_DATE = CURRENT_DATE - 2 WHERE ROUTING_ID = 3 RETURNING 1");
+            Press("tsmWV2Days_Click");
+            Assert.Equal(string.Empty, Tasks());
+            Press("tsmWV3Days_Click");
+            Assert.Equal("2", Tasks());
+            Press("tsmWV1Day_Click");
+            Press("tsmWVAll_Click");
+            Assert.Equal("2", Tasks());
+        }
+
+        [Fact]
+        public void Job78_Route_SendsTheTaskOnFromItsLastStageAndCompletesIt()
+        {
+            Assert.Empty(Press("tsmRoute_Click", RelatedUi.Press<Form>("btnOK", f => Assert.Equal("Route", f.Text))));
+
+            Assert.Equal("1,1", RelatedUi.Value("SELECT WFRH.STATUS || ',' || WR.STATUS FROM WF_RUN_ROUTING_HISTORY WFRH JOIN WF_RUN WR ON WR.RUN_ID = WFRH.RUN_ID WHERE ROUTING_ID = 3"));
+            Assert.Equal("4,100.00", RelatedUi.Value("SELECT STATUS || ',' || PERCENT_COMPLETED FROM WBS_DETAILS WHERE TASK_ID = 2"));
+            Assert.Equal(string.Empty, Tasks());
+        }
+
+        /// <summary>Hold and resume, acknowledge and the user's own percentage act on the routing of the row.</summary>
+        [Fact]
+        public void HoldAcknowledgeAndPercentage_MarkTheRouting()
+        {
+            Func<string> Routing = () => RelatedUi.Value("SELECT SS.IS_HELD || ',' || RH.IS_READ || ',' || RH.ROUTE_STATUS || ',' || COALESCE(RH.USER_PERCENTAGE, -1) FROM WF_RUN_ROUTING_HISTORY RH JOIN WF_RUN_STAGE_STATUS SS ON SS.ROUTING_ID = RH.ROUTING_ID WHERE RH.ROUTING_ID = 3");
+            Press("monbiHoldTask_LinkClicked");
+            Assert.Equal("1,0,0,-1", Routing());
+            Press("monbiResumeTask_LinkClicked");
+            Press("tsmTAcknowledge_Click");
+            Assert.Equal("0,1,3,-1", Routing());
+            Press("tsmPercentage_Click", f => f is Workflow.frmUserPercentage && (RelatedUi.All(f).OfType<NumericUpDown>().Single().Value = 60) > 0 && RelatedUi.Click(f, "OK"));
+            Assert.Equal("0,1,3,60", Routing());
+        }
+
+        [Fact]
+        public void Job79_CheckOutAndCheckIn_MakeANewVersionOfTheTasksDocument()
+        {
+            string sVault = RelatedItemsTests.NewFile("P1001-ENG-CAL-0001.pdf", "%PDF calculation");
+            RelatedUi.Query("UPDATE FILE_INDEX SET VAULT_PATH = '" + sVault + "' WHERE FILE_ID = 1 RETURNING 1");
+            Press("monbiCheckOut_LinkClicked", RelatedUi.Press<Document.frmMultipleCheckOut>("btnOK"));
+            Assert.Equal("admin", RelatedUi.Value("SELECT FI.COUT_BY FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = 1"));
+
+            Press("monbiCheckIn_LinkClicked", RelatedUi.Press<Document.frmMultipleCheckIn>("btnOK"));
+            Assert.Equal("1,", RelatedUi.Value("SELECT DI.VERSION_NO || ',' || COALESCE(FI.COUT_BY, '') FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = 1"));
+        }
+
+        /// <summary>A sheet (the columns of the Excel template, renamed as the dialog reads them) with one document row for task 2.</summary>
+        private static DataTable Sheet(int iTaskId, string sSheetNo)
+        {
+            DataTable oDt = new DataTable();
+            foreach (string s in "TASK_ID TASK_REVNO TASK_NAME DOC_NO REV_NO DOC_GENEALOGY_STRING DESCR CLIENT_DOC_NO VENDOR_DOC_NO SHEET_NUMBER NUMBER_OF_SHEETS FILE_PATH ROUTE_REQ STAGE_SELECT MESSAGE_NEXT_STAGE ERRORS".Split(' '))
+                oDt.Columns.Add(s);
+            foreach (string s in new[] { "DOC_VALID_SET", "DOC_ADDED_SER", "ROUTED_TASK_ROUT" }) oDt.Columns.Add(s, typeof(int));
+            oDt.Rows.Add(iTaskId, 0, "Hydraulic calculations", "P1001-ENG-CAL-0001", "1", "DOC-->ENG-->CAL", "Pump curves", "", "", sSheetNo, 1,
+                RelatedItemsTests.NewFile("pump-curves.pdf", "%PDF curves"), "NO", "", "");
+            return oDt;
+        }
+
+        /// <summary>Imports the sheet in the dialog that "Attach documents from Excel" opens; returns the ERRORS column.</summary>
+        private string Import(DataTable oSheet)
+        {
+            string sErrors = null;
+            Press("attachDocumentsFromExcelTemplateToolStripMenuItem_Click", RelatedUi.Press<frmTaskAddDocument>("btnClose", f =>
             {
-                lLog.Add("== " + h);
-                v.ClearSelection(); v.FocusedRowHandle = 0; v.SelectRow(0);
-                try { var m = oWs.GetType().GetMethod(h, BindingFlags.NonPublic | BindingFlags.Instance); m.Invoke(oWs, new object[] { null, m.GetParameters()[1].ParameterType == typeof(EventArgs) ? EventArgs.Empty : null }); } catch (Exception ex) { lLog.Add("  EXC " + ex.InnerException); }
-                lLog.Add("  cwd " + Environment.CurrentDirectory + " cfg " + AppDomain.CurrentDomain.SetupInformation.ConfigurationFile + " cs " + System.Configuration.ConfigurationManager.AppSettings["ConnectionString"]);
-                TestDb.Pump();
-                lLog.Add("  rows " + v.RowCount + " RH: " + Q("SELECT routing_id, routing_sub_id, sent_to, status, route_status, is_read FROM wf_run_routing_history ORDER BY 1,2") + " SS: " + Q("SELECT routing_id, stage_id, status, is_held FROM wf_run_stage_status ORDER BY 1"));
-            };
-            foreach (string h in new[] { "tsmWV1Week_Click", "tsmWVAll_Click", "monbiHoldTask_LinkClicked", "monbiResumeTask_LinkClicked", "tsmPercentage_Click", "monbiShowWF_LinkClicked", "toolStripMenuItem2_Click",
-                "tsmSendToPFolder_Click", "tsmTimesheet_Click", "tsmCreateTransmittal_Click", "tsmGeneralTransmittal_Click", "monbiAttachDocumnet_LinkClicked", "monbiSendACopy_LinkClicked", "tsmRoute_Click" })
-                Run(h);
-            lLog.Add(Q("SELECT task_id, status, percent_completed FROM wbs_details WHERE task_id = 2") + " TSHT " + Q("SELECT * FROM tsht_time_logs") + " TRANS " + Q("SELECT * FROM transmittal_mst"));
-            System.IO.File.WriteAllText("/tmp/jobsij/probe.txt", string.Join("\n", lLog));
+                RelatedUi.Get<DevExpress.XtraGrid.GridControl>(f, "grdAddDocument").DataSource = oSheet.DefaultView;
+                RelatedUi.Call(f, "btnImport_Click", null, EventArgs.Empty);
+                sErrors = string.Join("|", ((DataView)RelatedUi.Get<DevExpress.XtraGrid.GridControl>(f, "grdAddDocument").DataSource).ToTable().Rows.Cast<DataRow>().Select(r => r["ERRORS"]));
+            }));
+            return sErrors;
+        }
+
+        [Fact]
+        public void Job80_AttachDocumentsFromExcel_AddsTheSheetsDocumentToItsTask()
+        {
+            Assert.Equal(string.Empty, Import(Sheet(2, "2")));
+            Assert.Equal("2,0,1,Pump curves", RelatedUi.Value("SELECT DI.SHEET_NO || ',' || WO.LINK_TYPE || ',' || DI.INT_REV_NO || ',' || DI.DOC_DESCRIPTION FROM DOC_INFO DI JOIN WBS_OBJECTS WO ON WO.OBJECT_ID = DI.IDOC_ID AND WO.OBJECT_TYPE = 0 WHERE WO.TASK_ID = 2 AND DI.IDOC_ID <> 1"));
+        }
+
+        /// <summary>A row for a task that is not in the workspace, or for a sheet that exists already, stops the import.</summary>
+        [Fact]
+        public void AttachDocumentsFromExcel_RowsInErrorStopTheImport()
+        {
+            DataTable oSheet = Sheet(3, "2");
+            oSheet.Merge(Sheet(2, "1"));
+            string[] saErrors = Import(oSheet).Split('|');
+
+            Assert.Equal(new[] { "M_16882", "M_16887" }, saErrors.Select(s => s.Substring(0, 7)));
+            Assert.Equal("1", RelatedUi.Value("SELECT COUNT(*) FROM DOC_INFO"));
+        }
+
+        [Fact]
+        public void Job81_CreateTransmittal_TransmitsTheTasksDocument()
+        {
+            Assert.Equal(new[] { "Transmittal P-1001-TRN-001 created." }, Press("tsmCreateTransmittal_Click", RelatedUi.Press<Transmittal.frmTransmittal>("btnOK")));
+            Assert.Equal("P-1001-TRN-001,1,P1001-ENG-CAL-0001", RelatedUi.Value("SELECT TM.TRANS_NO || ',' || TD.IDOC_ID || ',' || TD.DOC_NO FROM TRANSMITTAL_MST TM JOIN TRANS_DOC_DET TD ON TD.TRANS_ID = TM.TRANS_ID"));
+        }
+
+        [Fact]
+        public void Job82_AddToTimesheet_BooksHoursOnTheTask()
+        {
+            Press("tsmTimesheet_Click");
+            Timesheet.frmWorkspaceDetails oSheet = Application.OpenForms.OfType<Timesheet.frmWorkspaceDetails>().Single();
+            RelatedUi.Get<DataTable>(oSheet, "moDt").Rows[0]["HOURS"] = 3.5m;
+            RelatedUi.Call(oSheet, "Save");
+
+            Assert.Equal("3.5000,1", RelatedUi.Value("SELECT DURATION || ',' || ORDER_ID FROM TSHT_TIME_LOGS WHERE LOGIN_NAME = 'admin' AND TASK_ID = 2"));
+        }
+
+        [Fact]
+        public void Job83_SendToPersonalFolder_PutsTheTaskIntoTheFolder()
+        {
+            Assert.Empty(Press("tsmSendToPFolder_Click"));
+            Assert.Equal("1,2,1", string.Join(",", RelatedUi.Query("SELECT FOLDER_ID, OBJECT_ID, OBJECT_TYPE FROM PERSONAL_FOLDER_OBJECTS").Rows[0].ItemArray));
         }
     }
 }

@@ -12,33 +12,61 @@ using Xunit;
 namespace WorkBreakdown.Tests
 {
     /// <summary>
-    /// Answers for the dialogs of the view, export, import and WBS master jobs (with JobDialogs): work done in the dialog from
-    /// the message loop, and the file name typed into a file dialog; the private members the work reaches.
+    /// Answers the modal dialogs of a job in turn from a timer: the dialog on top gets the next answer (else OK), run from the
+    /// message loop, and what each showed is kept (the text of a message box). A dialog still on top 20 s after its answer is
+    /// closed, so a test never hangs.
     /// </summary>
-    internal static class DialogWork
+    internal sealed class Dialogs : IDisposable
     {
-        /// <summary>Runs <paramref name="oWork"/> on the dialog from the message loop, then closes it if still open.</summary>
-        public static Func<Form, DialogResult> Do(Action<Form> oWork)
+        private readonly Timer oTimer = new Timer { Interval = 100 };
+        private readonly Queue<Action<Form>> qAnswers;
+        private readonly Dictionary<Form, DateTime> oSeen = new Dictionary<Form, DateTime>();
+
+        /// <summary>"Kind: text" of each dialog in the order they came.</summary>
+        public readonly List<string> Shown = new List<string>();
+
+        public Dialogs(params Action<Form>[] aAnswers)
         {
-            return f =>
+            qAnswers = new Queue<Action<Form>>(aAnswers);
+            oTimer.Tick += (s, e) =>
             {
-                f.BeginInvoke((Action)(() => { try { oWork(f); } finally { if (f.Visible) f.Close(); } }));
-                return DialogResult.None;
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                if (f == null) return;
+                if (oSeen.ContainsKey(f)) { if ((DateTime.Now - oSeen[f]).TotalSeconds > 20) f.Close(); return; }
+                oSeen[f] = DateTime.Now;
+                FieldInfo oText = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                Shown.Add(f.GetType().Name + ": " + (oText != null ? oText.GetValue(f) : f.Text));
+                Action<Form> oAnswer = qAnswers.Count > 0 ? qAnswers.Dequeue() : Answer(DialogResult.OK);
+                f.BeginInvoke((Action)(() => oAnswer(f)));
             };
+            oTimer.Start();
+        }
+
+        /// <summary>Closes the dialog with the result (a message box's button).</summary>
+        public static Action<Form> Answer(DialogResult eResult) { return f => f.DialogResult = eResult; }
+
+        /// <summary>Does <paramref name="oWork"/> in the dialog, then closes it if still open.</summary>
+        public static Action<Form> Do(Action<Form> oWork)
+        {
+            return f => { try { oWork(f); } finally { if (f.Visible) f.Close(); } };
         }
 
         /// <summary>Types <paramref name="sPath"/> as the file name of a file dialog and presses its Save (or Open) button.</summary>
-        public static Func<Form, DialogResult> File(string sPath)
+        public static Action<Form> File(string sPath)
         {
             return f =>
             {
-                All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = sPath;
-                Button oButton = All(f).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open");
-                f.BeginInvoke((Action)(() => oButton.PerformClick()));
-                return DialogResult.None;
+                DialogWork.All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = sPath;
+                DialogWork.All(f).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
             };
         }
 
+        public void Dispose() { oTimer.Dispose(); }
+    }
+
+    /// <summary>What the dialog answers reach: private members, files of the exports.</summary>
+    internal static class DialogWork
+    {
         /// <summary>A private field or property of an object.</summary>
         public static T Get<T>(object o, string sName)
         {
@@ -89,7 +117,7 @@ namespace WorkBreakdown.Tests
         public void Job58_PivotView_EditedPlanFinishIsSavedToTheRule()
         {
             JobData.Reset();
-            using (new JobDialogs())
+            using (new Dialogs())
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.Run("bbiPivotView_ItemClick");
@@ -103,9 +131,9 @@ namespace WorkBreakdown.Tests
         public void Job59_SCurveTab_DrawsTheCumulativeSeries()
         {
             JobData.Reset();
-            JobData.Exec("INSERT INTO WBS_CUSTOMISE_TABS (ID, SL_NO, SEL_TAB_NAME, LOGIN_NAME, WBS_ID, TASK_DETAILS) VALUES (1, 1, 'SCHEDULES', 'admin', 1, 1), (2, 2, 'TIMELINE', 'admin', 1, 1)");
+            JobData.Exec("INSERT INTO WBS_CUSTOMISE_TABS (ID, SL_NO, SEL_TAB_NAME, LOGIN_NAME, WBS_ID, TASK_DETAILS) VALUES (1, 1, 'SCHEDULES', 'admin', 1, 0), (2, 2, 'TIMELINE', 'admin', 1, 0)");
             List<string> lSeries = new List<string>();
-            using (new JobDialogs(DialogWork.Do(f =>
+            using (new Dialogs(Dialogs.Do(f =>
             {
                 DevExpress.XtraTab.XtraTabControl oTabs = DialogWork.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties");
                 oTabs.SelectedTabPage = DialogWork.Get<DevExpress.XtraTab.XtraTabPage>(f, "xtpTimeline");
@@ -120,7 +148,7 @@ namespace WorkBreakdown.Tests
         public void Job60_SavedView_IsOfferedInTheGalleryAndAppliesItsLayout()
         {
             JobData.Reset();
-            using (new JobDialogs(DialogWork.Do(f => { DialogWork.All(f).OfType<TextBox>().First().Text = "Planner"; DialogWork.All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick(); })))
+            using (new Dialogs(Dialogs.Do(f => { DialogWork.All(f).OfType<TextBox>().First().Text = "Planner"; DialogWork.All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick(); })))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 DevExpress.XtraTreeList.TreeList oTree = oWindow.Field<DevExpress.XtraTreeList.TreeList>("xtlTasks");
@@ -139,7 +167,7 @@ namespace WorkBreakdown.Tests
         public void Job61_CustomiseTabs_SavesTheChosenTabsInOrder()
         {
             JobData.Reset();
-            using (new JobDialogs(DialogWork.Do(f =>
+            using (new Dialogs(Dialogs.Do(f =>
             {
                 DevExpress.XtraGrid.Views.Grid.GridView oAvailable = DialogWork.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gvAvailable");
                 int iRow = Enumerable.Range(0, oAvailable.RowCount).Single(i => oAvailable.GetRowCellValue(i, "NAME").ToString() == "TIMELINE");
@@ -161,7 +189,7 @@ namespace WorkBreakdown.Tests
         public void Job62_ConfigureContextMenu_StoresTheHiddenItemForTheUser()
         {
             JobData.Reset();
-            using (new JobDialogs(DialogWork.Do(f =>
+            using (new Dialogs(Dialogs.Do(f =>
             {
                 DialogWork.All(f).OfType<CheckedListBox>().Single().SetItemChecked(0, false);
                 DialogWork.All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
@@ -182,7 +210,7 @@ namespace WorkBreakdown.Tests
             KeepRevisionZero();
             JobData.Exec("UPDATE WBS_DETAILS SET REMARKS = 'Pump datasheets revised' WHERE TASK_ID = 3");
             DataSet oDsCompared = null;
-            using (new JobDialogs(DialogWork.Do(f => { DialogWork.Call(f, "btnShowIssue_Click"); oDsCompared = DialogWork.Get<DataSet>(f, "oDsOldSch"); })))
+            using (new Dialogs(Dialogs.Do(f => { DialogWork.Call(f, "btnShowIssue_Click"); oDsCompared = DialogWork.Get<DataSet>(f, "oDsOldSch"); })))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Run("bbiCmpOldSch_ItemClick");
             Func<int, string> Flag = i => oDsCompared.Tables["SOURCE_WBS_DETAILS"].Rows.Find(i)["ROW_STATUS"].ToString();
@@ -199,7 +227,7 @@ namespace WorkBreakdown.Tests
             KeepRevisionZero();
             string sApprover = null;
             DataSet oDsOld = null;
-            using (new JobDialogs(DialogWork.Do(f => { DialogWork.Call(f, "btnShow_Click"); oDsOld = DialogWork.Get<DataSet>(f, "oDsOldSch"); sApprover = DialogWork.Get<Control>(f, "txtApprovadBy").Text; })))
+            using (new Dialogs(Dialogs.Do(f => { DialogWork.Call(f, "btnShow_Click"); oDsOld = DialogWork.Get<DataSet>(f, "oDsOldSch"); sApprover = DialogWork.Get<Control>(f, "txtApprovadBy").Text; })))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Run("bbiViewOldSch_ItemClick");
             Assert.Equal("admin", sApprover);
@@ -212,8 +240,8 @@ namespace WorkBreakdown.Tests
             JobData.Reset();
             JobData.Exec("UPDATE WBS_DETAILS SET IS_CUST_SCH = 1 WHERE TASK_ID IN (1, 2)");
             string sFile = null;
-            using (new JobDialogs(DialogWork.Do(f => DialogWork.Call(f, "btnExport_Click")),
-                DialogWork.Do(f => sFile = DialogWork.All(f).OfType<Label>().Single(l => l.Text.Contains(" exported to ")).Text.Split(new[] { " exported to " }, StringSplitOptions.None)[1].Trim())))
+            using (new Dialogs(Dialogs.Do(f => DialogWork.Call(f, "btnExport_Click")),
+                Dialogs.Do(f => sFile = DialogWork.All(f).OfType<Label>().Single(l => l.Text.Contains(" exported to ")).Text.Split(new[] { " exported to " }, StringSplitOptions.None)[1].Trim())))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.oWbs.RefreshWBS();
@@ -230,7 +258,7 @@ namespace WorkBreakdown.Tests
         {
             JobData.Reset();
             string sFile = DialogWork.TempFile(".xlsx");
-            using (new JobDialogs(DialogWork.Do(f => { DialogWork.Get<TextBox>(f, "txtFile").Text = sFile; DialogWork.Call(f, "Run"); })))
+            using (new Dialogs(Dialogs.Do(f => { DialogWork.Get<TextBox>(f, "txtFile").Text = sFile; DialogWork.Call(f, "Run"); })))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Select(1).Run("bbiExpExcel_ItemClick");
             List<string[]> lRows = DialogWork.Sheet(sFile);
@@ -242,7 +270,7 @@ namespace WorkBreakdown.Tests
         public void Job67_ExportTemplate_IsAddedWithItsColumnsForTheWBS()
         {
             JobData.Reset();
-            using (new JobDialogs(DialogWork.Do(f => DialogWork.Call(f, "btnAdd_Click")), DialogWork.Do(f =>
+            using (new Dialogs(Dialogs.Do(f => DialogWork.Call(f, "btnAdd_Click")), Dialogs.Do(f =>
             {
                 DialogWork.Get<Control>(f, "txtTemplate").Text = "Dates";
                 DevExpress.XtraGrid.Views.Grid.GridView oColumns = DialogWork.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "grvUnselectedColumn");
@@ -260,7 +288,7 @@ namespace WorkBreakdown.Tests
         public void Job68_AdvancedImportTemplate_HasTheImportColumns()
         {
             string sFile = DialogWork.TempFile(".xlsx");
-            using (new JobDialogs(DialogWork.File(sFile)))
+            using (new Dialogs(Dialogs.File(sFile)))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Run("tsmAdvancedTemplate_Click");
             string[] aHead = DialogWork.Sheet(sFile)[0];
@@ -277,7 +305,7 @@ namespace WorkBreakdown.Tests
         public void PivotView_ActualFinishBeforeTheProjectStart_IsRefused()
         {
             JobData.Reset();
-            using (JobDialogs oDialogs = new JobDialogs())
+            using (Dialogs oDialogs = new Dialogs())
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.Run("bbiPivotView_ItemClick");
@@ -291,13 +319,14 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void ExportToMSProject_WritesEachTaskWithItsOutline()
         {
+            JobData.Reset();
             string sFile = DialogWork.TempFile(".xml");
-            using (new JobDialogs(JobDialogs.Answer(DialogResult.Yes), DialogWork.File(sFile)))
+            using (new Dialogs(Dialogs.Answer(DialogResult.Yes), Dialogs.File(sFile)))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Select(1).Run("bbiExpWBSMSProj_ItemClick");
             var aTasks = System.Xml.Linq.XDocument.Load(sFile).Descendants().Where(x => x.Name.LocalName == "Task")
                 .Select(x => x.Elements().First(e => e.Name.LocalName == "Name").Value + ":" + x.Elements().First(e => e.Name.LocalName == "OutlineLevel").Value);
-            Assert.Equal(new[] { "Engineering:1", "Hydraulic calculations:2", "Pump selection:2", "Construction:1", "Install pumps:2" }, aTasks);
+            Assert.Equal(JobData.Query("SELECT TASK_NAME || ':' || (TASK_LEVEL + 1) FROM WBS_DETAILS WHERE WBS_ID = 1 ORDER BY SLNO").Rows.Cast<DataRow>().Select(r => r[0].ToString()), aTasks);
         }
 
         /// <summary>With no customer-schedule task the filter only says so (M_4029) and opens no window.</summary>
@@ -305,7 +334,7 @@ namespace WorkBreakdown.Tests
         public void CustomerSchedule_WithoutFlaggedTasks_OnlyTellsSo()
         {
             JobData.Reset();
-            using (JobDialogs oDialogs = new JobDialogs())
+            using (Dialogs oDialogs = new Dialogs())
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.Run("bbiFiltrCustSch_ItemClick");

@@ -10,7 +10,7 @@ namespace WorkBreakdown.Tests
     public class WBSMasterTests
     {
         /// <summary>The answer of the master search: search, select the seeded master, Select.</summary>
-        private static readonly Func<Form, DialogResult> SearchSeededMaster = DialogWork.Do(f =>
+        private static readonly Action<Form> SearchSeededMaster = Dialogs.Do(f =>
         {
             DialogWork.Call(f, "tsbSearch_Click");
             DevExpress.XtraTreeList.TreeList oTree = DialogWork.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlWBS");
@@ -20,9 +20,9 @@ namespace WorkBreakdown.Tests
         });
 
         /// <summary>Opens the WBS masters as the start's "WBS Masters" entry does, answering the dialogs in turn.</summary>
-        private static void OpenMasters(params Func<Form, DialogResult>[] aAnswers)
+        private static void OpenMasters(params Action<Form>[] aAnswers)
         {
-            using (new JobDialogs(aAnswers))
+            using (new Dialogs(aAnswers))
             using (frmMain oMain = new frmMain(ref JobData.oTools))
             {
                 oMain.Show();
@@ -36,7 +36,7 @@ namespace WorkBreakdown.Tests
         public void Job72_ExportSelectedTasksToWBSMaster_SavesThemUnderTheProjectType()
         {
             JobData.Reset();
-            using (new JobDialogs(DialogWork.Do(f => { DialogWork.Call(f, "btnOrderType_Click"); DialogWork.Call(f, "tsbSave_Click"); }), JobDialogs.Pick("1")))
+            using (new Dialogs(Dialogs.Do(f => { DialogWork.Call(f, "btnOrderType_Click"); DialogWork.Call(f, "tsbSave_Click"); }), Dialogs.Answer(DialogResult.OK)))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Select(1).Run("bbiExpWBSMaster_ItemClick");
             DataTable oDt = JobData.Query("SELECT H.ORDER_TYPE_ID, D.TASK_NAME, D.PARENT_ID, P.TASK_NAME AS PARENT FROM WBS_HEADER_MST H JOIN WBS_DETAILS_MST D ON D.WBS_ID = H.WBS_ID " +
@@ -50,13 +50,13 @@ namespace WorkBreakdown.Tests
         public void Job73_EditWBSMaster_AddsATaskToTheSavedMaster()
         {
             JobData.Reset();
-            OpenMasters(DialogWork.Do(f =>
+            OpenMasters(Dialogs.Do(f =>
             {
                 DialogWork.Call(f, "tsbOpen_ButtonClick");
                 DialogWork.Call(f, "tsbEdit_Click");
                 DialogWork.Call(f, "cmiAddTask_Click");
                 DialogWork.Call(f, "tsbSave_Click");
-            }), SearchSeededMaster, DialogWork.Do(f => { DialogWork.Get<TextBox>(f, "txtTaskName").Text = "Commissioning"; DialogWork.Call(f, "btnOK_Click"); }));
+            }), SearchSeededMaster, Dialogs.Do(f => { DialogWork.Get<TextBox>(f, "txtTaskName").Text = "Commissioning"; DialogWork.Call(f, "btnOK_Click"); }));
             Assert.Equal("1", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS_MST WHERE WBS_ID = 1 AND TASK_NAME = 'Commissioning' AND TASK_ID > 3"));
             Assert.Equal("4", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS_MST WHERE WBS_ID = 1"));
         }
@@ -71,13 +71,13 @@ namespace WorkBreakdown.Tests
         {
             JobData.Reset();
             string sAfterNo = null;
-            OpenMasters(DialogWork.Do(f =>
+            OpenMasters(Dialogs.Do(f =>
             {
                 DialogWork.Call(f, "tsbOpen_ButtonClick");
                 DialogWork.Call(f, "tsbRemove_Click");
                 sAfterNo = JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS_MST WHERE WBS_ID = 1");
                 DialogWork.Call(f, "tsbRemove_Click");
-            }), SearchSeededMaster, JobDialogs.Answer(DialogResult.No), JobDialogs.Answer(DialogResult.Yes));
+            }), SearchSeededMaster, Dialogs.Answer(DialogResult.No), Dialogs.Answer(DialogResult.Yes));
             Assert.Equal("3", sAfterNo);
             Assert.Equal("0", JobData.Value("SELECT COUNT(*) FROM WBS_HEADER_MST WHERE WBS_ID = 1"));
             Assert.Equal("0", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS_MST WHERE WBS_ID = 1"));

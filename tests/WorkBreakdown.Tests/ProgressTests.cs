@@ -1,0 +1,173 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList;
+using Xunit;
+
+namespace WorkBreakdown.Tests
+{
+    /// <summary>
+    /// Jobs 41-46 (status and progress) and 40 (micro-scheduling) on the seeded project P-1001: task 2 is a document task
+    /// in progress that earns its progress by the document rules 40 / 80 / 100 % (the first one reached).
+    /// </summary>
+    public class ProgressTests
+    {
+        #region Helpers
+
+        /// <summary>Shows the schedule tab of the task window, which loads the task's rules.</summary>
+        private static void ScheduleTab(Form oTask)
+        {
+            JobDialogs.Field<DevExpress.XtraTab.XtraTabControl>(oTask, "xtcTaskProperties").SelectedTabPage = JobDialogs.Field<DevExpress.XtraTab.XtraTabPage>(oTask, "xtpSchedule");
+            TestDb.Pump();
+        }
+
+        /// <summary>Selects a rule in the rule tree of the task window.</summary>
+        private static void SelectRule(Form oTask, int iRuleId)
+        {
+            TreeList oRules = JobDialogs.Field<TreeList>(oTask, "xtlRuleSet");
+            oRules.ExpandAll();
+            oRules.Selection.Set(new[] { oRules.FindNodeByFieldValue("RULE_ID", iRuleId) });
+            oRules.FocusedNode = oRules.Selection[0];
+        }
+
+        private static string Rules()
+        {
+            return JobData.Value("SELECT STRING_AGG(RULE_TYPE || ':' || COALESCE(COMPLETION_PERCENTAGE::int::text, '') || ':' || COALESCE(EARNED_VALUE::int::text, ''), ' ' ORDER BY RULE_ID) "
+                + "FROM WBS_TASK_RULES WHERE TASK_ID = 2");
+        }
+
+        #endregion
+
+        #region Jobs
+
+        [Fact]
+        public void Job40_MicroSchedulingOfATaskWithoutRuleSet_IsRefused()
+        {
+            JobData.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f => JobDialogs.Run(f, "nbiMicroScheduling_LinkClicked", null, null))))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.OpenTask(3);
+                Assert.Equal(new[] { "frmTaskDetails: Task Details", "MessageBoxForm: M_17229" }, oDialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void Job41_ApprovalStatusFromTheRibbon_IsSetOnTheDocumentTask()
+        {
+            JobData.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("Update", F => ((ComboBox)F("cboStatus")).SelectedValue = "2")))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(2).Run("bbiUpdtAppStatus_ItemClick");
+                Assert.Equal("frmMultipleCustumerWS: Customer workspace", oDialogs.Shown.Single());
+            }
+            Assert.Equal("2", JobData.Value("SELECT APP_STATUS_CODE FROM WBS_DETAILS WHERE TASK_ID = 2"));
+        }
+
+        [Fact]
+        public void Job42_InternalStatusFromTheRibbon_IsSetOnTheDocumentsOfTheTasks()
+        {
+            JobData.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("Yes"),
+                f => { JobDialogs.Field<TextBox>(f, "txtStatus").Text = "B"; JobDialogs.Field<TextBox>(f, "txtTransNo").Text = "T-9"; return DialogResult.OK; }))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                // the summary task 1 is skipped (and listed), the document task 2 updated
+                oWindow.Select(1, 2).Run("bbiInternalRevision_ItemClick");
+                Assert.Equal(new[] { "frmTaskDeleteOption", "frmReceiptDetails" }, oDialogs.Shown.Select(s => s.Split(':')[0]));
+                Assert.Equal("1", oDialogs.Lists[0].Rows.Cast<DataRow>().Single()["TASK_ID"].ToString());
+            }
+            Assert.Equal("B T-9", JobData.Value("SELECT INT_APPR_STATUS_CODE || ' ' || EXT_AGENCY_TRN_NO FROM DOC_INFO WHERE IDOC_ID = 1"));
+        }
+
+        [Fact]
+        public void Job43_UpdatePercentageInTheTaskWindow_AddsAProgressEntry()
+        {
+            JobData.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f => { ScheduleTab(f); JobDialogs.Run(f, "nbiUpdatePercentage_LinkClicked", null, null); }),
+                JobDialogs.Press("btnUpdate", F => ((NumericUpDown)F("nudProgress")).Value = 50)))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.OpenTask(2);
+                Assert.Equal(new[] { "frmTaskDetails", "frmUpdateProgress" }, oDialogs.Shown.Select(s => s.Split(':')[0]));
+            }
+            Assert.Equal("0:40: 0:80: 0:100: 1:50:", Rules());
+            // the progress is the highest percentage reached
+            Assert.Equal("50.00", JobData.Value("SELECT PERCENT_COMPLETED FROM WBS_DETAILS WHERE TASK_ID = 2"));
+        }
+
+        [Fact]
+        public void Job44_EarnedQuantityInTheTaskWindow_IsRecordedUnderTheRule()
+        {
+            JobData.Reset();
+            JobData.Exec("UPDATE WBS_DETAILS SET BUDGETED_QUANTITY = 100 WHERE TASK_ID = 2");
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f => { ScheduleTab(f); SelectRule(f, 2); JobDialogs.Run(f, "nbgUpdateEarnedQuantity_LinkClicked", null, null); }),
+                JobDialogs.Press("btnOk", F => ((NumericUpDown)F("nudNewQuantity")).Value = 10)))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.OpenTask(2);
+                Assert.Equal(new[] { "frmTaskDetails", "frmUpdateEarnedQuantity" }, oDialogs.Shown.Select(s => s.Split(':')[0]));
+            }
+            Assert.Equal("0:40: 0:80: 0:100: 1::10", Rules());
+            Assert.Equal("2 10.0000", JobData.Value("SELECT PARENT_RULE_ID || ' ' || (SELECT EARNED_QUANTITY FROM WBS_DETAILS WHERE TASK_ID = 2) FROM WBS_TASK_RULES WHERE RULE_TYPE = 1"));
+        }
+
+        [Fact]
+        public void Job45_ManualRulesInTheTaskWindow_AreAddedAndRemoved()
+        {
+            JobData.Reset();
+            string sAdded = null;
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f =>
+            {
+                ScheduleTab(f);
+                JobDialogs.Run(f, "nbiAddRule_LinkClicked", null, null);
+                sAdded = Rules();
+                SelectRule(f, 4);
+                JobDialogs.Run(f, "nbiRemoveRule_LinkClicked", null, null);
+            })))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.OpenTask(2);
+            Assert.Equal("0:40: 0:80: 0:100: 1::", sAdded);
+            Assert.Equal("0:40: 0:80: 0:100:", Rules());
+        }
+
+        [Fact]
+        public void Job46_PlanAndActualFromTheMenu_AreSetOnTheSelectedTasks()
+        {
+            JobData.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(
+                JobDialogs.Press("btnOK", F => { DateTimePicker d = (DateTimePicker)F("dtpPlannedFinish"); d.Checked = true; d.Value = new DateTime(2025, 12, 1); }),
+                JobDialogs.Answer(DialogResult.OK),
+                JobDialogs.Press("btnOK", F => { DateTimePicker d = (DateTimePicker)F("dtpActual"); d.Checked = true; d.Value = new DateTime(2025, 6, 2); ((NumericUpDown)F("numUpDownAct")).Value = 30; })))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(3, 5).Run("tsmUpdatePlanDate_Click");
+                oWindow.Select(5).Run("tsmUpdateActualDate_Click");
+                Assert.Equal("frmUpdateSchDateAndActualPercentage", oDialogs.Shown[0].Split(':')[0]);
+            }
+            Assert.Equal("3:2025-12-01:0 5:2025-12-01:30", JobData.Value("SELECT STRING_AGG(TASK_ID || ':' || TO_CHAR(PLAN_FINISH_DATE, 'YYYY-MM-DD') || ':' || PERCENT_COMPLETED::int, ' ' ORDER BY TASK_ID) "
+                + "FROM WBS_DETAILS WHERE TASK_ID IN (3, 5)"));
+            Assert.Equal("1 30 2025-06-02", JobData.Value("SELECT RULE_TYPE || ' ' || COMPLETION_PERCENTAGE::int || ' ' || TO_CHAR(ACT_FINISH_DATE, 'YYYY-MM-DD') FROM WBS_TASK_RULES WHERE TASK_ID = 5"));
+        }
+
+        #endregion
+
+        #region Rules the jobs rest on
+
+        [Fact]
+        public void ApprovalStatusOfTasksInDifferentStates_IsRefused()
+        {
+            JobData.Reset();
+            using (JobDialogs oDialogs = new JobDialogs())
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(2, 3).Run("bbiUpdtAppStatus_ItemClick");
+                Assert.Equal("MessageBoxForm: M_3341", oDialogs.Shown.Single());
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,280 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using Xunit;
+using W = WorkBreakdown.Tests.WBSWindowTests;
+
+namespace WorkBreakdown.Tests
+{
+    /// <summary>
+    /// Jobs 9-24 (editing the task structure of the WBS window) on the seeded WBS of P-1001: Engineering (1) with
+    /// Hydraulic calculations (2, actual progress, a document) and Pump selection (3); Construction (4) with Install pumps (5).
+    /// </summary>
+    public class TaskEditingTests
+    {
+        #region Helpers
+
+        /// <summary>Answers the task details window: fills its fields (name, value column, value), then presses the button.</summary>
+        private static Func<Form, bool> TaskDialog(string sButton, params object[] aFields)
+        {
+            return f =>
+            {
+                if (!(f is frmTaskDetails)) return false;
+                for (int i = 0; i + 2 < aFields.Length; i += 3)
+                    RelatedUi.Call(f, "SetValue", aFields[i], aFields[i + 1], aFields[i + 2], string.Empty);
+                RelatedUi.Call(f, sButton, null, EventArgs.Empty);
+                if (f.Visible) f.Close();
+                return true;
+            };
+        }
+
+        /// <summary>Fields of a new task: its name and its genealogy (key and path).</summary>
+        private static object[] NewTask(string sName, int iGenoKey, string sGenealogy)
+        {
+            return new object[] { "TASK_NAME", "VALUE", sName, "TASK_GENEALOGY_STRING", "KEY_FIELD", iGenoKey.ToString(), "TASK_GENEALOGY_STRING", "VALUE", sGenealogy };
+        }
+
+        /// <summary>"id(parent)" of the tasks of WBS 1 in serial order.</summary>
+        private static string Structure()
+        {
+            return string.Join(" ", RelatedUi.Query("SELECT TASK_ID, COALESCE(PARENT_ID, 0) AS PARENT_ID FROM WBS_DETAILS WHERE WBS_ID = 1 ORDER BY SLNO").Rows
+                .Cast<DataRow>().Select(r => r["TASK_ID"] + "(" + r["PARENT_ID"] + ")"));
+        }
+
+        private static string Id(string sTaskName) { return RelatedUi.Value("SELECT MAX(TASK_ID) FROM WBS_DETAILS WHERE TASK_NAME = '" + sTaskName + "'"); }
+
+        #endregion
+
+        [Fact]
+        public void Job09_TaskAndWbsLevelAreCreated()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(1);
+            W.Press(oWbs, "bbiCreateTask_ItemClick", TaskDialog("btnSave_Click", NewTask("Layout drawings", 4, "WBS-->ENG-->DES")));
+            W.Select(oWbs);
+            W.Press(oWbs, "bbiCreateWBSLevel_ItemClick", TaskDialog("btnSave_Click", "TASK_NAME", "VALUE", "Commissioning"));
+
+            Assert.Equal("1", RelatedUi.Value("SELECT PARENT_ID FROM WBS_DETAILS WHERE TASK_NAME = 'Layout drawings' AND GENO_KEY = 4 AND IS_SUMMARY = 0"));
+            Assert.Equal("0", RelatedUi.Value("SELECT COALESCE(PARENT_ID, 0) FROM WBS_DETAILS WHERE TASK_NAME = 'Commissioning' AND IS_SUMMARY = 1"));
+            Assert.NotNull(RelatedUi.Get<TreeList>(oWbs, "xtlTasks").FindNodeByFieldValue("TASK_ID", int.Parse(Id("Commissioning"))));
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job10_SubTaskIsAddedUnderTheSelectedSummary()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(4);
+            W.Press(oWbs, "tsmAdd_Click", TaskDialog("btnSave_Click", "TASK_NAME", "VALUE", "Pipe works"));
+
+            Assert.Equal("4", RelatedUi.Value("SELECT PARENT_ID FROM WBS_DETAILS WHERE TASK_NAME = 'Pipe works'"));
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job11_TasksAreInsertedBeforeAndAfterTheSelectedOne()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(5);
+            W.Press(oWbs, "bbiInsertBefore_ItemClick", TaskDialog("btnSave_Click", NewTask("Foundations", 6, "WBS-->CON-->INS")));
+            W.Select(oWbs, 5);
+            W.Press(oWbs, "bbiInsertAfter_ItemClick", TaskDialog("btnSave_Click", NewTask("Commissioning tests", 6, "WBS-->CON-->INS")));
+
+            Assert.Equal("1(0) 2(1) 3(1) 4(0) " + Id("Foundations") + "(4) 5(4) " + Id("Commissioning tests") + "(4)", Structure());
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job12_TaskPropertiesAreEditedInTheTaskDetails()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            W.Press(oWbs, "tsmTaskProperties_Click", TaskDialog("btnSave_Click", "TASK_NAME", "VALUE", "Pump sizing", "TASK_CODE", "VALUE", "ENG-021"));
+
+            Assert.Equal("Pump sizing|ENG-021", RelatedUi.Value("SELECT TASK_NAME || '|' || TASK_CODE FROM WBS_DETAILS WHERE TASK_ID = 3"));
+            Assert.Equal("Pump sizing", RelatedUi.Get<DataSet>(oWbs, "oDsTasks").Tables["TASKS"].Select("TASK_ID = 3")[0]["TASK_NAME"]);
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job13_SelectedTasksAreUpdatedTogether()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            W.Select(oWbs, 3, 5);
+            W.Press(oWbs, "tsmTaskProperties_Click", TaskDialog("btnSave_Click", "PRIORITY", "VALUE", "Low"));
+
+            Assert.Equal("0,0,2", string.Join(",", RelatedUi.Query("SELECT PRIORITY FROM WBS_DETAILS WHERE TASK_ID IN (3, 5, 2) ORDER BY TASK_ID DESC").Rows.Cast<DataRow>().Select(r => r[0])));
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job14_CellEditedInTheTreeIsSaved()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            TreeList oTree = RelatedUi.Get<TreeList>(oWbs, "xtlTasks");
+            TreeListNode oNode = oTree.FocusedNode;
+            oNode.SetValue("TASK_NAME", "Pump sizing");
+            oNode.SetValue("REMARKS", "checked by planner");
+            RelatedUi.Answering(() => RelatedUi.Call(oWbs, "xtlTasks_ValidateNode", oTree, new ValidateNodeEventArgs(oNode)));
+
+            Assert.Equal("Pump sizing|checked by planner", RelatedUi.Value("SELECT TASK_NAME || '|' || REMARKS FROM WBS_DETAILS WHERE TASK_ID = 3"));
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job15_TasksAreIndentedOutdentedAndMoved()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(4);
+            W.Press(oWbs, "bbiIndent_ItemClick");
+            string sIndented = Structure();
+            W.Select(oWbs, 4);
+            W.Press(oWbs, "bbiOutdent_ItemClick");
+            W.Select(oWbs, 3);
+            W.Press(oWbs, "bbiMoveup_ItemClick");
+
+            Assert.Equal("1(0) 2(1) 3(1) 4(1) 5(4)", sIndented);
+            Assert.Equal("1(0) 3(1) 2(1) 4(0) 5(4)", Structure());
+            Assert.Equal("1", RelatedUi.Value("SELECT IS_SUMMARY FROM WBS_DETAILS WHERE TASK_ID = 4"));
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job16_CopyWritesTheSelectedTasksToTheClipboardFile()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(5);
+            string sFile = RelatedUi.Get<string>(oWbs, "sClipBoardFileName");
+            File.Delete(sFile);
+            W.Press(oWbs, "bbiCopy_ItemClick");
+            DataSet oDs = new DataSet();
+            oDs.ReadXml(sFile, XmlReadMode.ReadSchema);
+
+            Assert.Equal(5, Convert.ToInt32(oDs.Tables[0].Rows.Cast<DataRow>().Single()["TASK_ID"]));
+            Assert.Equal(1, RelatedUi.Get<int>(oWbs, "iTaskOperation"));
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job17_CopiedTaskIsPastedAndCutTaskMoved()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(5);
+            W.Press(oWbs, "bbiCopy_ItemClick");
+            W.Select(oWbs, 1);
+            W.Press(oWbs, "bbiPaste_ItemClick");
+            W.Select(oWbs, 3);
+            W.Press(oWbs, "bbiCut_ItemClick");
+            W.Select(oWbs, 4);
+            W.Press(oWbs, "bbiPaste_ItemClick");
+
+            Assert.Equal("1(0) 2(1) " + Id("Install pumps") + "(1) 4(0) 5(4) 3(4)", Structure());
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job18_PasteSpecialMakesTheChosenNumberOfCopies()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(5);
+            W.Press(oWbs, "bbiCopy_ItemClick");
+            W.Select(oWbs, 1);
+            W.Press(oWbs, "bbiPasteSpecial_ItemClick", RelatedUi.Press<frmPasteOptions>("btnOk", f => RelatedUi.Get<NumericUpDown>(f, "nudNoOfCopy").Value = 2));
+
+            Assert.Equal("2", RelatedUi.Value("SELECT COUNT(*) FROM WBS_DETAILS WHERE TASK_NAME = 'Install pumps' AND PARENT_ID = 1"));
+            Assert.Equal("2", RelatedUi.Value("SELECT NO_OF_COPIES FROM WBS_PASTE_OPTIONS WHERE LOGIN_NAME = 'admin'"));
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job19_TaskIsDeletedAndListedAsDeletedButNotOneWithProgress()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            string sRefused = W.Press(oWbs, "bbiDelete_ItemClick");
+            W.Select(oWbs, 5);
+            W.Press(oWbs, "bbiDelete_ItemClick");
+            string sListed = null;
+            W.Press(oWbs, "bbiViewDelTasks_ItemClick", f =>
+            {
+                if (!(f is frmDeletedTask)) return false;
+                sListed = string.Join(",", RelatedUi.Get<TreeList>(f, "xtlTasks").Nodes.Cast<TreeListNode>().Select(n => n["TASK_NAME"]));
+                f.Close();
+                return true;
+            });
+
+            Assert.Contains("actual progress", sRefused);
+            Assert.Equal("1(0) 2(1) 3(1) 4(0)", Structure());
+            Assert.Equal("Install pumps", sListed);
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job20_OkInTheTaskDetailsSavesAndCloses()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            bool bOpen = true;
+            W.Press(oWbs, "tsmTaskProperties_Click", f =>
+            {
+                if (!TaskDialog("btnOk_Click", "TASK_NAME", "VALUE", "Pump selection B")(f)) return false;
+                bOpen = f.Visible;
+                return true;
+            });
+
+            Assert.False(bOpen);
+            Assert.Equal("Pump selection B", RelatedUi.Value("SELECT TASK_NAME FROM WBS_DETAILS WHERE TASK_ID = 3"));
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job21_TaskIsRevised()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            W.Press(oWbs, "bbiTaskRevise_ItemClick");
+
+            Assert.Equal("1", RelatedUi.Value("SELECT TASK_REVNO FROM WBS_DETAILS WHERE TASK_ID = 2"));
+            Assert.Equal("0", RelatedUi.Value("SELECT TASK_REVNO FROM WBS_DETAILS_REV WHERE TASK_ID = 2"));
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job22_WbsIsBaselinedCompletedReopenedAndRevised()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            string[] saOut = new string[1];
+            string sErr = string.Empty;
+            W.Press(oWbs, "bbiSchBaseline_ItemClick");
+            Assert.Equal("1|5", RelatedUi.Value("SELECT STATUS || '|' || (SELECT COUNT(*) FROM WBS_DETAILS WHERE BASELINE_START_DATE = PLAN_START_DATE) FROM WBS_HEADER WHERE WBS_ID = 1"));
+            Assert.Contains("only when all its tasks are completed", W.Press(oWbs, "bbiComplete_ItemClick"));
+
+            RelatedUi.oTools.ExecuteSQL(RelatedUi.oTools.Native, new[] { "UPDATE WBS_DETAILS SET STATUS = 4" }, ref saOut, ref sErr);
+            W.Press(oWbs, "bbiComplete_ItemClick");
+            Assert.Equal("2|admin", RelatedUi.Value("SELECT STATUS || '|' || APPROVED_BY FROM WBS_HEADER WHERE WBS_ID = 1"));
+            Assert.Equal("M_4183", W.Press(oWbs, "tsmAdd_Click"));
+
+            W.Press(oWbs, "bbiReopen_ItemClick");
+            W.Press(oWbs, "bbiWBSRevise_ItemClick");
+            Assert.Equal("0|1", RelatedUi.Value("SELECT STATUS || '|' || WBS_REVNO FROM WBS_HEADER WHERE WBS_ID = 1"));
+            Assert.Equal("0|5", RelatedUi.Value("SELECT MAX(H.WBS_REVNO) || '|' || (SELECT COUNT(*) FROM WBS_DETAILS_REV) FROM WBS_HEADER_REV H"));
+            Assert.Equal("1", RelatedUi.Get<TextBox>(oWbs, "txtIssueLevel").Text);
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job23_DocumentNumbersAreGeneratedForSelectedTasks()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            W.Select(oWbs, 3, 5);
+            W.Press(oWbs, "bbiGenNumber_ItemClick", RelatedUi.Pick("TMPL_ID", 1));
+
+            Assert.Equal("P-1001-DOC-0001,P-1001-DOC-0002", string.Join(",", RelatedUi.Query("SELECT DOC_NO FROM WBS_DETAILS WHERE TASK_ID IN (3, 5) ORDER BY TASK_ID").Rows.Cast<DataRow>().Select(r => r[0])));
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job24_WeightageAndWbsPercentageAreRecalculated()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(1);
+            W.Press(oWbs, "bbiUpdtPercnt_ItemClick");
+
+            Assert.Equal("40.0000|12.0000", RelatedUi.Value("SELECT CUST_WEIGHTAGE || '|' || (SELECT PERCENT_COMPLETED FROM WBS_HEADER WHERE WBS_ID = 1) FROM WBS_DETAILS WHERE TASK_ID = 1"));
+            Assert.Equal("12.00 %", RelatedUi.Get<DevExpress.XtraBars.BarStaticItem>(oWbs, "bsiPercentage").Caption);
+            W.Close(oWbs);
+        }
+    }
+}
