@@ -318,7 +318,7 @@ namespace Document
         {
             if (iWFMode == 1) return 1;
             int iTeam = Db.Int(oTools, -1, "SELECT DP.WORK_FLOW_TEAM_ID FROM DOC_INFO DI INNER JOIN DP_LEVEL_DOC DP ON DP.GENO_KEY = DI.GENO_KEY WHERE DI.IDOC_ID = {0}", iDocId);
-            if (iTeam <= 1) return 1;
+            if (iTeam <= 0) return 1;
             Tools o = oTools;
             string sMsg = string.Empty;
             if (new Workflow.cWorkFlow(ref o).StartRun("DOC", iDocId, iTeam, null, ref sMsg) != 1) sErr = sMsg;
@@ -329,7 +329,7 @@ namespace Document
         public int AssignWorkflow(int iDocId, bool bStart, ref string sErr)
         {
             int iTeam = Db.Int(oTools, -1, "SELECT DP.WORK_FLOW_TEAM_ID FROM DOC_INFO DI INNER JOIN DP_LEVEL_DOC DP ON DP.GENO_KEY = DI.GENO_KEY WHERE DI.IDOC_ID = {0}", iDocId);
-            if (iTeam <= 1) { sErr = "No workflow team is defined for the document's genealogy."; return -1; }
+            if (iTeam <= 0) { sErr = "No workflow team is defined for the document's genealogy."; return -1; }
             Tools o = oTools;
             return new Workflow.cWorkFlow(ref o).StartRun("DOC", iDocId, iTeam, null, ref sErr);
         }

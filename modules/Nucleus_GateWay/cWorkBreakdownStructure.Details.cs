@@ -49,6 +49,7 @@ namespace Nucleus_GateWay
                         case "RULERELATEDTASK":
                         case "RULE_ID":
                         case "DATE_ENHANCEMENT_STANDARD": AddDetail(roDs, "RULE_DETAILS", iTaskId, iTaskRevNo); break;
+                        case "BIO_SENSITIVE_INDICATOR":   // the related files with their encryption flag (the attach button's reload)
                         case "RELATED_FILES_DETAILS": AddDetail(roDs, "RELATED_FILE_DETAILS", iTaskId, iTaskRevNo); break;
                         case "CORRESPONDENCE": AddDetail(roDs, "CORRESPONDENCE_DETAILS", iTaskId, iTaskRevNo); break;
                         case "ACTION_ITEM": AddDetail(roDs, "ACTION_ITEM_DETAILS", iTaskId, iTaskRevNo); break;

@@ -334,8 +334,8 @@ namespace Shared.NucleusEnumerators.Task
     /// <summary>Interval of the beta distribution (the interval ids of the distribution window).</summary>
     public enum DistributionInterval { Weekly = 0, Monthly = 1 }
 
-    /// <summary>Object kinds linked to a task.</summary>
-    public enum LinkedObjectTypes { ActionItems = 1 }
+    /// <summary>Object kinds linked to a task (WBS_OBJECTS.OBJECT_TYPE: an action item is Object.Action_Item).</summary>
+    public enum LinkedObjectTypes { ActionItems = 17 }
 
     /// <summary>Process ids of the task object.</summary>
     public enum ProcessIds { UpdateBasicDetails = 1 }

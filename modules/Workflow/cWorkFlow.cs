@@ -432,8 +432,10 @@ namespace Workflow
             dsObjects = new DataSet();
             dsObjects.Tables.Add(oObjects);
             dsProperties = new DataSet();
-            dsProperties.Tables.Add(oFields);
+            DataTable oObjectFields = oFields.Copy();
+            oObjectFields.TableName = "OBJECT_PROPERTIES";
             dsProperties.Tables.Add(oFields.Copy());
+            dsProperties.Tables.Add(oObjectFields);
             return 1;
         }
 

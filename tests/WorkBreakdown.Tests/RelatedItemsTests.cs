@@ -92,7 +92,12 @@ namespace WorkBreakdown.Tests
 
         public static string Value(string sSql) { DataTable o = Query(sSql); return o.Rows.Count == 0 ? null : Convert.ToString(o.Rows[0][0]); }
 
-        /// <summary>Runs the action while the answers serve the modal windows it opens; returns the texts of the message boxes shown.</summary>
+        private static readonly Stack<List<string>> oAnswering = new Stack<List<string>>();
+
+        /// <summary>
+        /// Runs the action while the answers serve the modal windows it opens (an answer that runs an action answering in
+        /// turn leaves the windows of that action to it); returns the texts of the message boxes shown.
+        /// </summary>
         public static List<string> Answering(Action aAction, params Func<Form, bool>[] aAnswers)
         {
             List<Func<Form, bool>> lstAnswers = aAnswers.ToList();
@@ -102,6 +107,7 @@ namespace WorkBreakdown.Tests
             Timer oTimer = new Timer { Interval = 100 };
             oTimer.Tick += (s, e) =>
             {
+                if (oAnswering.Peek() != lstShown) return;
                 foreach (Form oForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
                 {
                     if (DateTime.Now > dtEnd) { oForm.Close(); continue; }
@@ -116,9 +122,10 @@ namespace WorkBreakdown.Tests
                     }));
                 }
             };
+            oAnswering.Push(lstShown);
             oTimer.Start();
             try { aAction(); TestDb.Pump(); }
-            finally { oTimer.Dispose(); }
+            finally { oTimer.Dispose(); oAnswering.Pop(); }
             return lstShown;
         }
 
@@ -129,7 +136,7 @@ namespace WorkBreakdown.Tests
             {
                 if (!(f is T)) return false;
                 aSetUp?.Invoke((T)f);
-                typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<Button>(f, sButton), new object[] { EventArgs.Empty });
+                Press(Get<Button>(f, sButton));
                 return true;
             };
         }
@@ -154,8 +161,14 @@ namespace WorkBreakdown.Tests
         public static bool Click(Control oParent, params string[] saTexts)
         {
             Button oBtn = saTexts.Select(s => All(oParent).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == s)).FirstOrDefault(b => b != null);
-            oBtn?.PerformClick();
+            if (oBtn != null) Press(oBtn);
             return oBtn != null;
+        }
+
+        /// <summary>Clicks the button as the user does (its DialogResult closes a modal window), whether or not the window is drawn yet.</summary>
+        public static void Press(Button oBtn)
+        {
+            typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oBtn, new object[] { EventArgs.Empty });
         }
 
         public static IEnumerable<Control> All(Control o) { foreach (Control c in o.Controls) { yield return c; foreach (Control d in All(c)) yield return d; } }
@@ -229,7 +242,8 @@ namespace WorkBreakdown.Tests
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve"));
             const string FILE = "SELECT {0} FROM FILE_INDEX F JOIN DOC_INFO D ON D.FILE_ID = F.FILE_ID WHERE D.DOC_NO = 'pump-curve'";
-            List<string> lstShown = RelatedUi.TaskDetails(oWbs, 3, f =>
+            List<string> lstShown = null;
+            RelatedUi.TaskDetails(oWbs, 3, f =>
             {
                 RelatedUi.SelectItem(f);
                 RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuCheckOut_Click", null, EventArgs.Empty));
@@ -242,7 +256,7 @@ namespace WorkBreakdown.Tests
                 Assert.Equal("2", RelatedUi.Value(string.Format(FILE, "D.VERSION_NO || COALESCE(F.COUT_BY, '')")));
 
                 RelatedUi.SelectItem(f);
-                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuRemove_Click", null, EventArgs.Empty));
+                lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuRemove_Click", null, EventArgs.Empty));
             });
 
             Assert.Equal("Selected item(s) are detached successfully", lstShown.Last());
@@ -276,11 +290,101 @@ namespace WorkBreakdown.Tests
                 DevExpress.XtraGrid.Views.Grid.GridView oFiles = (DevExpress.XtraGrid.Views.Grid.GridView)RelatedUi.Get<DevExpress.XtraGrid.GridControl>(f, "grdRelatedFiles").DefaultView;
                 Assert.Equal(1, oFiles.RowCount);
                 oFiles.SelectRow(0);
-                var m = RelatedUi.Answering(() => RelatedUi.Call(f, "deleteToolStripMenuItem_Click", null, EventArgs.Empty));
-                Assert.True(false, string.Join("|", m) + oFiles.GetSelectedRows().Length + (oFiles.GetDataRow(0) == null) + string.Join(",", oFiles.GetDataRow(0)?.ItemArray ?? new object[0]));
+                RelatedUi.Answering(() => RelatedUi.Call(f, "deleteToolStripMenuItem_Click", null, EventArgs.Empty));
             });
 
             Assert.Equal("0", RelatedUi.Value("SELECT COUNT(*) FROM WBS_TASK_RELATED_FILES WHERE TASK_ID = 3"));
+        }
+    
+        [Fact]
+        public void Job55_AMailDroppedOnTheCorrespondence_IsFiledWithTheTask()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            string sMail = NewFile("pump-offer.eml", "From: sales@hydro.example\r\nTo: admin@example.com\r\nSubject: Pump offer\r\nDate: Mon, 3 Mar 2025 10:15:00 +0000\r\n\r\nOffer attached.\r\n");
+            List<string> lstShown = RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                DragEventArgs oDrop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { sMail }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+                RelatedUi.Call(f, "gdcCorrespondence_DragEnter", null, oDrop);
+                RelatedUi.Call(f, "gdcCorrespondence_DragDrop", null, oDrop);
+                // the same mail a second time
+                RelatedUi.Call(f, "gdcCorrespondence_DragDrop", null, oDrop);
+            });
+
+            DataTable oCorr = RelatedUi.Query("SELECT DC.MAIL_FROM, DC.MAIL_SUBJECT, DI.IS_CORRESPONDENCE FROM TASK_CORRESPONDENCE TC JOIN DOC_CORRESPONDENCE DC ON DC.CORR_ID = TC.CORR_ID JOIN DOC_INFO DI ON DI.IDOC_ID = DC.IDOC_ID WHERE TC.TASK_ID = 3");
+            Assert.Equal(1, oCorr.Rows.Count);
+            Assert.Equal("sales@hydro.example|Pump offer|1", string.Join("|", oCorr.Rows[0].ItemArray));
+            Assert.Contains("Selected mail is already added.", lstShown);
+        }
+    
+        [Fact]
+        public void Job56_ANewActionItemOfTheTask_IsListedInItsMinutesAndDeleted()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            DataTable oMinutes = null;
+            RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnAttachAI_Click", null, EventArgs.Empty),
+                    RelatedUi.Press<frmRelateActionItem>("btnSelect"),
+                    a => a.Text == "Action item" && (RelatedUi.All(a).OfType<TextBox>().First().Text = "Order the pump") != null && RelatedUi.Click(a, "OK"));
+                Assert.Equal("Order the pump", RelatedUi.Value("SELECT MD.ITEM_DESCRIPTION FROM WBS_OBJECTS WO JOIN MOM_DETAILS MD ON MD.ITEM_ID = WO.OBJECT_ID WHERE WO.TASK_ID = 3"));
+
+                RelatedUi.Answering(() => RelatedUi.Call(f, "nbiViewMom_LinkClicked", null, null),
+                    m => { oMinutes = ((DataView)RelatedUi.All(m).OfType<DataGridView>().First().DataSource).ToTable(); m.Close(); return true; });
+                DevExpress.XtraGrid.Views.Grid.GridView oItems = RelatedUi.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gvActionItem");
+                oItems.FocusedRowHandle = 0;
+                oItems.SelectRow(0);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnDeleteAI_Click", null, EventArgs.Empty));
+            });
+
+            Assert.Equal("Order the pump", oMinutes.Rows[0]["ITEM_DESCRIPTION"]);
+            Assert.Equal("0 0", RelatedUi.Value("SELECT COUNT(*) FROM MOM_DETAILS") + " " + RelatedUi.Value("SELECT COUNT(*) FROM WBS_OBJECTS WHERE TASK_ID = 3"));
+        }
+    
+        [Fact]
+        public void Job52_AnExistingDocument_IsReferencedByTheTasksDocument()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve"));
+            List<string> lstShown = null;
+            DataSet oObjects = null;
+            RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                RelatedUi.SelectItem(f);
+                lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "tsmAddReferencedDocumentExisting_Click", null, EventArgs.Empty), RelatedUi.Pick("DOC_NO", "P1001-ENG-CAL-0001"));
+                oObjects = RelatedUi.Get<DataSet>(f, "oDsObjects");
+            });
+
+            Assert.Equal(new[] { "M_3117" }, lstShown);
+            Assert.Equal("pump-curve", RelatedUi.Value("SELECT DI.DOC_NO FROM DOC_REF_DOC R JOIN DOC_INFO DI ON DI.IDOC_ID = R.IDOC_ID WHERE R.REF_IDOC_ID = 1"));
+            Assert.Equal("DOC_ATTACHMENTS", oObjects.Relations[0].RelationName);
+        }
+    
+        [Fact]
+        public void Job53_TheWorkflowOfATasksDocument_IsAssignedShownAndFlushed()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            Drop(oWbs, NewFile("pump-calc.txt", "calculation"));
+            // the new document is a calculation, whose genealogy has the engineering review team
+            string[] saOut = new string[1];
+            string sErr = string.Empty;
+            RelatedUi.oTools.ExecuteSQL(RelatedUi.oTools.Native, new[] { "UPDATE DOC_INFO SET GENO_KEY = 12 WHERE DOC_NO = 'pump-calc'" }, ref saOut, ref sErr);
+            const string RUNS = "SELECT COUNT(*) FROM WF_RUN R JOIN DOC_INFO D ON D.IDOC_ID = R.OBJECT_ID WHERE R.OBJECT_TYPE = 'DOC' AND D.DOC_NO = 'pump-calc'";
+            string sShown = null;
+            RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                RelatedUi.SelectItem(f);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuAssignWorkflow_Click", null, EventArgs.Empty));
+                Assert.Equal("1", RelatedUi.Value(RUNS));
+
+                RelatedUi.SelectItem(f);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuShowWorkflow_Click", null, EventArgs.Empty), w => { sShown = w.GetType().Name; w.Close(); return true; });
+
+                RelatedUi.SelectItem(f);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuFlushWorkflow_Click", null, EventArgs.Empty));
+            });
+
+            Assert.NotNull(sShown);
+            Assert.Equal("0", RelatedUi.Value(RUNS));
         }
     }
 }

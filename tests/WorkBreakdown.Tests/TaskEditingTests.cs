@@ -260,7 +260,11 @@ namespace WorkBreakdown.Tests
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             W.Select(oWbs, 3, 5);
-            W.Press(oWbs, "bbiGenNumber_ItemClick", RelatedUi.Pick("TMPL_ID", 1));
+            W.Press(oWbs, "bbiGenNumber_ItemClick", RelatedUi.Press<Document.frmBulknumberingOption>("btnOK", f =>
+            {
+                DataGridView oGrid = RelatedUi.All(f).OfType<DataGridView>().Single();
+                oGrid.CurrentCell = oGrid[0, 0];
+            }));
 
             Assert.Equal("P-1001-DOC-0001,P-1001-DOC-0002", string.Join(",", RelatedUi.Query("SELECT DOC_NO FROM WBS_DETAILS WHERE TASK_ID IN (3, 5) ORDER BY TASK_ID").Rows.Cast<DataRow>().Select(r => r[0])));
             W.Close(oWbs);

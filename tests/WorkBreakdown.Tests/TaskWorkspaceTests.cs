@@ -41,10 +41,10 @@ namespace WorkBreakdown.Tests
         /// <summary>Selects the workspace row of the task, then presses the handler (menu item or link) answering its dialogs.</summary>
         private List<string> Press(string sHandler, params Func<Form, bool>[] aAnswers)
         {
-            int iHandle = Enumerable.Range(0, oView.DataRowCount).First(h => oView.GetDataRow(h)["TASK_ID"].ToString() == "2");
+            int iHandle = Enumerable.Range(0, oView.DataRowCount).FirstOrDefault(h => oView.GetDataRow(h)["TASK_ID"].ToString() == "2");
             oView.ClearSelection();
             oView.FocusedRowHandle = iHandle;
-            oView.SelectRow(iHandle);
+            if (oView.DataRowCount > 0) oView.SelectRow(iHandle);
             return RelatedUi.Answering(() => RelatedUi.Call(oWs, sHandler, null, sHandler.EndsWith("_Click") ? EventArgs.Empty : null), aAnswers);
         }
 
@@ -137,11 +137,16 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job80_AttachDocumentsFromExcel_AddsTheSheetsDocumentToItsTask()
         {
+            // Only the resources of the calculation level may create its documents: admin joins them.
+            RelatedUi.Query("INSERT INTO DP_LEVEL_DOC_RESOURCE_POOL (GENO_KEY, LOGIN_NAME, DURATION) VALUES (12, 'admin', 8) RETURNING 1");
             Assert.Equal(string.Empty, Import(Sheet(2, "2")));
             Assert.Equal("2,0,1,Pump curves", RelatedUi.Value("SELECT DI.SHEET_NO || ',' || WO.LINK_TYPE || ',' || DI.INT_REV_NO || ',' || DI.DOC_DESCRIPTION FROM DOC_INFO DI JOIN WBS_OBJECTS WO ON WO.OBJECT_ID = DI.IDOC_ID AND WO.OBJECT_TYPE = 0 WHERE WO.TASK_ID = 2 AND DI.IDOC_ID <> 1"));
         }
 
-        /// <summary>A row for a task that is not in the workspace, or for a sheet that exists already, stops the import.</summary>
+        /// <summary>
+        /// A row for a task that is not in the workspace, or for a sheet that exists already, or of a level whose documents the
+        /// user may not create, stops the import.
+        /// </summary>
         [Fact]
         public void AttachDocumentsFromExcel_RowsInErrorStopTheImport()
         {
@@ -150,6 +155,7 @@ namespace WorkBreakdown.Tests
             string[] saErrors = Import(oSheet).Split('|');
 
             Assert.Equal(new[] { "M_16882", "M_16887" }, saErrors.Select(s => s.Substring(0, 7)));
+            Assert.EndsWith("M_16892", saErrors[1]);
             Assert.Equal("1", RelatedUi.Value("SELECT COUNT(*) FROM DOC_INFO"));
         }
 
