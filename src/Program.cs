@@ -68,6 +68,19 @@ namespace WorkBreakdown
             oServices = new HostServices(oTools, this);
             oTools.oIShowObj = oServices;
             oTools.HostRequest += OnHostRequest;
+            Application.Idle += (s, e) => EnableAfterHiddenDialog();
+        }
+
+        /// <summary>
+        /// A dialog that hides itself instead of closing (frmWBSMasterSearch, frmMasterImport) ends its ShowDialog, but Mono
+        /// leaves the windows below it disabled: the top visible modal window, or with none all visible windows, are enabled again.
+        /// </summary>
+        private static void EnableAfterHiddenDialog()
+        {
+            Form[] aForms = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
+            Form oTop = aForms.LastOrDefault(f => f.Modal);
+            foreach (Form oForm in oTop != null ? new[] { oTop } : aForms)
+                if (!oForm.Enabled) oForm.Enabled = true;
         }
 
         /// <summary>

@@ -4,10 +4,12 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 bash db/start.sh
 dotnet build tests/WorkBreakdown.Tests/WorkBreakdown.Tests.csproj -nologo -v q -clp:ErrorsOnly
-runner="$(ls -d ${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472)/xunit.console.exe"
+bin=tests/WorkBreakdown.Tests/bin
+# The runner runs in the tests' own folder and application domain, with the tests' settings (the program's App.config).
+cp "$(ls -d ${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472)"/{xunit.console.exe,xunit.abstractions.dll,xunit.runner.*.dll} $bin/
+cp $bin/WorkBreakdown.Tests.dll.config $bin/xunit.console.exe.config
 set +e
-MONO_IOMAP=all xvfb-run -a mono "$runner" tests/WorkBreakdown.Tests/bin/WorkBreakdown.Tests.dll -noshadow -nocolor | tee /tmp/wbs-tests.log
-rc=${PIPESTATUS[0]}
+(cd $bin && MONO_IOMAP=all xvfb-run -a mono xunit.console.exe WorkBreakdown.Tests.dll -noshadow -nocolor -noappdomain) | tee /tmp/wbs-tests.log
 set -e
-awk '/Total: /{gsub(",","");for(i=1;i<=NF;i++){if($i=="Total:")t=$(i+1);if($i=="Failed:")f=$(i+1);if($i=="Errors:")e=$(i+1);if($i=="Skipped:")s=$(i+1)}} END{if(t!="")print "tests: " t-f-s " passed, " f+e " failed, " s " skipped"}' /tmp/wbs-tests.log
-exit $rc
+# Mono's WinForms may fail in a finalizer as the process exits after the run: the runner's summary line decides.
+awk '/Total: /{gsub(",","");for(i=1;i<=NF;i++){if($i=="Total:")t=$(i+1);if($i=="Failed:")f=$(i+1);if($i=="Errors:")e=$(i+1);if($i=="Skipped:")s=$(i+1)}} END{if(t==""){print "tests: no summary";exit 1} print "tests: " t-f-s " passed, " f+e " failed, " s " skipped"; exit (f+e>0)}' /tmp/wbs-tests.log

@@ -842,22 +842,30 @@ namespace Document
             return oDt.Rows.Count;
         }
 
-        /// <summary>Copies the spectre files (from GetSpectreId) into a folder the user picks; <paramref name="dsCopied"/> lists DOC_NO, FILE_NAME, STATUS.</summary>
+        /// <summary>
+        /// Copies the spectre files (from GetSpectreId) into a folder the user picks; <paramref name="dsCopied"/> lists each document
+        /// (LINK_OBJECT_ID, DOC_NO, DOC_DESCRIPTION, GENEALOGY_STRING, FILE_ID, DOC_ID_ASSO, ORIGINAL_F_NAME, TARGET_PATH) with IS_COPIED 1 or
+        /// 0 and, for a file missing, NO_SPECTER.
+        /// </summary>
         public int Copy_Bulk_Specter(DataSet dsSpectre, ref string sMessage, ref DataSet dsCopied, ref string sErr)
         {
             if (!Db.HasRows(dsSpectre)) { sErr = "No spectre files to copy."; return -1; }
             string sFolder = DocVault.AskFolder("Copy spectre files to");
             if (sFolder == null) return 0;
             DataTable oDt = new DataTable();
-            oDt.Columns.Add("DOC_NO", typeof(string));
-            oDt.Columns.Add("FILE_NAME", typeof(string));
-            oDt.Columns.Add("STATUS", typeof(string));
+            foreach (string s in new[] { "DOC_NO", "DOC_DESCRIPTION", "GENEALOGY_STRING", "ORIGINAL_F_NAME", "TARGET_PATH", "NO_SPECTER" }) oDt.Columns.Add(s, typeof(string));
+            foreach (string s in new[] { "LINK_OBJECT_ID", "FILE_ID", "DOC_ID_ASSO", "IS_COPIED" }) oDt.Columns.Add(s, typeof(int));
             foreach (DataRow oRow in dsSpectre.Tables[0].Rows)
             {
                 string sName = string.Empty, sMsg = string.Empty;
+                int iDoc = Db.Col(oRow, "IDOC_ID");
                 string sVault = DocVault.PathOf(oTools, Db.Col(oRow, "FILE_ID"), ref sName, ref sMsg);
-                if (sVault != null) File.Copy(sVault, Path.Combine(sFolder, Db.Str(oRow, "DOC_NO") + "_" + sName), true);
-                oDt.Rows.Add(Db.Str(oRow, "DOC_NO"), sName, sVault != null ? "Copied" : sMsg);
+                string sTarget = Path.Combine(sFolder, Db.Str(oRow, "DOC_NO") + "_" + sName);
+                if (sVault != null) File.Copy(sVault, sTarget, true);
+                DataRow oDoc = Db.Table(oTools, ref sMsg, "SELECT DI.DOC_DESCRIPTION, G.GENEALOGY_STRING, DA.DOC_ID_ASSO FROM DOC_INFO DI LEFT JOIN GENEALOGY G ON G.GENO_KEY = DI.GENO_KEY " +
+                    "LEFT JOIN DOC_INFO_ASSO DA ON DA.LINK_OBJECT_ID = DI.IDOC_ID AND DA.FILE_ID = {1} WHERE DI.IDOC_ID = {0}", iDoc, Db.Col(oRow, "FILE_ID"))?.Rows.Cast<DataRow>().FirstOrDefault();
+                oDt.Rows.Add(Db.Str(oRow, "DOC_NO"), Db.Str(oDoc, "DOC_DESCRIPTION"), Db.Str(oDoc, "GENEALOGY_STRING"), sName, sTarget, sVault != null ? null : sMsg,
+                    iDoc, Db.Col(oRow, "FILE_ID"), Db.Col(oDoc, "DOC_ID_ASSO"), sVault != null ? 1 : 0);
             }
             dsCopied = new DataSet();
             dsCopied.Tables.Add(oDt);

@@ -102,10 +102,11 @@ namespace Nucleus_GateWay
                 case "RELATED_ITEM_DETAILS":
                     oDs.Tables.Add(oDb.Query(Extend("WBS_OBJECTS", "WO", new Dictionary<string, string>
                         {
-                            { "DOC_NO", "DI.DOC_NO" }, { "DOC_DESCRIPTION", "DI.DOC_DESCRIPTION" }, { "CLIENT_DOC_NO", "DI.CLIENT_DOC_NO" },
+                            { "CLIENT_DOC_NO", "DI.CLIENT_DOC_NO" },
                             { "VENDOR_DOC_NO", "DI.VENDOR_DOC_NO" }, { "REV_NO_VALUE", "DI.REV_NO_VALUE" }, { "DOC_STATUS", "DI.DOC_STATUS" },
                             { "FILE_ID", "DI.FILE_ID" }, { "ROW_STATUS", "'O'" },
-                            // the row shape of the related items the task window shows and the relate window adds (EPCBL.WBS)
+                            // the row shape of the related items the task window shows and the relate window adds (EPCBL.WBS);
+                            // number and description are OBJ_NO and ITEM_DESCRIPTION (the window renames them DOC_NO, DOC_DESC)
                             { "IDOC_ID", "DI.IDOC_ID" }, { "INT_REV_NO", "COALESCE(DI.INT_REV_NO, 0)" }, { "VERSION_NO", "DI.VERSION_NO" },
                             { "USER_REV_NO_VALUE", "DI.USER_REV_NO_VALUE" }, { "SHEET_NO", "DI.SHEET_NO" }, { "APR_REQ_CODE", "DI.APR_REQ_CODE" },
                             { "OBJ_NO", "COALESCE(DI.DOC_NO, T.TASK_NAME, P.PART_NO, CAST(WO.OBJECT_ID AS VARCHAR))" },

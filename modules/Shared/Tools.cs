@@ -29,8 +29,8 @@ namespace Shared
         /// <summary>What RefreshWorkspace_Event asks the host to refresh.</summary>
         public enum RefreshWS { All = 0, Refresh, Task, TaskCount, TaskWorkspace, TASK_WS, RefreshWS_Locate, WORKBREAKDOWN }
 
-        /// <summary>Attachment (association) types of a document, as the document module numbers them.</summary>
-        public enum DMAssociationTypes { Marker = 2, Reference = 6, Specter = 10, CommentsFile = 11, SquadCHECK_COMMENT = 16 }
+        /// <summary>Attachment (association) types of a document, as DOC_INFO_ASSO.ASSOCIATION_TYPE numbers them (0 mark-up, 1 comment, 4 spectre, 6 related file, 10 squad-check comment).</summary>
+        public enum DMAssociationTypes { Marker = 0, CommentsFile = 1, Specter = 4, Reference = 6, SquadCHECK_COMMENT = 10 }
 
         /// <summary>Object types of personal folders.</summary>
         public enum DMObjects { TASK = 1 }

@@ -158,6 +158,22 @@ namespace WorkBreakdown.Tests
             };
         }
 
+        /// <summary>An answer for the file windows (a file to open or save, a folder): takes the path.</summary>
+        public static Func<Form, bool> PickPath(string sPath)
+        {
+            return f =>
+            {
+                if (!(f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) is CommonDialog oDlg)) return false;
+                if (oDlg is FolderBrowserDialog oFolder)
+                {
+                    oFolder.SelectedPath = sPath;
+                    return Click(f, "OK");
+                }
+                All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = sPath;
+                return Click(f, "Open", "Save");
+            };
+        }
+
         public static bool Click(Control oParent, params string[] saTexts)
         {
             Button oBtn = saTexts.Select(s => All(oParent).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == s)).FirstOrDefault(b => b != null);
@@ -264,15 +280,17 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
-        public void Job49_BulkAttachDocuments_OpensTheAttachWindowForTheLeafTasks()
+        public void Job49_BulkAttachDocuments_AttachesTheFilesPickedToEachLeafTask()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "bbiBulkAttachDocuments_ItemClick", null, null));
 
             Document.frmBulkDocumentHandling oAttach = oWbs.MdiParent.MdiChildren.OfType<Document.frmBulkDocumentHandling>().Single();
+            RelatedUi.Answering(() => RelatedUi.Click(oAttach, "Add files..."), RelatedUi.PickPath(NewFile("site-plan.txt", "plan")));
+
             Assert.Empty(lstShown);
             Assert.Equal("Attach Documents", oAttach.Text);
-            Assert.Equal(new[] { 2, 3, 5 }, RelatedUi.Get<DataSet>(oAttach, "moDsTasks").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["TASK_ID"])).OrderBy(i => i));
+            Assert.Equal("2,3,5", string.Join(",", RelatedUi.Query("SELECT W.TASK_ID FROM WBS_OBJECTS W JOIN DOC_INFO D ON D.IDOC_ID = W.OBJECT_ID WHERE D.DOC_NO = 'site-plan' ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0])));
         }
     
         [Fact]
@@ -341,7 +359,7 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
-        public void Job52_AnExistingDocument_IsReferencedByTheTasksDocument()
+        public void Job52_TheTasksDocument_TakesASpectreFileAndAReferenceToAnExistingDocument()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve"));
@@ -350,11 +368,14 @@ namespace WorkBreakdown.Tests
             RelatedUi.TaskDetails(oWbs, 3, f =>
             {
                 RelatedUi.SelectItem(f);
-                lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "tsmAddReferencedDocumentExisting_Click", null, EventArgs.Empty), RelatedUi.Pick("DOC_NO", "P1001-ENG-CAL-0001"));
+                lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "tsmAddSpecter_Click", null, EventArgs.Empty), RelatedUi.PickPath(NewFile("pump-curve.spx", "spectre")));
+                RelatedUi.SelectItem(f);
+                lstShown.AddRange(RelatedUi.Answering(() => RelatedUi.Call(f, "tsmAddReferencedDocumentExisting_Click", null, EventArgs.Empty), RelatedUi.Pick("DOC_NO", "P1001-ENG-CAL-0001")));
                 oObjects = RelatedUi.Get<DataSet>(f, "oDsObjects");
             });
 
-            Assert.Equal(new[] { "M_3117" }, lstShown);
+            Assert.Equal(new[] { "Attachment added successfully.", "M_3117" }, lstShown);
+            Assert.Equal("pump-curve.spx", RelatedUi.Value("SELECT F.ORIGINAL_F_NAME FROM DOC_INFO_ASSO DA JOIN FILE_INDEX F ON F.FILE_ID = DA.FILE_ID WHERE DA.ASSOCIATION_TYPE = 4"));
             Assert.Equal("pump-curve", RelatedUi.Value("SELECT DI.DOC_NO FROM DOC_REF_DOC R JOIN DOC_INFO DI ON DI.IDOC_ID = R.IDOC_ID WHERE R.REF_IDOC_ID = 1"));
             Assert.Equal("DOC_ATTACHMENTS", oObjects.Relations[0].RelationName);
         }
@@ -385,6 +406,27 @@ namespace WorkBreakdown.Tests
 
             Assert.NotNull(sShown);
             Assert.Equal("0", RelatedUi.Value(RUNS));
+        }
+    
+        [Fact(Skip = "the spectre copy stops on a DOC_NO column added twice: open fault")]
+        public void Job57_TheSpectreFileOfTheTasksDocument_IsCopiedToTheFolderPicked()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve"));
+            string sFolder = Path.Combine(Path.GetTempPath(), "wbs-jobsek", "spectre");
+            if (Directory.Exists(sFolder)) Directory.Delete(sFolder, true);
+            Directory.CreateDirectory(sFolder);
+            List<string> lstShown = null;
+            RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                RelatedUi.SelectItem(f);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "tsmAddSpecter_Click", null, EventArgs.Empty), RelatedUi.PickPath(NewFile("pump-curve.spx", "spectre")));
+                RelatedUi.SelectItem(f);
+                lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuCopySpecter_Click", null, EventArgs.Empty), RelatedUi.PickPath(sFolder));
+            });
+
+            Assert.Equal(new[] { "M_9153" }, lstShown);
+            Assert.Equal("spectre", File.ReadAllText(Path.Combine(sFolder, "pump-curve_pump-curve.spx")));
         }
     }
 }

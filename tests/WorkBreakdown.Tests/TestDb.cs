@@ -25,6 +25,12 @@ namespace WorkBreakdown.Tests
                 oProc.WaitForExit();
                 if (oProc.ExitCode != 0) throw new InvalidOperationException("db/start.sh failed");
             }
+            // The database is new: its types have new ids, which the data provider must read again.
+            using (var oConn = new Npgsql.NpgsqlConnection((string)typeof(Shared.Tools).GetField("sConnectionString", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(new Shared.Tools())))
+            {
+                oConn.Open();
+                oConn.ReloadTypes();
+            }
         }
 
         /// <summary>Lets the windows handle the messages queued so far.</summary>

@@ -13,8 +13,8 @@ namespace WorkBreakdown.Tests
 {
     /// <summary>
     /// Answers the modal dialogs of a job in turn from a timer: the dialog on top gets the next answer (else OK), run from the
-    /// message loop, and what each showed is kept (the text of a message box). A dialog still on top 20 s after its answer is
-    /// closed, so a test never hangs.
+    /// message loop, and what each showed is kept (the text of a message box). A dialog still on top 3 s after its answer is
+    /// closed (as one that hid a dialog of its own, see frmMain.EnableAfterHiddenDialog), so a test never hangs.
     /// </summary>
     internal sealed class Dialogs : IDisposable
     {
@@ -32,7 +32,7 @@ namespace WorkBreakdown.Tests
             {
                 Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
                 if (f == null) return;
-                if (oSeen.ContainsKey(f)) { if ((DateTime.Now - oSeen[f]).TotalSeconds > 20) f.Close(); return; }
+                if (oSeen.ContainsKey(f)) { if ((DateTime.Now - oSeen[f]).TotalSeconds > 3) f.Close(); return; }
                 oSeen[f] = DateTime.Now;
                 FieldInfo oText = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 Shown.Add(f.GetType().Name + ": " + (oText != null ? oText.GetValue(f) : f.Text));
