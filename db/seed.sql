@@ -167,6 +167,10 @@ INSERT INTO dp_level_doc_grp_resource_pool (geno_key, group_code, duration) VALU
 
 INSERT INTO part_group_mstr (group_code, group_desc, part_geno_key) VALUES ('PS-01', 'Pumping system', 21);
 
+-- A checklist tasks can take (Task Details, CHECK_LIST_DESC)
+INSERT INTO chkl_mstr (chkl_id, descr) VALUES (1, 'Pump installation checks');
+INSERT INTO chkl_mstr_dtl (chkl_id, sl_no, check_point) VALUES (1, 1, 'Foundation bolts torqued'), (1, 2, 'Shaft alignment checked');
+
 ------------------------------------------------------------------------------------------------------------------------
 -- One project with its WBS
 ------------------------------------------------------------------------------------------------------------------------

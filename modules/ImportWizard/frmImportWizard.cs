@@ -14,9 +14,10 @@ using ModuleKit;
 namespace ImportWizard
 {
     /// <summary>
-    /// Moves a WBS's tasks between the database and spreadsheet (.xlsx) or CSV files. Export writes the tasks handed in (or the WBS's
-    /// tasks); Update writes the file's values back to the tasks of its TASK_ID column; Import adds the file's rows as tasks of the WBS
-    /// (under the parent task when one is given; a LEVEL column nests rows under the last row of the level above).
+    /// Moves a WBS's tasks between the database and spreadsheet (.xlsx) or CSV files, and reads Microsoft Project XML plans. Export writes
+    /// the tasks handed in (or the WBS's tasks); Update writes the file's values back to the tasks of its TASK_ID column (a plan's UID);
+    /// Import adds the file's rows as tasks of the WBS (under the parent task when one is given; a LEVEL column, a plan's outline level,
+    /// nests rows under the last row of the level above); tasks imported from a plan keep it, stored, in EXTERNAL_APPLINK_ID.
     /// </summary>
     public class frmImportWizard : Form
     {

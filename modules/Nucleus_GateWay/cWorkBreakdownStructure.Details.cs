@@ -132,7 +132,7 @@ namespace Nucleus_GateWay
                 case "RELATIONSHIP_DETAILS":
                     oDs.Tables.Add(oDb.Query(Extend("TASK_RELATIONSHIP", "TR", new Dictionary<string, string>
                         {
-                            { "TASK_NAME", "P.TASK_NAME" }, { "TASK_CODE", "P.TASK_CODE" }, { "SLNO", "P.SLNO" }, { "STATUS", "P.STATUS" },
+                            { "TASK_NAME", "P.TASK_NAME" }, { "TASK_CODE", "P.TASK_CODE" }, { "SLNO", "P.SLNO" }, { "STATUS", "''" },   // STATUS: the window's edit mark (A, U, D) of the link
                             { "IS_ORIGINAL", "1" }, { "ROW_STATUS", "'O'" }
                         }) + " LEFT OUTER JOIN WBS_DETAILS P ON P.TASK_ID = TR.PRE_TASK_ID WHERE TR.TASK_ID = " + sTask, sName));
                     break;

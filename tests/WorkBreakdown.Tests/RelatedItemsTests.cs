@@ -24,13 +24,7 @@ namespace WorkBreakdown.Tests
         public static frmWBSMain OpenWbs(int iTaskId)
         {
             TestDb.Reset();
-            // the reload ends the connections open so far and gives the types (citext) new ids
-            using (Npgsql.NpgsqlConnection oCon = new Npgsql.NpgsqlConnection(Get<string>(oTools, "sConnectionString")))
-            {
-                oCon.Open();
-                oCon.ReloadTypes();
-            }
-            oTools = new Tools();
+            oTools = new Tools();   // the reload ends the connections open so far
             File.Delete(Path.Combine(Application.LocalUserAppDataPath, "Cache", "TaskLinkedObjectSelection.xml"));
             Tools o = oTools;
             frmMain oMain = new frmMain(ref o);
@@ -212,10 +206,10 @@ namespace WorkBreakdown.Tests
             Assert.Equal("1", RelatedUi.Value("SELECT COUNT(*) FROM OBJECT_LOG WHERE OBJECT_ID = 3 AND OPERATION = 'Task_ObjectsAdded'"));
         }
     
-        /// <summary>Drops a new file (or folder) on the selected task of the WBS window and relates it as the relate window offers.</summary>
-        internal static List<string> Drop(frmWBSMain oWbs, string sPath)
+        /// <summary>Drops new files (or folders) on the selected task of the WBS window and relates them as the relate window offers.</summary>
+        internal static List<string> Drop(frmWBSMain oWbs, params string[] saPaths)
         {
-            DragEventArgs oDrop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { sPath }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+            DragEventArgs oDrop = new DragEventArgs(new DataObject(DataFormats.FileDrop, saPaths), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
             return RelatedUi.Answering(() => RelatedUi.Call(oWbs, "xtlTasks_DragDrop", null, oDrop), RelatedUi.Press<frmRelateObject>("btnSelect"));
         }
 
@@ -253,7 +247,7 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
-        public void Job51_TheTasksDocument_IsCheckedOutCheckedInAsANewVersionAndDetached()
+        public void Job51_TheTasksDocument_IsCheckedOutInReplacedCopiedOutAndDetached()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve"));
@@ -270,6 +264,16 @@ namespace WorkBreakdown.Tests
                 RelatedUi.Answering(() => RelatedUi.Call(f, "cmnucheckIn_Click", null, EventArgs.Empty));
                 Assert.Equal("Q-H curve, rev B", File.ReadAllText(RelatedUi.Value(string.Format(FILE, "VAULT_PATH"))));
                 Assert.Equal("2", RelatedUi.Value(string.Format(FILE, "D.VERSION_NO || COALESCE(F.COUT_BY, '')")));
+
+                RelatedUi.SelectItem(f);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuReplace_Click", null, EventArgs.Empty), RelatedUi.PickPath(NewFile("pump-curve-c.txt", "Q-H curve, rev C")));
+                Assert.Equal("3 Q-H curve, rev C", RelatedUi.Value(string.Format(FILE, "D.VERSION_NO")) + " " + File.ReadAllText(RelatedUi.Value(string.Format(FILE, "VAULT_PATH"))));
+
+                string sOut = Path.Combine(Path.GetTempPath(), "wbs-jobsek", "out");
+                Directory.CreateDirectory(sOut);
+                RelatedUi.SelectItem(f);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuCopy_Click", null, EventArgs.Empty), RelatedUi.PickPath(sOut));
+                Assert.Equal("Q-H curve, rev C", File.ReadAllText(Path.Combine(sOut, "pump-curve-c.txt")));
 
                 RelatedUi.SelectItem(f);
                 lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuRemove_Click", null, EventArgs.Empty));
@@ -332,6 +336,12 @@ namespace WorkBreakdown.Tests
             Assert.Equal(1, oCorr.Rows.Count);
             Assert.Equal("sales@hydro.example|Pump offer|1", string.Join("|", oCorr.Rows[0].ItemArray));
             Assert.Contains("Selected mail is already added.", lstShown);
+
+            // job 50: the task's only correspondence opens from the WBS
+            string sView = Path.Combine(RelatedUi.oTools.LocalUserAppDataPath, "View", "pump-offer.eml");
+            if (File.Exists(sView)) { File.SetAttributes(sView, FileAttributes.Normal); File.Delete(sView); }
+            RelatedUi.Answering(() => RelatedUi.Call(oWbs, "tsmViewCorrespondence_Click", null, EventArgs.Empty));
+            Assert.True(File.Exists(sView));
         }
     
         [Fact]
@@ -404,11 +414,11 @@ namespace WorkBreakdown.Tests
                 RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuFlushWorkflow_Click", null, EventArgs.Empty));
             });
 
-            Assert.NotNull(sShown);
+            Assert.True(sShown != null && sShown != "MessageBoxForm", sShown);   // the workflow window
             Assert.Equal("0", RelatedUi.Value(RUNS));
         }
     
-        [Fact(Skip = "the spectre copy stops on a DOC_NO column added twice: open fault")]
+        [Fact]
         public void Job57_TheSpectreFileOfTheTasksDocument_IsCopiedToTheFolderPicked()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
@@ -427,6 +437,23 @@ namespace WorkBreakdown.Tests
 
             Assert.Equal(new[] { "M_9153" }, lstShown);
             Assert.Equal("spectre", File.ReadAllText(Path.Combine(sFolder, "pump-curve_pump-curve.spx")));
+        }
+    
+        [Fact]
+        public void Drops_OfOneFolderOnALeafTask_AreZippedAndOthersRefused()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(4);
+            Assert.Equal(new[] { "This operation can be done only for leaf level task(s)." }, Drop(oWbs, NewFile("a.txt", "a")));
+            DevExpress.XtraTreeList.TreeList oTree = RelatedUi.Get<DevExpress.XtraTreeList.TreeList>(oWbs, "xtlTasks");
+            oTree.Selection.Set(new[] { oTree.FindNodeByFieldValue("TASK_ID", 3) });
+            Assert.Equal(new[] { "M_2015" }, Drop(oWbs, NewFile("a.txt", "a"), NewFile("b.txt", "b")));
+
+            string sFolder = Path.GetDirectoryName(NewFile(Path.Combine("survey", "level.txt"), "levels"));
+            Assert.Empty(Drop(oWbs, sFolder));
+
+            Assert.Equal("survey.zip", RelatedUi.Value("SELECT F.ORIGINAL_F_NAME FROM WBS_OBJECTS W JOIN DOC_INFO D ON D.IDOC_ID = W.OBJECT_ID JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE W.TASK_ID = 3"));
+            Assert.True(File.Exists(sFolder + ".zip"));
+            Assert.Equal("1", RelatedUi.Value("SELECT COUNT(*) FROM WBS_OBJECTS WHERE TASK_ID <> 2"));
         }
     }
 }

@@ -26,8 +26,7 @@ namespace WorkBreakdown.Tests
             Tools oTools = RelatedUi.oTools;
             frmMain oMain = new frmMain(ref oTools);
             oMain.Show();
-            oMain.OpenTaskWorkspace();
-            TestDb.Pump();
+            Assert.Empty(RelatedUi.Answering(oMain.OpenTaskWorkspace));
             oWs = oMain.MdiChildren.OfType<frmTaskWorkspace>().Single();
             oView = (GridView)RelatedUi.Get<DevExpress.XtraGrid.GridControl>(oWs, "grdTasks").MainView;
         }

@@ -329,6 +329,26 @@ namespace WorkBreakdown.Tests
             Assert.Equal(JobData.Query("SELECT TASK_NAME || ':' || (TASK_LEVEL + 1) FROM WBS_DETAILS WHERE WBS_ID = 1 ORDER BY SLNO").Rows.Cast<DataRow>().Select(r => r[0].ToString()), aTasks);
         }
 
+        /// <summary>The parameter history of the comparison shows a task's value in each revision (ISSUE-n columns).</summary>
+        [Fact]
+        public void CompareRevisions_ParameterHistory_ShowsEachRevisionsValue()
+        {
+            JobData.Reset();
+            KeepRevisionZero();
+            JobData.Exec("UPDATE WBS_DETAILS SET PERCENT_COMPLETED = 50 WHERE TASK_ID = 3");
+            DataRow oTask = null;
+            using (new Dialogs(Dialogs.Do(f =>
+            {
+                DialogWork.Get<TabControl>(f, "tabWBSComp").SelectedTab = DialogWork.Get<TabPage>(f, "tpWBSParameters");
+                DialogWork.Get<ComboBox>(f, "cboParameter").SelectedValue = "PERCENT_COMPLETED";
+                DialogWork.Call(f, "btnShowIssue_Click");
+                oTask = DialogWork.Get<DataSet>(f, "oDsWBSParam").Tables[0].Rows.Find(3);
+            })))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Run("bbiCmpOldSch_ItemClick");
+            Assert.Equal("50.00|0.00", oTask["ISSUE-1"] + "|" + oTask["ISSUE-0"]);
+        }
+
         /// <summary>With no customer-schedule task the filter only says so (M_4029) and opens no window.</summary>
         [Fact]
         public void CustomerSchedule_WithoutFlaggedTasks_OnlyTellsSo()

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -101,9 +102,10 @@ namespace WorkBreakdown.Tests
             Close(oWbs);
         }
 
-        [Fact(Skip = "the recent-WBS entry is not found after another WBS is opened: open fault")]
+        [Fact]
         public void Job03_AnotherWbsIsOpenedThenTheRecentOneAndTheWindowCloses()
         {
+            File.Delete(Path.Combine(Application.StartupPath, "WRENCH TEMP", "WBS_RecentList.XML"));
             frmWBSMain oWbs = RelatedUi.OpenWbs(1);
             Form oMain = oWbs.MdiParent;
             Tools oTools = RelatedUi.oTools;

@@ -1,0 +1,84 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace WorkBreakdown.Tests
+{
+    /// <summary>
+    /// Job 84 (a task's resources, access users, checklist, genealogy and predecessors in the Task Details window) on the seeded
+    /// project P-1001: task 5 "Install pumps" has planner as its resource and access user, the genealogy WBS-->CON-->INS
+    /// and task 3 as its predecessor.
+    /// </summary>
+    public class TaskDetailsTests : IDisposable
+    {
+        /// <summary>Closes the windows the test opened.</summary>
+        public void Dispose() { foreach (Form o in Application.OpenForms.Cast<Form>().Where(f => f is frmMain).ToList()) o.Close(); TestDb.Pump(); }
+
+        /// <summary>Presses button 0 (pick) of the lookup field's row in the details grid.</summary>
+        private static void PickLookup(frmTaskDetails oFrm, string sField)
+        {
+            DevExpress.XtraGrid.Views.Grid.GridView oView = RelatedUi.Get<DevExpress.XtraGrid.Views.Grid.GridView>(oFrm, "gvTaskDetails");
+            oView.FocusedRowHandle = Enumerable.Range(0, oView.RowCount).First(i => Convert.ToString(oView.GetDataRow(i)?["FIELD_NAME"]) == sField);
+            DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit oButtons = RelatedUi.Get<DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit>(oFrm, "rpiButton");
+            RelatedUi.Call(oFrm, "rpiButton_ButtonClick", oButtons, new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(oButtons.Buttons[0]));
+        }
+
+        [Fact]
+        public void Job84_ResourcesAccessUsersChecklistGenealogyAndPredecessors_AreSavedWithTheTask()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(5);
+            RelatedUi.TaskDetails(oWbs, 5, f =>
+            {
+                // the window shows the tabs the user chose: resources and relationships
+                RelatedUi.Answering(() => RelatedUi.Call(f, "nbiCustomiseTabs_LinkClicked", null, null), RelatedUi.Press<frmCustomiseTabs>("btnSave", c =>
+                {
+                    DevExpress.XtraGrid.Views.Grid.GridView oAvailable = RelatedUi.Get<DevExpress.XtraGrid.Views.Grid.GridView>(c, "gvAvailable");
+                    foreach (int i in Enumerable.Range(0, oAvailable.RowCount).Where(i => "RESOURCES RELATIONSHIP".Split(' ').Contains(oAvailable.GetDataRow(i)["NAME"].ToString())))
+                        oAvailable.SelectRow(i);
+                    RelatedUi.Call(c, "btnSelect_Click", null, EventArgs.Empty);
+                }));
+                DevExpress.XtraTab.XtraTabControl oTabs = RelatedUi.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties");
+                oTabs.SelectedTabPage = f.xtpResources;
+                RelatedUi.Answering(() => RelatedUi.Call(f, "btnResources_Click", null, EventArgs.Empty), RelatedUi.Pick("LOGIN_NAME", "engineer"));
+                RelatedUi.Answering(() => RelatedUi.Call(f, "btnAccessUsers_Click", null, EventArgs.Empty), u =>
+                {
+                    CheckedListBox oUsers = RelatedUi.All(u).OfType<CheckedListBox>().Single();
+                    oUsers.SetItemChecked(Enumerable.Range(0, oUsers.Items.Count).First(i => oUsers.Items[i].ToString().Contains("(engineer)")), true);
+                    return RelatedUi.Click(u, "OK");
+                });
+                // the checklist field is not in the seeded layout: its lookup button's handler
+                RelatedUi.Answering(() => RelatedUi.Call(f, "btnChecklist_Click", null, EventArgs.Empty), RelatedUi.Pick("DESCR", "Pump installation checks"));
+                RelatedUi.Answering(() => PickLookup(f, "TASK_GENEALOGY_STRING"), RelatedUi.Pick("GENEALOGY_STRING", "WBS-->CON"));
+                oTabs.SelectedTabPage = RelatedUi.Get<DevExpress.XtraTab.XtraTabPage>(f, "xtpRelationship");
+                DevExpress.XtraTreeList.TreeList oPredecessors = RelatedUi.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlPredecessors");
+                oPredecessors.Selection.Set(new[] { oPredecessors.FindNodeByFieldValue("PRE_TASK_ID", 3) });
+                RelatedUi.Answering(() => RelatedUi.Call(f, "btnRemoveTask_Click", null, EventArgs.Empty));
+                RelatedUi.Answering(() => RelatedUi.Call(f, "btnApply_Click", null, EventArgs.Empty));
+            });
+
+            Assert.Equal("engineer,planner", string.Join(",", RelatedUi.Query("SELECT LOGIN_NAME FROM WBS_TASK_RESOURCE_DUR WHERE TASK_ID = 5 ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0])));
+            Assert.Equal("admin,engineer,planner", string.Join(",", RelatedUi.Query("SELECT LOGIN_NAME FROM WBS_TASK_USERS WHERE TASK_ID = 5 ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0])));
+            Assert.Equal("3 Pump installation checks", RelatedUi.Value("SELECT WD.GENO_KEY || ' ' || H.DESCR FROM WBS_DETAILS WD JOIN CHKL_TRN_HDR H ON H.CHKL_TRN_ID = WD.CHECKLIST_ID WHERE WD.TASK_ID = 5"));
+            Assert.Equal("0", RelatedUi.Value("SELECT COUNT(*) FROM TASK_RELATIONSHIP WHERE TASK_ID = 5"));
+        }
+    
+        [Fact]
+        public void ACompletedTask_KeepsItsResourcesAccessUsersAndWorkflowTeam()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(5);
+            string[] saOut = new string[1];
+            string sErr = string.Empty;
+            RelatedUi.oTools.ExecuteSQL(RelatedUi.oTools.Native, new[] { "UPDATE WBS_DETAILS SET STATUS = 4 WHERE TASK_ID = 5" }, ref saOut, ref sErr);
+            System.Collections.Generic.List<string> lstShown = RelatedUi.TaskDetails(oWbs, 5, f =>
+            {
+                foreach (string sHandler in new[] { "btnResources_Click", "btnAccessUsers_Click", "btnWFSelect_Click", "btnWFClear_Click" })
+                    RelatedUi.Call(f, sHandler, null, EventArgs.Empty);
+            });
+
+            Assert.Equal(Enumerable.Repeat("Task is in completed status. You cannot perform this operation.", 4), lstShown);
+            Assert.Equal("planner", RelatedUi.Value("SELECT string_agg(LOGIN_NAME, ',') FROM WBS_TASK_RESOURCE_DUR WHERE TASK_ID = 5"));
+        }
+    }
+}
