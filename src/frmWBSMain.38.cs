@@ -335,7 +335,9 @@ namespace WorkBreakdown
                 frmGenerateTemplate oTemplate = new frmGenerateTemplate(ref oTools, (int)Shared.Enumerators.Objects.Task);
                 oTemplate.iWbsId = iWBS_ID;
                 oTemplate.ShowDialog(this);
-                if (oTemplate.bOk) GenerateTemplate(oTemplate.bBasic);
+                if (oTemplate.bOk)
+                    new ImportWizard.WBSTools(ref oTools) { iOrderID = iOrderId, iWbsID = iWBS_ID, bGenerateTemplate = true }.GenerateTemplate(oTemplate.bBasic, oTemplate.sFilePath,
+                        oTemplate.bChooseCols && oTemplate.oDsTemplateFiels.Tables.Count > 0 ? oTemplate.oDsTemplateFiels.Tables[0] : null);
             });
         }
 

@@ -313,27 +313,32 @@ namespace ImportWizard
             this.oTools = oTools;
         }
 
-        /// <summary>Writes the template to a file the user picks and opens it.</summary>
-        public void GenerateTemplate(bool bBasic)
+        /// <summary>
+        /// Writes the template to <paramref name="sPath"/> (a file the user picks when none is given) and opens it; the columns of
+        /// a stored export template (<paramref name="oDtFields"/>, FIELD_NAME by SL_NO) stand in place of the basic or advanced ones.
+        /// </summary>
+        public void GenerateTemplate(bool bBasic, string sPath = null, DataTable oDtFields = null)
         {
-            string[] saColumns = bBasic
+            string[] saColumns = oDtFields != null ? oDtFields.Select("", "SL_NO").Select(r => r["FIELD_NAME"].ToString()).ToArray() : bBasic
                 ? new[] { "LEVEL", "TASK_NAME", "TASK_CODE", "PLAN_START_DATE", "PLAN_FINISH_DATE", "REMARKS" }
                 : new[] { "LEVEL", "TASK_NAME", "TASK_CODE", "WBS_CODE", "PLAN_START_DATE", "PLAN_FINISH_DATE", "FORECAST_START_DATE", "FORECAST_FINISH_DATE", "PERCENT_COMPLETED",
                     "REMARKS", "DOC_NO", "CLIENT_DOC_NO", "VENDOR_DOC_NO", "CONTRIBUTION_TO_PROJECT", "PRIORITY", "IS_MILESTONE" };
-            using (SaveFileDialog oDlg = new SaveFileDialog { Filter = "Excel files (*.xlsx)|*.xlsx", FileName = bBasic ? "BasicTemplate.xlsx" : "AdvancedTemplate.xlsx" })
-            {
-                if (oDlg.ShowDialog() != DialogResult.OK) return;
-                using (XLWorkbook oBook = new XLWorkbook())
+            if (string.IsNullOrEmpty(sPath))
+                using (SaveFileDialog oDlg = new SaveFileDialog { Filter = "Excel files (*.xlsx)|*.xlsx", FileName = bBasic ? "BasicTemplate.xlsx" : "AdvancedTemplate.xlsx" })
                 {
-                    IXLWorksheet oSheet = oBook.Worksheets.Add("Tasks");
-                    for (int i = 0; i < saColumns.Length; i++) oSheet.Cell(1, i + 1).Value = saColumns[i];
-                    oSheet.Row(1).Style.Font.Bold = true;
-                    oSheet.Columns().AdjustToContents();
-                    oBook.SaveAs(oDlg.FileName);
+                    if (oDlg.ShowDialog() != DialogResult.OK) return;
+                    sPath = oDlg.FileName;
                 }
-                string sErr = string.Empty;
-                Document.DocVault.Shell(oDlg.FileName, ref sErr);
+            using (XLWorkbook oBook = new XLWorkbook())
+            {
+                IXLWorksheet oSheet = oBook.Worksheets.Add("Tasks");
+                for (int i = 0; i < saColumns.Length; i++) oSheet.Cell(1, i + 1).Value = saColumns[i];
+                oSheet.Row(1).Style.Font.Bold = true;
+                oSheet.Columns().AdjustToContents();
+                oBook.SaveAs(sPath);
             }
+            string sErr = string.Empty;
+            Document.DocVault.Shell(sPath, ref sErr);
         }
     }
 }

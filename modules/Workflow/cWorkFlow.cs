@@ -419,12 +419,15 @@ namespace Workflow
             if (oStages != null && oStages.Rows.Count > 0) sNextStageNote = oStages.Rows[0]["STAGE_NAME"].ToString();
         }
 
-        /// <summary>Objects (table 0: OBJECT_NAME) and their fields (tables 0 and 1: OBJECT_NAME, FIELD_NAME, FIELD_DESCR) for the mail-content editor.</summary>
+        /// <summary>
+        /// Objects (table 0: OBJECT_NAME) and their fields (tables 0 and 1: OBJECT_NAME, FIELD_NAME, FIELD_DESCR) for the
+        /// mail-content editor. A task's fields are those of the task window (OBJECT_FIELD_MSTR.CUSTOMIZE_OBJECT 5).
+        /// </summary>
         public int FillObjectCmbBoxForMailConfig(int iObjectType, ref DataSet dsObjects, ref DataSet dsProperties, ref string sErr)
         {
             string sObject = iObjectType == 44 ? "RULE" : "TASK";
             DataTable oFields = Db.Table(oTools, ref sErr,
-                "SELECT {0} AS OBJECT_NAME, FIELD_NAME, COALESCE(FIELD_DESCRIPTION, FIELD_NAME) AS FIELD_DESCR FROM OBJECT_FIELD_MSTR WHERE CUSTOMIZE_OBJECT = {1} ORDER BY FIELD_DESCRIPTION", sObject, iObjectType);
+                "SELECT {0} AS OBJECT_NAME, FIELD_NAME, COALESCE(FIELD_DESCRIPTION, FIELD_NAME) AS FIELD_DESCR FROM OBJECT_FIELD_MSTR WHERE CUSTOMIZE_OBJECT = {1} ORDER BY FIELD_DESCRIPTION", sObject, iObjectType == 44 ? 44 : 5);
             if (oFields == null) return -1;
             DataTable oObjects = new DataTable();
             oObjects.Columns.Add("OBJECT_NAME", typeof(string));

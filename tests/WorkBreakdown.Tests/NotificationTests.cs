@@ -42,11 +42,21 @@ namespace WorkBreakdown.Tests
         public void Job74_MailConfig_SavesTheEventsSubjectAndBodyForTheWbs()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            List<string> lstProperties = null;
             List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "bbiNotifyMailConfig_ItemClick", null, null),
-                RelatedUi.Press<frmNotificationMailConfig>("btnOK", f => Texts(f, 2, "<<Task Name>> started", "<p>The task has started.</p>")));
+                RelatedUi.Press<frmNotificationMailConfig>("btnOK", f =>
+                {
+                    ComboBox oProps = RelatedUi.Get<ComboBox>(f, "cboProperties");
+                    lstProperties = oProps.Items.Cast<object>().Select(o => oProps.GetItemText(o)).ToList();
+                    Texts(f, 2, " started", "<p>The task has started.</p>");
+                    oProps.SelectedValue = "Task name";
+                    RelatedUi.Call(f, "txtSubject_Click", null, EventArgs.Empty);
+                    RelatedUi.Call(f, "btnInsert_Click", null, EventArgs.Empty);
+                }));
 
             Assert.Empty(lstShown);
-            Assert.Equal("<<Task Name>> started|<p>The task has started.</p>", Content(2));
+            Assert.Contains("Planned finish", lstProperties);
+            Assert.Equal("<<Task name>> started|<p>The task has started.</p>", Content(2));
         }
 
         /// <summary>Subject and body go together: one alone is refused, both emptied remove the stored texts.</summary>

@@ -288,9 +288,13 @@ namespace WorkBreakdown.Tests
         public void Job68_AdvancedImportTemplate_HasTheImportColumns()
         {
             string sFile = DialogWork.TempFile(".xlsx");
-            using (new Dialogs(Dialogs.File(sFile)))
+            using (new Dialogs(Dialogs.Do(f =>
+            {
+                DialogWork.Get<RadioButton>(f, "rdbAdvanced").Checked = true;
+                DialogWork.Call(f, "btnOk_Click");
+            }), Dialogs.File(sFile)))
             using (WbsWindow oWindow = new WbsWindow())
-                oWindow.Run("tsmAdvancedTemplate_Click");
+                oWindow.Run("bbiGenTemp_ItemClick");
             string[] aHead = DialogWork.Sheet(sFile)[0];
             Assert.Equal(new[] { "LEVEL", "TASK_NAME", "TASK_CODE" }, aHead.Take(3));
             Assert.Contains("PERCENT_COMPLETED", aHead);
