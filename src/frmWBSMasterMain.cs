@@ -1940,8 +1940,8 @@ namespace WorkBreakdown
                 string sSysDate = string.Empty;
                 if (oWFTools.GetDate(ref sSysDate, ref sErr) != 1) throw new System.Exception(sErr);
 
-                sKeys[0] = "INSERT INTO WBS_HEADER_MST( WBS_ID,ORDER_TYPE_ID,/*WBS_REF_NO,WBS_NAME,*/SRV_ID,LAST_EDITED_BY,LAST_EDITED_ON) values(" +
-                           iWBS_ID + "," + Convert.ToInt32(txtOrderType.Tag) + "," + oTools.ServerID + ", N'" +
+                sKeys[0] = "INSERT INTO WBS_HEADER_MST( WBS_ID,ORDER_TYPE_ID,WBS_REF_NO,WBS_NAME,SRV_ID,LAST_EDITED_BY,LAST_EDITED_ON) values(" +
+                           iWBS_ID + "," + Convert.ToInt32(txtOrderType.Tag) + ", N'" + oTools.CompileSQL(txtWBSCode.Text) + "', N'" + oTools.CompileSQL(txtWBSName.Text) + "'," + oTools.ServerID + ", N'" +
                            oTools.CompileSQL(oTools.LoginName) + "', N'" + sSysDate + "')";
                 
                 iRet = oTools.ExecuteSQL(oTools.Native, sKeys, ref sPk, ref sErr);
@@ -2084,7 +2084,7 @@ namespace WorkBreakdown
                 dr = oDsTasks.Tables["TASKS"].Select("ROW_STATUS <> 'O'");
                 i += dr.Length;
                 sKeys = new string[i];
-                sKeys[iLast] = "UPDATE WBS_HEADER_MST SET ORDER_TYPE_ID=" + Convert.ToInt32(txtOrderType.Tag) +
+                sKeys[iLast] = "UPDATE WBS_HEADER_MST SET ORDER_TYPE_ID=" + Convert.ToInt32(txtOrderType.Tag) + ", WBS_NAME = N'" + oTools.CompileSQL(txtWBSName.Text) + "'" +
                                ", LAST_EDITED_BY = N'" + oTools.CompileSQL(oTools.LoginName) +
                                "', LAST_EDITED_ON = N'" + sSysDate + "' WHERE  WBS_ID=" + iWBS_ID;
 

@@ -267,7 +267,7 @@ namespace WorkBreakdown
                     oRow["TASK_ID"] = Math.Min(iMinId, 0) - 1;
                     oRow["WBS_ID"] = iWBS_ID;
                     oRow["ROW_STATUS"] = "A";
-                    oRow["PARENT_ID"] = iParent_ID > 0 ? (object)iParent_ID : DBNull.Value;
+                    oRow["PARENT_ID"] = iParent_ID != 0 ? (object)iParent_ID : DBNull.Value;
                     SetColumn(oRow, "TASK_LEVEL", iTasklevel);
                     SetColumn(oRow, "IS_SUMMARY", 0);
                     oRow["SLNO"] = NewSerialNo(oDt);

@@ -47,18 +47,21 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job73_EditWBSMaster_AddsATaskToTheSavedMaster()
+        public void Job73_NewWBSMaster_IsSavedWithItsNameAndTakesTasksOnEdit()
         {
             JobData.Reset();
             OpenMasters(Dialogs.Do(f =>
             {
-                DialogWork.Call(f, "tsbOpen_ButtonClick");
+                DialogWork.Call(f, "tsbNew_Click");
+                DialogWork.Get<Control>(f, "txtWBSName").Text = "Booster station";
+                DialogWork.Call(f, "btnOrderType_Click");
+                DialogWork.Call(f, "tsbSave_Click");
                 DialogWork.Call(f, "tsbEdit_Click");
                 DialogWork.Call(f, "cmiAddTask_Click");
                 DialogWork.Call(f, "tsbSave_Click");
-            }), SearchSeededMaster, Dialogs.Do(f => { DialogWork.Get<TextBox>(f, "txtTaskName").Text = "Commissioning"; DialogWork.Call(f, "btnOK_Click"); }));
-            Assert.Equal("1", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS_MST WHERE WBS_ID = 1 AND TASK_NAME = 'Commissioning' AND TASK_ID > 3"));
-            Assert.Equal("4", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS_MST WHERE WBS_ID = 1"));
+            }), Dialogs.Answer(DialogResult.OK), Dialogs.Answer(DialogResult.OK),
+                Dialogs.Do(f => { DialogWork.Get<TextBox>(f, "txtTaskName").Text = "Commissioning"; DialogWork.Call(f, "btnOK_Click"); }));
+            Assert.Equal("Commissioning", JobData.Value("SELECT STRING_AGG(D.TASK_NAME, ',') FROM WBS_HEADER_MST H JOIN WBS_DETAILS_MST D ON D.WBS_ID = H.WBS_ID WHERE H.WBS_NAME = 'Booster station'"));
         }
 
         #endregion
