@@ -422,8 +422,6 @@ CREATE TABLE file_index (
     created_by citext,
     created_on timestamp,
     doc_type varchar(20),
-    file_data bytea,
-    file_size bigint,
     file_type integer,
     original_f_name varchar(500),
     vault_path varchar(4000)

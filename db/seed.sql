@@ -210,15 +210,15 @@ INSERT INTO wbs_details (task_id, wbs_id, task_revno, parent_id, slno, task_leve
                          wbs_code, geno_key, doc_geno_key, wf_team_id, is_documenttask, doc_no, doc_orgin_code, orgin_name_code,
                          apr_req_code, system_id, areacode_id, plan_status, progress_value_type, status_update_method, act_start_date)
 VALUES
-    (1, 1, 0, 0, 1, 1, 'Engineering',            'ENG',     1, 1, 2,  25, 40, '2025-01-06', '2025-04-30', '2025-01-06', '2025-04-30', 'admin', '2025-01-06',
+    (1, 1, 0, 0, 1, 0, 'Engineering',            'ENG',     1, 1, 2,  25, 40, '2025-01-06', '2025-04-30', '2025-01-06', '2025-04-30', 'admin', '2025-01-06',
      '1', 2, NULL, NULL, 0, NULL, NULL, NULL, NULL, NULL, NULL, 1, 0, 0, '2025-01-06'),
-    (2, 1, 0, 1, 2, 2, 'Hydraulic calculations', 'ENG-010', 2, 0, 2,  60, 20, '2025-01-06', '2025-02-28', '2025-01-06', '2025-02-28', 'admin', '2025-01-06',
+    (2, 1, 0, 1, 2, 1, 'Hydraulic calculations', 'ENG-010', 2, 0, 2,  60, 20, '2025-01-06', '2025-02-28', '2025-01-06', '2025-02-28', 'admin', '2025-01-06',
      '1.1', 4, 12, 1, 1, 'P1001-ENG-CAL-0001', 3, 'ENG', 'A', 1, 1, 1, 0, 0, '2025-01-06'),
-    (3, 1, 0, 1, 3, 2, 'Pump selection',         'ENG-020', 1, 0, 2,   0, 20, '2025-03-03', '2025-04-30', '2025-03-03', '2025-04-30', 'admin', '2025-01-06',
+    (3, 1, 0, 1, 3, 1, 'Pump selection',         'ENG-020', 1, 0, 2,   0, 20, '2025-03-03', '2025-04-30', '2025-03-03', '2025-04-30', 'admin', '2025-01-06',
      '1.2', 5, NULL, NULL, 0, NULL, NULL, NULL, NULL, 1, 1, 1, 0, 0, NULL),
-    (4, 1, 0, 0, 4, 1, 'Construction',           'CON',     1, 1, 2,   0, 60, '2025-05-05', '2025-12-19', '2025-05-05', '2025-12-19', 'admin', '2025-01-06',
+    (4, 1, 0, 0, 4, 0, 'Construction',           'CON',     1, 1, 2,   0, 60, '2025-05-05', '2025-12-19', '2025-05-05', '2025-12-19', 'admin', '2025-01-06',
      '2', 3, NULL, NULL, 0, NULL, NULL, NULL, NULL, NULL, NULL, 1, 0, 0, NULL),
-    (5, 1, 0, 4, 5, 2, 'Install pumps',          'CON-010', 1, 0, 1,   0, 60, '2025-05-05', '2025-12-19', '2025-05-05', '2025-12-19', 'admin', '2025-01-06',
+    (5, 1, 0, 4, 5, 1, 'Install pumps',          'CON-010', 1, 0, 1,   0, 60, '2025-05-05', '2025-12-19', '2025-05-05', '2025-12-19', 'admin', '2025-01-06',
      '2.1', 6, NULL, NULL, 0, NULL, NULL, NULL, NULL, 1, 1, 1, 0, 0, NULL);
 
 INSERT INTO task_relationship (task_id, pre_task_id, type, lag) VALUES (3, 2, 0, 0), (5, 3, 0, 5);
@@ -263,9 +263,9 @@ INSERT INTO wbs_header_mst (wbs_id, order_type_id, wbs_name, wbs_ref_no, srv_id,
 VALUES (1, 1, 'Standard pump station', 'STD-PS', 1, 'admin', '2025-01-06');
 INSERT INTO wbs_details_mst (task_id, wbs_id, parent_id, slno, task_level, task_name, task_code, is_summary, geno_key, doc_geno_key,
                              is_documenttask, wf_team_id, priority, contribution_to_project, last_edited_by, last_edited_on)
-VALUES (1, 1, 0, 1, 1, 'Engineering', 'ENG', 1, 2, NULL, 0, NULL, 2, 40, 'admin', '2025-01-06'),
-       (2, 1, 1, 2, 2, 'Hydraulic calculations', 'ENG-010', 0, 4, 12, 1, 1, 2, 20, 'admin', '2025-01-06'),
-       (3, 1, 0, 3, 1, 'Construction', 'CON', 1, 3, NULL, 0, NULL, 2, 60, 'admin', '2025-01-06');
+VALUES (1, 1, 0, 1, 0, 'Engineering', 'ENG', 1, 2, NULL, 0, NULL, 2, 40, 'admin', '2025-01-06'),
+       (2, 1, 1, 2, 1, 'Hydraulic calculations', 'ENG-010', 0, 4, 12, 1, 1, 2, 20, 'admin', '2025-01-06'),
+       (3, 1, 0, 3, 0, 'Construction', 'CON', 1, 3, NULL, 0, NULL, 2, 60, 'admin', '2025-01-06');
 
 ------------------------------------------------------------------------------------------------------------------------
 -- A workflow run waiting on admin (the task workspace): the document task went through Prepare (engineer) and

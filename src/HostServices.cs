@@ -33,15 +33,13 @@ namespace WorkBreakdown
             return new Document.DocumentTools(ref oTools).Show(iDocId, ref sErr);
         }
 
-        /// <summary>Opens the file of the associated row (DOC_ID_ASSO) of the document, from the vault or the file store.</summary>
+        /// <summary>Opens the file of the associated row (DOC_ID_ASSO) of the document from the vault.</summary>
         public int ViewAssociatedDocument(int iDocId, int iAssociatedId, int iAssociatedType, bool bCanOpen, ref string sMessage)
         {
-            DataTable oDt = Db.Table(oTools, ref sMessage, "SELECT DA.FILE_ID, FI.VAULT_PATH FROM DOC_INFO_ASSO DA LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DA.FILE_ID " +
-                "WHERE DA.DOC_ID_ASSO = {0} AND DA.LINK_OBJECT_ID = {1}", iAssociatedId, iDocId);
+            DataTable oDt = Db.Table(oTools, ref sMessage, "SELECT DA.FILE_ID FROM DOC_INFO_ASSO DA WHERE DA.DOC_ID_ASSO = {0} AND DA.LINK_OBJECT_ID = {1}", iAssociatedId, iDocId);
             if (oDt == null) return -1;
             if (oDt.Rows.Count == 0) { sMessage = "The attachment is not found."; return -1; }
-            int iFile = Db.Col(oDt.Rows[0], "FILE_ID");
-            return Db.Str(oDt.Rows[0], "VAULT_PATH").Length > 0 ? Document.DocVault.Open(oTools, iFile, ref sMessage) : new Utilities.DocumentTools(ref oTools).View_File(iFile, ref sMessage);
+            return Document.DocVault.Open(oTools, Db.Col(oDt.Rows[0], "FILE_ID"), ref sMessage);
         }
 
         /// <summary>The set AddAssociatedDocument takes: table ASSOCIATED (FILE_PATH, DESCRIPTION), one row a file.</summary>
@@ -169,6 +167,10 @@ namespace WorkBreakdown
             {
                 oFrm.AllowEdit("PLAN_FINISH_DATE", "FORECAST_FINISH_DATE");
                 if (oFrm.ShowDialog() != DialogResult.OK) return;
+                // OK pressed while a date is still being typed: the typed value and its row are committed first
+                DataGridView oGrid = oFrm.Controls.OfType<DataGridView>().First();
+                oGrid.EndEdit();
+                oFrm.BindingContext[oGrid.DataSource].EndCurrentEdit();
             }
             if (SaveSchedule(oDt, ref sErr) != 1) Fail(sErr);
         }

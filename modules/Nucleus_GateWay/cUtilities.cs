@@ -47,7 +47,7 @@ namespace Nucleus_GateWay
             return NE.ReturnCode_Nucleus.Success;
         }
 
-        /// <summary>Stores (replaces) the user's cache entries, one per CACHE_TYPE and CACHE_ITEM_ID.</summary>
+        /// <summary>Stores (replaces) the user's cache entries, one per CACHE_TYPE and CACHE_ITEM_ID; an empty value only clears its entry.</summary>
         public NE.ReturnCode_Nucleus CreateCache(ref DataSet roDs, ref string rsErr)
         {
             try
@@ -60,7 +60,7 @@ namespace Nucleus_GateWay
                     if (r.RowState == DataRowState.Deleted) continue;
                     string sWhere = "LOGIN_NAME = " + oDb.Q(oDb.Login) + " AND CACHE_TYPE = " + GwDb.Int(r, "CACHE_TYPE", 0) + " AND COALESCE(CACHE_ITEM_ID, '') = " + oDb.Q(GwDb.Str(r, "CACHE_ITEM_ID"));
                     lSql.Add("DELETE FROM USER_CACHE WHERE " + sWhere);
-                    lSql.Add(oDb.Insert("USER_CACHE", new Dictionary<string, object> { { "LOGIN_NAME", oDb.Login }, { "CACHE_TYPE", GwDb.Int(r, "CACHE_TYPE", 0) },
+                    if (GwDb.Str(r, "CACHE_VALUE").Length > 0) lSql.Add(oDb.Insert("USER_CACHE", new Dictionary<string, object> { { "LOGIN_NAME", oDb.Login }, { "CACHE_TYPE", GwDb.Int(r, "CACHE_TYPE", 0) },
                         { "CACHE_ITEM_TYPE", GwDb.Int(r, "CACHE_ITEM_TYPE", 0) }, { "CACHE_ITEM_ID", GwDb.Str(r, "CACHE_ITEM_ID") },
                         { "CACHE_VALUE", GwDb.Str(r, "CACHE_VALUE") }, { "LAST_EDITED_ON", sNow } }));
                 }

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraNavBar;
@@ -16,8 +14,8 @@ using NE = Shared.NucleusEnumerators;
 namespace Utilities
 {
     /// <summary>
-    /// Document and file helpers of the WBS windows: the file store (FILE_INDEX, content in
-    /// FILE_DATA), documents and their associated files (DOC_INFO, DOC_INFO_ASSO), personal
+    /// Document and file helpers of the WBS windows: the file store (FILE_INDEX, files kept in
+    /// the document vault), documents and their associated files (DOC_INFO, DOC_INFO_ASSO), personal
     /// folders, selections of grid rows, per-user menu layouts and remembered answers (USER_CACHE).
     /// </summary>
     public partial class DocumentTools
@@ -70,15 +68,14 @@ namespace Utilities
         #endregion
 
         #region File store
-        /// <summary>Stores a file in the file store; its new id comes back in <paramref name="riFileId"/>.</summary>
+        /// <summary>Stores a file in the file store (the document vault); its new id comes back in <paramref name="riFileId"/>.</summary>
         public int Add_File(ref int riFileId, string sPath, ref string rsErr, NE.Document.DocumentType eType)
         {
             try
             {
                 rsErr = string.Empty;
-                if (!File.Exists(sPath)) throw new FileNotFoundException("The file " + sPath + " does not exist.");
-                riFileId = StoreFile(File.ReadAllBytes(sPath), Path.GetFileName(sPath), (int)eType);
-                return 1;
+                riFileId = Document.DocVault.Store(oTools, sPath, (int)eType, ref rsErr);
+                return riFileId > 0 ? 1 : -1;
             }
             catch (Exception oEx)
             {
@@ -87,35 +84,12 @@ namespace Utilities
             }
         }
 
-        /// <summary>Adds file content to FILE_INDEX and returns the new FILE_ID.</summary>
-        internal int StoreFile(byte[] aData, string sName, int iDocType)
+        /// <summary>Vault path and name of a stored file.</summary>
+        internal string FilePath(int iFileId, out string sName)
         {
-            int iFile = Db.NextId("NEXT_FILE_ID");
-            Db.Exec("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, DOC_TYPE, FILE_TYPE, FILE_SIZE, CREATED_BY, CREATED_ON, FILE_DATA) VALUES ("
-                + iFile + ", " + Db.Q(sName) + ", " + Db.Q(Path.GetExtension(sName).TrimStart('.').ToUpperInvariant()) + ", " + iDocType + ", " + aData.Length + ", "
-                + Db.Q(Db.Login) + ", " + Db.Q(Db.Now()) + ", decode('" + ToHex(aData) + "', 'hex'))");
-            return iFile;
-        }
-
-        /// <summary>Content and name of a stored file.</summary>
-        internal byte[] ReadFile(int iFileId, out string sName)
-        {
-            DataTable oDt = Db.Query("SELECT ORIGINAL_F_NAME, encode(FILE_DATA, 'hex') AS HEX_DATA, VAULT_PATH FROM FILE_INDEX WHERE FILE_ID = " + iFileId);
-            if (oDt.Rows.Count == 0) throw new Exception("The file " + iFileId + " is not in the file store.");
-            sName = oDt.Rows[0]["ORIGINAL_F_NAME"].ToString();
-            string sHex = oDt.Rows[0]["HEX_DATA"].ToString();
-            // files the document module added (documents, their attachments) are kept in its vault
-            if (sHex.Length == 0 && oDt.Rows[0]["VAULT_PATH"].ToString().Length > 0) return File.ReadAllBytes(oDt.Rows[0]["VAULT_PATH"].ToString());
-            byte[] a = new byte[sHex.Length / 2];
-            for (int i = 0; i < a.Length; i++) a[i] = byte.Parse(sHex.Substring(i * 2, 2), NumberStyles.HexNumber);
-            return a;
-        }
-
-        private static string ToHex(byte[] a)
-        {
-            StringBuilder sb = new StringBuilder(a.Length * 2);
-            foreach (byte b in a) sb.Append(b.ToString("x2"));
-            return sb.ToString();
+            string sErr = string.Empty;
+            sName = string.Empty;
+            return Document.DocVault.PathOf(oTools, iFileId, ref sName, ref sErr) ?? throw new Exception(sErr);
         }
 
         /// <summary>
@@ -127,13 +101,12 @@ namespace Utilities
             try
             {
                 rsErr = string.Empty;
-                string sName;
-                byte[] a = ReadFile(iFileId, out sName);
+                string sName, sSource = FilePath(iFileId, out sName);
                 if (string.IsNullOrEmpty(rsPath)) rsPath = Path.Combine(Path.GetTempPath(), "WBS_" + iFileId + "_" + sName);
                 else if (Directory.Exists(rsPath)) rsPath = Path.Combine(rsPath, sName);
                 string sDir = Path.GetDirectoryName(rsPath);
                 if (!string.IsNullOrEmpty(sDir)) Directory.CreateDirectory(sDir);
-                File.WriteAllBytes(rsPath, a);
+                File.Copy(sSource, rsPath, true);
                 return 1;
             }
             catch (Exception oEx)
@@ -146,10 +119,16 @@ namespace Utilities
         /// <summary>Opens a stored file read-only in its program.</summary>
         public int View_File(int iFileId, ref string rsErr)
         {
-            string sPath = string.Empty;
-            if (Copy_File(iFileId, ref sPath, ref rsErr) != 1) return -1;
-            try { File.SetAttributes(sPath, FileAttributes.ReadOnly); } catch { }
-            return OpenFile(sPath, ref rsErr);
+            try
+            {
+                rsErr = string.Empty;
+                return Document.DocVault.Open(oTools, iFileId, ref rsErr);
+            }
+            catch (Exception oEx)
+            {
+                rsErr = oEx.Message;
+                return -1;
+            }
         }
 
         /// <summary>Opens a file in the program registered for it.</summary>
@@ -184,12 +163,11 @@ namespace Utilities
                 rsErr = string.Empty;
                 int iFile = Db.ScalarInt("SELECT FILE_ID FROM DOC_INFO_ASSO WHERE DOC_ID_ASSO = " + iAssociatedId, 0);
                 if (iFile <= 0) throw new Exception("The associated file was not found.");
-                string sName;
-                byte[] a = ReadFile(iFile, out sName);
+                string sName, sSource = FilePath(iFile, out sName);
                 using (SaveFileDialog oDlg = new SaveFileDialog { FileName = sName, OverwritePrompt = true })
                 {
                     if (oDlg.ShowDialog() != DialogResult.OK) return 0;
-                    File.WriteAllBytes(oDlg.FileName, a);
+                    File.Copy(sSource, oDlg.FileName, true);
                 }
                 return 1;
             }
@@ -367,8 +345,9 @@ namespace Utilities
                 int iFile = Db.ScalarInt("SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = " + iDocId, 0);
                 if (iFile <= 0) throw new Exception("The document has no file to mark up.");
                 string sName;
-                byte[] a = ReadFile(iFile, out sName);
-                int iNew = StoreFile(a, "Markup_" + sName, 0), iAsso = Db.NextId("NEXT_DOC_ASSO_ID");
+                int iNew = Document.DocVault.Store(oTools, FilePath(iFile, out sName), 0, ref rsErr, "Markup_" + sName);
+                if (iNew < 0) return -1;
+                int iAsso = Db.NextId("NEXT_DOC_ASSO_ID");
                 Db.Exec(Db.Insert("DOC_INFO_ASSO", new Dictionary<string, object>
                 {
                     { "DOC_ID_ASSO", iAsso }, { "LINK_OBJECT_ID", iDocId }, { "LINK_OBJECT_TYPE", 0 }, { "LINK_OBJECT_INT_REV_NO", iRevNo }, { "LINK_OBJECT_VER_NO", iVersionNo },

@@ -47,10 +47,11 @@ namespace Utilities
         {
             if (!File.Exists(sLayoutFile)) throw new FileNotFoundException("The layout file " + sLayoutFile + " does not exist.");
             Tools o = oTools;
-            int iFile = new DocumentTools(ref o).StoreFile(File.ReadAllBytes(sLayoutFile), Path.GetFileName(sLayoutFile), (int)NE.Document.DocumentType.NORMAL);
+            string sErr = string.Empty;
+            int iFile = Document.DocVault.Store(o, sLayoutFile, (int)NE.Document.DocumentType.NORMAL, ref sErr);
+            if (iFile < 0) throw new Exception(sErr);
             cUtilities oUtil = new cUtilities(ref o);
             DataSet oDs = new DataSet();
-            string sErr = string.Empty;
             oUtil.GetSchemaUpdateView(ref oDs, ref sErr);
             DataRow r = oDs.Tables["INPUT_MAIN"].NewRow();
             r["PROCESS_ID"] = 1; r["VIEW_ID"] = iViewId; r["FILE_ID"] = iFile; r["USAGE"] = iAdvancedView;

@@ -54,6 +54,34 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
+        public void Job40_MicroSchedulingOfATask_SavesTheForecastDateAndReloadsTheRules()
+        {
+            JobData.Reset();
+            object oShown = null;
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f =>
+                {
+                    ScheduleTab(f);
+                    JobDialogs.Run(f, "nbiMicroScheduling_LinkClicked", null, null);
+                    TreeList oRules = JobDialogs.Field<TreeList>(f, "xtlRuleSet");
+                    oShown = oRules.FindNodeByFieldValue("RULE_ID", 2)?.GetValue("FORECAST_FINISH_DATE");
+                }),
+                JobDialogs.Press("OK", F =>
+                {
+                    DataGridView oGrid = (DataGridView)F("dgvRows");
+                    oGrid.CurrentCell = oGrid.Rows[1].Cells["FORECAST_FINISH_DATE"];
+                    oGrid.BeginEdit(true);
+                    oGrid.EditingControl.Text = "2025-03-07";
+                })))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.OpenTask(2);
+                Assert.Equal(new[] { "frmTaskDetails: Task Details", "frmPick: Micro-scheduling" }, oDialogs.Shown);
+            }
+            Assert.Equal("2025-03-07", JobData.Value("SELECT TO_CHAR(FORECAST_FINISH_DATE, 'YYYY-MM-DD') FROM WBS_TASK_RULES WHERE TASK_ID = 2 AND RULE_ID = 2"));
+            Assert.Equal(new DateTime(2025, 3, 7), oShown);
+        }
+
+        [Fact]
         public void Job41_ApprovalStatusFromTheRibbon_IsSetOnTheDocumentTask()
         {
             JobData.Reset();

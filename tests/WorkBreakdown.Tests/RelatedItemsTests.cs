@@ -307,7 +307,7 @@ namespace WorkBreakdown.Tests
                 // the file the user picks in the attach window
                 RelatedUi.Answering(() => RelatedUi.Call(f, "btnAttach_Click", null, EventArgs.Empty),
                     RelatedUi.Press<frmAttachFile>("btnOK", a => RelatedUi.Get<DataSet>(a, "oDsFiles").Tables[0].Rows.Add(sFile)));
-                Assert.Equal("photo", RelatedUi.Value("SELECT convert_from(F.FILE_DATA, 'UTF8') FROM WBS_TASK_RELATED_FILES R JOIN FILE_INDEX F ON F.FILE_ID = R.FILE_ID WHERE R.TASK_ID = 3"));
+                Assert.Equal("photo", File.ReadAllText(RelatedUi.Value("SELECT F.VAULT_PATH FROM WBS_TASK_RELATED_FILES R JOIN FILE_INDEX F ON F.FILE_ID = R.FILE_ID WHERE R.TASK_ID = 3")));
 
                 DevExpress.XtraGrid.Views.Grid.GridView oFiles = (DevExpress.XtraGrid.Views.Grid.GridView)RelatedUi.Get<DevExpress.XtraGrid.GridControl>(f, "grdRelatedFiles").DefaultView;
                 Assert.Equal(1, oFiles.RowCount);
