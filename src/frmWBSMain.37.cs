@@ -364,12 +364,12 @@ namespace WorkBreakdown
             DataSet oDsWbs = new DataSet(), oDsTaskList = new DataSet(), oDsFilter = new DataSet();
             string sTables = string.Empty, sErr = string.Empty;
             if (new Search.CommomSearch(ref oTools).Get_WBS(ref oDsWbs, false, ref sTables, ref sErr) != 1 || oDsWbs == null
-                || oDsWbs.Tables.Count == 0 || oDsWbs.Tables[0].Rows.Count == 0)
+                || oDsWbs.Tables.Count == 0 || oDsWbs.Tables[0].Select("ICHK = 1").Length == 0)
             {
                 if (sErr.Length > 0) throw new Exception(sErr);
                 return;
             }
-            int iSourceWbs = oTools.ConvertToInt(oDsWbs.Tables[0].Rows[0]["WBS_ID"].ToString());
+            int iSourceWbs = oTools.ConvertToInt(oDsWbs.Tables[0].Select("ICHK = 1")[0]["WBS_ID"].ToString());
             if (iSourceWbs <= 0 || iSourceWbs == iWBS_ID) return;
             if (oNucleus_WBS.GetTaskList(iSourceWbs, new string[0], false, ref oDsTaskList, ref oDsFilter, ref sErr) < 1) throw new Exception(sErr);
             DataTable oDt = oDsTaskList.Tables["TASKS"];

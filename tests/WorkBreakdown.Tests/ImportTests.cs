@@ -47,6 +47,20 @@ namespace WorkBreakdown.Tests
             Assert.Equal(Path.GetFileName(sPlan), oDt.Rows[0]["ORIGINAL_F_NAME"]);
         }
 
+        /// <summary>Into an empty WBS the tasks of the WBS picked in the WBS search are copied with their structure.</summary>
+        [Fact]
+        public void ImportFromExistingWBS_CopiesThePickedWBSsTasks()
+        {
+            JobData.Reset();
+            JobData.Exec("INSERT INTO WBS_HEADER (WBS_ID, WBS_NAME, WBS_REVNO) VALUES (2, 'Reservoir works', 0)");
+            JobData.Exec("UPDATE WBS_DETAILS SET WBS_ID = 2");
+            using (new Dialogs(Dialogs.Do(f => RelatedUi.Pick("WBS_ID", 2)(f))))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Run("bbiImpWBSExist_ItemClick");
+            Assert.Equal("Engineering|Hydraulic calculations:Engineering|Pump selection:Engineering|Construction|Install pumps:Construction", JobData.Value(
+                "SELECT STRING_AGG(D.TASK_NAME || COALESCE(':' || P.TASK_NAME, ''), '|' ORDER BY D.SLNO) FROM WBS_DETAILS D LEFT JOIN WBS_DETAILS P ON P.TASK_ID = D.PARENT_ID WHERE D.WBS_ID = 1"));
+        }
+
         [Fact]
         public void Job70_ImportFromWBSMaster_CopiesTheMasterTasksIntoTheWBS()
         {
