@@ -113,6 +113,9 @@ VALUES (5, 'TASK_NAME', 'Task name', 1, 1, 1),
 -- The details page of an existing task (CUSTOMIZE_OBJECT 4, frmTaskDetails outside Add mode) shows the same fields
 INSERT INTO object_field_mstr (customize_object, field_name, field_description, group_id, is_mandatory, default_display)
 SELECT 4, field_name, field_description, group_id, is_mandatory, default_display FROM object_field_mstr WHERE customize_object = 5;
+-- and its revision, which a revise in that page raises (frmTaskDetails.ReviseTask reads the new revision back from it)
+INSERT INTO object_field_mstr (customize_object, field_name, field_description, group_id, is_mandatory, default_display)
+VALUES (4, 'TASK_REVNO', 'Revision', 1, 0, 1);
 
 INSERT INTO object_geno_views (view_id, view_name, is_basic, customize_view) VALUES (1, 'Task-Default', 1, 1);
 
@@ -200,7 +203,7 @@ VALUES (1, 1, 1, 'Issued for review', 40, 40, 'IFR'), (2, 1, 2, 'Issued for appr
 
 INSERT INTO wbs_header (wbs_id, order_id, wbs_name, wbs_revno, auto_sch_option, no_of_days, wbs_ref_no, percent_completed,
                         last_edited_by, last_edited_on)
-VALUES (1, 1, 'Pump station upgrade', 0, 0, 0, 'P-1001-WBS', 18, 'admin', '2025-01-06');
+VALUES (1, 1, 'Pump station upgrade', 0, 0, 0, 'P-1001', 18, 'admin', '2025-01-06');
 INSERT INTO wbs_users (wbs_id, login_name, wbs_permission) VALUES (1, 'admin', 1), (1, 'planner', 1), (1, 'engineer', 0);
 
 -- A few tasks: two summaries with their work

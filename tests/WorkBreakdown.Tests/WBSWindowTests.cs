@@ -116,6 +116,10 @@ namespace WorkBreakdown.Tests
             Press(oWbs, "bbiOpen_ItemClick", RelatedUi.Pick("WBS_NAME", "Second structure"));
             Assert.Equal("S-2", RelatedUi.Get<TextBox>(oWbs, "txtWBSCode").Text);
             Assert.Empty(RelatedUi.Get<DataSet>(oWbs, "oDsTasks").Tables["TASKS"].Rows);
+            RelatedUi.Get<TextBox>(oWbs, "txtWBSCode").Text = "P-1001";   // the code of a project's WBS is its project number
+            RelatedUi.Call(oWbs, "txtWBSCode_KeyDown", null, new KeyEventArgs(Keys.Return));
+            Assert.Equal(1, RelatedUi.Get<int>(oWbs, "iWBS_ID"));
+            Press(oWbs, "bbiOpen_ItemClick", RelatedUi.Pick("WBS_NAME", "Second structure"));
 
             BarItem oRecent = RelatedUi.Get<PopupMenu>(oWbs, "pmOpen").ItemLinks.Cast<BarItemLink>().Single(l => l.Item.Caption == "P-1001").Item;
             RelatedUi.Call(oWbs, "oRecentOpened_Click", null, new ItemClickEventArgs(oRecent, null));
