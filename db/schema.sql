@@ -886,7 +886,10 @@ CREATE TABLE task_relationship (
     last_edited_on timestamp,
     pre_task_id integer,
     task_id integer,
-    type integer
+    type integer,
+    -- the task window's relationship checks (frmTaskDetails.ValidateCompleteTask/ValidateStartWF) read the predecessor and its type by name
+    relate_task_id integer GENERATED ALWAYS AS (pre_task_id) STORED,
+    relate_task_type text GENERATED ALWAYS AS (CASE type WHEN 0 THEN 'Finish-to-Start (FS)' WHEN 1 THEN 'Start-to-Start (SS)' WHEN 2 THEN 'Finish-to-Finish (FF)' WHEN 3 THEN 'Start-to-Finish (SF)' END) STORED
 );
 
 CREATE TABLE transmittal_mst (
@@ -1849,18 +1852,15 @@ CREATE TABLE ws_user_default_views (
     type integer
 );
 
-CREATE TABLE ws_views (
-    file_id integer,
-    is_public integer,
-    login_name citext,
-    type integer,
-    view_name varchar(200),
-    view_type integer
-);
-
 ------------------------------------------------------------------------------------------------------------------------
 -- Views the code reads as tables
 ------------------------------------------------------------------------------------------------------------------------
+
+-- The saved views of the task workspace (object type 0): those of the save-view window, whose sharing is IS_PUBLIC.
+-- LOGIN_NAME is blank-padded: the workspace compares it with the name and a trailing blank.
+CREATE VIEW ws_views AS
+    SELECT file_id, accessibility AS is_public, created_by::text::bpchar AS login_name, object_type AS type, view_name, view_type
+    FROM object_views WHERE object_type = 0;
 
 -- A task with its WBS, project, structure (system) and area codes: the task side of the workflow inbox
 -- (WBSTools.GetWorkFolwDetails joins it on TASK_ID, ORDER_ID, ORGIN_NAME_CODE, DOC_ORGIN_CODE, SYSTEM_CODE, APP_STATUS_CODE).

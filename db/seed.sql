@@ -192,8 +192,8 @@ VALUES (1, 1, 1, 'PS-01', 'Pumping system', NULL, 2, 'EA', '1', 1, 0);
 INSERT INTO order_area (ord_area_id, order_id, area_code, area_description, wf_team_id, filter_task_res_area)
 VALUES (1, 1, 'PH', 'Pump house', 1, 0), (2, 1, 'YD', 'Yard', NULL, 0);
 
--- The project's document numbering template (WBS window, Generate numbers): {ORDER_NO}-DOC-0001, ...
-INSERT INTO num_template (tmpl_id, next_no, no_length, order_id, pattern, tmpl_desc) VALUES (1, 1, 4, 1, '{ORDER_NO}-DOC-{SEQ}', 'Project documents');
+-- The project's document numbering template (WBS window, Generate numbers): {PROJ_NO}-DOC-0001 (PROJ_NO: the project number the callers map), ...
+INSERT INTO num_template (tmpl_id, next_no, no_length, order_id, pattern, tmpl_desc) VALUES (1, 1, 4, 1, '{PROJ_NO}-DOC-{SEQ}', 'Project documents');
 
 -- Rules of credit: how a task earns its progress
 INSERT INTO order_rule_set_mstr (rule_set_id, order_id, rule_set_name, rule_set_type, progress_value_type)

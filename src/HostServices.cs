@@ -69,8 +69,8 @@ namespace WorkBreakdown
             oTools.AddDocAssociationCancelled = oDt.Rows.Count == 0;
             foreach (DataRow oRow in oDt.Rows)
             {
-                int iFile = Document.DocVault.Store(oTools, Db.Str(oRow, "FILE_PATH"), iAssociationType, ref sErr);
-                int iAsso = iFile > 0 ? Db.NextId(oTools, "NEXT_DOC_ASSO_ID", ref sErr) : -1;
+                int iFile = -1;
+                int iAsso = Document.DocVault.StoreAssociated(oTools, Db.Str(oRow, "FILE_PATH"), iAssociationType, iDocId, ref iFile, ref sErr);
                 if (iAsso < 0 || Db.Run(oTools, ref sErr,
                     "INSERT INTO DOC_INFO_ASSO (DOC_ID_ASSO, LINK_OBJECT_ID, LINK_OBJECT_TYPE, LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, ASSO_INT_REV_NO, ASSOCIATION_TYPE, FILE_ID, DESCRIPTION, AUTO_ATTACH, CREATED_BY, CREATED_ON) " +
                     "SELECT {0}, IDOC_ID, 0, INT_REV_NO, VERSION_NO, 0, {1}, {2}, {3}, 0, {4}, {5} FROM DOC_INFO WHERE IDOC_ID = {6}",

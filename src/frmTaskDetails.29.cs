@@ -670,7 +670,7 @@ namespace WorkBreakdown
                                             throw new Exception("");
                                         }
 
-                                        if (dsRelData.Tables[0].Rows[0]["STATUS"].ToString().Equals("4"))
+                                        if (!dsRelData.Tables[0].Rows[0]["STATUS"].ToString().Equals("4"))
                                         {
                                             MessageBox.Show("Task '" + oDrTaskRow["TASK_NAME"].ToString() + "' cannot be start, since the task '" + dsRelData.Tables[0].Rows[0]["TASK_NAME"].ToString() + "' is not completed.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                                             iCompleteTask = 0;

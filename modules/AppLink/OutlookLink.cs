@@ -10,7 +10,7 @@ namespace AppLink
 {
     /// <summary>
     /// The link to the mail program: reads the selected (or dropped) mails into a MailDetails table (MailFIlePath, SenderName, To,
-    /// Subject, ReceivedTime). .eml headers are read; a .msg gives its file name as subject and its file time as receipt time.
+    /// CC, Subject, ReceivedTime). .eml headers are read; a .msg gives its file name as subject and its file time as receipt time.
     /// </summary>
     public class WrenchOutlookLink
     {
@@ -39,7 +39,7 @@ namespace AppLink
         private static DataSet Read(IEnumerable<string> saFiles, ref string sMessage)
         {
             DataTable oDt = new DataTable("MailDetails");
-            foreach (string s in new[] { "MailFIlePath", "SenderName", "To", "Subject" }) oDt.Columns.Add(s, typeof(string));
+            foreach (string s in new[] { "MailFIlePath", "SenderName", "To", "CC", "Subject" }) oDt.Columns.Add(s, typeof(string));
             oDt.Columns.Add("ReceivedTime", typeof(DateTime));
             foreach (string sFile in saFiles.Where(File.Exists))
             {
@@ -47,7 +47,7 @@ namespace AppLink
                 DateTime dtReceived;
                 if (!oHeaders.TryGetValue("date", out string sDate) || !DateTime.TryParse(sDate.Split('(')[0].Trim(), CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out dtReceived))
                     dtReceived = File.GetLastWriteTime(sFile);
-                oDt.Rows.Add(sFile, oHeaders.TryGetValue("from", out string sFrom) ? sFrom : string.Empty, oHeaders.TryGetValue("to", out string sTo) ? sTo : string.Empty,
+                oDt.Rows.Add(sFile, oHeaders.TryGetValue("from", out string sFrom) ? sFrom : string.Empty, oHeaders.TryGetValue("to", out string sTo) ? sTo : string.Empty, oHeaders.TryGetValue("cc", out string sCc) ? sCc : string.Empty,
                     oHeaders.TryGetValue("subject", out string sSubject) ? sSubject : Path.GetFileNameWithoutExtension(sFile), new DateTime(dtReceived.Ticks - dtReceived.Ticks % TimeSpan.TicksPerSecond));
             }
             if (oDt.Rows.Count == 0) sMessage = "No mail selected.";

@@ -50,6 +50,20 @@ namespace Document
             return iFileId;
         }
 
+        /// <summary>
+        /// Stores a file associated with the document <paramref name="iDocId"/> as a document of its own (DOC_INFO of the document's project,
+        /// DOC_NO its file name) whose IDOC_ID, returned (-1 on failure), is the DOC_ID_ASSO of its DOC_INFO_ASSO row; <paramref name="iFileId"/> gets its file.
+        /// </summary>
+        internal static int StoreAssociated(Tools oTools, string sSourcePath, int iFileType, int iDocId, ref int iFileId, ref string sErr, string sName = null)
+        {
+            iFileId = Store(oTools, sSourcePath, iFileType, ref sErr, sName);
+            int iAsso = iFileId > 0 ? Db.NextId(oTools, "NEXT_DOC_ID", ref sErr) : -1;
+            if (iAsso < 0 || Db.Run(oTools, ref sErr, "INSERT INTO DOC_INFO (IDOC_ID, FILE_ID, LATEST_FILE_ID, DOC_NO, SHEET_NO, DOC_DESCRIPTION, ORDER_ID, INT_REV_NO, VERSION_NO, REV_NO_VALUE, " +
+                "DOC_STATUS, CREATED_BY, CREATED_ON, LAST_EDITED_BY, LAST_EDITED_ON) SELECT {0}, FILE_ID, FILE_ID, ORIGINAL_F_NAME, '', ORIGINAL_F_NAME, (SELECT ORDER_ID FROM DOC_INFO WHERE IDOC_ID = {2}), " +
+                "0, 1, '0', 0, {3}, {4}, {3}, {4} FROM FILE_INDEX WHERE FILE_ID = {1}", iAsso, iFileId, iDocId, oTools.LoginName, Db.Now(oTools)) != 1) return -1;
+            return iAsso;
+        }
+
         /// <summary>Vault path and original name of a file; null when the file is unknown or missing on disk.</summary>
         internal static string PathOf(Tools oTools, int iFileId, ref string sOriginalName, ref string sErr)
         {

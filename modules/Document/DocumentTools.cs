@@ -270,6 +270,15 @@ namespace Document
             return iRet == 1 ? StartDocWorkflow(iDocId, iWFMode, ref sErr) : iRet;
         }
 
+        /// <summary>Adds the mail file (asked for when empty) as correspondence of the task, with the details its headers give.</summary>
+        internal int AddMailFile(int iTaskId, int iTaskRevNo, int iOrderId, int iGenoKey, string sDocNo, string sFile, int iMailDirection, ref int iDocId, ref string sErr)
+        {
+            string sCaption = null, sMsg = string.Empty;
+            int iFileType = 0;
+            DataSet dsMails = new AppLink.WrenchOutlookLink().Get_SelectedMails(0, new[] { sFile ?? string.Empty }, ref sMsg);
+            return Add_InWBS(iTaskId, iTaskRevNo, iOrderId, ref iDocId, null, true, 0, ref dsMails, -1, -1, ref sCaption, iMailDirection, iGenoKey, ref iFileType, -1, sDocNo, ref sErr);
+        }
+
         /// <summary>
         /// Adds correspondence to a task: each mail of <paramref name="dsMails"/> (table MailDetails: MailFIlePath, SenderName, Subject,
         /// ReceivedTime), or a file asked for, becomes a document and a DOC_CORRESPONDENCE row linked to the task (TASK_CORRESPONDENCE).
@@ -418,6 +427,8 @@ namespace Document
                 lstSql.Add(Db.Sql(oTools, "INSERT INTO DOC_CORRESPONDENCE (CORR_ID, IDOC_ID, MAIL_SUBJECT, MAIL_RECEIPT_DATE, MAIL_DIRECTION, GROUP_MAIL_ID, PARENT_MAIL_ID, GROUP_CAPTION, CREATED_BY, CREATED_ON) " +
                     "VALUES ({0}, {1}, {2}, {3}, 1, {4}, {5}, {6}, {7}, {3})", iCorrId, Db.Col(oRow, "IDOC_ID"), Db.Str(oRow, "DOC_DESCRIPTION"), Db.Now(oTools),
                     Db.Col(oP, "GROUP_MAIL_ID"), Db.Col(oP, "CORR_ID"), Db.Str(oP, "GROUP_CAPTION"), oTools.LoginName));
+                // the reply goes with the tasks of the mail it answers
+                lstSql.Add(Db.Sql(oTools, "INSERT INTO TASK_CORRESPONDENCE (TASK_ID, CORR_ID, TASK_REV_NO) SELECT TASK_ID, {0}, TASK_REV_NO FROM TASK_CORRESPONDENCE WHERE CORR_ID = {1}", iCorrId, Db.Col(oP, "CORR_ID")));
             }
             return Db.Exec(oTools, ref sErr, lstSql.ToArray());
         }
@@ -426,10 +437,10 @@ namespace Document
 
         #region Searching documents
 
-        /// <summary>Lets the user pick existing documents (all documents).</summary>
+        /// <summary>Lets the user pick existing documents (all documents; correspondence with its CORR_ID).</summary>
         public int Get_Documents(bool bMultiple, ref DataSet dsPicked, ref string sErr)
         {
-            DataTable oDt = Db.Table(oTools, ref sErr, DOC_SELECT + "ORDER BY DI.DOC_NO, DI.SHEET_NO");
+            DataTable oDt = Db.Table(oTools, ref sErr, DOC_SELECT.Replace(" FROM DOC_INFO DI ", ", DC.CORR_ID FROM DOC_INFO DI ") + "LEFT JOIN DOC_CORRESPONDENCE DC ON DC.IDOC_ID = DI.IDOC_ID ORDER BY DI.DOC_NO, DI.SHEET_NO");
             if (oDt == null) return -1;
             DataTable oPick = frmPick.Pick("Documents", oDt, bMultiple);
             dsPicked = new DataSet();
@@ -685,7 +696,8 @@ namespace Document
                     iDoc, Db.Col(oDoc, "INT_REV_NO", 0), Db.Col(oDoc, "VERSION_NO", 1), Db.Col(oDoc, "FILE_ID"), oTools.LoginName, dtNow),
                 Db.Sql(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL, COUT_ON = NULL, COUT_PATH = NULL, COUT_MCID = NULL, CIN_COMMENT = {1} WHERE FILE_ID = {0}", Db.Col(oDoc, "FILE_ID"), sComment),
                 Db.Sql(oTools, "UPDATE DOC_INFO SET FILE_ID = {1}, LATEST_FILE_ID = {1}, VERSION_NO = COALESCE(VERSION_NO, 1) + 1, LAST_EDITED_BY = {2}, LAST_EDITED_ON = {3} WHERE IDOC_ID = {0}",
-                    iDoc, iNewFile, oTools.LoginName, dtNow));
+                    iDoc, iNewFile, oTools.LoginName, dtNow),
+                Db.Sql(oTools, "UPDATE DOC_INFO_ASSO SET FILE_ID = {1} WHERE DOC_ID_ASSO = {0}", iDoc, iNewFile));   // an attachment: its rows show its new file
         }
 
         /// <summary>Copies the document's file to a place the user picks.</summary>

@@ -179,8 +179,10 @@ namespace Document
                 {
                     int iDoc = -1;
                     string sDocNo = oDlg.FileNames.Length == 1 ? Db.Str(oIn, "DOC_NO") : null;
-                    int iRet = oDocTools.AddDocument(lstTasks.Count > 0 ? lstTasks[0] : -1, -1, iOrder, Db.Col(oIn, "DOC_GENO_KEY"), sDocNo, Db.Str(oIn, "CLIENT_DOC_NO"),
-                        Db.Str(oIn, "VENDOR_DOC_NO"), null, 0, AccessMode == WBizLogics.CEnum.MultipleDocumentAccessMode.ADD_NEW_CORRPONDENCE, sFile, null, null, ref iDoc, ref sErr);
+                    int iRet = AccessMode == WBizLogics.CEnum.MultipleDocumentAccessMode.ADD_NEW_CORRPONDENCE
+                        ? oDocTools.AddMailFile(lstTasks.Count > 0 ? lstTasks[0] : -1, -1, iOrder, Db.Col(oIn, "DOC_GENO_KEY"), sDocNo, sFile, -1, ref iDoc, ref sErr)
+                        : oDocTools.AddDocument(lstTasks.Count > 0 ? lstTasks[0] : -1, -1, iOrder, Db.Col(oIn, "DOC_GENO_KEY"), sDocNo, Db.Str(oIn, "CLIENT_DOC_NO"),
+                            Db.Str(oIn, "VENDOR_DOC_NO"), null, 0, false, sFile, null, null, ref iDoc, ref sErr);
                     if (iRet == 1)
                     {
                         for (int i = 1; i < lstTasks.Count; i++)
@@ -253,8 +255,10 @@ namespace Document
                 string sErr = string.Empty;
                 int iDoc = -1;
                 DocumentTools oDocTools = new DocumentTools(ref o);
-                int iRet = oDocTools.AddDocument(CalledForTask == 1 ? TaskID : -1, TaskRevNo, OrderID, -1, txtDocNo.Text.Trim(), null, null, txtSheet.Text.Trim(), 0,
-                    CalledForCorrespondence == 1, txtFile.Text.Trim(), null, null, ref iDoc, ref sErr);
+                int iRet = CalledForCorrespondence == 1
+                    ? oDocTools.AddMailFile(CalledForTask == 1 ? TaskID : -1, TaskRevNo, OrderID, -1, txtDocNo.Text.Trim(), txtFile.Text.Trim(), MailDirection, ref iDoc, ref sErr)
+                    : oDocTools.AddDocument(CalledForTask == 1 ? TaskID : -1, TaskRevNo, OrderID, -1, txtDocNo.Text.Trim(), null, null, txtSheet.Text.Trim(), 0,
+                        false, txtFile.Text.Trim(), null, null, ref iDoc, ref sErr);
                 if (iRet < 0) { MessageBox.Show(sErr, o.ApplicationName); return; }
                 if (iRet == 0) return;
                 DocumentID = iDoc;
@@ -279,7 +283,7 @@ namespace Document
     public class frmAssignWF : frmPick
     {
         private readonly CheckBox chkBypass = new CheckBox { Text = "Bypass the first stage on start", AutoSize = true };
-        private readonly DataTable moDtTasks;
+        private DataTable moDtTasks;
 
         public bool bIsMultipleAssign { get; set; }
         public bool BypassOnStartWorkFlow { get; private set; }
@@ -320,6 +324,8 @@ namespace Document
                 sTeamName = oPicked.Rows[0]["WF_TEAM_NAME"].ToString();
                 BypassOnStartWorkFlow = chkBypass.Checked;
                 iAssignSuccess = 1;
+                // The one task of the task window (TaskID) takes the team and starts its workflow as a task of the bulk assignment does.
+                if (moDtTasks == null && TaskID > 0) moDtTasks = new DataTable { Columns = { { "TASK_ID", typeof(int) } }, Rows = { { TaskID } } };
                 if (moDtTasks != null)
                 {
                     if (!moDtTasks.Columns.Contains("PROCESS_STATUS")) moDtTasks.Columns.Add("PROCESS_STATUS", typeof(int));
@@ -329,7 +335,7 @@ namespace Document
                     foreach (DataRow r in moDtTasks.Rows)
                     {
                         r["PROCESS_STATUS"] = 1; r["ERROR_MSG"] = string.Empty; r["WF_TEAM_ID"] = iWorkFlowTeamID;
-                        if (!bIsMultipleAssign) continue;
+                        if (!bIsMultipleAssign && TaskID <= 0) continue;
                         // Each task takes the team and its workflow starts for the task's resources; a failure stays on the row.
                         try
                         {
@@ -338,7 +344,11 @@ namespace Document
                             oWbs.StartRunFor(iTask, iWorkFlowTeamID, oWbs.StageResources(iTask, iWorkFlowTeamID).Rows.Cast<DataRow>().ToArray(), null);
                             if (Db.Run(oTools, ref sErr, "UPDATE WBS_DETAILS SET WF_TEAM_ID = {0} WHERE TASK_ID = {1}", iWorkFlowTeamID, iTask) != 1) throw new Exception(sErr);
                         }
-                        catch (Exception oEx) { r["PROCESS_STATUS"] = -1; r["ERROR_MSG"] = oEx.Message; iAssignSuccess = -1; }
+                        catch (Exception oEx)
+                        {
+                            r["PROCESS_STATUS"] = -1; r["ERROR_MSG"] = oEx.Message; iAssignSuccess = -1;
+                            if (TaskID > 0) MessageBox.Show(oEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        }
                     }
                 }
             };
@@ -386,7 +396,7 @@ namespace Document
                     DataTable oFields = new DataTable();
                     oFields.Columns.Add("FIELD_NAME", typeof(string));
                     oFields.Columns.Add("VALUE", typeof(string));
-                    oFields.Rows.Add("ORDER_NO", sOrderNo);
+                    oFields.Rows.Add("PROJ_NO", sOrderNo);
                     oFields.Rows.Add("TASK_NAME", Db.Str(oTask, "TASK_NAME"));
                     oFields.Rows.Add("LOGIN_NAME", this.oTools.LoginName);
                     oMap.Tables.Add(oFields);
@@ -683,8 +693,8 @@ namespace Document
                     string sPath = DocVault.AskFile("File for " + Db.Str(oRow, "DOC_NO"));
                     if (sPath == null) continue;
                     string sErr = string.Empty;
-                    int iFile = DocVault.Store(o, sPath, iAssociationType, ref sErr);
-                    int iAsso = iFile > 0 ? Db.NextId(o, "NEXT_DOC_ASSO_ID", ref sErr) : -1;
+                    int iFile = -1;
+                    int iAsso = DocVault.StoreAssociated(o, sPath, iAssociationType, Db.Col(oRow, "IDOC_ID"), ref iFile, ref sErr);
                     if (iAsso < 0 || Db.Run(o, ref sErr,
                         "INSERT INTO DOC_INFO_ASSO (DOC_ID_ASSO, LINK_OBJECT_ID, LINK_OBJECT_TYPE, LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, ASSO_INT_REV_NO, ASSOCIATION_TYPE, FILE_ID, DESCRIPTION, AUTO_ATTACH, CREATED_BY, CREATED_ON) " +
                         "SELECT {0}, IDOC_ID, 0, INT_REV_NO, VERSION_NO, 0, {1}, {2}, {3}, 0, {4}, {5} FROM DOC_INFO WHERE IDOC_ID = {6}",

@@ -130,11 +130,21 @@ namespace Nucleus_GateWay
                         + " LEFT OUTER JOIN USER_MSTR UM ON UM.LOGIN_NAME = TU.LOGIN_NAME WHERE TU.TASK_ID = " + sTask, sName));
                     break;
                 case "RELATIONSHIP_DETAILS":
-                    oDs.Tables.Add(oDb.Query(Extend("TASK_RELATIONSHIP", "TR", new Dictionary<string, string>
+                    DataTable oRel = oDb.Query(Extend("TASK_RELATIONSHIP", "TR", new Dictionary<string, string>
                         {
                             { "TASK_NAME", "P.TASK_NAME" }, { "TASK_CODE", "P.TASK_CODE" }, { "SLNO", "P.SLNO" }, { "STATUS", "''" },   // STATUS: the window's edit mark (A, U, D) of the link
                             { "IS_ORIGINAL", "1" }, { "ROW_STATUS", "'O'" }
-                        }) + " LEFT OUTER JOIN WBS_DETAILS P ON P.TASK_ID = TR.PRE_TASK_ID WHERE TR.TASK_ID = " + sTask, sName));
+                        }) + " LEFT OUTER JOIN WBS_DETAILS P ON P.TASK_ID = TR.PRE_TASK_ID WHERE TR.TASK_ID = " + sTask, sName);
+                    // The window keeps the link type as its code (FS, SS, FF, SF), as it adds new links; the save maps it back.
+                    if (oRel.Columns.Contains("TYPE") && oRel.Columns["TYPE"].DataType != typeof(string))
+                    {
+                        DataColumn oCode = oRel.Columns.Add("TYPE_CODE", typeof(string));
+                        foreach (DataRow r in oRel.Rows) { int t = GwDb.Int(r["TYPE"]); r[oCode] = t >= 0 && t < 4 ? new[] { "FS", "SS", "FF", "SF" }[t] : string.Empty; }
+                        oRel.Columns.Remove("TYPE");
+                        oCode.ColumnName = "TYPE";
+                        oRel.AcceptChanges();
+                    }
+                    oDs.Tables.Add(oRel);
                     break;
                 case "OLD_REVISION_DETAILS":
                     oDs.Tables.Add(oDb.Query("SELECT R.* FROM WBS_DETAILS_REV R WHERE R.TASK_ID = " + sTask + " ORDER BY R.TASK_REVNO DESC", sName));
@@ -148,7 +158,8 @@ namespace Nucleus_GateWay
                     oDs.Tables.Add(oDb.Query(Extend("WBS_TASK_RULES", "R", new Dictionary<string, string>
                         {
                             { "RULE_SET_ID", "TRS.RULE_SET_ID" }, { "RULE_SET_NAME", "RSM.RULE_SET_NAME" }, { "RULE_SET_TYPE", "RSM.RULE_SET_TYPE" },
-                            { "PROGRESS_VALUE_TYPE", "RSM.PROGRESS_VALUE_TYPE" }, { "EDIT_STATUS", "0" }, { "ROW_STATUS", "'O'" }
+                            { "PROGRESS_VALUE_TYPE", "RSM.PROGRESS_VALUE_TYPE" }, { "EDIT_STATUS", "0" }, { "ROW_STATUS", "'O'" },
+                            { "MANUAL_PLAN_STAGE_STR", "CASE WHEN R.RULE_TYPE = 0 THEN 'Project Rules' ELSE 'Manual Rules' END" }
                         }) + " LEFT OUTER JOIN WBS_TASK_RULE_SET TRS ON TRS.TASK_ID = R.TASK_ID LEFT OUTER JOIN ORDER_RULE_SET_MSTR RSM ON RSM.RULE_SET_ID = TRS.RULE_SET_ID"
                         + " WHERE R.TASK_ID = " + sTask + " ORDER BY R.SL_NO", sName));
                     break;
@@ -160,15 +171,18 @@ namespace Nucleus_GateWay
                         + " WHERE RF.TASK_ID = " + sTask, sName));
                     break;
                 case "CORRESPONDENCE_DETAILS":
-                    oDs.Tables.Add(oDb.Query("SELECT TC.TASK_ID, TC.CORR_ID, DI.IDOC_ID, DI.DOC_NO, DI.DOC_DESCRIPTION, DI.CREATED_BY, DI.CREATED_ON, 'O' AS ROW_STATUS"
-                        + " FROM TASK_CORRESPONDENCE TC INNER JOIN DOC_CORRESPONDENCE DC ON DC.CORR_ID = TC.CORR_ID INNER JOIN DOC_INFO DI ON DI.IDOC_ID = DC.IDOC_ID WHERE TC.TASK_ID = " + sTask, sName));
+                    oDs.Tables.Add(oDb.Query("SELECT TC.TASK_ID, TC.CORR_ID, DI.IDOC_ID, DI.DOC_NO, DI.SHEET_NO, DI.GENO_KEY, DI.DOC_DESCRIPTION, DI.CREATED_BY, DI.CREATED_ON, 'O' AS ROW_STATUS,"
+                        + " DC.GROUP_MAIL_ID AS GROUP_CORR_ID, DC.PARENT_MAIL_ID, COALESCE(NULLIF(TC.GROUP_CAPTION, ''), DC.GROUP_CAPTION) AS GROUP_CAPTION, DC.MAIL_DIRECTION,"
+                        + " DC.MAIL_FROM, DC.MAIL_TO, DC.MAIL_SUBJECT, DC.MAIL_RECEIPT_DATE, FI.ORIGINAL_F_NAME"
+                        + " FROM TASK_CORRESPONDENCE TC INNER JOIN DOC_CORRESPONDENCE DC ON DC.CORR_ID = TC.CORR_ID INNER JOIN DOC_INFO DI ON DI.IDOC_ID = DC.IDOC_ID"
+                        + " LEFT OUTER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE TC.TASK_ID = " + sTask, sName));
                     break;
                 case "ACTION_ITEM_DETAILS":
                     oDs.Tables.Add(oDb.Query("SELECT MD.*, WO.TASK_ID, 'O' AS ROW_STATUS FROM WBS_OBJECTS WO INNER JOIN MOM_DETAILS MD ON MD.ITEM_ID = WO.OBJECT_ID"
                         + " WHERE WO.TASK_ID = " + sTask + " AND WO.OBJECT_TYPE = " + (int)NE.Object.Action_Item, sName));
                     break;
                 case "GENEALOGY_DETAILS":
-                    DataTable oGeno = oDb.Query("SELECT G.GENO_KEY AS TASK_ID, G.PARENT_GENO_KEY AS PARENT_ID, G.GENO_KEY, G.LEVEL_NUMBER, G.LEVEL_CODE, G.LEVEL_DESCRIPTION, G.GENEALOGY_STRING FROM GENEALOGY G", sName);
+                    DataTable oGeno = oDb.Query("SELECT G.GENO_KEY AS TASK_ID, G.PARENT_GENO_KEY AS PARENT_ID, G.GENO_KEY, G.LEVEL_NUMBER, G.LEVEL_CODE, G.LEVEL_DESCRIPTION, G.LEVEL_DESCRIPTION AS TASK_NAME, G.GENEALOGY_STRING FROM GENEALOGY G", sName);
                     int iGeno = oDb.ScalarInt("SELECT GENO_KEY FROM WBS_DETAILS WHERE TASK_ID = " + sTask, -1);
                     HashSet<int> oChain = new HashSet<int>();
                     while (iGeno > 0 && oChain.Add(iGeno))

@@ -132,7 +132,7 @@ namespace Nucleus_GateWay
 
         /// <summary>
         /// Creates the workflow run of a task (WF_RUN, WF_RUN_STAGE_STATUS and one pending routing
-        /// per resource in WF_RUN_ROUTING_HISTORY) and marks the task in progress.
+        /// per resource in WF_RUN_ROUTING_HISTORY and WF_RUN_STAGE_RES_LIST) and marks the task in progress.
         /// </summary>
         internal void StartRunFor(int iTask, int iTeam, DataRow[] aResources, string sComments)
         {
@@ -153,10 +153,15 @@ namespace Nucleus_GateWay
             };
             int iSub = 0;
             foreach (DataRow r in lRes)
+            {
                 lSql.Add(oDb.Insert("WF_RUN_ROUTING_HISTORY", new Dictionary<string, object> { { "RUN_ID", iRun }, { "ROUTING_ID", iRouting }, { "ROUTING_SUB_ID", ++iSub },
                     { "SENT_BY", oDb.Login }, { "SENT_TO", r["LOGIN_NAME"] }, { "SENT_DATE", sNow }, { "SENT_TO_STAGE_ID", GwDb.Int(r, "STAGE_ID", iStage) }, { "FROM_STAGE_ID", 0 },
                     { "SEQUENCE", GwDb.Int(r, "SEQUENCE", 1) }, { "STATUS", 0 }, { "ROUTE_STATUS", 0 }, { "IS_READ", 0 }, { "ROUTE_SUB_TYPE", 2 }, { "GUIDED_UNGUIDED", 0 },
                     { "ROUTING_COMMENTS", sComments } }));
+                // the run keeps its stage resources (the task's users on the run, read back by WBSTools.UPDATE_WBS_WF_TABLES)
+                lSql.Add(oDb.Insert("WF_RUN_STAGE_RES_LIST", new Dictionary<string, object> { { "RUN_ID", iRun }, { "STAGE_ID", GwDb.Int(r, "STAGE_ID", iStage) },
+                    { "LOGIN_NAME", r["LOGIN_NAME"] }, { "SEQUENCE", GwDb.Int(r, "SEQUENCE", 1) }, { "LOCK_SEQUENCE", GwDb.Int(r, "LOCK_SEQUENCE", 0) } }));
+            }
             lSql.Add("UPDATE WBS_DETAILS SET STATUS = " + STATUS_IN_PROGRESS + " WHERE TASK_ID = " + iTask + " AND (STATUS IS NULL OR STATUS < " + STATUS_IN_PROGRESS + ")");
             oDb.Exec(lSql);
             WriteLog(iTask, "Workflow started");

@@ -24,7 +24,8 @@ namespace Nucleus_GateWay
             + " DURATION LOGIN_NAME GROUP_CODE IDOC_ID RUN_ID OBJECT_ID OBJECT_TYPE LINK_TYPE PROGRESS_AND_CLOSURE FILE_ID IS_ENCRYPTED PURPOSE_ID"
             + " RELATED_FILE_ID PRE_TASK_ID TYPE LAG RULE_ID RULE_TYPE RULE_DESCRIPTION SL_NO PARENT_RULE_ID COMPLETION_PERCENTAGE EARNED_VALUE"
             + " ACTUAL_VALUE STAGE_NAME RULE_SET_ID CHAR_FIELD CHAR_VALUE LOV_ID AUTO_SCHEDULED_BY AUTO_SCH_OPTION NO_OF_DAYS ALPHA_VALUE BETA_VALUE"
-            + " BETA_INTERVAL BETA_DISTRIBUTION_TYPE DISTRIBUTION_DATE LOADING_TYPE MONTH_END WEEK NEED_TO_REVISE_CHILD";
+            + " BETA_INTERVAL BETA_DISTRIBUTION_TYPE DISTRIBUTION_DATE LOADING_TYPE MONTH_END WEEK NEED_TO_REVISE_CHILD"
+            + " APP_STAT_CODE CUST_PLANNED_VALUE FORECASTED_VALUE INTR_STAT_CODE RULE_TEXT SCHEDULE_CODE STATUS_CODE USER_REV_NO";
 
         private static readonly string[] saTaskTables =
         {
@@ -282,7 +283,8 @@ namespace Nucleus_GateWay
                 if (GwDb.Has(r, "RELATED_FILE_ID")) lSql.Add("DELETE FROM WBS_TASK_RELATED_FILES WHERE TASK_ID = " + t + " AND RELATED_FILE_ID = " + GwDb.Int(r["RELATED_FILE_ID"]));
             foreach (DataRow r in GwDb.Rows(oDs, "INPUT_TASK_RELATED_FILE_UPDATE", iPid))
                 if (GwDb.Has(r, "RELATED_FILE_ID"))
-                    lSql.Add(oDb.Update("WBS_TASK_RELATED_FILES", GwDb.Values(r, "PROCESS_ID", "TASK_ID", "RELATED_FILE_ID"), "RELATED_FILE_ID = " + GwDb.Int(r["RELATED_FILE_ID"])));
+                    lSql.Add(oDb.Update("WBS_TASK_RELATED_FILES", GwDb.Values(r, "PROCESS_ID", "TASK_ID", "RELATED_FILE_ID", GwDb.Has(r, "FILE_ID") && GwDb.Int(r["FILE_ID"]) > 0 ? "PROCESS_ID" : "FILE_ID"),
+                        "RELATED_FILE_ID = " + GwDb.Int(r["RELATED_FILE_ID"])));   // no new file (0): the file stays
             foreach (DataRow r in GwDb.Rows(oDs, "INPUT_TASK_RELATED_FILE_CREATE", iPid))
                 if (GwDb.Has(r, "FILE_ID"))
                 {
@@ -325,7 +327,7 @@ namespace Nucleus_GateWay
             foreach (DataRow r in GwDb.Rows(oDs, "INPUT_RULE_CREATE", iPid))
             {
                 Dictionary<string, object> d = GwDb.Values(r, "PROCESS_ID");
-                int iRule = GwDb.Int(r, "RULE_ID", 0);
+                int iRule = GwDb.Int(r, "RULE_TYPE", 0) == 1 ? 0 : GwDb.Int(r, "RULE_ID", 0);   // a new manual rule's id is the window's own number
                 if (iRule > 0 && oDb.ScalarInt("SELECT COUNT(*) FROM WBS_TASK_RULES WHERE TASK_ID = " + t + " AND RULE_ID = " + iRule) > 0)
                     lSql.Add(oDb.Update("WBS_TASK_RULES", GwDb.Values(r, "PROCESS_ID", "TASK_ID", "RULE_ID", "TASK_REV_NO"), "TASK_ID = " + t + " AND RULE_ID = " + iRule));
                 else

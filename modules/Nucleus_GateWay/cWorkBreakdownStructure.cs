@@ -102,7 +102,7 @@ namespace Nucleus_GateWay
             { "RULE_SET_ID", "TRS.RULE_SET_ID" }, { "RULE_SET_NAME", "RSM.RULE_SET_NAME" }, { "RULE_SET_TYPE", "RSM.RULE_SET_TYPE" },
             { "TASK_UOM", "WD.UOM" }, { "DOC_TASK", "WD.IS_DOCUMENTTASK" }, { "ROW_STATUS", "'O'" },
             { "CAN_VIEW", "1" }, { "CAN_EDIT", "1" }, { "CANT_VIEW_ALL_CHILD", "0" },
-            { "HAS_DOCUMENT", "CAST((SELECT COUNT(*) FROM WBS_OBJECTS WO WHERE WO.TASK_ID = WD.TASK_ID AND WO.OBJECT_TYPE = 0) AS INT)" },
+            { "HAS_DOCUMENT", "(SELECT COUNT(*) FROM WBS_OBJECTS WO WHERE WO.TASK_ID = WD.TASK_ID AND WO.OBJECT_TYPE = 0)" },
             // The document column's icon: 5 a linked document checked out, 1 a document task with a document, 0 one without,
             // 2 another task with a document, 3 one without.
             { "DOC_PIN", "CASE WHEN EXISTS (SELECT 1 FROM WBS_OBJECTS WO INNER JOIN DOC_INFO DI ON DI.IDOC_ID = WO.OBJECT_ID INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE WO.TASK_ID = WD.TASK_ID AND WO.OBJECT_TYPE = 0 AND FI.COUT_BY IS NOT NULL) THEN 5"
@@ -381,7 +381,9 @@ namespace Nucleus_GateWay
                         + TASK_FROM.Replace(" FROM WBS_DETAILS WD", " FROM WBS_DETAILS_REV WD") + " WHERE WD.WBS_ID = " + iWBSId + " AND WD.WBS_REVNO = " + iRevNo + " ORDER BY WD.SLNO", "TASKS")
                     : ReadTasks(null, "WD.WBS_ID = " + iWBSId, "TASKS");
                 if (!oTasks.Columns.Contains("IS_DELETED")) oTasks.Columns.Add("IS_DELETED", typeof(int)).DefaultValue = 0;
-                foreach (DataRow r in oTasks.Rows) if (r["IS_DELETED"] is DBNull) r["IS_DELETED"] = 0;
+                // The comparison's export names its sheets by the WBS reference number each task row carries.
+                if (!oTasks.Columns.Contains("WBS_REF_NO")) oTasks.Columns.Add("WBS_REF_NO", typeof(string)).DefaultValue = Convert.ToString(oDb.Scalar("SELECT WBS_REF_NO FROM WBS_HEADER WHERE WBS_ID = " + iWBSId));
+                foreach (DataRow r in oTasks.Rows) { if (r["IS_DELETED"] is DBNull) r["IS_DELETED"] = 0; if (r["WBS_REF_NO"] is DBNull) r["WBS_REF_NO"] = oTasks.Columns["WBS_REF_NO"].DefaultValue; }
                 oTasks.AcceptChanges();
                 roDs.Tables.Add(oTasks);
                 if (iRevNo >= 0)

@@ -246,8 +246,8 @@ namespace Shared.NucleusEnumerators
         public enum Security { VIEW = 1, EDIT, Edit_Structure, Manage, SCHEDULE, AdoptTask }
         /// <summary>WBS operations.</summary>
         public enum Operations { Create = 1, Update, Delete, CreateUpdateDeleteMailTrigger }
-        /// <summary>WBS property groups.</summary>
-        public enum WBSProperties { Grid = 1, NotificationContents, PackageBased }
+        /// <summary>WBS property groups; PackageBased is the IS_PACKAGE_BASED_PROGRESS flag of a package-based WBS.</summary>
+        public enum WBSProperties { Grid = 1, NotificationContents, PackageBased = 1 }
         /// <summary>Alternate working day options.</summary>
         public enum AWDaysOption { None = 0, SchduledStartDate = 1, PriorToScduledStartDate = 2 }
         /// <summary>Constraint operations.</summary>

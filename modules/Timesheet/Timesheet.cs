@@ -9,7 +9,7 @@ using ModuleKit;
 
 namespace Timesheet
 {
-    /// <summary>Picks tasks of a project's WBS (those of TaskIdsNotIn left out); oDsSelectedTask gets them (TASK_ID, TASK_NAME, WBS_CODE ...).</summary>
+    /// <summary>Picks tasks of a project's WBS (those of TaskIdsNotIn left out); oDsSelectedTask gets them (TASK_ID, TASK_CODE, TASK_NAME, WBS_CODE ...).</summary>
     public class frmTaskFromWBS : frmPick
     {
         private Tools oTools;
@@ -28,7 +28,7 @@ namespace Timesheet
                 List<int> lstNot = (TaskIdsNotIn ?? "").Split(',').Select(x => Db.ToInt(x.Trim())).Where(i => i > 0).ToList();
                 if (lstNot.Count == 0) lstNot.Add(-1);
                 dgvRows.DataSource = new DataView(Db.Table(this.oTools, ref sErr,
-                    "SELECT WD.TASK_ID, WD.WBS_CODE, WD.TASK_NAME, WD.PLAN_START_DATE, WD.PLAN_FINISH_DATE FROM WBS_DETAILS WD INNER JOIN WBS_HEADER WH ON WH.WBS_ID = WD.WBS_ID " +
+                    "SELECT WD.TASK_ID, WD.WBS_CODE, WD.TASK_CODE, WD.TASK_NAME, WD.PLAN_START_DATE, WD.PLAN_FINISH_DATE FROM WBS_DETAILS WD INNER JOIN WBS_HEADER WH ON WH.WBS_ID = WD.WBS_ID " +
                     "WHERE WH.ORDER_ID = {0} AND WD.TASK_ID NOT IN ({1}) ORDER BY WD.SLNO", iOrderId, lstNot) ?? new DataTable());
             };
             FormClosing += (s, e) =>

@@ -345,9 +345,9 @@ namespace Utilities
                 int iFile = Db.ScalarInt("SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = " + iDocId, 0);
                 if (iFile <= 0) throw new Exception("The document has no file to mark up.");
                 string sName;
-                int iNew = Document.DocVault.Store(oTools, FilePath(iFile, out sName), 0, ref rsErr, "Markup_" + sName);
-                if (iNew < 0) return -1;
-                int iAsso = Db.NextId("NEXT_DOC_ASSO_ID");
+                int iNew = -1;
+                int iAsso = Document.DocVault.StoreAssociated(oTools, FilePath(iFile, out sName), 0, iDocId, ref iNew, ref rsErr, "Markup_" + sName);
+                if (iAsso < 0) return -1;
                 Db.Exec(Db.Insert("DOC_INFO_ASSO", new Dictionary<string, object>
                 {
                     { "DOC_ID_ASSO", iAsso }, { "LINK_OBJECT_ID", iDocId }, { "LINK_OBJECT_TYPE", 0 }, { "LINK_OBJECT_INT_REV_NO", iRevNo }, { "LINK_OBJECT_VER_NO", iVersionNo },

@@ -299,7 +299,7 @@ namespace Utilities
                 rsErr = string.Empty;
                 string sNow = oDb.Now();
                 List<string> lSql = new List<string>();
-                foreach (int i in (iaCorrIds ?? new int[0]).Distinct())
+                foreach (int i in (iaCorrIds ?? new int[0]).Where(i => i > 0).Distinct())
                 {
                     lSql.Add("DELETE FROM TASK_CORRESPONDENCE WHERE TASK_ID = " + iTaskId + " AND CORR_ID = " + i);
                     lSql.Add(oDb.Insert("TASK_CORRESPONDENCE", new Dictionary<string, object> { { "TASK_ID", iTaskId }, { "CORR_ID", i },

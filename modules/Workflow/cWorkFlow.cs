@@ -31,10 +31,10 @@ namespace Workflow
             RouteOptions = 7, optRouteOption = 8, Sequence = 9, ShowWorkFlowRunPanel = 10, Tasks = 11
         }
 
-        /// <summary>How an object is sent on.</summary>
+        /// <summary>How an object is sent on. Send is the normal route and Forward the next (the task window routes with Normal and forwards with NEXT).</summary>
         public enum SendOption
         {
-            Normal = 0, Send = 1, Route = 2, NEXT = 3, Forward = 4, SendForward = 5, SendACopy = 6, TaskWS = 7
+            Normal = 0, Send = Normal, Route = 2, NEXT = 3, Forward = NEXT, SendForward = 5, SendACopy = 6, TaskWS = 7
         }
 
         /// <summary>Which buttons the routing window shows.</summary>

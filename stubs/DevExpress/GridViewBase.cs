@@ -410,7 +410,8 @@ namespace DevExpress.XtraGrid.Views.Base
             hsSelected.Clear();
             for (int h = 0; h < lstKeys.Count; h++) if (hsSelectedKeys.Contains(lstKeys[h])) hsSelected.Add(h);
             int iNewFocused = oFocusedKey != null ? lstKeys.IndexOf(oFocusedKey) : -1;
-            if (iNewFocused < 0) iNewFocused = lstVisible.Count > 0 ? lstVisible[0] : GridControl.InvalidRowHandle;
+            // as the real grid, which follows the data source's position: a new list focuses its first data row, not a group row
+            if (iNewFocused < 0) iNewFocused = lstData.Count > 0 ? 0 : lstVisible.Count > 0 ? lstVisible[0] : GridControl.InvalidRowHandle;
             if (oExpandedMasterKey != null && !lstKeys.Contains(oExpandedMasterKey)) CollapseDetail();
             iFocusedRowHandle = iNewFocused;
             if (iNewFocused != iOldFocused || (oFocusedKey == null && iNewFocused >= 0))

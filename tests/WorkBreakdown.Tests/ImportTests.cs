@@ -111,6 +111,20 @@ namespace WorkBreakdown.Tests
             Assert.Equal("5", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS WHERE WBS_ID = 1"));
         }
 
+
+        /// <summary>Sub-tasks from Excel go under the selected task (the wizard gets the WBS's tasks merged into its query's columns).</summary>
+        [Fact]
+        public void ImportSubTasksFromExcel_AddsTheRowsUnderTheSelectedTask()
+        {
+            JobData.Reset();
+            string sFile = DialogWork.TempFile(".csv");
+            File.WriteAllText(sFile, "TASK_NAME,TASK_CODE\nPump foundations,CON-010\n");
+            using (new Dialogs(Wizard(sFile)))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Select(4).Run("bbiImpExcel_ItemClick");
+            Assert.Equal("4|1", JobData.Value("SELECT PARENT_ID || '|' || TASK_LEVEL FROM WBS_DETAILS WHERE TASK_NAME = 'Pump foundations'"));
+        }
+
         #endregion
     }
 }

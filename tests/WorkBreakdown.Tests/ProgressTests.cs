@@ -196,6 +196,43 @@ namespace WorkBreakdown.Tests
             }
         }
 
+        [Fact]
+        public void ManualRulesImportedFromASheet_AreSavedWithTheTask()
+        {
+            JobData.Reset();
+            string sFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "auditd_rules.csv");
+            System.IO.File.WriteAllText(sFile, "SL_NO,RULE_NAME,PERCENTAGE,PLAN_FINISH_DATE,FORECAST_FINISH_DATE,ACT_FINISH_DATE\n1,Imported step,60,2025-05-01,,\n");
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f => { ScheduleTab(f); JobDialogs.Run(f, "nbiImportManualRules_LinkClicked", null, null); JobDialogs.Run(f, "btnOk_Click", null, EventArgs.Empty); }),
+                g => { CommonDialog o = JobDialogs.Field<CommonDialog>(g, "owner"); JobDialogs.Field<Control>(o, "fileNameComboBox").Text = sFile; JobDialogs.Field<Button>(o, "openSaveButton").PerformClick(); return DialogResult.None; }))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.OpenTask(3);
+                Assert.Equal("MessageBoxForm: Manual rules successfully imported", oDialogs.Shown[2]);
+            }
+            // a rule of its own: its id is no other task's
+            Assert.Equal("Imported step 60 2025-05-01 1", JobData.Value("SELECT RULE_DESCRIPTION || ' ' || COMPLETION_PERCENTAGE::int || ' ' || TO_CHAR(PLAN_FINISH_DATE, 'YYYY-MM-DD') || ' ' "
+                + "|| (SELECT COUNT(*) FROM WBS_TASK_RULES O WHERE O.RULE_ID = R.RULE_ID) FROM WBS_TASK_RULES R WHERE TASK_ID = 3"));
+        }
+
+        [Fact]
+        public void Job59_GenealogyTab_ShowsTheTasksGenealogyByName()
+        {
+            JobData.Reset();
+            JobData.Exec("INSERT INTO WBS_CUSTOMISE_TABS (ID, SL_NO, SEL_TAB_NAME, LOGIN_NAME, WBS_ID, TASK_DETAILS) VALUES (1, 1, 'TASK HIERARCHY', 'admin', 1, 0)");
+            string sNames = null;
+            using (new JobDialogs(JobDialogs.Within(f =>
+            {
+                JobDialogs.Field<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties").SelectedTabPage = JobDialogs.Field<DevExpress.XtraTab.XtraTabPage>(f, "xtpGenealogy");
+                TreeList oTree = JobDialogs.Field<TreeList>(JobDialogs.Field<Form>(f, "oFrmHierarchy"), "xtlGenealogyList");
+                Func<System.Collections.IEnumerable, string> Names = null;
+                Names = l => string.Join(" ", l.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => (n.GetValue("TASK_NAME") + " " + Names(n.Nodes)).Trim()));
+                sNames = Names(oTree.Nodes);
+            })))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.OpenTask(2);
+            Assert.Equal("Tasks Engineering Design", sNames);
+        }
+
         #endregion
     }
 }

@@ -391,6 +391,41 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
+        public void Job52_AnAttachment_IsCheckedOutAndReplacedAsADocumentOfItsOwn()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            const string DOC = "SELECT D.VERSION_NO || ':' || F.ORIGINAL_F_NAME || ':' || COALESCE(F.COUT_BY, '') FROM DOC_INFO D JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = ";
+            string sMain = RelatedUi.Value(DOC + "1"), sAttachment = null, sCheckedOut = null;
+            List<string> lstShown = null;
+            RelatedUi.TaskDetails(oWbs, 2, f =>
+            {
+                RelatedUi.SelectItem(f);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "tsmAddSpecter_Click", null, EventArgs.Empty), RelatedUi.PickPath(NewFile("calc.spx", "spectre")));
+                sAttachment = DOC + RelatedUi.Value("SELECT DOC_ID_ASSO FROM DOC_INFO_ASSO");
+                Action<string, Func<Form, bool>[]> aOnAttachment = (sHandler, aAnswers) =>
+                {
+                    // the attachment row under the document, in the attachment grid
+                    RelatedUi.SelectItem(f).SetMasterRowExpanded(0, true);
+                    DevExpress.XtraGrid.Views.Grid.GridView oAtt = RelatedUi.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gvAttatchemnts");
+                    RelatedUi.Get<DevExpress.XtraGrid.GridControl>(f, "gdcDoc").FocusedView = oAtt;
+                    oAtt.FocusedRowHandle = 0;
+                    oAtt.SelectRow(0);
+                    lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, sHandler, null, EventArgs.Empty), aAnswers);
+                };
+                aOnAttachment("dxmCheckoutAttachment_Click", new Func<Form, bool>[0]);
+                sCheckedOut = RelatedUi.Value(sAttachment);
+                aOnAttachment("dxmReplaceAttachment_Click", new[] { RelatedUi.PickPath(NewFile("calc-b.spx", "spectre B")) });
+                sCheckedOut += " " + RelatedUi.Value(sAttachment) + RelatedUi.Value("SELECT F.ORIGINAL_F_NAME FROM DOC_INFO_ASSO DA JOIN FILE_INDEX F ON F.FILE_ID = DA.FILE_ID");
+                aOnAttachment("dxmRemoveAttachment_Click", new Func<Form, bool>[0]);
+            });
+
+            Assert.Equal(sMain, RelatedUi.Value(DOC + "1"));
+            Assert.Equal("1:calc.spx:admin 2:calc-b.spx:calc-b.spx", sCheckedOut);
+            Assert.Empty(lstShown);
+            Assert.Equal("0", RelatedUi.Value("SELECT COUNT(*) FROM DOC_INFO_ASSO"));
+        }
+
+        [Fact]
         public void Job53_TheWorkflowOfATasksDocument_IsAssignedShownAndFlushed()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
@@ -454,6 +489,76 @@ namespace WorkBreakdown.Tests
             Assert.Equal("survey.zip", RelatedUi.Value("SELECT F.ORIGINAL_F_NAME FROM WBS_OBJECTS W JOIN DOC_INFO D ON D.IDOC_ID = W.OBJECT_ID JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE W.TASK_ID = 3"));
             Assert.True(File.Exists(sFolder + ".zip"));
             Assert.Equal("1", RelatedUi.Value("SELECT COUNT(*) FROM WBS_OBJECTS WHERE TASK_ID <> 2"));
+        }
+
+        /// <summary>The correspondence page of the task details of the task, selected.</summary>
+        private static void CorrespondencePage(frmTaskDetails f)
+        {
+            RelatedUi.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties").SelectedTabPage = RelatedUi.Get<DevExpress.XtraTab.XtraTabPage>(f, "xtpCorrespondence");
+        }
+
+        private const string TASK_MAILS = "SELECT string_agg(TC.TASK_ID || ':' || DI.DOC_NO || ':' || COALESCE(DC.MAIL_FROM, ''), ',' ORDER BY TC.TASK_ID DESC, DC.CORR_ID) FROM TASK_CORRESPONDENCE TC JOIN DOC_CORRESPONDENCE DC ON DC.CORR_ID = TC.CORR_ID JOIN DOC_INFO DI ON DI.IDOC_ID = DC.IDOC_ID";
+
+        [Fact]
+        public void Job48_AnOutlookMailDroppedOnTheDropBox_BecomesCorrespondenceOfTheTask()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            DataObject oMail = new DataObject();
+            byte[] aDescriptor = new byte[512];
+            aDescriptor[0] = 1;
+            System.Text.Encoding.ASCII.GetBytes("offer.msg").CopyTo(aDescriptor, 76);
+            oMail.SetData("FileGroupDescriptor", new MemoryStream(aDescriptor));
+            oMail.SetData("FileContents", new MemoryStream(new byte[] { 1, 2 }));
+            List<string> lstShown = null;
+            // the mail selected in the mail program is the one dragged
+            RelatedUi.TaskDetails(oWbs, 3, f => lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "lblDropBox_DragDrop", null, new DragEventArgs(oMail, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy)),
+                RelatedUi.PickPath(NewFile("selected.eml", "From: sales@hydro.example\r\nCc: qa@hydro.example\r\nSubject: Offer\r\n\r\n.\r\n")),
+                a => a is Document.frmAddDocument && RelatedUi.Click(a, "OK")));
+
+            Assert.Empty(lstShown);
+            Assert.Equal("3:offer:sales@hydro.example", RelatedUi.Value(TASK_MAILS));
+        }
+
+        [Fact]
+        public void Job55_MailsAddedAsMultiple_AreRepliedToAndReferredByAnotherTask()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                CorrespondencePage(f);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "multipleCorrespondencesToolStripMenuItem_Click", null, EventArgs.Empty),
+                    RelatedUi.PickPath(NewFile("offer.eml", "From: sales@hydro.example\r\nSubject: Offer\r\n\r\n.\r\n")));
+                DevExpress.XtraGrid.Views.Grid.GridView oMails = RelatedUi.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gvCorrespondence");
+                oMails.FocusedRowHandle = 0;
+                oMails.SelectRow(0);
+                // the calculation is filed as the reply to the offer
+                Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(f, "exisitingFromWrenchToolStripMenuItem_Click", null, EventArgs.Empty), RelatedUi.Pick("DOC_NO", "P1001-ENG-CAL-0001")));
+            });
+            List<string> lstShown = null;
+            RelatedUi.TaskDetails(oWbs, 2, f =>
+            {
+                CorrespondencePage(f);
+                lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "referExistingCorrespondenceToolStripMenuItem_Click", null, EventArgs.Empty), RelatedUi.Pick("DOC_NO", "offer"));
+            });
+
+            Assert.Equal(new[] { "M_17210" }, lstShown);
+            Assert.Equal("3:offer:sales@hydro.example,3:P1001-ENG-CAL-0001:,2:offer:sales@hydro.example", RelatedUi.Value(TASK_MAILS));
+        }
+
+        [Fact]
+        public void Job54_UploadingWithoutANewFile_KeepsTheTasksFile()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            string sFile = NewFile("site-photo.txt", "photo");
+            RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                RelatedUi.Answering(() => RelatedUi.Call(f, "btnAttach_Click", null, EventArgs.Empty),
+                    RelatedUi.Press<frmAttachFile>("btnOK", a => RelatedUi.Get<DataSet>(a, "oDsFiles").Tables[0].Rows.Add(sFile)));
+                ((DevExpress.XtraGrid.Views.Grid.GridView)RelatedUi.Get<DevExpress.XtraGrid.GridControl>(f, "grdRelatedFiles").DefaultView).SelectRow(0);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "uploadToolStripMenuItem_Click", null, EventArgs.Empty), RelatedUi.Press<frmAttachFile>("btnOK"));
+            });
+
+            Assert.Equal("site-photo.txt", RelatedUi.Value("SELECT F.ORIGINAL_F_NAME FROM WBS_TASK_RELATED_FILES R JOIN FILE_INDEX F ON F.FILE_ID = R.FILE_ID WHERE R.TASK_ID = 3"));
         }
     }
 }

@@ -259,6 +259,17 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
+        public void Job26_StartWorkflowFromTheTaskWindow_StartsThePickedTeamsWorkflowOnTheTask()
+        {
+            JobData.Reset();
+            using (new JobDialogs(JobDialogs.Within(f => JobDialogs.Run(f, "nbistartWF_LinkClicked")), JobDialogs.Pick("1")))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.OpenTask(3);
+            Assert.Equal("2 1 engineer", JobData.Value("SELECT WD.STATUS || ' ' || WD.WF_TEAM_ID || ' ' || RH.SENT_TO FROM WBS_DETAILS WD JOIN WF_RUN WR ON WR.OBJECT_ID = WD.TASK_ID "
+                + "JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID WHERE WD.TASK_ID = 3 AND RH.STATUS = 0"));
+        }
+
+        [Fact]
         public void Job27_ScheduleAndStartFromTheRibbon_SchedulesAndStartsTheTeamsWorkflow()
         {
             JobData.Reset();
@@ -454,6 +465,64 @@ namespace WorkBreakdown.Tests
         }
 
         #endregion
+
+
+        #region Task window
+
+        /// <summary>
+        /// Opens the task window of a task from the WBS window, runs its handler and answers the dialogs; gives the dialogs
+        /// the handler showed and, in <paramref name="sLog"/>, what the error log gained.
+        /// </summary>
+        private static List<string> TaskWindow(int iTaskId, string sHandler, out string sLog, params Func<Form, DialogResult>[] aAnswers)
+        {
+            string sPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WorkBreakdown", "ErrorLog.txt");
+            string sBefore = System.IO.File.Exists(sPath) ? System.IO.File.ReadAllText(sPath) : string.Empty;
+            using (JobDialogs oDialogs = new JobDialogs(new[] { JobDialogs.Within(f => JobDialogs.Run(f, sHandler)) }.Concat(aAnswers).ToArray()))
+            {
+                using (WbsWindow oWindow = new WbsWindow())
+                    oWindow.OpenTask(iTaskId);
+                sLog = System.IO.File.Exists(sPath) ? System.IO.File.ReadAllText(sPath).Substring(sBefore.Length) : string.Empty;
+                return oDialogs.Shown.Skip(1).ToList();
+            }
+        }
+
+        [Fact]
+        public void TaskWindow_StartWorkflow_GivesTheTaskTheUsersOfItsRun()
+        {
+            JobData.Reset();
+            string sLog;
+            Assert.Equal(new[] { "frmAssignWF: Assign workflow", "MessageBoxForm: Task sent successfully" }, TaskWindow(3, "nbistartWF_LinkClicked", out sLog, JobDialogs.Pick("1")));
+            // a task without documents takes the run's users without hours; the window opened without error
+            Assert.Equal("engineer 0.0000", JobData.Value("SELECT STRING_AGG(LOGIN_NAME || ' ' || DURATION, ',') FROM WBS_TASK_RESOURCE_DUR WHERE TASK_ID = 3"));
+            Assert.Equal(string.Empty, sLog);
+        }
+
+        [Fact]
+        public void TaskWindow_RouteClosesTheUnguidedStepAndForwardHandsItToThePickedUser()
+        {
+            JobData.Reset();
+            string sLog;
+            Assert.Empty(TaskWindow(2, "nbiRoute_LinkClicked", out sLog));
+            Assert.Equal("admin 1", JobData.Value("SELECT SENT_TO || ' ' || STATUS FROM WF_RUN_ROUTING_HISTORY WHERE ROUTING_ID = 3"));
+            JobData.Reset();
+            Assert.Equal("frmPick: Forward to", TaskWindow(2, "nbiForward_LinkClicked", out sLog, JobDialogs.Pick("planner")).Single());
+            Assert.Equal("planner 0", JobData.Value("SELECT SENT_TO || ' ' || STATUS FROM WF_RUN_ROUTING_HISTORY WHERE ROUTING_ID = 3"));
+        }
+
+        [Fact]
+        public void TaskWindow_CompleteWaitsForTheFinishToStartPredecessor()
+        {
+            JobData.Reset();
+            string sLog;
+            Assert.Equal("MessageBoxForm: Task 'Pump selection' cannot be start, since the task 'Hydraulic calculations' is not completed.",
+                TaskWindow(3, "nbiComplete_LinkClicked", out sLog, JobDialogs.Answer(DialogResult.Yes)).Single());
+            JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 4 WHERE TASK_ID = 2");
+            Assert.Equal("MessageBoxForm: Are you sure to complete the selected task?", TaskWindow(3, "nbiComplete_LinkClicked", out sLog, JobDialogs.Answer(DialogResult.Yes)).Single());
+            Assert.Equal("4", JobData.Value("SELECT STATUS FROM WBS_DETAILS WHERE TASK_ID = 3"));
+        }
+
+        #endregion
+
 
         #region Rules the jobs rest on
 

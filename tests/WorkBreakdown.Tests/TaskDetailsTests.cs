@@ -55,13 +55,14 @@ namespace WorkBreakdown.Tests
                 DevExpress.XtraTreeList.TreeList oPredecessors = RelatedUi.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlPredecessors");
                 oPredecessors.Selection.Set(new[] { oPredecessors.FindNodeByFieldValue("PRE_TASK_ID", 3) });
                 RelatedUi.Answering(() => RelatedUi.Call(f, "btnRemoveTask_Click", null, EventArgs.Empty));
+                Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(f, "btnAddTask_Click", null, EventArgs.Empty), RelatedUi.Pick("TASK_ID", 1)));
                 RelatedUi.Answering(() => RelatedUi.Call(f, "btnApply_Click", null, EventArgs.Empty));
             });
 
             Assert.Equal("engineer,planner", string.Join(",", RelatedUi.Query("SELECT LOGIN_NAME FROM WBS_TASK_RESOURCE_DUR WHERE TASK_ID = 5 ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0])));
             Assert.Equal("admin,engineer,planner", string.Join(",", RelatedUi.Query("SELECT LOGIN_NAME FROM WBS_TASK_USERS WHERE TASK_ID = 5 ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0])));
             Assert.Equal("3 Pump installation checks", RelatedUi.Value("SELECT WD.GENO_KEY || ' ' || H.DESCR FROM WBS_DETAILS WD JOIN CHKL_TRN_HDR H ON H.CHKL_TRN_ID = WD.CHECKLIST_ID WHERE WD.TASK_ID = 5"));
-            Assert.Equal("0", RelatedUi.Value("SELECT COUNT(*) FROM TASK_RELATIONSHIP WHERE TASK_ID = 5"));
+            Assert.Equal("1", RelatedUi.Value("SELECT string_agg(PRE_TASK_ID::text, ',') FROM TASK_RELATIONSHIP WHERE TASK_ID = 5"));
         }
     
         [Fact]

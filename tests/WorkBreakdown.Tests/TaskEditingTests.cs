@@ -60,6 +60,8 @@ namespace WorkBreakdown.Tests
             Assert.Equal("1", RelatedUi.Value("SELECT PARENT_ID FROM WBS_DETAILS WHERE TASK_NAME = 'Layout drawings' AND GENO_KEY = 4 AND IS_SUMMARY = 0"));
             Assert.Equal("0", RelatedUi.Value("SELECT COALESCE(PARENT_ID, 0) FROM WBS_DETAILS WHERE TASK_NAME = 'Commissioning' AND IS_SUMMARY = 1"));
             Assert.NotNull(RelatedUi.Get<TreeList>(oWbs, "xtlTasks").FindNodeByFieldValue("TASK_ID", int.Parse(Id("Commissioning"))));
+            RelatedUi.Set(oWbs, "iPackageBasedProgress", 1);
+            Assert.Equal("M_9463", W.Press(oWbs, "bbiCreateWBSLevel_ItemClick"));
             W.Close(oWbs);
         }
 
@@ -229,6 +231,25 @@ namespace WorkBreakdown.Tests
 
             Assert.Equal("1", RelatedUi.Value("SELECT TASK_REVNO FROM WBS_DETAILS WHERE TASK_ID = 2"));
             Assert.Equal("0", RelatedUi.Value("SELECT TASK_REVNO FROM WBS_DETAILS_REV WHERE TASK_ID = 2"));
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void Job21_23_TaskIsRevisedAndNumberedInTheTaskDetails()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            string sShown = W.Press(oWbs, "tsmTaskProperties_Click", f =>
+            {
+                if (!(f is frmTaskDetails)) return false;
+                RelatedUi.Call(f, "nbiRevise_LinkClicked", null, null);
+                RelatedUi.Call(f, "btnTaskDocNo_Click", null, EventArgs.Empty);
+                RelatedUi.Call(f, "btnSave_Click", null, EventArgs.Empty);
+                f.Close();
+                return true;
+            });
+
+            Assert.DoesNotContain("TASK_DETAILS", sShown);
+            Assert.Equal("1|P-1001-DOC-0001", RelatedUi.Value("SELECT TASK_REVNO || '|' || DOC_NO FROM WBS_DETAILS WHERE TASK_ID = 3"));
             W.Close(oWbs);
         }
 

@@ -72,6 +72,17 @@ namespace WorkBreakdown.Tests
             Assert.Equal("2", Tasks());
         }
 
+        /// <summary>A layout saved as a personal view is offered in the View menu and applies.</summary>
+        [Fact]
+        public void SavedView_IsListedInTheViewMenuAndApplies()
+        {
+            Press("tsmCustomViews_Click", f => f is Utilities.frmSaveView && (RelatedUi.All(f).OfType<TextBox>().First().Text = "My inbox") != null && RelatedUi.Click(f, "Save"));
+            RelatedUi.Call(oWs, "tsmView_DropDownOpening", null, EventArgs.Empty);
+            ToolStripItem oItem = RelatedUi.Get<ToolStripDropDownItem>(oWs, "tsmView").DropDownItems.Cast<ToolStripItem>().Single(t => t.Text == "My inbox");
+            Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(oWs, "Get_View", oItem, EventArgs.Empty)));
+            Assert.EndsWith("My inbox", RelatedUi.Get<Label>(oWs, "lbSelectedView").Text);
+        }
+
         [Fact]
         public void Job78_Route_SendsTheTaskOnFromItsLastStageAndCompletesIt()
         {

@@ -353,6 +353,20 @@ namespace WorkBreakdown.Tests
             Assert.Equal("50.00|0.00", oTask["ISSUE-1"] + "|" + oTask["ISSUE-0"]);
         }
 
+        /// <summary>The comparison's export writes the compared revisions to a workbook and offers to open it.</summary>
+        [Fact]
+        public void CompareRevisions_Export_WritesTheComparedTasks()
+        {
+            JobData.Reset();
+            KeepRevisionZero();
+            string sFile = null;
+            using (new Dialogs(Dialogs.Do(f => { DialogWork.Call(f, "btnShowIssue_Click"); DialogWork.Call(f, "btnExport_Click", null, EventArgs.Empty); }),
+                Dialogs.Do(f => sFile = DialogWork.All(f).OfType<Label>().Single(l => l.Text.Contains(" exported to ")).Text.Split(new[] { " exported to " }, StringSplitOptions.None)[1].Trim())))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Run("bbiCmpOldSch_ItemClick");
+            Assert.Contains(DialogWork.Sheet(sFile), r => r.Contains("Install pumps"));
+        }
+
         /// <summary>With no customer-schedule task the filter only says so (M_4029) and opens no window.</summary>
         [Fact]
         public void CustomerSchedule_WithoutFlaggedTasks_OnlyTellsSo()
