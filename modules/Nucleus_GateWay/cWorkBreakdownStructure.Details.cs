@@ -95,7 +95,16 @@ namespace Nucleus_GateWay
                     int iCurrent = oDb.ScalarInt("SELECT TASK_REVNO FROM WBS_DETAILS WHERE TASK_ID = " + sTask, -1);
                     if (iRevNo >= 0 && iCurrent >= 0 && iRevNo != iCurrent
                         && oDb.ScalarInt("SELECT COUNT(*) FROM WBS_DETAILS_REV WHERE TASK_ID = " + sTask + " AND TASK_REVNO = " + iRevNo) > 0)
-                        oDs.Tables.Add(oDb.Query("SELECT R.*, 'O' AS ROW_STATUS FROM WBS_DETAILS_REV R WHERE R.TASK_ID = " + sTask + " AND R.TASK_REVNO = " + iRevNo, sName));
+                    {
+                        // An old revision has the columns of the current one: the task view over the revision's row, whose
+                        // columns WBS_DETAILS_REV does not keep are the task's current values.
+                        List<string> lPost;
+                        string sRev = " FROM (SELECT " + string.Join(", ", oDb.Columns("WBS_DETAILS").Columns.Cast<DataColumn>().Select(c => (oDb.Columns("WBS_DETAILS_REV").Columns.Contains(c.ColumnName) ? "R." : "C.") + c.ColumnName))
+                            + " FROM WBS_DETAILS_REV R INNER JOIN WBS_DETAILS C ON C.TASK_ID = R.TASK_ID WHERE R.TASK_ID = " + sTask + " AND R.TASK_REVNO = " + iRevNo + ") WD INNER JOIN";
+                        DataTable oRev = oDb.Query(TaskSelect(null, null, out lPost).Replace(" FROM WBS_DETAILS WD INNER JOIN", sRev), sName);
+                        if (lPost.Count > 0) FillComputed(oRev, lPost);
+                        oDs.Tables.Add(oRev);
+                    }
                     else
                         oDs.Tables.Add(ReadTasks(null, "WD.TASK_ID = " + sTask, sName));
                     break;
@@ -147,7 +156,7 @@ namespace Nucleus_GateWay
                     oDs.Tables.Add(oRel);
                     break;
                 case "OLD_REVISION_DETAILS":
-                    oDs.Tables.Add(oDb.Query("SELECT R.* FROM WBS_DETAILS_REV R WHERE R.TASK_ID = " + sTask + " ORDER BY R.TASK_REVNO DESC", sName));
+                    oDs.Tables.Add(oDb.Query("SELECT R.*, WH.ORDER_ID FROM WBS_DETAILS_REV R LEFT OUTER JOIN WBS_HEADER WH ON WH.WBS_ID = R.WBS_ID WHERE R.TASK_ID = " + sTask + " ORDER BY R.TASK_REVNO DESC", sName));
                     break;
                 case "RULE_SET_CRITERIA":
                     oDs.Tables.Add(oDb.Query("SELECT ORL.RULE_SET_ID, ORD.ATTRIBUTE_VALUE, ORD.ATTRIBUTE_ID, ORD.RULE_ID FROM ORDER_RULE_DTLS ORD INNER JOIN ORDER_RULE ORL ON ORL.RULE_ID = ORD.RULE_ID"

@@ -236,6 +236,7 @@ namespace Nucleus_GateWay
             if (!oIns.ContainsKey("STATUS")) oIns["STATUS"] = 0;
             if (!oIns.ContainsKey("PERCENT_COMPLETED")) oIns["PERCENT_COMPLETED"] = 0;
             if (!oIns.ContainsKey("IS_SUMMARY")) oIns["IS_SUMMARY"] = 0;
+            if (!oIns.ContainsKey("PRIORITY")) oIns["PRIORITY"] = 0;   // Low, as the add window starts it (the task window reads it as a number)
             oIns["LAST_EDITED_BY"] = oDb.Login;
             oIns["LAST_EDITED_ON"] = sNow;
             List<string> lSql = new List<string> { oDb.Insert("WBS_DETAILS", oIns) };

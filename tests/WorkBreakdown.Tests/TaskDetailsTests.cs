@@ -81,5 +81,50 @@ namespace WorkBreakdown.Tests
             Assert.Equal(Enumerable.Repeat("Task is in completed status. You cannot perform this operation.", 4), lstShown);
             Assert.Equal("planner", RelatedUi.Value("SELECT string_agg(LOGIN_NAME, ',') FROM WBS_TASK_RESOURCE_DUR WHERE TASK_ID = 5"));
         }
+    
+        [Fact]
+        public void ANewTask_OpensAgainInTheTaskWindow()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(4);
+            System.Collections.Generic.List<string> lstShown = new System.Collections.Generic.List<string>();
+            WBSWindowTests.Press(oWbs, "tsmAdd_Click", f =>
+            {
+                if (!(f is frmTaskDetails)) return false;
+                RelatedUi.Call(f, "SetValue", "TASK_NAME", "VALUE", "Pipe supports", string.Empty);
+                lstShown.AddRange(RelatedUi.Answering(() => RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty)));
+                return true;
+            });
+            int iNew = int.Parse(RelatedUi.Value("SELECT TASK_ID FROM WBS_DETAILS WHERE TASK_NAME = 'Pipe supports' AND PARENT_ID = 4"));
+            string sOpened = null;
+            lstShown.AddRange(RelatedUi.TaskDetails(oWbs, iNew, f => sOpened = Convert.ToString(RelatedUi.Call(f, "GetValue", "TASK_NAME", "VALUE", ""))));
+
+            Assert.Empty(lstShown);
+            Assert.Equal("Pipe supports", sOpened);
+        }
+
+        [Fact]
+        public void AnOldRevision_OpensFromTheRevisionHistoryOfTheTask()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(5);
+            string sOpened = null;
+            System.Collections.Generic.List<string> lstShown = null;
+            RelatedUi.TaskDetails(oWbs, 5, f =>
+            {
+                RelatedUi.Answering(() => RelatedUi.Call(f, "nbiRevise_LinkClicked", null, null));
+                RelatedUi.Call(f, "Display_OldTaskRevisions");
+                DevExpress.XtraTreeList.TreeList oOld = RelatedUi.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlOldTasks");
+                oOld.Selection.Set(new[] { oOld.Nodes[0] });
+                lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "xtlOldTasks_DoubleClick", null, EventArgs.Empty), o =>
+                {
+                    if (!(o is frmTaskDetails)) return false;
+                    sOpened = RelatedUi.Call(o, "GetValue", "TASK_NAME", "VALUE", "") + " rev " + RelatedUi.Get<int>(o, "iTaskRevNo");
+                    o.Close();
+                    return true;
+                });
+            });
+
+            Assert.Equal("Install pumps rev 0", sOpened);
+            Assert.Empty(lstShown);
+        }
     }
 }
