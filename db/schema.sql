@@ -1080,6 +1080,7 @@ CREATE TABLE wbs_details (
     alpha_value numeric(18,4),
     beta_value numeric(18,4),
     beta_interval numeric(18,4),
+    loading_type integer, week integer, month_end integer, distribution_date timestamp,
     early_percent numeric(9,2),
     late_percent numeric(9,2),
     pred_task_ids varchar(1000),

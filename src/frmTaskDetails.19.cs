@@ -273,7 +273,7 @@ namespace WorkBreakdown
 							return;// no exception as command is disabled for tasks
 					}
 				}
-				iObjectId = Convert.ToInt32(drObject["IDOC_ID"].ToString());
+				iObjectId = Convert.ToInt32((drObject ?? oGridViewViewParent.GetDataRow(oGridViewViewParent.GetSelectedRows()[0]))["IDOC_ID"].ToString());
 				if (iObjectId == 0)
 					return;
 				Document.DocumentTools oDocLinkedObjectTools = new DocumentTools(ref oTools);
@@ -385,7 +385,7 @@ namespace WorkBreakdown
 				}
 				else
 				{
-					iObjectId = Convert.ToInt32(drObject["IDOC_ID"].ToString());
+					iObjectId = Convert.ToInt32((drObject ?? oGridViewViewParent.GetDataRow(oGridViewViewParent.GetSelectedRows()[0]))["IDOC_ID"].ToString());
 					if (iObjectId == 0)
 						return;
 					Document.DocumentTools oDocLinkedObjectTools = new DocumentTools(ref oTools);
@@ -494,7 +494,7 @@ namespace WorkBreakdown
 				}
 				else
 				{
-					iObjectId = Convert.ToInt32(drObject["IDOC_ID"].ToString());
+					iObjectId = Convert.ToInt32((drObject ?? oGridViewViewParent.GetDataRow(oGridViewViewParent.GetSelectedRows()[0]))["IDOC_ID"].ToString());
 					if (iObjectId == 0)
 						return;
 					Document.DocumentTools oDocLinkedObjectTools = new DocumentTools(ref oTools);
@@ -692,7 +692,7 @@ namespace WorkBreakdown
 							return;// no exception as command is disabled for tasks
 					}
 				}
-				iObjectId = Convert.ToInt32(drObject["IDOC_ID"].ToString());
+				iObjectId = Convert.ToInt32((drObject ?? oGridViewViewParent.GetDataRow(oGridViewViewParent.GetSelectedRows()[0]))["IDOC_ID"].ToString());
 				if (iObjectId == 0)
 					return;
 				Document.DocumentTools oDocLinkedObjectTools = new DocumentTools(ref oTools);

@@ -48,6 +48,7 @@ namespace Nucleus_GateWay
                         case "RULE_DETAILS":
                         case "RULERELATEDTASK":
                         case "RULE_ID":
+                        case "TASK_PROPERTIES":   // the rules the task window reloads after the beta distribution
                         case "DATE_ENHANCEMENT_STANDARD": AddDetail(roDs, "RULE_DETAILS", iTaskId, iTaskRevNo); break;
                         case "BIO_SENSITIVE_INDICATOR":   // the related files with their encryption flag (the attach button's reload)
                         case "RELATED_FILES_DETAILS": AddDetail(roDs, "RELATED_FILE_DETAILS", iTaskId, iTaskRevNo); break;

@@ -260,6 +260,17 @@ namespace Utilities
             {
                 if (!oDsSec.Tables[0].Columns.Contains("OBJECT_PERMISSION")) oDsSec.Tables[0].Columns.Add("OBJECT_PERMISSION", typeof(int));
                 foreach (DataRow r in oDsSec.Tables[0].Rows) r["OBJECT_PERMISSION"] = bEdit ? 1 : 0;
+                // The task window lists the refused objects with their task, document and genealogy.
+                foreach (string s in new[] { "TASK_ID", "TASK_NAME", "DOC_NO", "GENEALOGY_STRING", "SEC_MESSAGE" })
+                    if (!oDsSec.Tables[0].Columns.Contains(s)) oDsSec.Tables[0].Columns.Add(s);
+                if (oDsSec.Tables[0].Columns.Contains("OBJECT_ID"))
+                    foreach (DataRow r in oDsSec.Tables[0].Rows)
+                    {
+                        if (r["TASK_ID"] != DBNull.Value) continue;
+                        DataTable t = oDb.Query("SELECT WD.TASK_ID, WD.TASK_NAME, DI.DOC_NO, GL.GENEALOGY_STRING FROM WBS_DETAILS WD LEFT JOIN DOC_INFO DI ON DI.IDOC_ID = "
+                            + GwDb.Int(r["OBJECT_ID"]) + " LEFT JOIN GENEALOGY GL ON GL.GENO_KEY = DI.GENO_KEY WHERE WD.TASK_ID = " + iTaskId);
+                        if (t.Rows.Count > 0) foreach (DataColumn c in t.Columns) r[c.ColumnName] = t.Rows[0][c];
+                    }
                 oDsSec.AcceptChanges();
             }
         }

@@ -95,6 +95,22 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
+        public void Job41_ApprovalStatusInTheTaskDetails_ListsTheDocumentsTheUserMayNotChange()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            // in progress without a routing: the user is neither on a route of the task nor its resource
+            RelatedUi.Query("DELETE FROM WF_RUN_ROUTING_HISTORY RETURNING ROUTING_ID");
+            RelatedUi.Query("UPDATE WBS_DETAILS SET STATUS = 2 WHERE TASK_ID = 2 RETURNING TASK_ID");
+            oWbs.RefreshWBS();
+            DataSet oListed = null;
+            System.Collections.Generic.List<string> lstShown = null;
+            RelatedUi.TaskDetails(oWbs, 2, f => lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "nbiUpdateStatus_LinkClicked", null, null),
+                d => { if (!(d is Utilities.frmMessageDetails)) return false; oListed = ((Utilities.frmMessageDetails)d).oDsDetails; d.Close(); return true; }));
+            Assert.Empty(lstShown);
+            Assert.Equal("P1001-ENG-CAL-0001", oListed.Tables[0].Rows[0]["Document Number"]);
+        }
+
+        [Fact]
         public void Job42_InternalStatusFromTheRibbon_IsSetOnTheDocumentsOfTheTasks()
         {
             JobData.Reset();
@@ -108,6 +124,19 @@ namespace WorkBreakdown.Tests
                 Assert.Equal("1", oDialogs.Lists[0].Rows.Cast<DataRow>().Single()["TASK_ID"].ToString());
             }
             Assert.Equal("B T-9", JobData.Value("SELECT INT_APPR_STATUS_CODE || ' ' || EXT_AGENCY_TRN_NO FROM DOC_INFO WHERE IDOC_ID = 1"));
+        }
+
+        /// <summary>Cancelling the receipt details is no error: no message follows it.</summary>
+        [Fact]
+        public void InternalStatus_CancelledShowsNoError()
+        {
+            JobData.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Answer(DialogResult.Cancel)))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(2).Run("bbiInternalRevision_ItemClick");
+                Assert.Equal(new[] { "frmReceiptDetails" }, oDialogs.Shown.Select(s => s.Split(':')[0]));
+            }
         }
 
         [Fact]

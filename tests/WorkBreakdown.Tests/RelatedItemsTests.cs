@@ -391,6 +391,19 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
+        public void Job52_SquadCheckComments_AreLookedUpForTheSelectedDocument()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            List<string> lstShown = null;
+            RelatedUi.TaskDetails(oWbs, 2, f =>
+            {
+                RelatedUi.SelectItem(f);
+                lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "cmuSquadcheckcomments_Click", null, EventArgs.Empty));
+            });
+            Assert.Equal(new[] { "\u00A0There are no squad check comments attached to this document." }, lstShown);
+        }
+
+        [Fact]
         public void Job52_AnAttachment_IsCheckedOutAndReplacedAsADocumentOfItsOwn()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);

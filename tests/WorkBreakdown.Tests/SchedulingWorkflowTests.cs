@@ -454,6 +454,35 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
+        public void Job38_BetaDistributionFromTheTaskDetails_KeepsTheRulesTheScheduleReads()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            List<string> lstShown = null;
+            RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                RelatedUi.Answering(() => RelatedUi.Call(f, "nbiBetaDistribution_LinkClicked", null, null));
+                lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "nbiSchedule_LinkClicked", null, null));
+            });
+            Assert.Equal(new[] { "Task scheduled successfully" }, lstShown);
+        }
+
+        [Fact]
+        public void Job38_BetaDistributionSettings_AreShownAgainOnTheNextOpening()
+        {
+            JobData.Reset();
+            string sShown = null;
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnOK", F => { ((RadioButton)F("optNewValues")).Checked = true; ((NumericUpDown)F("nmuAlpha")).Value = 2;
+                ((ComboBox)F("cboLoadingType")).SelectedValue = 2; ((RadioButton)F("optEachMonthOrWeek")).Checked = true; }), JobDialogs.Answer(DialogResult.OK),
+                JobDialogs.Within(f => sShown = JobDialogs.Field<NumericUpDown>(f, "nmuAlpha").Value + " " + JobDialogs.Field<ComboBox>(f, "cboLoadingType").SelectedValue + " " + JobDialogs.Field<RadioButton>(f, "optEachMonthOrWeek").Checked)))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(3).Run("bbiBetaDistribution_ItemClick");
+                oWindow.Select(3).Run("bbiBetaDistribution_ItemClick");
+            }
+            Assert.Equal("2.0000 2 True", sShown);
+        }
+
+        [Fact]
         public void Job39_EvmsOptionsFromTheRibbon_AreKeptForTheUser()
         {
             JobData.Reset();
