@@ -76,12 +76,12 @@ namespace Document
             btnOK.Text = "Update all";
         }
 
-        /// <summary>Shows the documents and saves the entered details on all of them (1), 0 when cancelled.</summary>
+        /// <summary>Shows the documents and saves the entered details on all of them (1; also 1 when cancelled: the callers report any other value as an error).</summary>
         internal static int Edit(Tools oTools, DataTable dtDocs, ref string sErr)
         {
             using (frmReceiptDetails oFrm = new frmReceiptDetails(dtDocs))
             {
-                if (oFrm.ShowDialog() != DialogResult.OK) return 0;
+                if (oFrm.ShowDialog() != DialogResult.OK) return 1;
                 List<int> lstDocs = dtDocs.AsEnumerable().Select(r => Db.Col(r, "IDOC_ID")).ToList();
                 return Db.Run(oTools, ref sErr,
                     "UPDATE DOC_INFO SET INT_APPR_STATUS_CODE = COALESCE({1}, INT_APPR_STATUS_CODE), EXT_AGENCY_TRN_NO = COALESCE({2}, EXT_AGENCY_TRN_NO), " +

@@ -278,7 +278,7 @@ namespace Workflow
             DataTable oDt = TeamStages(Db.Col(oRun, "WF_TEAM_ID"), ref sErr);
             if (oDt == null) return -1;
             dsStage = new DataSet();
-            dsStage.Tables.Add(oDt);
+            dsStage.Tables.Add(oDt.Copy());
             return 1;
         }
 

@@ -107,6 +107,15 @@ namespace WorkBreakdown.Tests
             Assert.Equal("0,1,3,60", Routing());
         }
 
+        /// <summary>The preview pane lists the stages of the row's workflow (team 1: Prepare, Check, Approve).</summary>
+        [Fact]
+        public void PreviewPane_ListsTheStagesOfTheWorkflow()
+        {
+            Press("tsmPreviewOnOff_Click");
+            if (RelatedUi.Get<int>(oWs, "iWSPreview") != 1) Press("tsmPreviewOnOff_Click");
+            Assert.Equal(3, ((DataTable)RelatedUi.Get<DataGridView>(RelatedUi.Get<frmWorkspacePreview>(oWs, "ofWFPreview"), "dgvStages").DataSource).Rows.Count);
+        }
+
         [Fact]
         public void Job79_CheckOutAndCheckIn_MakeANewVersionOfTheTasksDocument()
         {
