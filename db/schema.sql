@@ -998,8 +998,6 @@ CREATE TABLE wbs_counters (
     next_file_id integer NOT NULL DEFAULT 1,
     next_doc_id integer NOT NULL DEFAULT 1,
     next_idoc_id integer NOT NULL DEFAULT 1,
-    next_doc_asso_id integer NOT NULL DEFAULT 1,
-    next_doc_id_asso integer NOT NULL DEFAULT 1,
     next_chkl_trn_id integer NOT NULL DEFAULT 1,
     next_trans_id integer NOT NULL DEFAULT 1,
     next_mom_item_id integer NOT NULL DEFAULT 1

@@ -10,8 +10,8 @@ INSERT INTO sys_counters (next_menu_id, next_wbs_customise_tabs_id) VALUES (1, 1
 -- each counter holds the next free id: above the ids of the rows below
 INSERT INTO wbs_counters (next_export_template_id, next_wbs_id, next_task_id, next_rule_id, next_related_file_id, next_routing_id,
                           next_run_id, next_corr_id, next_view_id, next_notification_id, next_file_id, next_doc_id, next_idoc_id,
-                          next_doc_asso_id, next_doc_id_asso, next_chkl_trn_id, next_trans_id)
-VALUES (1, 2, 6, 4, 1, 1, 1, 1, 1, 1, 2, 2, 2, 1, 1, 1, 1);
+                          next_chkl_trn_id, next_trans_id)
+VALUES (1, 2, 6, 4, 1, 1, 1, 1, 1, 1, 2, 2, 2, 1, 1);
 
 INSERT INTO sys_config (list_of_recent_wbs, recentlist_size, decimal_for_percentag_values, task_security, server_id)
 VALUES (5, 5, 2, 0, 1);
