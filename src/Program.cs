@@ -84,11 +84,12 @@ namespace WorkBreakdown
         }
 
         /// <summary>
-        /// Lists the projects of ORDER_MASTER under the WBS menu.
+        /// Lists the entry that creates a WBS and the projects of ORDER_MASTER under the WBS menu.
         /// </summary>
         internal void LoadProjects()
         {
             tsmWBS.DropDownItems.Clear();
+            tsmWBS.DropDownItems.Add(new ToolStripMenuItem("New WBS...", null, (s, e) => CreateWBS()));
             DataSet oDs = null;
             string sErr = string.Empty;
             if (oTools.GetData(oTools.Native, new string[] { "*, SELECT ORDER_NO, ORDER_DESCRIPTION FROM ORDER_MASTER ORDER BY ORDER_NO" }, ref oDs, ref sErr) != 1)
@@ -156,6 +157,21 @@ namespace WorkBreakdown
                 && oWBSTools.Display_WBS(Convert.ToInt32(oDs.Tables[0].Rows[0]["WBS_ID"]), this, oDs.Tables[0].Rows[0]["WBS_NAME"].ToString(), ref sErr) == 1)
                 return 1;
             MessageBox.Show(sErr.Length > 0 ? sErr : "No WBS for project " + sOrderNo, oTools.ApplicationName);
+            return -1;
+        }
+
+        /// <summary>
+        /// Creates a WBS (WBSTools.Create_WBS) and opens it (WBSTools.Display_WBS), as OpenWBS does for an existing one.
+        /// </summary>
+        /// <returns>1 on success or when none is created, -1 on failure (the message is shown)</returns>
+        public int CreateWBS()
+        {
+            string sErr = string.Empty;
+            int iWBS_ID = 0;
+            WBSTools oWBSTools = new WBSTools(ref oTools);
+            if (oWBSTools.Create_WBS(ref iWBS_ID, ref sErr) == 1 && (iWBS_ID <= 0 || oWBSTools.Display_WBS(iWBS_ID, this, string.Empty, ref sErr) == 1))
+                return 1;
+            MessageBox.Show(sErr, oTools.ApplicationName);
             return -1;
         }
 

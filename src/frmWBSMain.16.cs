@@ -617,6 +617,7 @@ namespace WorkBreakdown
                         // Each PROCESS_ID ties one INPUT_MAIN row to its three paste-option rows.
                         oRow["PROCESS_ID"] = i + 1;
                         oRow["TASK_ID"] = oDsImportedTasks.Tables[0].Rows[i]["TASK_ID"]; //task id from master WBS
+                        oRow["IS_MASTER"] = 1;
                         oRow["WBS_ID"] = iWBS_ID;//current WBS
                         // PARENT_ID -1 submits each imported top task without a parent in the
                         // current WBS.

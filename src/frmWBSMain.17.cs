@@ -661,9 +661,10 @@ namespace WorkBreakdown
         /// <summary>
         /// Opens the import wizard for spreadsheets or project plans. When it is a project sub-task
         /// import and the selected task carries an external link id, the existing link is updated;
-        /// in every other case the tasks are imported in bulk or as subtasks.
+        /// with bUpdate the tasks the file names are updated; in every other case the tasks are
+        /// imported in bulk or, for a project sub-task import, under the selected task.
         /// </summary>
-        private void TaskLink_ImportFromExcel(bool bSubTask, bool bForProject)
+        private void TaskLink_ImportFromExcel(bool bSubTask, bool bForProject, bool bUpdate = false)
         {
             string sErr = "";
             DataSet oDsMain = new DataSet();
@@ -769,7 +770,8 @@ namespace WorkBreakdown
                     }
 
                     if (bForProject) oImportWiz.oImportFileType = ImportWizard.frmImportWizard.ImportFileTypes.ProjectPlanning;
-                    oImportWiz.eOperation = 2;
+                    if (drSelectedTask != null) oImportWiz.iParentTaskIdForSubTasks = Convert.ToInt32(drSelectedTask["TASK_ID"].ToString());
+                    oImportWiz.eOperation = bUpdate ? 3 : 2;
                     oImportWiz.iOrderId = iOrderId;
                     oImportWiz.sOrderNoForImport = sOrderNo;
                     oImportWiz.iPackageBasedProgress = iPackageBasedProgress;

@@ -719,6 +719,7 @@ namespace WorkBreakdown
                     // leave gaps.
                     odRow["PROCESS_ID"] = i + 1;
                     odRow["TASK_ID"] = odsWBS.Tables[0].Rows[i]["TASK_ID"];
+                    odRow["IS_MASTER"] = 1;
                     odRow["WBS_ID"] = iWBS_ID;
                     odRow["PARENT_ID"] = iParentTaskIdForSubTasks;
                     odRow["CUT_COPY"] = (Int32)oCutCopy;

@@ -290,10 +290,10 @@ namespace WorkBreakdown
         private void bbiImpExcel_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiImpExcel_ItemClick", () => { if (CanChangeWBS(true)) ShowAddSubTaskFromExcel(); }); }
         private void bbiImpMSProj_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiImpMSProj_ItemClick", () => TaskLink_ImportFromExcel(true, true)); }
         private void bbiImpSubWBSMaster_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiImpSubWBSMaster_ItemClick", () => { if (CanChangeWBS(true)) ShowSubTasksFromWBSMaster(); }); }
-        private void bbiUpdtSubExcel_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiUpdtSubExcel_ItemClick", () => TaskLink_ImportFromExcel(true, false)); }
-        private void bbiUpdtSubMSproj_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiUpdtSubMSproj_ItemClick", () => TaskLink_ImportFromExcel(true, true)); }
-        private void bbiUpdtWBSExcel_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiUpdtWBSExcel_ItemClick", () => TaskLink_ImportFromExcel(false, false)); }
-        private void bbiUpdtWBSMSproj_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiUpdtWBSMSproj_ItemClick", () => TaskLink_ImportFromExcel(false, true)); }
+        private void bbiUpdtSubExcel_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiUpdtSubExcel_ItemClick", () => TaskLink_ImportFromExcel(true, false, true)); }
+        private void bbiUpdtSubMSproj_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiUpdtSubMSproj_ItemClick", () => TaskLink_ImportFromExcel(true, true, true)); }
+        private void bbiUpdtWBSExcel_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiUpdtWBSExcel_ItemClick", () => TaskLink_ImportFromExcel(false, false, true)); }
+        private void bbiUpdtWBSMSproj_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiUpdtWBSMSproj_ItemClick", () => TaskLink_ImportFromExcel(false, true, true)); }
         /// <summary>The tasks imported from MS Project plans (EXTERNAL_APPLINK_ID: the stored plan) in frmMSProjectDetails.</summary>
         private void bbiMSProjImpDet_ItemClick(object sender, ItemClickEventArgs e)
         {

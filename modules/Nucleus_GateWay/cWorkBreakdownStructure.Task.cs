@@ -46,11 +46,11 @@ namespace Nucleus_GateWay
             return OK;
         }
 
-        /// <summary>Input of ProcessPastTask: INPUT_MAIN (TASK_ID, CUT_COPY, WBS_ID, PARENT_ID) and INPUT_PASTE_OPTIONS.</summary>
+        /// <summary>Input of ProcessPastTask: INPUT_MAIN (TASK_ID, CUT_COPY, WBS_ID, PARENT_ID, IS_MASTER 1 for a WBS master task) and INPUT_PASTE_OPTIONS.</summary>
         public NE.ReturnCode_Nucleus GetSchemaPastTask(ref DataSet roDs, ref string rsErr)
         {
             roDs = new DataSet();
-            GwDb.AddTable(roDs, "INPUT_MAIN", "PROCESS_ID TASK_ID CUT_COPY WBS_ID PARENT_ID");
+            GwDb.AddTable(roDs, "INPUT_MAIN", "PROCESS_ID TASK_ID CUT_COPY WBS_ID PARENT_ID IS_MASTER");
             GwDb.AddTable(roDs, "INPUT_PASTE_OPTIONS", "PROCESS_ID OPTIONS");
             rsErr = string.Empty;
             return OK;
@@ -525,7 +525,7 @@ namespace Nucleus_GateWay
                         int iWbs = GwDb.Int(r, "WBS_ID", 0), iParent = GwDb.Int(r, "PARENT_ID", -1);
                         if (iWbs <= 0) throw new Exception("No target WBS given.");
                         bool bCut = GwDb.Int(r, "CUT_COPY", 1) == (int)NE.Task.Cut_Copy.Cut;
-                        int iNew = bCut ? MoveTask(iTask, iWbs, iParent, oWbs) : CopyTask(iTask, iWbs, iParent);
+                        int iNew = bCut ? MoveTask(iTask, iWbs, iParent, oWbs) : CopyTask(iTask, iWbs, iParent, GwDb.Int(r, "IS_MASTER", 0) == 1);
                         r["NEW_TASK_ID"] = iNew;
                         oWbs.Add(iWbs);
                         oRes.Ok(iPid, iNew, TaskName(iNew));
@@ -562,10 +562,9 @@ namespace Nucleus_GateWay
             return iTask;
         }
 
-        /// <summary>Copies a task tree; the source is WBS_DETAILS, or WBS_DETAILS_MST for a WBS master task.</summary>
-        private int CopyTask(int iTask, int iWbs, int iParent)
+        /// <summary>Copies a task tree; the source is WBS_DETAILS, or WBS_DETAILS_MST for a WBS master task (bMaster).</summary>
+        private int CopyTask(int iTask, int iWbs, int iParent, bool bMaster)
         {
-            bool bMaster = oDb.ScalarInt("SELECT COUNT(*) FROM WBS_DETAILS WHERE TASK_ID = " + iTask) == 0;
             string sSrc = bMaster ? "WBS_DETAILS_MST" : "WBS_DETAILS";
             DataTable oRoot = oDb.Query("SELECT WBS_ID FROM " + sSrc + " WHERE TASK_ID = " + iTask);
             if (oRoot.Rows.Count == 0) throw new Exception("The task to copy no longer exists.");

@@ -31,6 +31,7 @@ namespace WorkBreakdown.Tests
 
         #region Jobs
 
+        /// <summary>Imported under the selected unlinked task (Imp MS Proj), the plan's tasks keep their structure below it.</summary>
         [Fact]
         public void Job69_ImportFromMSProject_AddsThePlanTasksLinkedToThePlan()
         {
@@ -38,10 +39,11 @@ namespace WorkBreakdown.Tests
             string sPlan = ProjectPlan(new object[] { 1, 1, "Commissioning", 0 }, new object[] { 2, 2, "Pump trials", 10 });
             using (new Dialogs(Wizard(sPlan)))
             using (WbsWindow oWindow = new WbsWindow())
-                oWindow.Run("bbiImpWBSMSproj_ItemClick");
+                oWindow.Select(4).Run("bbiImpMSProj_ItemClick");
             DataTable oDt = JobData.Query("SELECT WD.TASK_ID, WD.PARENT_ID, WD.TASK_NAME, WD.PERCENT_COMPLETED, FI.ORIGINAL_F_NAME FROM WBS_DETAILS WD " +
                 "JOIN FILE_INDEX FI ON FI.FILE_ID = WD.EXTERNAL_APPLINK_ID WHERE WD.WBS_ID = 1 ORDER BY WD.SLNO");
             Assert.Equal(new[] { "Commissioning", "Pump trials" }, oDt.Rows.Cast<DataRow>().Select(r => r["TASK_NAME"].ToString()));
+            Assert.Equal(4, oDt.Rows[0]["PARENT_ID"]);
             Assert.Equal(oDt.Rows[0]["TASK_ID"], oDt.Rows[1]["PARENT_ID"]);
             Assert.Equal(10m, oDt.Rows[1]["PERCENT_COMPLETED"]);
             Assert.Equal(Path.GetFileName(sPlan), oDt.Rows[0]["ORIGINAL_F_NAME"]);
@@ -70,25 +72,29 @@ namespace WorkBreakdown.Tests
                 oWindow.Run("bbiImpWBSMaster_ItemClick");
             Assert.Equal("2", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS WHERE WBS_ID = 1 AND TASK_NAME = 'Hydraulic calculations'"));
             Assert.Equal("6", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS WHERE WBS_ID = 1"));
+            Assert.Equal("0", JobData.Value("SELECT COUNT(DOC_NO) + COUNT(PLAN_START_DATE) FROM WBS_DETAILS WHERE TASK_ID = 6"));   // the master task's values
         }
 
         [Fact]
         public void Job71_UpdateLinkedSubTaskFromItsPlan_AndShowTheImportDetails()
         {
             JobData.Reset();
-            string sPlan = ProjectPlan(new object[] { 2, 1, "Hydraulic calculations rev B", 75 }), sErr = string.Empty;
+            string sPlan = ProjectPlan(new object[] { 2, 1, "Hydraulic calculations rev B", 75 }), sErr = string.Empty, sFile = DialogWork.TempFile(".csv");
+            File.WriteAllText(sFile, "TASK_ID,TASK_NAME\n3,Pump selection rev B\n");
             int iFile = -1;
             Assert.Equal(1, new Utilities.DocumentTools(ref JobData.oTools).Add_File(ref iFile, sPlan, ref sErr, Shared.NucleusEnumerators.Document.DocumentType.PLANNER));
             JobData.Exec("UPDATE WBS_DETAILS SET EXTERNAL_APPLINK_ID = " + iFile + " WHERE TASK_ID IN (2, 3)");
             int iLinked = -1;
-            using (new Dialogs(Wizard(sPlan), Dialogs.Do(f => iLinked = DialogWork.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlMsProjectTask").Nodes.Count)))
+            using (new Dialogs(Wizard(sPlan), Wizard(sFile), Dialogs.Do(f => iLinked = DialogWork.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlMsProjectTask").Nodes.Count)))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.Select(2).Run("bbiUpdtSubMSproj_ItemClick");
+                oWindow.Run("bbiUpdtWBSExcel_ItemClick");
                 oWindow.Run("bbiMSProjImpDet_ItemClick");
             }
             Assert.Equal("Hydraulic calculations rev B|75.00", JobData.Value("SELECT TASK_NAME || '|' || PERCENT_COMPLETED FROM WBS_DETAILS WHERE TASK_ID = 2"));
             Assert.Equal(2, iLinked);
+            Assert.Equal("5|Pump selection rev B", JobData.Value("SELECT COUNT(*) || '|' || MAX(TASK_NAME) FILTER (WHERE TASK_ID = 3) FROM WBS_DETAILS"));
         }
 
         #endregion

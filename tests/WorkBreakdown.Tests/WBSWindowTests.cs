@@ -89,8 +89,9 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job02_NewWbsIsCreatedOpenedAndItsHeaderEdited()
         {
-            frmWBSMain oWbs = RelatedUi.OpenWbs(1);
-            Press(oWbs, "bbiNew_ItemClick", Header("NEW-1", "New structure", null));
+            Form oMain = RelatedUi.OpenWbs(1).MdiParent;
+            RelatedUi.Answering(() => RelatedUi.Get<ToolStripMenuItem>(oMain, "tsmWBS").DropDownItems[0].PerformClick(), Header("NEW-1", "New structure", null));
+            frmWBSMain oWbs = oMain.MdiChildren.OfType<frmWBSMain>().Single(f => RelatedUi.Get<int>(f, "iWBS_ID") != 1);
             int iNew = RelatedUi.Get<int>(oWbs, "iWBS_ID");
             Press(oWbs, "llEditDetails_Click", Header(null, null, "Kick-off"));
 
