@@ -224,12 +224,34 @@ namespace WorkBreakdown
             }
         }
 
-        /// <summary>Lists only the selected tasks in the active view (bbiSelectedTasks); all tasks again with bAll.</summary>
+        /// <summary>
+        /// Micro-scheduling of the listed tasks (bbiAllTasks, bAll) or the selected ones (bbiSelectedTasks): on the date basis
+        /// chosen in frmMicoscheduling, the finish dates of the rules of each task's current revision are spread between the
+        /// task's start and finish by each rule's COMPLETION_PERCENTAGE (planned on the plan dates, forecast on the forecast
+        /// dates, or forecast equal to planned); a basis not chosen keeps its dates. The WBS is refreshed after.
+        /// </summary>
         private void FilterListedTasks(bool bAll)
         {
             if (oDsTasks == null || !oDsTasks.Tables.Contains("TASKS")) return;
-            string sIds = string.Join(",", SelectedTaskRows().Rows.Cast<DataRow>().Select(r => r["TASK_ID"].ToString()));
-            oDsTasks.Tables["TASKS"].DefaultView.RowFilter = bAll || sIds.Length == 0 ? string.Empty : "TASK_ID IN (" + sIds + ")";
+            List<object> lIds = (bAll ? oDsTasks.Tables["TASKS"].DefaultView.ToTable() : SelectedTaskRows()).Rows.Cast<DataRow>().Select(r => r["TASK_ID"]).ToList();
+            frmMicoscheduling oMicro = new frmMicoscheduling(ref oTools);
+            if (oMicro.ShowDialog(this) != DialogResult.OK) return;
+            string sErr = string.Empty;
+            DataTable oRules = ModuleKit.Db.Table(oTools, ref sErr, "SELECT TR.TASK_ID, TR.TASK_REV_NO, TR.RULE_ID, TR.COMPLETION_PERCENTAGE, WD.PLAN_START_DATE, WD.PLAN_FINISH_DATE, WD.FORECAST_START_DATE, " +
+                "WD.FORECAST_FINISH_DATE FROM WBS_TASK_RULES TR INNER JOIN WBS_DETAILS WD ON WD.TASK_ID = TR.TASK_ID AND WD.TASK_REVNO = TR.TASK_REV_NO WHERE TR.TASK_ID IN ({0})", lIds);
+            if (oRules == null) throw new Exception(sErr);
+            List<string> lSql = new List<string>();
+            foreach (DataRow r in oRules.Rows)
+            {
+                Func<string, object> fSpread = s => r[s + "_START_DATE"] is DateTime && r[s + "_FINISH_DATE"] is DateTime ? (object)((DateTime)r[s + "_START_DATE"]).AddDays(Math.Round(
+                    ((DateTime)r[s + "_FINISH_DATE"] - (DateTime)r[s + "_START_DATE"]).TotalDays * (double)((r["COMPLETION_PERCENTAGE"] as decimal?) ?? 0) / 100)) : null;
+                object oPlan = oMicro.bPlannedChecked ? fSpread("PLAN") : null;
+                lSql.Add(ModuleKit.Db.Sql(oTools, "UPDATE WBS_TASK_RULES SET PLAN_FINISH_DATE = COALESCE({0}, PLAN_FINISH_DATE), FORECAST_FINISH_DATE = COALESCE({1}, FORECAST_FINISH_DATE), LAST_EDITED_BY = {2}, " +
+                    "LAST_EDITED_ON = {3} WHERE TASK_ID = {4} AND TASK_REV_NO = {5} AND RULE_ID = {6}", oPlan, oMicro.bForecastChecked ? fSpread("FORECAST") : oMicro.bForecastEqlsPlanned ? oPlan : null,
+                    oTools.LoginName, ModuleKit.Db.Now(oTools), r["TASK_ID"], r["TASK_REV_NO"], r["RULE_ID"]));
+            }
+            if (lSql.Count > 0 && ModuleKit.Db.Exec(oTools, ref sErr, lSql.ToArray()) != 1) throw new Exception(sErr);
+            RefreshWBS();
         }
 
         /// <summary>

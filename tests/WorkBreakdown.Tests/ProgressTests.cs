@@ -82,6 +82,20 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
+        public void Job40_MicroSchedulingOfTheSelectedTasksFromTheRibbon_SpreadsTheRuleDatesOverThePlan()
+        {
+            JobData.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnOK", F => { ((CheckBox)F("chkPlanned")).Checked = true; ((CheckBox)F("chkPlanEquals")).Checked = true; })))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(2, 3).Run("bbiSelectedTasks_ItemClick", null, null);
+                Assert.Equal("frmMicoscheduling: Micro-scheduling", oDialogs.Shown[0]);
+            }
+            Assert.Equal("01-27 01-27 02-17 02-17 02-28 02-28", JobData.Value("SELECT STRING_AGG(TO_CHAR(PLAN_FINISH_DATE, 'MM-DD') || ' ' || TO_CHAR(FORECAST_FINISH_DATE, 'MM-DD'), ' ' ORDER BY SL_NO) "
+                + "FROM WBS_TASK_RULES WHERE TASK_ID = 2"));
+        }
+
+        [Fact]
         public void Job41_ApprovalStatusFromTheRibbon_IsSetOnTheDocumentTask()
         {
             JobData.Reset();

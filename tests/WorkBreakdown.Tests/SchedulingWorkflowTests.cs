@@ -425,16 +425,16 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job37_ValidateRulesFromTheRibbon_ListsTheTasksWhoseRulesAreOutOfOrder()
+        public void Job37_ValidateRulesFromTheRibbon_ListsTheTasksWhoseRulesAreOutOfOrderAndShowsTheirDetails()
         {
             JobData.Reset();
             JobData.Exec("UPDATE WBS_TASK_RULES SET COMPLETION_PERCENTAGE = 0 WHERE RULE_ID = 1");
-            using (JobDialogs oDialogs = new JobDialogs())
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f => JobDialogs.Run(f, "tsbShowDetails_Click", null, EventArgs.Empty))))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.Run("bbiValidateRules_ItemClick");
-                Assert.Equal("frmValidateRules: Validation Rule Results", oDialogs.Shown.Single());
-                DataRow oRow = oDialogs.Lists.Single().Rows.Cast<DataRow>().Single();
+                Assert.Equal(new[] { "frmValidateRules: Validation Rule Results", "frmTaskDetails: Task Details" }, oDialogs.Shown);
+                DataRow oRow = oDialogs.Lists[0].Rows.Cast<DataRow>().Single();
                 Assert.Equal("2 WIP Planned Percentage missing for some rules", oRow["TASK_ID"] + " " + oRow["TASK_STATUS_S"] + " " + oRow["COMMENT"]);
             }
         }
