@@ -579,7 +579,7 @@ namespace WorkBreakdown
                     iHasWorkflow = oWBSFunctions.HasWorkflow(iTask_ID, false);
 
                     // Unscheduled tasks pass only if they have been revised at least once and have
-                    // an active workflow. Issued tasks pass regardless of workflow state, and
+                    // an active workflow. Work-in-progress tasks pass regardless of workflow state, and
                     // every other status is refused.
                     if (iTaskStatus == (int)WBSTasks.TaskStatus.UnScheduled)
                     {
@@ -594,7 +594,7 @@ namespace WorkBreakdown
                             return;
                         }
                     }
-                    else if (iTaskStatus != (int)WBSTasks.TaskStatus.Issued)
+                    else if (iTaskStatus != (int)WBSTasks.TaskStatus.InProgress)
                     {
                         MessageBox.Show("Workflow can be flushed only for tasks with 'Work in Progress' status.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;

@@ -686,6 +686,7 @@ namespace WorkBreakdown
                 dr["RULE_ID"] = iRuleID;
                 dr["SL_NO"] = iSlNo;
                 dr["RULE_TYPE"] = 1;
+                dr["PARENT_RULE_ID"] = -2;
 
                 // A task that is not yet saved (iTask_ID < 1) has nowhere to store rules on the
                 // server. The rule is built only as a local row under the "Manual Rules" node (-2)

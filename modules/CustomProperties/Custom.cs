@@ -57,7 +57,7 @@ namespace CustomProperties
             DataTable oDt = Characteristics(iGenoKey, iObjectType <= 0 ? 1 : iObjectType, ref sErr);
             if (oDt == null) return -1;
             dsChars = new DataSet();
-            dsChars.Tables.Add(oDt);
+            dsChars.Tables.Add(oDt.Copy());
             return 1;
         }
 

@@ -180,13 +180,13 @@ namespace WorkBreakdown.Tests
             {
                 ScheduleTab(f);
                 JobDialogs.Run(f, "nbiAddRule_LinkClicked", null, null);
-                sAdded = Rules();
+                sAdded = Rules() + JobData.Value("SELECT ' ' || PARENT_RULE_ID FROM WBS_TASK_RULES WHERE TASK_ID = 2 AND RULE_TYPE = 1");
                 SelectRule(f, 4);
                 JobDialogs.Run(f, "nbiRemoveRule_LinkClicked", null, null);
             })))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.OpenTask(2);
-            Assert.Equal("0:40: 0:80: 0:100: 1::", sAdded);
+            Assert.Equal("0:40: 0:80: 0:100: 1:: -2", sAdded);
             Assert.Equal("0:40: 0:80: 0:100:", Rules());
         }
 

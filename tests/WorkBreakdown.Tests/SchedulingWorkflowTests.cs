@@ -325,6 +325,16 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
+        public void Job30_FlushInTheTaskWindow_RemovesTheRunningWorkflow()
+        {
+            JobData.Reset();
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f => JobDialogs.Run(f, "nbiFlushWF_LinkClicked", null, null)), JobDialogs.Answer(DialogResult.Yes)))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.OpenTask(2);
+            Assert.Equal("1 0", JobData.Value("SELECT STATUS || ' ' || (SELECT COUNT(*) FROM WF_RUN WHERE OBJECT_ID = 2) FROM WBS_DETAILS WHERE TASK_ID = 2"));
+        }
+
+        [Fact]
         public void Job31_ScheduleAndStartOfABypassingTeam_BypassesTheFirstStage()
         {
             JobData.Reset();

@@ -292,6 +292,24 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
+        public void Job23_TaskWithADocumentGenealogyIsNumberedInTheTaskDetails()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            string sShown = W.Press(oWbs, "tsmTaskProperties_Click", f =>
+            {
+                if (!(f is frmTaskDetails)) return false;
+                RelatedUi.Call(f, "btnTaskDocNo_Click", null, EventArgs.Empty);
+                RelatedUi.Call(f, "btnSave_Click", null, EventArgs.Empty);
+                f.Close();
+                return true;
+            });
+
+            Assert.DoesNotContain("DataSet", sShown);
+            Assert.Equal("P-1001-DOC-0001", RelatedUi.Value("SELECT DOC_NO FROM WBS_DETAILS WHERE TASK_ID = 2"));
+            W.Close(oWbs);
+        }
+
+        [Fact]
         public void Job24_WeightageAndWbsPercentageAreRecalculated()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(1);
