@@ -169,9 +169,7 @@ namespace WorkBreakdown
                     btnApply.Enabled = true;
                     btnOK.Enabled = true;
                 }
-                // Event 0 matches no content row. This call only binds the mail events for the
-                // current type and clears the fields.
-                FillMessageDetails(iObjectType, 0, true);
+                FillMessageDetails(iObjectType, Convert.ToInt32(cboMailEvents.SelectedValue), true);
                 //Getting the Objects And Properties Data 
                 if (iObjectType > -1)
                 {
@@ -249,9 +247,6 @@ namespace WorkBreakdown
         private void cboMailEvents_SelectedIndexChanged(object sender, EventArgs e)
         {
             int iMailEvent = -1;
-            // SelectedValue can still be a row view while the combo is being bound. TryParse then
-            // fails and sets iMailEvent to 0, not -1, so no event row matches and the fields are
-            // cleared.
             int.TryParse(cboMailEvents.SelectedValue.ToString(), out iMailEvent);
             FillMessageDetails(iObjectType,iMailEvent, false); 
         }
@@ -435,9 +430,9 @@ namespace WorkBreakdown
                         // Binding the DataSource can raise cboMailEvents_SelectedIndexChanged,
                         // which calls back into this method with bOnLoad false for the first
                         // listed event.
+                        cboMailEvents.ValueMember = "MAIL_EVENT";
                         cboMailEvents.DataSource = oDsMailConfig.Tables[0].DefaultView;
                         cboMailEvents.DisplayMember = "EVENT_DESCRIPTION";
-                        cboMailEvents.ValueMember = "MAIL_EVENT";
                     }                    
                 }
                

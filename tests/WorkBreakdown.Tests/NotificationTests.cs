@@ -59,6 +59,20 @@ namespace WorkBreakdown.Tests
             Assert.Equal("<<Task name>> started|<p>The task has started.</p>", Content(2));
         }
 
+        /// <summary>Texts stored for two events are shown again on reopening, and OK keeps them.</summary>
+        [Fact]
+        public void Job74_MailConfigReopened_ShowsAndKeepsTheStoredTexts()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            string sShown = null;
+            Action<Action<frmNotificationMailConfig>> Open = a => RelatedUi.Answering(() => RelatedUi.Call(oWbs, "bbiNotifyMailConfig_ItemClick", null, null), RelatedUi.Press("btnOK", a));
+            Open(f => { Texts(f, 1, "Scheduled", "<p>Scheduled.</p>"); RelatedUi.Call(f, "btnApply_Click", null, EventArgs.Empty); Texts(f, 2, "Started", "<p>Started.</p>"); });
+            Open(f => sShown = RelatedUi.Get<TextBox>(f, "txtSubject").Text);
+
+            Assert.Equal("Scheduled", sShown);
+            Assert.Equal("Scheduled|<p>Scheduled.</p> Started|<p>Started.</p>", Content(1) + " " + Content(2));
+        }
+
         /// <summary>Subject and body go together: one alone is refused, both emptied remove the stored texts.</summary>
         [Fact]
         public void MailConfig_RefusesHalfFilledTextsAndRemovesEmptiedOnes()

@@ -194,8 +194,9 @@ namespace WorkBreakdown.Tests
         public void Job46_PlanAndActualFromTheMenu_AreSetOnTheSelectedTasks()
         {
             JobData.Reset();
+            string sShown = null;
             using (JobDialogs oDialogs = new JobDialogs(
-                JobDialogs.Press("btnOK", F => { DateTimePicker d = (DateTimePicker)F("dtpPlannedFinish"); d.Checked = true; d.Value = new DateTime(2025, 12, 1); }),
+                JobDialogs.Press("btnOK", F => { DateTimePicker d = (DateTimePicker)F("dtpPlannedFinish"); d.Checked = true; d.Value = new DateTime(2025, 12, 1); sShown = d.Text; }),
                 JobDialogs.Answer(DialogResult.OK),
                 JobDialogs.Press("btnOK", F => { DateTimePicker d = (DateTimePicker)F("dtpActual"); d.Checked = true; d.Value = new DateTime(2025, 6, 2); ((NumericUpDown)F("numUpDownAct")).Value = 30; })))
             using (WbsWindow oWindow = new WbsWindow())
@@ -204,6 +205,7 @@ namespace WorkBreakdown.Tests
                 oWindow.Select(5).Run("tsmUpdateActualDate_Click");
                 Assert.Equal("frmUpdateSchDateAndActualPercentage", oDialogs.Shown[0].Split(':')[0]);
             }
+            Assert.Equal("01-Dec-2025", sShown);
             Assert.Equal("3:2025-12-01:0 5:2025-12-01:30", JobData.Value("SELECT STRING_AGG(TASK_ID || ':' || TO_CHAR(PLAN_FINISH_DATE, 'YYYY-MM-DD') || ':' || PERCENT_COMPLETED::int, ' ' ORDER BY TASK_ID) "
                 + "FROM WBS_DETAILS WHERE TASK_ID IN (3, 5)"));
             Assert.Equal("1 30 2025-06-02", JobData.Value("SELECT RULE_TYPE || ' ' || COMPLETION_PERCENTAGE::int || ' ' || TO_CHAR(ACT_FINISH_DATE, 'YYYY-MM-DD') FROM WBS_TASK_RULES WHERE TASK_ID = 5"));

@@ -138,6 +138,7 @@ namespace WorkBreakdown.Tests
                 DevExpress.XtraTab.XtraTabControl oTabs = DialogWork.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties");
                 oTabs.SelectedTabPage = DialogWork.Get<DevExpress.XtraTab.XtraTabPage>(f, "xtpTimeline");
                 foreach (DevExpress.XtraCharts.Series s in DialogWork.Get<DevExpress.XtraCharts.ChartControl>(f, "oChartControl").Series) if (s.Points.Count > 0) lSeries.Add(s.Name);
+                lSeries.AddRange(new[] { "pnlXtltime", "pnLog", "pnTaskHierarchy" }.Where(s => DialogWork.Get<Panel>(f, s).Height < 300));
             })))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Select(2).Run("tsmTaskProperties_Click");
