@@ -230,7 +230,7 @@ namespace WorkBreakdown
         /// task's start and finish by each rule's COMPLETION_PERCENTAGE (planned on the plan dates, forecast on the forecast
         /// dates, or forecast equal to planned); a basis not chosen keeps its dates. The WBS is refreshed after.
         /// </summary>
-        private void FilterListedTasks(bool bAll)
+        private void MicroScheduleTasks(bool bAll)
         {
             if (oDsTasks == null || !oDsTasks.Tables.Contains("TASKS")) return;
             List<object> lIds = (bAll ? oDsTasks.Tables["TASKS"].DefaultView.ToTable() : SelectedTaskRows()).Rows.Cast<DataRow>().Select(r => r["TASK_ID"]).ToList();

@@ -161,8 +161,8 @@ namespace WorkBreakdown
         private void bbiRestore_ItemClick(object sender, ItemClickEventArgs e) { WindowState = FormWindowState.Normal; }
         private void bbiReviseHistory_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiReviseHistory_ItemClick", ShowRevisionHistory); }
         private void bbiLegends_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiLegends_ItemClick", ShowLegends); }
-        private void bbiAllTasks_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiAllTasks_ItemClick", () => FilterListedTasks(true)); }
-        private void bbiSelectedTasks_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiSelectedTasks_ItemClick", () => FilterListedTasks(false)); }
+        private void bbiAllTasks_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiAllTasks_ItemClick", () => MicroScheduleTasks(true)); }
+        private void bbiSelectedTasks_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiSelectedTasks_ItemClick", () => MicroScheduleTasks(false)); }
         private void bbiApplyCurrView_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiApplyCurrView_ItemClick", ApplythisViewAllWBS); }
         private void bbiDispTaskRel_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("bbiDispTaskRel_ItemClick", DisplayTaskRelations); }
         private void btnPublish_ItemClick(object sender, ItemClickEventArgs e) { RunCommand("btnPublish_ItemClick", PublishToSharePoint); }
