@@ -444,7 +444,7 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>Number editor (NumericUpDown); the value is a decimal.</summary>
+    /// <summary>Number editor (NumericUpDown); the value is a decimal and follows the typed number.</summary>
     public class SpinEdit : ButtonEdit
     {
         public event EventHandler ValueChanged;
@@ -453,6 +453,7 @@ namespace DevExpress.XtraEditors
         public SpinEdit(RepositoryItem oProperties) : base(oProperties)
         {
             ((NumericUpDown)oInner).ValueChanged += (s, e) => { if (!IsLoading) SetEditValue(((NumericUpDown)oInner).Value, true); };
+            oInner.TextChanged += (s, e) => { decimal d; if (!IsLoading && decimal.TryParse(oInner.Text, out d)) SetEditValue(d, true); };
         }
 
         public new RepositoryItemSpinEdit Properties { get { return (RepositoryItemSpinEdit)base.Properties; } }

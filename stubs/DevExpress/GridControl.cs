@@ -285,6 +285,13 @@ namespace DevExpress.XtraGrid
             foreach (BaseView v in new[] { oMainView, oDetailView }) if (v != null) v.HostControl.ContextMenuStrip = ContextMenuStrip;
         }
 
+        /// <summary>The grid losing the focus posts the editor open in its views.</summary>
+        protected override void OnLeave(EventArgs e)
+        {
+            foreach (BaseView v in new[] { oMainView, oDetailView }) (v as ColumnView)?.CloseEditor();
+            base.OnLeave(e);
+        }
+
         public override bool AllowDrop
         {
             get { return base.AllowDrop; }

@@ -213,11 +213,11 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Images for the column headers (GridColumn.ImageIndex).</summary>
         public object Images { get; set; }
 
-        /// <summary>Height of a row in pixels (-1: default).</summary>
+        /// <summary>Height of a row in pixels (-1: default; never lower than the row's text needs).</summary>
         public int RowHeight
         {
             get { return iRowHeight; }
-            set { iRowHeight = value; if (oHost != null && value > 0) oHost.RowTemplate.Height = value; InvalidateHost(); }
+            set { iRowHeight = value; if (oHost != null && value > 0) oHost.RowTemplate.Height = Math.Max(value, oHost.Font.Height + 6); InvalidateHost(); }
         }
         private int iRowHeight = -1;
 
@@ -1272,10 +1272,10 @@ namespace DevExpress.XtraGrid.Views.Base
             get
             {
                 if (oHost != null) return oHost;
-                oHost = new HostGrid { Dock = DockStyle.Fill, VirtualMode = true, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
+                oHost = new HostGrid { oView = this, Dock = DockStyle.Fill, VirtualMode = true, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
                     AllowUserToResizeRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoGenerateColumns = false,
                     BackgroundColor = SystemColors.Window, BorderStyle = BorderStyle.None, RowHeadersWidth = 24, StandardTab = true };
-                if (iRowHeight > 0) oHost.RowTemplate.Height = iRowHeight;
+                if (iRowHeight > 0) oHost.RowTemplate.Height = Math.Max(iRowHeight, oHost.Font.Height + 6);
                 oHost.CellValueNeeded += Host_CellValueNeeded;
                 oHost.CellFormatting += Host_CellFormatting;
                 oHost.CellPainting += Host_CellPainting;
@@ -1509,6 +1509,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private void Host_CurrentCellChanged(object sender, EventArgs e)
         {
             if (bSyncing || oHost.CurrentCell == null) return;
+            CloseEditor();
             int iRow = oHost.CurrentCell.RowIndex;
             if (iRow < 0 || iRow >= lstVisible.Count) return;
             int h = lstVisible[iRow];
@@ -1649,10 +1650,18 @@ namespace DevExpress.XtraGrid.Views.Base
             return oMenu;
         }
 
-        /// <summary>A DataGridView that paints without flicker.</summary>
+        /// <summary>A DataGridView that paints without flicker; Enter and Escape in the open editor reach the view before the grid's own moves.</summary>
         internal class HostGrid : DataGridView
         {
+            internal ColumnView oView;
             public HostGrid() { DoubleBuffered = true; }
+
+            protected override bool ProcessDialogKey(Keys keyData)
+            {
+                KeyEventArgs e = new KeyEventArgs(keyData);
+                if (oView.IsEditing) oView.Editor_KeyDown(oView.ActiveEditor, e);
+                return e.Handled || base.ProcessDialogKey(keyData);
+            }
         }
 
         #endregion

@@ -29,6 +29,7 @@ namespace WorkBreakdown.Tests
         public void Job84_ResourcesAccessUsersChecklistGenealogyAndPredecessors_AreSavedWithTheTask()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(5);
+            RelatedUi.Query("UPDATE WBS_DETAILS SET STATUS = 0 WHERE TASK_ID = 5 RETURNING 1");   // an open task's resources take durations
             RelatedUi.TaskDetails(oWbs, 5, f =>
             {
                 // the window shows the tabs the user chose: resources and relationships
@@ -42,6 +43,14 @@ namespace WorkBreakdown.Tests
                 DevExpress.XtraTab.XtraTabControl oTabs = RelatedUi.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties");
                 oTabs.SelectedTabPage = f.xtpResources;
                 RelatedUi.Answering(() => RelatedUi.Call(f, "btnResources_Click", null, EventArgs.Empty), RelatedUi.Pick("LOGIN_NAME", "engineer"));
+                // the user types the engineer's duration into its cell and leaves it for the Apply button
+                DevExpress.XtraTreeList.TreeList oResources = RelatedUi.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlTaskResources");
+                oResources.FocusedNode = oResources.FindNodeByFieldValue("LOGIN_NAME", "engineer");
+                oResources.FocusedColumn = oResources.Columns["DURATION"];
+                oResources.ShowEditor();
+                RelatedUi.Get<Control>(oResources, "oEditor").Controls[0].Controls[1].Text = "12";
+                RelatedUi.Get<Button>(f, "btnApply").Focus();
+                TestDb.Pump();
                 RelatedUi.Answering(() => RelatedUi.Call(f, "btnAccessUsers_Click", null, EventArgs.Empty), u =>
                 {
                     CheckedListBox oUsers = RelatedUi.All(u).OfType<CheckedListBox>().Single();
@@ -59,7 +68,7 @@ namespace WorkBreakdown.Tests
                 RelatedUi.Answering(() => RelatedUi.Call(f, "btnApply_Click", null, EventArgs.Empty));
             });
 
-            Assert.Equal("engineer,planner", string.Join(",", RelatedUi.Query("SELECT LOGIN_NAME FROM WBS_TASK_RESOURCE_DUR WHERE TASK_ID = 5 ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0])));
+            Assert.Equal("engineer 12.0000,planner 60.0000", string.Join(",", RelatedUi.Query("SELECT LOGIN_NAME || ' ' || DURATION FROM WBS_TASK_RESOURCE_DUR WHERE TASK_ID = 5 ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0])));
             Assert.Equal("admin,engineer,planner", string.Join(",", RelatedUi.Query("SELECT LOGIN_NAME FROM WBS_TASK_USERS WHERE TASK_ID = 5 ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0])));
             Assert.Equal("3 Pump installation checks", RelatedUi.Value("SELECT WD.GENO_KEY || ' ' || H.DESCR FROM WBS_DETAILS WD JOIN CHKL_TRN_HDR H ON H.CHKL_TRN_ID = WD.CHECKLIST_ID WHERE WD.TASK_ID = 5"));
             Assert.Equal("1", RelatedUi.Value("SELECT string_agg(PRE_TASK_ID::text, ',') FROM TASK_RELATIONSHIP WHERE TASK_ID = 5"));

@@ -213,8 +213,18 @@ namespace WorkBreakdown.Tests
             bool bOpen = true;
             W.Press(oWbs, "tsmTaskProperties_Click", f =>
             {
-                if (!TaskDialog("btnOk_Click", "TASK_NAME", "VALUE", "Pump selection B")(f)) return false;
+                if (!(f is frmTaskDetails)) return false;
+                // the user types the name into the Value cell of the task name and presses Enter
+                DevExpress.XtraGrid.Views.Grid.GridView oView = RelatedUi.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gvTaskDetails");
+                oView.FocusedRowHandle = oView.LocateByValue("FIELD_NAME", "TASK_NAME");
+                oView.FocusedColumn = oView.Columns["VALUE"];
+                oView.ShowEditor();
+                Control oTyped = oView.ActiveEditor.Controls[0];
+                oTyped.Text = "Pump selection B";
+                RelatedUi.Call(oTyped, "ProcessDialogKey", Keys.Enter);
+                RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty);
                 bOpen = f.Visible;
+                if (f.Visible) f.Close();
                 return true;
             });
 
