@@ -103,10 +103,12 @@ namespace DevExpress.XtraTreeList
             Size = new Size(300, 200);
         }
 
-        /// <summary>DataGridView that shows the rows without flicker.</summary>
+        /// <summary>DataGridView that shows the rows without flicker; eDownButton is the button of the mouse-down it handles.</summary>
         private class TreeGrid : DataGridView
         {
             public TreeGrid() { DoubleBuffered = true; }
+            internal MouseButtons eDownButton;
+            protected override void OnMouseDown(MouseEventArgs e) { eDownButton = e.Button; try { base.OnMouseDown(e); } finally { eDownButton = MouseButtons.None; } }
         }
 
         #endregion
@@ -728,18 +730,20 @@ namespace DevExpress.XtraTreeList
             if (bChanged) SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>Moves the focus to a node; raises FocusedNodeChanged and AfterFocusNode when bRaise.</summary>
+        /// <summary>Moves the focus to a node (a changed node refused by ValidateNode keeps it); raises FocusedNodeChanged and AfterFocusNode when bRaise.</summary>
         private void ChangeFocus(TreeListNode oNode, bool bRaise)
         {
             if (oNode == oFocused && (oNode == null || IsShown(oNode))) return;
             CloseEditor(true);
+            if (!ValidateFocusedNode()) { SyncGridFocus(); SyncGridSelection(); return; }
             TreeListNode oOld = oFocused;
             if (oNode != null && !IsShown(oNode)) { ExpandParents(oNode); RefreshView(); }
             oFocused = oNode;
             bNodeModified = false;
             SyncGridFocus();
             bool bSelChanged = false;
-            if (oNode != null && (!OptionsSelection.MultiSelect || (Control.ModifierKeys & (Keys.Control | Keys.Shift)) == 0) && !(Selection.lstNodes.Count == 1 && Selection.lstNodes[0] == oNode))
+            if (oNode != null && (!OptionsSelection.MultiSelect || (Control.ModifierKeys & (Keys.Control | Keys.Shift)) == 0) && !(Selection.lstNodes.Count == 1 && Selection.lstNodes[0] == oNode)
+                && !(oGrid.eDownButton == MouseButtons.Right && Selection.lstNodes.Contains(oNode)))
             {
                 Selection.lstNodes.Clear(); Selection.lstNodes.Add(oNode); bSelChanged = true;
             }
@@ -847,10 +851,11 @@ namespace DevExpress.XtraTreeList
             }
         }
 
-        /// <summary>Takes the user's selection from the grid: kept nodes first, newly selected ones after.</summary>
+        /// <summary>Takes the user's selection from the grid: kept nodes first, newly selected ones after; a right-click keeps the tree's own.</summary>
         private void Grid_SelectionChanged(object sender, EventArgs e)
         {
             if (iSync > 0) return;
+            if (oGrid.eDownButton == MouseButtons.Right) { BeginInvoke((MethodInvoker)SyncGridSelection); return; }
             HashSet<TreeListNode> setGrid = new HashSet<TreeListNode>();
             foreach (DataGridViewRow r in oGrid.SelectedRows) if (r.Index >= 0 && r.Index < lstRows.Count) setGrid.Add(lstRows[r.Index]);
             HashSet<TreeListNode> setShown = new HashSet<TreeListNode>(lstRows);
@@ -866,23 +871,29 @@ namespace DevExpress.XtraTreeList
         {
             if (iSync > 0 || bValidating) return;
             CloseEditor(true);
-            if (!bNodeModified || oFocused == null || ValidateNode == null) return;
+            e.Cancel = !ValidateFocusedNode();
+        }
+
+        /// <summary>Raises ValidateNode for the focused node when the user changed it; false when the node is refused.</summary>
+        private bool ValidateFocusedNode()
+        {
+            if (bValidating || !bNodeModified || oFocused == null || ValidateNode == null) return true;
             bValidating = true;
             try
             {
                 ValidateNodeEventArgs a = new ValidateNodeEventArgs(oFocused);
                 ValidateNode(this, a);
-                if (a.Valid) { bNodeModified = false; return; }
+                if (a.Valid) { bNodeModified = false; return true; }
                 InvalidNodeExceptionEventArgs x = new InvalidNodeExceptionEventArgs(oFocused, a.ErrorText);
                 InvalidNodeException?.Invoke(this, x);
-                if (x.ExceptionMode == ExceptionMode.Ignore) { bNodeModified = false; return; }
-                e.Cancel = true;
+                if (x.ExceptionMode == ExceptionMode.Ignore) { bNodeModified = false; return true; }
                 if (x.ExceptionMode == ExceptionMode.DisplayError || x.ExceptionMode == ExceptionMode.Default)
                 {
                     string sText = x.ErrorText;
                     BeginInvoke((MethodInvoker)(() => MessageBox.Show(this, sText, x.WindowCaption, MessageBoxButtons.OK, MessageBoxIcon.Error)));
                 }
                 else if (x.ExceptionMode == ExceptionMode.ThrowException) throw new InvalidOperationException(x.ErrorText);
+                return false;
             }
             finally { bValidating = false; }
         }

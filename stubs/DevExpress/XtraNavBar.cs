@@ -274,14 +274,14 @@ namespace DevExpress.XtraNavBar
         {
             LinkLabel lnk;
             if (dicLinks.TryGetValue(oLink, out lnk)) return lnk;
-            lnk = new LinkLabel { Height = 20, AutoSize = false, TextAlign = ContentAlignment.MiddleLeft, ImageAlign = ContentAlignment.MiddleLeft, Padding = new Padding(20, 0, 0, 0), LinkBehavior = LinkBehavior.HoverUnderline };
+            lnk = new LinkLabel { Height = 20, AutoSize = false, TextAlign = ContentAlignment.MiddleLeft, ImageAlign = ContentAlignment.MiddleLeft, LinkBehavior = LinkBehavior.HoverUnderline };
             lnk.LinkClicked += (s, e) => { if (oLink.Enabled) oLink.Item.RaiseLinkClicked(oLink); };
             dicLinks[oLink] = lnk;
             Controls.Add(lnk);
             return lnk;
         }
 
-        /// <summary>Places headers, links and containers top-down in group order.</summary>
+        /// <summary>Places headers, links (indented by their bounds: a padded LinkLabel takes no click on its text) and containers top-down in group order.</summary>
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
@@ -303,7 +303,7 @@ namespace DevExpress.XtraNavBar
                 {
                     LinkLabel lnk;
                     if (!dicLinks.TryGetValue(oLink, out lnk) || !lnk.Visible) continue;
-                    lnk.SetBounds(0, iY, iWidth, lnk.Height);
+                    lnk.SetBounds(20, iY, iWidth - 20, lnk.Height);
                     iY += lnk.Height;
                 }
                 iY += 4;

@@ -114,6 +114,14 @@ namespace WorkBreakdown.Tests
             oMethod.Invoke(oForm, aArgs.Length > 0 ? aArgs : new object[oMethod.GetParameters().Length]);
         }
 
+        /// <summary>Clicks the middle of a nav-bar link's caption (mouse down and up where its text is drawn).</summary>
+        public static void ClickLink(Form oForm, string sCaption)
+        {
+            LinkLabel oLink = All(oForm).OfType<LinkLabel>().Single(l => l.Text == sCaption);
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, oLink.Padding.Left + TextRenderer.MeasureText(sCaption, oLink.Font).Width / 2, oLink.Height / 2, 0);
+            foreach (string s in new[] { "OnMouseDown", "OnMouseUp" }) typeof(Control).GetMethod(s, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oLink, new object[] { e });
+        }
+
         private static IEnumerable<Control> All(Control oParent)
         {
             foreach (Control c in oParent.Controls) { yield return c; foreach (Control d in All(c)) yield return d; }
@@ -262,7 +270,7 @@ namespace WorkBreakdown.Tests
         public void Job26_StartWorkflowFromTheTaskWindow_StartsThePickedTeamsWorkflowOnTheTask()
         {
             JobData.Reset();
-            using (new JobDialogs(JobDialogs.Within(f => JobDialogs.Run(f, "nbistartWF_LinkClicked")), JobDialogs.Pick("1")))
+            using (new JobDialogs(JobDialogs.Within(f => JobDialogs.ClickLink(f, "WF")), JobDialogs.Pick("1")))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.OpenTask(3);
             Assert.Equal("2 1 engineer", JobData.Value("SELECT WD.STATUS || ' ' || WD.WF_TEAM_ID || ' ' || RH.SENT_TO FROM WBS_DETAILS WD JOIN WF_RUN WR ON WR.OBJECT_ID = WD.TASK_ID "

@@ -1,7 +1,9 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
@@ -103,6 +105,9 @@ namespace WorkBreakdown.Tests
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             W.Select(oWbs, 3, 5);
+            DataGridView oGrid = RelatedUi.All(RelatedUi.Get<TreeList>(oWbs, "xtlTasks")).OfType<DataGridView>().Single();
+            Rectangle r = oGrid.GetRowDisplayRectangle(4, false);   // right-click on task 5 (row 4) to open the menu
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oGrid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, r.X + 100, r.Y + r.Height / 2, 0) });
             W.Press(oWbs, "tsmTaskProperties_Click", TaskDialog("btnSave_Click", "PRIORITY", "VALUE", "Low"));
 
             Assert.Equal("0,0,2", string.Join(",", RelatedUi.Query("SELECT PRIORITY FROM WBS_DETAILS WHERE TASK_ID IN (3, 5, 2) ORDER BY TASK_ID DESC").Rows.Cast<DataRow>().Select(r => r[0])));
@@ -114,12 +119,13 @@ namespace WorkBreakdown.Tests
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             TreeList oTree = RelatedUi.Get<TreeList>(oWbs, "xtlTasks");
-            TreeListNode oNode = oTree.FocusedNode;
-            oNode.SetValue("TASK_NAME", "Pump sizing");
-            oNode.SetValue("REMARKS", "checked by planner");
-            RelatedUi.Answering(() => RelatedUi.Call(oWbs, "xtlTasks_ValidateNode", oTree, new ValidateNodeEventArgs(oNode)));
+            oTree.FocusedColumn = oTree.Columns.ColumnByFieldName("TASK_NAME");
+            oTree.ShowEditor();   // as a click on the focused cell
+            RelatedUi.All(oTree).OfType<TextBox>().Single().Text = "Pump sizing";
+            DataGridView oGrid = RelatedUi.All(oTree).OfType<DataGridView>().Single();
+            RelatedUi.Answering(() => oGrid.CurrentCell = oGrid[0, 0]);   // a click on another node
 
-            Assert.Equal("Pump sizing|checked by planner", RelatedUi.Value("SELECT TASK_NAME || '|' || REMARKS FROM WBS_DETAILS WHERE TASK_ID = 3"));
+            Assert.Equal("Pump sizing", RelatedUi.Value("SELECT TASK_NAME FROM WBS_DETAILS WHERE TASK_ID = 3"));
             W.Close(oWbs);
         }
 
