@@ -94,7 +94,9 @@ namespace Document
         {
             try
             {
-                Process.Start(new ProcessStartInfo(sPath) { UseShellExecute = true });
+                // Mono's shell execute refuses a file that is not a program ("Access denied"), so on Unix xdg-open gets it directly.
+                if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start(new ProcessStartInfo("xdg-open", "\"" + sPath + "\"") { UseShellExecute = false });
+                else Process.Start(new ProcessStartInfo(sPath) { UseShellExecute = true });
                 return 1;
             }
             catch (Exception ex)

@@ -138,8 +138,7 @@ namespace Utilities
             {
                 rsErr = string.Empty;
                 if (!File.Exists(sFileName)) throw new FileNotFoundException("The file " + sFileName + " does not exist.");
-                Process.Start(sFileName);
-                return 1;
+                return Document.DocVault.Shell(sFileName, ref rsErr);
             }
             catch (Exception oEx)
             {
@@ -148,11 +147,12 @@ namespace Utilities
             }
         }
 
-        /// <summary>Opens a folder (or the folder of a file) in the file browser.</summary>
+        /// <summary>Opens a folder (or the folder of a file) in the file browser; a failure is shown.</summary>
         public void OpenFolder(string sPath)
         {
-            string sDir = Directory.Exists(sPath) ? sPath : Path.GetDirectoryName(sPath);
-            if (!string.IsNullOrEmpty(sDir) && Directory.Exists(sDir)) Process.Start(sDir);
+            string sDir = Directory.Exists(sPath) ? sPath : Path.GetDirectoryName(sPath), sErr = string.Empty;
+            if (!string.IsNullOrEmpty(sDir) && Directory.Exists(sDir) && Document.DocVault.Shell(sDir, ref sErr) != 1)
+                MessageBox.Show(sErr, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         /// <summary>Copies an associated file (DOC_INFO_ASSO) to a place the user picks.</summary>

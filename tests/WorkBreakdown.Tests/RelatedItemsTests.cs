@@ -236,14 +236,16 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job50_ViewingTheReferredDocumentsOfATask_OpensTheirFile()
         {
+            TestDb.StandInOpener();
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve"));
             string sView = Path.Combine(RelatedUi.oTools.LocalUserAppDataPath, "View", "pump-curve.txt");
             if (File.Exists(sView)) { File.SetAttributes(sView, FileAttributes.Normal); File.Delete(sView); }
-            RelatedUi.Answering(() => RelatedUi.Call(oWbs, "tsmRefer_Click", null, EventArgs.Empty));
+            Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(oWbs, "tsmRefer_Click", null, EventArgs.Empty)));
 
-            // the copy to view is handed to the desktop's program for it (none here: the message of the shell is shown)
+            // the copy to view is handed to the desktop's opener
             Assert.Equal("Q-H curve", File.ReadAllText(sView));
+            Assert.Equal(sView, TestDb.Opened());
         }
     
         [Fact]

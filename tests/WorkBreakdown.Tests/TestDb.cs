@@ -33,6 +33,28 @@ namespace WorkBreakdown.Tests
             }
         }
 
+        /// <summary>
+        /// Puts a stand-in xdg-open (the desktop's opener, a host program) first on the PATH; what it is handed is read
+        /// back with <see cref="Opened"/>.
+        /// </summary>
+        public static void StandInOpener()
+        {
+            Directory.CreateDirectory(OPENER);
+            File.Delete(Path.Combine(OPENER, "opened.txt"));
+            File.WriteAllText(Path.Combine(OPENER, "xdg-open"), "#!/bin/sh\nprintf '%s' \"$1\" > " + Path.Combine(OPENER, "opened.txt") + "\n");
+            Process.Start("chmod", "+x " + Path.Combine(OPENER, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", OPENER + ":" + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        /// <summary>The path the stand-in opener was handed (waits up to 5 s for it).</summary>
+        public static string Opened()
+        {
+            for (int i = 0; i < 50 && !File.Exists(Path.Combine(OPENER, "opened.txt")); i++) System.Threading.Thread.Sleep(100);
+            return File.ReadAllText(Path.Combine(OPENER, "opened.txt"));
+        }
+
+        private static readonly string OPENER = Path.Combine(Path.GetTempPath(), "wbs-test-opener");
+
         /// <summary>Lets the windows handle the messages queued so far.</summary>
         public static void Pump()
         {

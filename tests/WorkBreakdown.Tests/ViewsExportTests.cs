@@ -196,11 +196,12 @@ namespace WorkBreakdown.Tests
             })))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Run("tsmConfigure_Click");
-            DataTable oDt = JobData.Query("SELECT M.MENU_ITEM_NAME, M.VISIBLE FROM FORM_MENU_MSTR F JOIN MENU_ITEM_DETAILS M ON M.MENU_ID = F.MENU_ID " +
-                "WHERE F.LOGIN_NAME = 'admin' AND F.FORM_NAME = 'frmWBSMain' AND F.MENU_NAME = 'cmnuTaskMenu' ORDER BY M.SL_NO");
-            Assert.True(oDt.Rows.Count > 20);
-            Assert.Equal(new object[] { "tsmTaskProperties", 0 }, oDt.Rows[0].ItemArray);
-            Assert.Equal(1, oDt.Rows[1]["VISIBLE"]);
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                List<string> lItems = oWindow.Field<ContextMenuStrip>("cmnuTaskMenu").Items.Cast<ToolStripItem>().Select(i => i.Name).ToList();
+                Assert.DoesNotContain("tsmTaskProperties", lItems);
+                Assert.Contains("tsmViewDocment", lItems);
+            }
         }
 
         [Fact]
