@@ -164,7 +164,7 @@ namespace Utilities
             int iSl = 0;
             foreach (KeyValuePair<string, bool> kv in oItems)
                 lSql.Add(oDb.Insert("MENU_ITEM_DETAILS", new Dictionary<string, object> { { "MENU_ID", iMenu }, { "MENU_ITEM_NAME", kv.Key }, { "VISIBLE", kv.Value ? 1 : 0 },
-                    { "SL_NO", ++iSl }, { "MENU_ORDER", iSl }, { "IS_DENIED", 0 } }));
+                    { "SL_NO", iSl++ }, { "MENU_ORDER", iSl }, { "IS_DENIED", 0 } }));
             oDb.Exec(lSql);
         }
 

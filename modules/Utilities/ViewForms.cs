@@ -238,7 +238,9 @@ namespace Utilities
 
         public frmConfigureDetails(ref ContextMenuStrip roMenu, ref object[] roItems, ref Tools roTools, ref string rsProject, ref string rsMenuName, ref string rsFormName, Enum eConfigure)
         {
-            oTools = roTools; oMenu = roMenu; sProject = rsProject; sMenuName = rsMenuName; sFormName = rsFormName; iObject = Convert.ToInt32(eConfigure);
+            oTools = roTools; oMenu = roMenu; sProject = rsProject; sMenuName = rsMenuName; sFormName = rsFormName;
+            // The WBS window keeps its task menu under the task object (JOB); the other menus under their own kind.
+            iObject = eConfigure.Equals(Shared.Enumerators.ConfigureDetail.Task) ? (int)Shared.NucleusEnumerators.Nucleus_Objects.JOB : Convert.ToInt32(eConfigure);
             Text = roTools.ApplicationName;
             lblMessage.Text = "Tick the menu items to show and order them.";
             DataTable oSaved = DocumentTools.MenuItems(roTools, sFormName, sMenuName, sProject, iObject);

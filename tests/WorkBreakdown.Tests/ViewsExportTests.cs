@@ -186,7 +186,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job62_ConfigureContextMenu_StoresTheHiddenItemForTheUser()
+        public void Job62_ConfigureContextMenu_HiddenItemStaysHiddenOnReopening()
         {
             JobData.Reset();
             using (new Dialogs(Dialogs.Do(f =>
@@ -240,14 +240,19 @@ namespace WorkBreakdown.Tests
         {
             JobData.Reset();
             JobData.Exec("UPDATE WBS_DETAILS SET IS_CUST_SCH = 1 WHERE TASK_ID IN (1, 2)");
+            TestDb.StandInOpener();
             string sFile = null;
-            using (new Dialogs(Dialogs.Do(f => DialogWork.Call(f, "btnExport_Click")),
-                Dialogs.Do(f => sFile = DialogWork.All(f).OfType<Label>().Single(l => l.Text.Contains(" exported to ")).Text.Split(new[] { " exported to " }, StringSplitOptions.None)[1].Trim())))
+            using (new Dialogs(Dialogs.Do(f => DialogWork.Call(f, "btnExport_Click")), Dialogs.Do(f =>
+            {
+                sFile = DialogWork.All(f).OfType<Label>().Single(l => l.Text.Contains(" exported to ")).Text.Split(new[] { " exported to " }, StringSplitOptions.None)[1].Trim();
+                DialogWork.All(f).OfType<Button>().First(b => b.Text == "Open folder").PerformClick();
+            })))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.oWbs.RefreshWBS();
                 oWindow.Run("bbiFiltrCustSch_ItemClick");
             }
+            Assert.Equal(Path.GetDirectoryName(sFile), TestDb.Opened());
             List<string[]> lRows = DialogWork.Sheet(sFile);
             Assert.Equal(3, lRows.Count);
             Assert.Contains(lRows, r => r.Contains("Engineering"));
