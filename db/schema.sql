@@ -448,8 +448,10 @@ CREATE TABLE genealogy (
 
 CREATE TABLE generated_numbers (
     generated_no varchar(200),
+    is_deleted integer DEFAULT 0,
     last_edited_by citext,
-    last_edited_on timestamp
+    last_edited_on timestamp,
+    rev_no integer
 );
 
 CREATE TABLE geno_security (

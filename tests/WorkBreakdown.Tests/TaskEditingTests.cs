@@ -120,6 +120,11 @@ namespace WorkBreakdown.Tests
             RelatedUi.Answering(() => RelatedUi.Call(oWbs, "xtlTasks_ValidateNode", oTree, new ValidateNodeEventArgs(oNode)));
 
             Assert.Equal("Pump sizing|checked by planner", RelatedUi.Value("SELECT TASK_NAME || '|' || REMARKS FROM WBS_DETAILS WHERE TASK_ID = 3"));
+
+            RelatedUi.Query("INSERT INTO GENERATED_NUMBERS (GENERATED_NO) VALUES ('P-1001-DOC-0009') RETURNING 1");
+            oNode.SetValue("DOC_NO", "P-1001-DOC-0009");
+            RelatedUi.Answering(() => RelatedUi.Call(oWbs, "xtlTasks_ValidateNode", oTree, new ValidateNodeEventArgs(oNode)));
+            Assert.Equal("0|3", RelatedUi.Value("SELECT IS_DELETED || '|' || REV_NO FROM GENERATED_NUMBERS"));
             W.Close(oWbs);
         }
 
