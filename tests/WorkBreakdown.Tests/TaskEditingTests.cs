@@ -126,6 +126,14 @@ namespace WorkBreakdown.Tests
             RelatedUi.Answering(() => oGrid.CurrentCell = oGrid[0, 0]);   // a click on another node
 
             Assert.Equal("Pump sizing", RelatedUi.Value("SELECT TASK_NAME FROM WBS_DETAILS WHERE TASK_ID = 3"));
+
+            RelatedUi.Query("INSERT INTO GENERATED_NUMBERS (GENERATED_NO) VALUES ('P-1001-DOC-0009') RETURNING 1");
+            RelatedUi.Answering(() => oGrid.CurrentCell = oGrid[0, 2]);
+            oTree.FocusedColumn = oTree.Columns.ColumnByFieldName("DOC_NO");
+            oTree.ShowEditor();
+            RelatedUi.All(oTree).OfType<TextBox>().Single().Text = "P-1001-DOC-0009";
+            RelatedUi.Answering(() => oGrid.CurrentCell = oGrid[0, 0]);
+            Assert.Equal("0|3", RelatedUi.Value("SELECT IS_DELETED || '|' || REV_NO FROM GENERATED_NUMBERS"));
             W.Close(oWbs);
         }
 

@@ -187,7 +187,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job62_ConfigureContextMenu_StoresTheHiddenItemForTheUser()
+        public void Job62_ConfigureContextMenu_HiddenItemStaysHiddenOnReopening()
         {
             JobData.Reset();
             using (new Dialogs(Dialogs.Do(f =>
@@ -197,11 +197,12 @@ namespace WorkBreakdown.Tests
             })))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Run("tsmConfigure_Click");
-            DataTable oDt = JobData.Query("SELECT M.MENU_ITEM_NAME, M.VISIBLE FROM FORM_MENU_MSTR F JOIN MENU_ITEM_DETAILS M ON M.MENU_ID = F.MENU_ID " +
-                "WHERE F.LOGIN_NAME = 'admin' AND F.FORM_NAME = 'frmWBSMain' AND F.MENU_NAME = 'cmnuTaskMenu' ORDER BY M.SL_NO");
-            Assert.True(oDt.Rows.Count > 20);
-            Assert.Equal(new object[] { "tsmTaskProperties", 0 }, oDt.Rows[0].ItemArray);
-            Assert.Equal(1, oDt.Rows[1]["VISIBLE"]);
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                List<string> lItems = oWindow.Field<ContextMenuStrip>("cmnuTaskMenu").Items.Cast<ToolStripItem>().Select(i => i.Name).ToList();
+                Assert.DoesNotContain("tsmTaskProperties", lItems);
+                Assert.Contains("tsmViewDocment", lItems);
+            }
         }
 
         [Fact]
@@ -240,14 +241,19 @@ namespace WorkBreakdown.Tests
         {
             JobData.Reset();
             JobData.Exec("UPDATE WBS_DETAILS SET IS_CUST_SCH = 1 WHERE TASK_ID IN (1, 2)");
+            TestDb.StandInOpener();
             string sFile = null;
-            using (new Dialogs(Dialogs.Do(f => DialogWork.Call(f, "btnExport_Click")),
-                Dialogs.Do(f => sFile = DialogWork.All(f).OfType<Label>().Single(l => l.Text.Contains(" exported to ")).Text.Split(new[] { " exported to " }, StringSplitOptions.None)[1].Trim())))
+            using (new Dialogs(Dialogs.Do(f => DialogWork.Call(f, "btnExport_Click")), Dialogs.Do(f =>
+            {
+                sFile = DialogWork.All(f).OfType<Label>().Single(l => l.Text.Contains(" exported to ")).Text.Split(new[] { " exported to " }, StringSplitOptions.None)[1].Trim();
+                DialogWork.All(f).OfType<Button>().First(b => b.Text == "Open folder").PerformClick();
+            })))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.oWbs.RefreshWBS();
                 oWindow.Run("bbiFiltrCustSch_ItemClick");
             }
+            Assert.Equal(Path.GetDirectoryName(sFile), TestDb.Opened());
             List<string[]> lRows = DialogWork.Sheet(sFile);
             Assert.Equal(3, lRows.Count);
             Assert.Contains(lRows, r => r.Contains("Engineering"));
