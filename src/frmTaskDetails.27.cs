@@ -590,6 +590,7 @@ namespace WorkBreakdown
                 SetValue("STATUS", (UICustomizationDSColumns.VALUE).ToString(), "Unscheduled", ref sUICErr);
 
                 iRefreshWSAftRoute = 1;
+                BTaskOkApply = true;    // The WBS window reloads the flushed task when the form closes.
                 iTaskStatus = (int)Shared.Enumerators.TaskStatus.UnScheduled;     // The route status has been changed.
 
                 // The workflow select and clear buttons are turned back on only when a workflow

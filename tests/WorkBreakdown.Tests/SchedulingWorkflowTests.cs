@@ -338,7 +338,11 @@ namespace WorkBreakdown.Tests
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f => JobDialogs.Run(f, "nbiFlushWF_LinkClicked", null, null)), JobDialogs.Answer(DialogResult.Yes)))
             using (WbsWindow oWindow = new WbsWindow())
+            {
                 oWindow.OpenTask(2);
+                // the window shows the flushed task's status once the dialog is closed
+                Assert.Equal(1, Convert.ToInt32(oWindow.Field<DevExpress.XtraTreeList.TreeList>("xtlTasks").FindNodeByFieldValue("TASK_ID", 2).GetValue("STATUS")));
+            }
             Assert.Equal("1 0", JobData.Value("SELECT STATUS || ' ' || (SELECT COUNT(*) FROM WF_RUN WHERE OBJECT_ID = 2) FROM WBS_DETAILS WHERE TASK_ID = 2"));
         }
 
