@@ -133,7 +133,7 @@ namespace Nucleus_GateWay
                 case "TASK_RESOURCE_GROUP":
                     oDs.Tables.Add(oDb.Query(Extend("WBS_TASK_RESOURCE_DUR", "R", new Dictionary<string, string> { { "USER_NAME", "UM.USER_NAME" }, { "ROW_STATUS", "'O'" } })
                         + " LEFT OUTER JOIN USER_MSTR UM ON UM.LOGIN_NAME = R.LOGIN_NAME WHERE R.TASK_ID = " + sTask
-                        + (sName == "TASK_RESOURCE" ? " AND R.GROUP_CODE IS NULL" : " AND R.GROUP_CODE IS NOT NULL"), sName));
+                        + (sName == "TASK_RESOURCE" ? string.Empty : " AND R.GROUP_CODE IS NOT NULL"), sName));
                     break;
                 case "TASK_ACCESS_RESOURCE":
                     oDs.Tables.Add(oDb.Query(Extend("WBS_TASK_USERS", "TU", new Dictionary<string, string> { { "USER_NAME", "UM.USER_NAME" }, { "ROW_STATUS", "'O'" } })

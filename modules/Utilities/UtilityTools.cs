@@ -296,13 +296,13 @@ namespace Utilities
 
         public OrderTools(ref Tools roTools) { oTools = roTools; oDb = new GwDb(roTools); }
 
-        /// <summary>Man-hour rate of the project (ORDER_MASTER.MAN_HOUR_RATE); -1 when it has none.</summary>
+        /// <summary>Man-hour rate of the project (ORDER_MASTER.MAN_HOUR_RATE, 0 when it has none); -1 when the project is not found.</summary>
         public int Get_ManHourRate(int iOrderId, ref decimal rdRate, ref string rsErr)
         {
             try
             {
                 rsErr = string.Empty;
-                object o = oDb.Scalar("SELECT MAN_HOUR_RATE FROM ORDER_MASTER WHERE ORDER_ID = " + iOrderId);
+                object o = oDb.Scalar("SELECT COALESCE(MAN_HOUR_RATE, 0) FROM ORDER_MASTER WHERE ORDER_ID = " + iOrderId);
                 decimal d;
                 if (o == null || !GwDb.ToDecimal(Convert.ToString(o, CultureInfo.InvariantCulture), out d)) return -1;
                 rdRate = d;

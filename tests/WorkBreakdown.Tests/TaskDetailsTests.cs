@@ -42,15 +42,19 @@ namespace WorkBreakdown.Tests
                 }));
                 DevExpress.XtraTab.XtraTabControl oTabs = RelatedUi.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties");
                 oTabs.SelectedTabPage = f.xtpResources;
+                // the task's own resource is shown when the dialog opens
+                DevExpress.XtraTreeList.TreeList oResources = RelatedUi.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlTaskResources");
+                Assert.NotNull(oResources.FindNodeByFieldValue("LOGIN_NAME", "planner"));
                 RelatedUi.Answering(() => RelatedUi.Call(f, "btnResources_Click", null, EventArgs.Empty), RelatedUi.Pick("LOGIN_NAME", "engineer"));
                 // the user types the engineer's duration into its cell and leaves it for the Apply button
-                DevExpress.XtraTreeList.TreeList oResources = RelatedUi.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlTaskResources");
                 oResources.FocusedNode = oResources.FindNodeByFieldValue("LOGIN_NAME", "engineer");
                 oResources.FocusedColumn = oResources.Columns["DURATION"];
                 oResources.ShowEditor();
                 RelatedUi.Get<Control>(oResources, "oEditor").Controls[0].Controls[1].Text = "12";
                 RelatedUi.Get<Button>(f, "btnApply").Focus();
                 TestDb.Pump();
+                // the budgeted hours follow the resources' durations shown (the project has no man-hour rate)
+                Assert.Equal("12.00", RelatedUi.Call(f, "GetValue", "CONTRIBUTION_TO_PROJECT", "VALUE", ""));
                 RelatedUi.Answering(() => RelatedUi.Call(f, "btnAccessUsers_Click", null, EventArgs.Empty), u =>
                 {
                     CheckedListBox oUsers = RelatedUi.All(u).OfType<CheckedListBox>().Single();
