@@ -1,7 +1,6 @@
 using System;
 using System.Configuration;
 using System.Data;
-using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 using Shared;
@@ -119,11 +118,11 @@ namespace WorkBreakdown
                     ssMain.Refresh();
                     break;
                 case "ShowHelp":
-                    string sHelp = ConfigurationManager.AppSettings["HelpFile"];
+                    string sHelp = ConfigurationManager.AppSettings["HelpFile"], sHelpErr = string.Empty;
                     if (string.IsNullOrEmpty(sHelp))
                         tslStatus.Text = "No help file is set (setting HelpFile).";
-                    else
-                        Process.Start(new ProcessStartInfo(sHelp) { UseShellExecute = true });
+                    else if (Document.DocVault.Shell(sHelp, ref sHelpErr) != 1)
+                        tslStatus.Text = sHelpErr;
                     break;
                 case "RefreshWorkspace":
                     Tools.RefreshWS eRefresh = (Tools.RefreshWS)oArgs[0];

@@ -89,12 +89,12 @@ namespace Document
             return Shell(sView, ref sErr);
         }
 
-        /// <summary>Opens a file or folder with the program the desktop registers for it.</summary>
+        /// <summary>Opens a file, folder or link (mailto:) with the program the desktop registers for it.</summary>
         internal static int Shell(string sPath, ref string sErr)
         {
             try
             {
-                // Mono's shell execute refuses a file that is not a program ("Access denied"), so on Unix xdg-open gets it directly.
+                // Mono's shell execute refuses a file that is not a program ("Access denied") and hands no mailto: link on, so on Unix xdg-open gets it directly.
                 if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start(new ProcessStartInfo("xdg-open", "\"" + sPath + "\"") { UseShellExecute = false });
                 else Process.Start(new ProcessStartInfo(sPath) { UseShellExecute = true });
                 return 1;

@@ -158,8 +158,7 @@ namespace Utilities
                     w.WriteEndElement(); w.WriteEndElement(); w.WriteEndElement();
                     w.WriteEndDocument();
                 }
-                System.Diagnostics.Process.Start(sFileName);
-                return 1;
+                return Document.DocVault.Shell(sFileName, ref rsErr);
             }
             catch (Exception oEx)
             {
@@ -273,10 +272,7 @@ namespace Utilities
                 if (sTo.Length == 0) throw new Exception("The recipients have no mail address.");
                 string sMail = "mailto:" + Uri.EscapeDataString(sTo) + "?subject=" + Uri.EscapeDataString(sSubject ?? string.Empty)
                     + (sCc.Length > 0 ? "&cc=" + Uri.EscapeDataString(sCc) : string.Empty) + "&body=" + Uri.EscapeDataString(sBody ?? string.Empty);
-                // Mono's shell execute does not hand a mailto: link on to the desktop's opener, so on Unix xdg-open gets it directly.
-                if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + sMail + "\"") { UseShellExecute = false });
-                else System.Diagnostics.Process.Start(sMail);
-                return 1;
+                return Document.DocVault.Shell(sMail, ref rsErr);
             }
             catch (Exception oEx)
             {
