@@ -9,11 +9,13 @@ bin=tests/WorkBreakdown.Tests/bin
 cp "$(ls -d ${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472)"/{xunit.console.exe,xunit.abstractions.dll,xunit.runner.*.dll} $bin/
 cp $bin/WorkBreakdown.Tests.dll.config $bin/xunit.console.exe.config
 # One runner process a test class: Mono's WinForms does not stand a whole run of windows in one process.
+# The runners get a home of their own: Mono's file dialog opens in the last folder it saved there, which may be gone.
+home=$(mktemp -d)
 : > /tmp/wbs-tests.log
 set +e
 for f in tests/WorkBreakdown.Tests/*Tests.cs; do
     c=$(basename "$f" .cs)
-    (cd $bin && MONO_IOMAP=all xvfb-run -a mono xunit.console.exe WorkBreakdown.Tests.dll -noshadow -nocolor -noappdomain -class WorkBreakdown.Tests.$c) 2>&1 | tee -a /tmp/wbs-tests.log | grep -E "Total:|\[FAIL\]|^      "
+    (cd $bin && HOME=$home MONO_IOMAP=all xvfb-run -a mono xunit.console.exe WorkBreakdown.Tests.dll -noshadow -nocolor -noappdomain -class WorkBreakdown.Tests.$c) 2>&1 | tee -a /tmp/wbs-tests.log | grep -E "Total:|\[FAIL\]|^      "
 done
 set -e
 # Mono's WinForms may fail in a finalizer as the process exits after the run: the runner's summary line decides.
