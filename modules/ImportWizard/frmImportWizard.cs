@@ -177,17 +177,21 @@ namespace ImportWizard
             if (!oDt.Columns.Contains("TASK_ID")) { sErr = "The file has no TASK_ID column."; return -1; }
             List<string> lstCols = saTaskColumns.Where(c => oDt.Columns.Contains(c)).ToList();
             List<string> lstSql = new List<string>();
+            List<int> lstTasks = new List<int>();
             DateTime dtNow = Db.Now(oTools);
             foreach (DataRow r in oDt.Rows)
             {
                 int iTask = Db.Col(r, "TASK_ID");
                 if (iTask <= 0 || lstCols.Count == 0) continue;
+                lstTasks.Add(iTask);
                 object[] aValues = new object[] { iTask, iWbsID, oTools.LoginName, dtNow }.Concat(lstCols.Select(c => Value(c, r[c]))).ToArray();
                 lstSql.Add(Db.Sql(oTools, "UPDATE WBS_DETAILS SET " + string.Join(", ", lstCols.Select((c, i) => c + " = {" + (i + 4) + "}").ToArray()) +
                     ", LAST_EDITED_BY = {2}, LAST_EDITED_ON = {3} WHERE TASK_ID = {0} AND ({1} <= 0 OR WBS_ID = {1})", aValues));
             }
             if (lstSql.Count == 0) return 0;
-            return Db.Exec(oTools, ref sErr, lstSql.ToArray()) == 1 ? lstSql.Count : -1;
+            // the tasks the statements reach: those of the file's ids that are tasks of this WBS
+            int iUpdated = Db.Int(oTools, 0, "SELECT COUNT(*) FROM WBS_DETAILS WHERE TASK_ID IN ({0}) AND ({1} <= 0 OR WBS_ID = {1})", lstTasks, iWbsID);
+            return Db.Exec(oTools, ref sErr, lstSql.ToArray()) == 1 ? iUpdated : -1;
         }
 
         /// <summary>Adds the file's rows as tasks of the WBS; the number added.</summary>

@@ -176,8 +176,10 @@ namespace Nucleus_GateWay
                 case "RELATED_FILE_DETAILS":
                     oDs.Tables.Add(oDb.Query(Extend("WBS_TASK_RELATED_FILES", "RF", new Dictionary<string, string>
                         {
-                            { "ORIGINAL_F_NAME", "FI.ORIGINAL_F_NAME" }, { "FILE_TYPE", "FI.FILE_TYPE" }, { "ASSOC_PURPOSE", "AP.ASSOC_PURPOSE" }, { "ROW_STATUS", "'O'" }
+                            { "ORIGINAL_F_NAME", "FI.ORIGINAL_F_NAME" }, { "FILE_TYPE", "FI.FILE_TYPE" }, { "ASSOC_PURPOSE", "AP.ASSOC_PURPOSE" }, { "ROW_STATUS", "'O'" },
+                            { "ATTACHED_BY_USER", "UM.USER_NAME" }, { "ATTACHED_ON", "RF.CREATED_ON" }
                         }) + " LEFT OUTER JOIN FILE_INDEX FI ON FI.FILE_ID = RF.FILE_ID LEFT OUTER JOIN ASSOCIATION_PURPOSE AP ON AP.PURPOSE_ID = RF.PURPOSE_ID"
+                        + " LEFT OUTER JOIN USER_MSTR UM ON UM.LOGIN_NAME = RF.CREATED_BY"
                         + " WHERE RF.TASK_ID = " + sTask, sName));
                     break;
                 case "CORRESPONDENCE_DETAILS":

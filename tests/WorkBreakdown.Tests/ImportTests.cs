@@ -80,12 +80,15 @@ namespace WorkBreakdown.Tests
         {
             JobData.Reset();
             string sPlan = ProjectPlan(new object[] { 2, 1, "Hydraulic calculations rev B", 75 }), sErr = string.Empty, sFile = DialogWork.TempFile(".csv");
-            File.WriteAllText(sFile, "TASK_ID,TASK_NAME\n3,Pump selection rev B\n");
+            // besides task 3, a task of another WBS and an id that is no task
+            File.WriteAllText(sFile, "TASK_ID,TASK_NAME\n3,Pump selection rev B\n9,Elsewhere rev B\n99,Nowhere\n");
+            JobData.Exec("INSERT INTO WBS_DETAILS (TASK_ID, WBS_ID, TASK_NAME) VALUES (9, 2, 'Elsewhere')");
             int iFile = -1;
             Assert.Equal(1, new Utilities.DocumentTools(ref JobData.oTools).Add_File(ref iFile, sPlan, ref sErr, Shared.NucleusEnumerators.Document.DocumentType.PLANNER));
             JobData.Exec("UPDATE WBS_DETAILS SET EXTERNAL_APPLINK_ID = " + iFile + " WHERE TASK_ID IN (2, 3)");
             int iLinked = -1;
-            using (new Dialogs(Wizard(sPlan), Wizard(sFile), Dialogs.Do(f => iLinked = DialogWork.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlMsProjectTask").Nodes.Count)))
+            string sResult = null;
+            using (new Dialogs(Wizard(sPlan), f => { Wizard(sFile)(f); sResult = DialogWork.Get<Label>(f, "lblResult").Text; }, Dialogs.Do(f => iLinked = DialogWork.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlMsProjectTask").Nodes.Count)))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.Select(2).Run("bbiUpdtSubMSproj_ItemClick");
@@ -94,7 +97,8 @@ namespace WorkBreakdown.Tests
             }
             Assert.Equal("Hydraulic calculations rev B|75.00", JobData.Value("SELECT TASK_NAME || '|' || PERCENT_COMPLETED FROM WBS_DETAILS WHERE TASK_ID = 2"));
             Assert.Equal(2, iLinked);
-            Assert.Equal("5|Pump selection rev B", JobData.Value("SELECT COUNT(*) || '|' || MAX(TASK_NAME) FILTER (WHERE TASK_ID = 3) FROM WBS_DETAILS"));
+            Assert.Equal("1 task(s) updated.", sResult);
+            Assert.Equal("6|Pump selection rev B|Elsewhere", JobData.Value("SELECT COUNT(*) || '|' || MAX(TASK_NAME) FILTER (WHERE TASK_ID = 3) || '|' || MAX(TASK_NAME) FILTER (WHERE TASK_ID = 9) FROM WBS_DETAILS"));
         }
 
         #endregion

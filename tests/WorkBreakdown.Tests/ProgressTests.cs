@@ -263,8 +263,9 @@ namespace WorkBreakdown.Tests
         public void Job59_GenealogyTab_ShowsTheTasksGenealogyByName()
         {
             JobData.Reset();
-            JobData.Exec("INSERT INTO WBS_CUSTOMISE_TABS (ID, SL_NO, SEL_TAB_NAME, LOGIN_NAME, WBS_ID, TASK_DETAILS) VALUES (1, 1, 'TASK HIERARCHY', 'admin', 1, 0)");
+            JobData.Exec("INSERT INTO WBS_CUSTOMISE_TABS (ID, SL_NO, SEL_TAB_NAME, LOGIN_NAME, WBS_ID, TASK_DETAILS) VALUES (1, 1, 'TASK HIERARCHY', 'admin', 1, 0), (2, 2, 'CHECKLIST', 'admin', 1, 0)");
             string sNames = null;
+            int iCheckList = 0;
             using (new JobDialogs(JobDialogs.Within(f =>
             {
                 JobDialogs.Field<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties").SelectedTabPage = JobDialogs.Field<DevExpress.XtraTab.XtraTabPage>(f, "xtpGenealogy");
@@ -272,10 +273,14 @@ namespace WorkBreakdown.Tests
                 Func<System.Collections.IEnumerable, string> Names = null;
                 Names = l => string.Join(" ", l.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => (n.GetValue("TASK_NAME") + " " + Names(n.Nodes)).Trim()));
                 sNames = Names(oTree.Nodes);
+                // the checklist fills its tab as the genealogy does
+                JobDialogs.Field<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties").SelectedTabPage = JobDialogs.Field<DevExpress.XtraTab.XtraTabPage>(f, "xtpChecklist");
+                iCheckList = JobDialogs.Field<Panel>(f, "panelCheckList").Height;
             })))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.OpenTask(2);
             Assert.Equal("Tasks Engineering Design", sNames);
+            Assert.True(iCheckList > 300, "checklist panel " + iCheckList);
         }
 
         #endregion

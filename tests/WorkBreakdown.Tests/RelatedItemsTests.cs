@@ -313,6 +313,7 @@ namespace WorkBreakdown.Tests
 
                 DevExpress.XtraGrid.Views.Grid.GridView oFiles = (DevExpress.XtraGrid.Views.Grid.GridView)RelatedUi.Get<DevExpress.XtraGrid.GridControl>(f, "grdRelatedFiles").DefaultView;
                 Assert.Equal(1, oFiles.RowCount);
+                Assert.Equal("Administrator " + RelatedUi.Value("SELECT CREATED_ON FROM WBS_TASK_RELATED_FILES WHERE TASK_ID = 3"), oFiles.GetRowCellValue(0, "ATTACHED_BY_USER") + " " + oFiles.GetRowCellValue(0, "ATTACHED_ON"));
                 Assert.Equal("Download View Upload Delete", string.Join(" ", RelatedUi.Get<ContextMenuStrip>(f, "cmnuRelatedFiles").Items.Cast<ToolStripItem>().Select(i => i.Text)));
                 oFiles.SelectRow(0);
                 RelatedUi.Answering(() => RelatedUi.Call(f, "deleteToolStripMenuItem_Click", null, EventArgs.Empty));
