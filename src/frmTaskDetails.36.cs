@@ -63,6 +63,7 @@ namespace WorkBreakdown
                     else if (view.SelectedRowsCount == 1)
                     {
                         txtTaskTree_CurrentRow = view.GetDataRow(view.GetSelectedRows()[0]);
+                        if (ocWorkFlow == null) ocWorkFlow = new Workflow.cWorkFlow(ref oTools);
                         int iObjectType = 0;
                         int.TryParse(txtTaskTree_CurrentRow["OBJECT_TYPE"].ToString(), out iObjectType);
                         if (iObjectType == (int)WBSDocumentObject.WBSDocumentObjectType.Document ||
@@ -272,6 +273,7 @@ namespace WorkBreakdown
                             MessageBox.Show("Selected item is not a document.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             return;
                         }
+                        if (ocWorkFlow == null) ocWorkFlow = new Workflow.cWorkFlow(ref oTools);
                         iIndicator = ocWorkFlow.HasWorkFlow(System.Convert.ToInt32(txtTaskTree_CurrentRow["IDOC_ID"].ToString()), "DOC",
                                                             ref bHasWorkFlow, ref iRecordStatus, ref sDocRandomNo);
                         // A failed lookup puts its error text in sDocRandomNo.

@@ -705,6 +705,10 @@ namespace WorkBreakdown
                                 // the last call set.
                                 switch (oSecurityAccess)
                                 {
+                                    case CSecurity.SecurityAccess.View:
+                                        eSuccess = oNucSecurity.CheckSecurity<NucleusEnumerators.Document.Security>(idObjectId, NucleusEnumerators.Nucleus_Objects.Document,
+                                                        NucleusEnumerators.Document.Security.View, oTools.LoginName, out SecurityAccess, out s_Description);
+                                        break;
                                     case CSecurity.SecurityAccess.Export:
                                         eSuccess = oNucSecurity.CheckSecurity<NucleusEnumerators.Document.Security>(idObjectId, NucleusEnumerators.Nucleus_Objects.Document,
                                                             NucleusEnumerators.Document.Security.Download, oTools.LoginName, out SecurityAccess, out s_Description);

@@ -170,7 +170,7 @@ namespace Shared.NucleusEnumerators
         public enum Security
         {
             Download = 1, GroupHeader, MarkupAttachments, ProjectReferenceAdd, ReservationOnCheckOut,
-            AddSquadCheckComments, SecBulkSQRDel, UploadSpectorCheckFile
+            AddSquadCheckComments, SecBulkSQRDel, UploadSpectorCheckFile, View
         }
     }
 

@@ -394,16 +394,25 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
-        public void Job52_SquadCheckComments_AreLookedUpForTheSelectedDocument()
+        public void Job52_SquadCheckCommentsAndMarkups_AreLookedUpForTheSelectedDocument()
         {
+            TestDb.StandInOpener();
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);
             List<string> lstShown = null;
             RelatedUi.TaskDetails(oWbs, 2, f =>
             {
                 RelatedUi.SelectItem(f);
                 lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "cmuSquadcheckcomments_Click", null, EventArgs.Empty));
+                // the markups of the document, before and after one is added
+                RelatedUi.SelectItem(f);
+                lstShown.AddRange(RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuMarkups_Click", null, EventArgs.Empty)));
+                RelatedUi.SelectItem(f);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "tsmAddExternalMarkup_Click", null, EventArgs.Empty), RelatedUi.PickPath(NewFile("calc-redline.txt", "redline")));
+                RelatedUi.SelectItem(f);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuMarkups_Click", null, EventArgs.Empty));
             });
-            Assert.Equal(new[] { "\u00A0There are no squad check comments attached to this document." }, lstShown);
+            Assert.Equal(new[] { "\u00A0There are no squad check comments attached to this document.", "There are no Markups attached to this document." }, lstShown);
+            Assert.Equal("redline", File.ReadAllText(TestDb.Opened()));
         }
 
         [Fact]
@@ -452,18 +461,16 @@ namespace WorkBreakdown.Tests
             RelatedUi.oTools.ExecuteSQL(RelatedUi.oTools.Native, new[] { "UPDATE DOC_INFO SET GENO_KEY = 12 WHERE DOC_NO = 'pump-calc'" }, ref saOut, ref sErr);
             const string RUNS = "SELECT COUNT(*) FROM WF_RUN R JOIN DOC_INFO D ON D.IDOC_ID = R.OBJECT_ID WHERE R.OBJECT_TYPE = 'DOC' AND D.DOC_NO = 'pump-calc'";
             string sShown = null;
-            RelatedUi.TaskDetails(oWbs, 3, f =>
+            // each action the first of freshly opened task details
+            Action<string, Func<Form, bool>[]> aInNewDetails = (sHandler, aAnswers) => RelatedUi.TaskDetails(oWbs, 3, f =>
             {
                 RelatedUi.SelectItem(f);
-                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuAssignWorkflow_Click", null, EventArgs.Empty));
-                Assert.Equal("1", RelatedUi.Value(RUNS));
-
-                RelatedUi.SelectItem(f);
-                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuShowWorkflow_Click", null, EventArgs.Empty), w => { sShown = w.GetType().Name; w.Close(); return true; });
-
-                RelatedUi.SelectItem(f);
-                RelatedUi.Answering(() => RelatedUi.Call(f, "cmnuFlushWorkflow_Click", null, EventArgs.Empty));
+                RelatedUi.Answering(() => RelatedUi.Call(f, sHandler, null, EventArgs.Empty), aAnswers);
             });
+            aInNewDetails("cmnuAssignWorkflow_Click", new Func<Form, bool>[0]);
+            Assert.Equal("1", RelatedUi.Value(RUNS));
+            aInNewDetails("cmnuShowWorkflow_Click", new Func<Form, bool>[] { w => { sShown = w.GetType().Name; w.Close(); return true; } });
+            aInNewDetails("cmnuFlushWorkflow_Click", new Func<Form, bool>[0]);
 
             Assert.True(sShown != null && sShown != "MessageBoxForm", sShown);   // the workflow window
             Assert.Equal("0", RelatedUi.Value(RUNS));
