@@ -122,7 +122,8 @@ namespace WorkBreakdown
 					// The file is opened only if the export actually wrote it.
 					if (System.IO.File.Exists(FileDlg.FileName))
 					{
-						Process.Start(FileDlg.FileName);
+						string sErr = string.Empty;
+						if (Document.DocVault.Shell(FileDlg.FileName, ref sErr) != 1) throw new Exception(sErr);
 					}
 				}
 			}

@@ -309,6 +309,7 @@ namespace WorkBreakdown
 
             Dictionary<int, int> oParent = new Dictionary<int, int>();
             Dictionary<int, double> oOrder = new Dictionary<int, double>();
+            HashSet<int> oChildrenChanged = new HashSet<int>();
             foreach (DataRow oRow in oDt.Rows)
             {
                 int iId = oTools.ConvertToInt(oRow["TASK_ID"].ToString());
@@ -327,12 +328,14 @@ namespace WorkBreakdown
                 if (sOperation == "Indent" && iPos > 0)
                 {
                     int iNewParent = lSiblings[iPos - 1];
+                    oChildrenChanged.UnionWith(new[] { oParent[iId], iNewParent });
                     oParent[iId] = iNewParent;
                     oOrder[iId] = Children(iNewParent).Where(c => c != iId).Select(c => oOrder[c]).DefaultIfEmpty(0).Max() + 1;
                 }
                 else if (sOperation == "Outdent" && oParent[iId] > 0)
                 {
                     int iOldParent = oParent[iId];
+                    oChildrenChanged.UnionWith(new[] { iOldParent, oParent[iOldParent] });
                     oParent[iId] = oParent[iOldParent];
                     oOrder[iId] = oOrder[iOldParent] + 0.5;
                 }
@@ -345,7 +348,8 @@ namespace WorkBreakdown
                 }
             }
 
-            // Number the WBS again depth first and write the tasks whose place changed.
+            // Number the WBS again depth first and write the tasks whose place changed; only a task whose
+            // children the move changed takes its summary flag from its child count.
             Dictionary<int, int[]> oNew = new Dictionary<int, int[]>();
             int iSlNo = 0;
             Action<int, int> Walk = null;
@@ -358,6 +362,7 @@ namespace WorkBreakdown
                 int iId = oTools.ConvertToInt(oRow["TASK_ID"].ToString());
                 int[] aNew;
                 if (!oNew.TryGetValue(iId, out aNew)) continue;
+                if (!oChildrenChanged.Contains(iId)) aNew[2] = oTools.ConvertToInt(oRow["IS_SUMMARY"].ToString());
                 bool bParent = oParent[iId] != oTools.ConvertToInt(oRow["PARENT_ID"].ToString());
                 if (!bParent && aNew[0] == oTools.ConvertToInt(oRow["SLNO"].ToString()) && aNew[1] == oTools.ConvertToInt(oRow["TASK_LEVEL"].ToString())
                     && aNew[2] == oTools.ConvertToInt(oRow["IS_SUMMARY"].ToString())) continue;

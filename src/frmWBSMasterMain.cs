@@ -1436,7 +1436,7 @@ namespace WorkBreakdown
 
                             if (File.Exists(oSF.FileName))
                             {
-                                System.Diagnostics.Process.Start(oSF.FileName);
+                                if (Document.DocVault.Shell(oSF.FileName, ref rsErr) != 1) throw new Exception(rsErr);
                             }
                         }
                     }

@@ -137,19 +137,23 @@ namespace Utilities
         #region Menus and nav bars
         /// <summary>
         /// Saved item settings (MENU_ITEM_NAME, VISIBLE, SL_NO, IS_DENIED) of a menu for the user,
-        /// else the defaults kept for login WRENCH.
+        /// else the defaults kept for login WRENCH, in the saved order (MENU_ORDER).
         /// </summary>
         internal static DataTable MenuItems(Tools oTools, string sForm, string sMenu, string sProject, int iObject)
         {
             GwDb oDb = new GwDb(oTools);
             string sWhere = " FROM MENU_ITEM_DETAILS MID INNER JOIN FORM_MENU_MSTR FMM ON FMM.MENU_ID = MID.MENU_ID WHERE FMM.FORM_NAME = " + oDb.Q(sForm)
                 + " AND FMM.MENU_NAME = " + oDb.Q(sMenu) + " AND FMM.PROJECT = " + oDb.Q(sProject ?? string.Empty) + " AND FMM.OBJECT = " + iObject + " AND FMM.LOGIN_NAME = ";
-            DataTable oDt = oDb.Query("SELECT MID.MENU_ITEM_NAME, MID.VISIBLE, MID.SL_NO, MID.IS_DENIED" + sWhere + oDb.Q(oDb.Login) + " ORDER BY MID.SL_NO");
-            return oDt.Rows.Count > 0 ? oDt : oDb.Query("SELECT MID.MENU_ITEM_NAME, MID.VISIBLE, MID.SL_NO, MID.IS_DENIED" + sWhere + "'WRENCH' ORDER BY MID.SL_NO");
+            DataTable oDt = oDb.Query("SELECT MID.MENU_ITEM_NAME, MID.VISIBLE, MID.SL_NO, MID.IS_DENIED" + sWhere + oDb.Q(oDb.Login) + " ORDER BY MID.MENU_ORDER");
+            return oDt.Rows.Count > 0 ? oDt : oDb.Query("SELECT MID.MENU_ITEM_NAME, MID.VISIBLE, MID.SL_NO, MID.IS_DENIED" + sWhere + "'WRENCH' ORDER BY MID.MENU_ORDER");
         }
 
-        /// <summary>Stores the user's item settings of a menu (FORM_MENU_MSTR / MENU_ITEM_DETAILS).</summary>
-        internal static void SaveMenuItems(Tools oTools, string sForm, string sMenu, string sProject, int iObject, IEnumerable<KeyValuePair<string, bool>> oItems)
+        /// <summary>
+        /// Stores the user's item settings of a menu (FORM_MENU_MSTR / MENU_ITEM_DETAILS): MENU_ORDER is an item's place
+        /// in oItems, SL_NO its index in lOriginal (the menu's items as the window keeps them), else its place.
+        /// </summary>
+        internal static void SaveMenuItems(Tools oTools, string sForm, string sMenu, string sProject, int iObject, IEnumerable<KeyValuePair<string, bool>> oItems,
+            IList<string> lOriginal = null)
         {
             GwDb oDb = new GwDb(oTools);
             string sWhere = "FORM_NAME = " + oDb.Q(sForm) + " AND MENU_NAME = " + oDb.Q(sMenu) + " AND PROJECT = " + oDb.Q(sProject ?? string.Empty)
@@ -164,7 +168,7 @@ namespace Utilities
             int iSl = 0;
             foreach (KeyValuePair<string, bool> kv in oItems)
                 lSql.Add(oDb.Insert("MENU_ITEM_DETAILS", new Dictionary<string, object> { { "MENU_ID", iMenu }, { "MENU_ITEM_NAME", kv.Key }, { "VISIBLE", kv.Value ? 1 : 0 },
-                    { "SL_NO", iSl++ }, { "MENU_ORDER", iSl }, { "IS_DENIED", 0 } }));
+                    { "SL_NO", lOriginal != null ? lOriginal.IndexOf(kv.Key) : iSl }, { "MENU_ORDER", ++iSl }, { "IS_DENIED", 0 } }));
             oDb.Exec(lSql);
         }
 

@@ -235,6 +235,8 @@ namespace Utilities
         private ContextMenuStrip oMenu;
         private readonly string sProject, sMenuName, sFormName;
         private readonly int iObject;
+        /// <summary>Names of the menu's items as the window keeps them (its objCmnu), whose index is an item's SL_NO.</summary>
+        private readonly List<string> lOriginalNames;
 
         public frmConfigureDetails(ref ContextMenuStrip roMenu, ref object[] roItems, ref Tools roTools, ref string rsProject, ref string rsMenuName, ref string rsFormName, Enum eConfigure)
         {
@@ -244,6 +246,7 @@ namespace Utilities
             Text = roTools.ApplicationName;
             lblMessage.Text = "Tick the menu items to show and order them.";
             DataTable oSaved = DocumentTools.MenuItems(roTools, sFormName, sMenuName, sProject, iObject);
+            lOriginalNames = (roItems != null && roItems.Length > 0 ? roItems : roMenu.Items.Cast<object>().ToArray()).Select(o => (o as ToolStripItem)?.Name).ToList();
             IEnumerable<ToolStripItem> oItems = (roItems != null && roItems.Length > 0 ? roItems.OfType<ToolStripItem>() : roMenu.Items.Cast<ToolStripItem>())
                 .Where(i => !(i is ToolStripSeparator) && i.Name.Length > 0);
             foreach (ToolStripItem i in oItems.OrderBy(i => oSaved.Rows.Cast<DataRow>().Select(r => r["MENU_ITEM_NAME"].ToString()).ToList().IndexOf(i.Name) is int p && p >= 0 ? p : int.MaxValue))
@@ -257,7 +260,7 @@ namespace Utilities
         {
             try
             {
-                DocumentTools.SaveMenuItems(oTools, sFormName, sMenuName, sProject, iObject, Items());
+                DocumentTools.SaveMenuItems(oTools, sFormName, sMenuName, sProject, iObject, Items(), lOriginalNames);
                 Tools o = oTools;
                 new DocumentTools(ref o).CorrectMenuPosition(ref oMenu, sFormName, sMenuName, sProject, (Shared.Enumerators.ConfigureDetail)iObject);
             }

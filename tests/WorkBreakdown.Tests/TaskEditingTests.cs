@@ -141,16 +141,19 @@ namespace WorkBreakdown.Tests
         public void Job15_TasksAreIndentedOutdentedAndMoved()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(4);
+            W.Select(oWbs);
+            W.Press(oWbs, "bbiCreateWBSLevel_ItemClick", TaskDialog("btnSave_Click", "TASK_NAME", "VALUE", "Commissioning"));
+            W.Select(oWbs, 4);
             W.Press(oWbs, "bbiIndent_ItemClick");
-            string sIndented = Structure();
+            string sIndented = Structure(), sLevel = " " + Id("Commissioning") + "(0)";
             W.Select(oWbs, 4);
             W.Press(oWbs, "bbiOutdent_ItemClick");
             W.Select(oWbs, 3);
             W.Press(oWbs, "bbiMoveup_ItemClick");
 
-            Assert.Equal("1(0) 2(1) 3(1) 4(1) 5(4)", sIndented);
-            Assert.Equal("1(0) 3(1) 2(1) 4(0) 5(4)", Structure());
-            Assert.Equal("1", RelatedUi.Value("SELECT IS_SUMMARY FROM WBS_DETAILS WHERE TASK_ID = 4"));
+            Assert.Equal("1(0) 2(1) 3(1) 4(1) 5(4)" + sLevel, sIndented);
+            Assert.Equal("1(0) 3(1) 2(1) 4(0) 5(4)" + sLevel, Structure());
+            Assert.Equal("1|1", RelatedUi.Value("SELECT STRING_AGG(IS_SUMMARY::text, '|') FROM WBS_DETAILS WHERE TASK_ID = 4 OR TASK_NAME = 'Commissioning'"));
             W.Close(oWbs);
         }
 

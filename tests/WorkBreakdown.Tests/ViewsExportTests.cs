@@ -146,6 +146,23 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
+        public void Job59_TaskLogTab_ExportedFileIsHandedToTheDesktop()
+        {
+            JobData.Reset();
+            JobData.Exec("INSERT INTO WBS_CUSTOMISE_TABS (ID, SL_NO, SEL_TAB_NAME, LOGIN_NAME, WBS_ID, TASK_DETAILS) VALUES (1, 1, 'OPERATIONS LOG', 'admin', 1, 0)");
+            TestDb.StandInOpener();
+            string sFile = DialogWork.TempFile(".xls");
+            using (new Dialogs(Dialogs.Do(f =>
+            {
+                DialogWork.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties").SelectedTabPage = DialogWork.Get<DevExpress.XtraTab.XtraTabPage>(f, "xtpTaskLog");
+                DialogWork.Get<ToolStripButton>(DialogWork.Get<Form>(f, "oFrmLog"), "tsbExport").PerformClick();
+            }), Dialogs.File(sFile)))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Select(2).Run("tsmTaskProperties_Click");
+            Assert.Equal(sFile, TestDb.Opened());
+        }
+
+        [Fact]
         public void Job60_SavedView_IsOfferedInTheGalleryAndAppliesItsLayout()
         {
             JobData.Reset();
@@ -192,7 +209,11 @@ namespace WorkBreakdown.Tests
             JobData.Reset();
             using (new Dialogs(Dialogs.Do(f =>
             {
-                DialogWork.All(f).OfType<CheckedListBox>().Single().SetItemChecked(0, false);
+                CheckedListBox oList = DialogWork.All(f).OfType<CheckedListBox>().Single();
+                Action<int, string> Move = (i, s) => { oList.SelectedIndex = i; DialogWork.All(f).OfType<Button>().First(b => b.Text == s).PerformClick(); };
+                oList.SetItemChecked(0, false);
+                Move(0, "Down");   // the unticked Task Properties below View Document
+                Move(3, "Up");     // Create Task above Add
                 DialogWork.All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
             })))
             using (WbsWindow oWindow = new WbsWindow())
@@ -201,7 +222,7 @@ namespace WorkBreakdown.Tests
             {
                 List<string> lItems = oWindow.Field<ContextMenuStrip>("cmnuTaskMenu").Items.Cast<ToolStripItem>().Select(i => i.Name).ToList();
                 Assert.DoesNotContain("tsmTaskProperties", lItems);
-                Assert.Contains("tsmViewDocment", lItems);
+                Assert.Equal(new[] { "tsmViewDocment", "tsmCreateTask", "tsmAdd" }, lItems.Take(3));
             }
         }
 

@@ -50,6 +50,8 @@ namespace WorkBreakdown.Tests
         public void Job73_NewWBSMaster_IsSavedWithItsNameAndTakesTasksOnEdit()
         {
             JobData.Reset();
+            TestDb.StandInOpener();
+            string sFile = DialogWork.TempFile(".xlsx");
             OpenMasters(Dialogs.Do(f =>
             {
                 DialogWork.Call(f, "tsbNew_Click");
@@ -59,9 +61,11 @@ namespace WorkBreakdown.Tests
                 DialogWork.Call(f, "tsbEdit_Click");
                 DialogWork.Call(f, "cmiAddTask_Click");
                 DialogWork.Call(f, "tsbSave_Click");
+                DialogWork.Call(f, "cmiExpExcelFile_Click");
             }), Dialogs.Answer(DialogResult.OK), Dialogs.Answer(DialogResult.OK),
-                Dialogs.Do(f => { DialogWork.Get<TextBox>(f, "txtTaskName").Text = "Commissioning"; DialogWork.Call(f, "btnOK_Click"); }));
+                Dialogs.Do(f => { DialogWork.Get<TextBox>(f, "txtTaskName").Text = "Commissioning"; DialogWork.Call(f, "btnOK_Click"); }), Dialogs.Answer(DialogResult.OK), Dialogs.File(sFile));
             Assert.Equal("Commissioning", JobData.Value("SELECT STRING_AGG(D.TASK_NAME, ',') FROM WBS_HEADER_MST H JOIN WBS_DETAILS_MST D ON D.WBS_ID = H.WBS_ID WHERE H.WBS_NAME = 'Booster station'"));
+            Assert.Equal(sFile, TestDb.Opened());
         }
 
         #endregion
