@@ -205,8 +205,8 @@ namespace Nucleus_GateWay
 
         #region Calendar
         /// <summary>
-        /// Working times of the user's calendar on a day: DAY_START_TIME / DAY_END_TIME of the
-        /// calendar and START_TIME / END_TIME of that date when the calendar has an entry for it.
+        /// Working times of the user's calendar on a day, each as that day's date and time: DAY_START_TIME / DAY_END_TIME of
+        /// the calendar and START_TIME / END_TIME of that date when the calendar has an entry for it.
         /// </summary>
         public NE.ReturnCode_Nucleus GetCalendarDetailsOfTheDay(DateTime dtDay, int iOrderId, ref DataSet roDs, ref string rsErr)
         {
@@ -214,7 +214,9 @@ namespace Nucleus_GateWay
             {
                 rsErr = string.Empty;
                 roDs = new DataSet();
-                roDs.Tables.Add(oDb.Query("SELECT CM.CALENDAR_ID, CM.CALENDAR_NAME, CM.DAY_START_TIME, CM.DAY_END_TIME, CD.START_TIME, CD.END_TIME, CD.IS_HOLIDAY"
+                string sDay = "CAST(" + oDb.Q(dtDay.Date) + " AS date) + CAST(";
+                roDs.Tables.Add(oDb.Query("SELECT CM.CALENDAR_ID, CM.CALENDAR_NAME, " + sDay + "CM.DAY_START_TIME AS time) AS DAY_START_TIME, " + sDay + "CM.DAY_END_TIME AS time) AS DAY_END_TIME, "
+                    + sDay + "CD.START_TIME AS time) AS START_TIME, " + sDay + "CD.END_TIME AS time) AS END_TIME, CD.IS_HOLIDAY"
                     + " FROM USER_MSTR UM INNER JOIN CALENDAR_MASTER CM ON CM.CALENDAR_ID = UM.CALENDAR_ID"
                     + " LEFT OUTER JOIN CALENDAR_DETAILS CD ON CD.CALENDAR_ID = CM.CALENDAR_ID AND CD.CAL_DATE = " + oDb.Q(dtDay.Date)
                     + " WHERE UM.LOGIN_NAME = " + oDb.Q(oDb.Login), "CALENDAR"));

@@ -342,12 +342,11 @@ namespace DevExpress.XtraEditors
             if (oButton.Kind == ButtonPredefines.Combo || oButton.Kind == ButtonPredefines.DropDown || oButton.Kind == ButtonPredefines.Down) ShowPopup();
         }
 
-        /// <summary>Shows a control below the editor as a drop-down.</summary>
+        /// <summary>Shows a control below the editor as a drop-down; it is not disposed when it closes, as Mono's message loop may still use it.</summary>
         protected ToolStripDropDown ShowDropDownControl(Control oContent)
         {
             ToolStripDropDown oDrop = new ToolStripDropDown { Padding = Padding.Empty };
             oDrop.Items.Add(new ToolStripControlHost(oContent) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = oContent.Size });
-            oDrop.Closed += (s, e) => BeginInvoke(new Action(oDrop.Dispose));
             oDrop.Show(this, new Point(0, Height));
             return oDrop;
         }

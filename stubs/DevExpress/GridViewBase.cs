@@ -1094,6 +1094,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public override bool PostEditor()
         {
             if (oActiveEditor == null) return true;
+            if (!oActiveEditor.DoValidate()) return false;
             object oValue = oActiveEditor.EditValue;
             BaseContainerValidateEditorEventArgs oValidate = new BaseContainerValidateEditorEventArgs(oValue);
             ValidatingEditor?.Invoke(this, oValidate);

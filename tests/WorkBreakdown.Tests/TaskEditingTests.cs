@@ -236,6 +236,14 @@ namespace WorkBreakdown.Tests
                 Control oTyped = oView.ActiveEditor.Controls[0];
                 oTyped.Text = "Pump selection B";
                 RelatedUi.Call(oTyped, "ProcessDialogKey", Keys.Enter);
+                // and a finish date into the Schedule tab, then Enter: it stays, at the calendar's end of that day
+                RelatedUi.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties").SelectedTabPage = ((frmTaskDetails)f).xtpSchedule;
+                oView = RelatedUi.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gvScheduleGen");
+                oView.FocusedColumn = RelatedUi.Get<DevExpress.XtraGrid.Columns.GridColumn>(f, "gcPlanFinDate");
+                oView.ShowEditor();
+                oTyped = oView.ActiveEditor.Controls[0];
+                oTyped.Text = "15-01-2026 10:00";
+                RelatedUi.Call(oTyped, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                 RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty);
                 bOpen = f.Visible;
                 if (f.Visible) f.Close();
@@ -243,7 +251,7 @@ namespace WorkBreakdown.Tests
             });
 
             Assert.False(bOpen);
-            Assert.Equal("Pump selection B", RelatedUi.Value("SELECT TASK_NAME FROM WBS_DETAILS WHERE TASK_ID = 3"));
+            Assert.Equal("Pump selection B 2026-01-15 17:00", RelatedUi.Value("SELECT TASK_NAME || ' ' || TO_CHAR(PLAN_FINISH_DATE, 'YYYY-MM-DD HH24:MI') FROM WBS_DETAILS WHERE TASK_ID = 3"));
             W.Close(oWbs);
         }
 
