@@ -40,7 +40,7 @@ namespace DevExpress.XtraTreeList
         private TreeListColumn oFocusedColumn;
         private DevExpress.Utils.ToolTipController oToolTipController;
         private int iUpdate, iSync;
-        private bool bInit, bLayoutDirty, bNodeModified, bValidating, bLayout;
+        private bool bInit, bLayoutDirty, bNodeModified, bValidating, bLayout, bPosting;
         private BaseEdit oEditor;
         private TreeListNode oEditNode;
         private TreeListColumn oEditColumn;
@@ -1104,7 +1104,7 @@ namespace DevExpress.XtraTreeList
             }
             oEditor = (c.ColumnEdit ?? new RepositoryItemTextEdit()).CreateEditor();
             oEditNode = n; oEditColumn = c;
-            oEditor.EditValue = oValue;
+            oEditor.LoadValue(oValue);
             Rectangle r = oGrid.GetCellDisplayRectangle(iCol, iRow, false);
             if (iCol == TreeColumnIndex) { int x = TextOffset(n); r.X += x; r.Width = Math.Max(20, r.Width - x); }
             oEditor.Bounds = r;
@@ -1125,11 +1125,25 @@ namespace DevExpress.XtraTreeList
 
         private void Editor_Leave(object sender, EventArgs e) { if (sender == oEditor) CloseEditor(true); }
 
-        /// <summary>Writes the active editor's value to the node.</summary>
+        /// <summary>Writes the active editor's value (its typed text taken first) to the node; the editor stays open. False when refused.</summary>
         public bool PostEditor()
         {
-            if (oEditor == null) return true;
-            return CloseEditor(true);
+            BaseEdit oEdit = oEditor;
+            if (oEdit == null || bPosting) return true;
+            bPosting = true;
+            try
+            {
+                if (!oEdit.DoValidate()) return false;
+                if (oEdit != oEditor) return true;
+                object oOld = oEditNode.GetValue(oEditColumn), oNew = oEdit.EditValue;
+                if (Equals(Convert.ToString(oOld), Convert.ToString(oNew))) return true;
+                BaseContainerValidateEditorEventArgs v = new BaseContainerValidateEditorEventArgs(oNew);
+                ValidatingEditor?.Invoke(this, v);
+                if (v.Valid) { CommitValue(oEditNode, oEditColumn, v.Value); return true; }
+                if (!string.IsNullOrEmpty(v.ErrorText)) MessageBox.Show(this, v.ErrorText, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+            finally { bPosting = false; }
         }
 
         /// <summary>Ends the editing of the focused node: posts the active editor.</summary>
@@ -1147,32 +1161,21 @@ namespace DevExpress.XtraTreeList
         {
             BaseEdit oEdit = oEditor;
             if (oEdit == null) return true;
-            oEditor = null;
             bool bOk = true;
             try
             {
-                if (bPost)
-                {
-                    object oOld = oEditNode.GetValue(oEditColumn), oNew = oEdit.EditValue;
-                    if (!Equals(Convert.ToString(oOld), Convert.ToString(oNew)))
-                    {
-                        BaseContainerValidateEditorEventArgs v = new BaseContainerValidateEditorEventArgs(oNew);
-                        ValidatingEditor?.Invoke(this, v);
-                        if (v.Valid) CommitValue(oEditNode, oEditColumn, v.Value);
-                        else
-                        {
-                            bOk = false;
-                            if (!string.IsNullOrEmpty(v.ErrorText)) MessageBox.Show(this, v.ErrorText, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        }
-                    }
-                }
+                if (bPost) bOk = PostEditor();
             }
             finally
             {
-                oEdit.KeyDown -= Editor_KeyDown; oEdit.KeyPress -= Editor_KeyPress; oEdit.Leave -= Editor_Leave;
-                oGrid.Controls.Remove(oEdit);
-                if (IsHandleCreated) BeginInvoke((MethodInvoker)oEdit.Dispose); else oEdit.Dispose();
-                oEditNode = null; oEditColumn = null;
+                if (oEditor == oEdit)
+                {
+                    oEditor = null;
+                    oEdit.KeyDown -= Editor_KeyDown; oEdit.KeyPress -= Editor_KeyPress; oEdit.Leave -= Editor_Leave;
+                    oGrid.Controls.Remove(oEdit);
+                    if (IsHandleCreated) BeginInvoke((MethodInvoker)oEdit.Dispose); else oEdit.Dispose();
+                    oEditNode = null; oEditColumn = null;
+                }
             }
             return bOk;
         }

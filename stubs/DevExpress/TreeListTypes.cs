@@ -310,7 +310,7 @@ namespace DevExpress.XtraTreeList.Columns
         public int Width { get { return iWidth; } set { iWidth = Math.Max(MinWidth, value); Changed(); } }
         public int SortIndex { get { return iSortIndex; } set { iSortIndex = value; if (value >= 0 && eSortOrder == SortOrder.None) eSortOrder = SortOrder.Ascending; TreeList?.OnSortChanged(); } }
         public SortOrder SortOrder { get { return eSortOrder; } set { eSortOrder = value; if (value == SortOrder.None) iSortIndex = -1; else if (iSortIndex < 0) iSortIndex = TreeList == null ? 0 : TreeList.NextSortIndex(); TreeList?.OnSortChanged(); } }
-        public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get { return oColumnEdit; } set { oColumnEdit = value; Changed(); } }
+        public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get { return oColumnEdit; } set { if (oColumnEdit == value) return; oColumnEdit = value; Changed(); } }
 
         internal int VisibleIndexValue { set { iVisibleIndex = value; } }
 

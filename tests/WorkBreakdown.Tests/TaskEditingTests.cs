@@ -226,7 +226,7 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job20_OkInTheTaskDetailsSavesAndCloses()
         {
-            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
             bool bOpen = true;
             W.Press(oWbs, "tsmTaskProperties_Click", f =>
             {
@@ -237,7 +237,7 @@ namespace WorkBreakdown.Tests
                 oView.FocusedColumn = oView.Columns["VALUE"];
                 oView.ShowEditor();
                 Control oTyped = oView.ActiveEditor.Controls[0];
-                oTyped.Text = "Pump selection B";
+                oTyped.Text = "Hydraulic calculations B";
                 RelatedUi.Call(oTyped, "ProcessDialogKey", Keys.Enter);
                 // and a finish date into the Schedule tab, then Enter: it stays, at the calendar's end of that day
                 RelatedUi.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties").SelectedTabPage = ((frmTaskDetails)f).xtpSchedule;
@@ -247,6 +247,18 @@ namespace WorkBreakdown.Tests
                 oTyped = oView.ActiveEditor.Controls[0];
                 oTyped.Text = "15-01-2026 10:00";
                 RelatedUi.Call(oTyped, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                // in the rule tree a day picked in the calendar of rule 2's plan finish, and a forecast finish typed into rule 3
+                TreeList oRules = RelatedUi.Get<TreeList>(f, "xtlRuleSet");
+                oRules.FocusedNode = oRules.FindNodeByFieldValue("RULE_ID", 2);
+                oRules.FocusedColumn = oRules.Columns["PLAN_FINISH_DATE"];
+                oRules.ShowEditor();
+                RelatedUi.Call(RelatedUi.Get<Control>(oRules, "oEditor"), "SetEditValue", new DateTime(2025, 2, 19), true);
+                oRules.FocusedNode = oRules.FindNodeByFieldValue("RULE_ID", 3);
+                oRules.FocusedColumn = oRules.Columns["FORECAST_FINISH_DATE"];
+                oRules.ShowEditor();
+                oTyped = RelatedUi.Get<Control>(oRules, "oEditor").Controls[0];
+                oTyped.Text = "23-Feb-2025 09:30";
+                RelatedUi.Call(oTyped, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                 RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty);
                 bOpen = f.Visible;
                 if (f.Visible) f.Close();
@@ -254,7 +266,8 @@ namespace WorkBreakdown.Tests
             });
 
             Assert.False(bOpen);
-            Assert.Equal("Pump selection B 2026-01-15 17:00", RelatedUi.Value("SELECT TASK_NAME || ' ' || TO_CHAR(PLAN_FINISH_DATE, 'YYYY-MM-DD HH24:MI') FROM WBS_DETAILS WHERE TASK_ID = 3"));
+            Assert.Equal("Hydraulic calculations B 2026-01-15 17:00", RelatedUi.Value("SELECT TASK_NAME || ' ' || TO_CHAR(PLAN_FINISH_DATE, 'YYYY-MM-DD HH24:MI') FROM WBS_DETAILS WHERE TASK_ID = 2"));
+            Assert.Equal("2025-02-19 17:00 2025-02-23 17:00", RelatedUi.Value("SELECT TO_CHAR(R2.PLAN_FINISH_DATE, 'YYYY-MM-DD HH24:MI') || ' ' || TO_CHAR(R3.FORECAST_FINISH_DATE, 'YYYY-MM-DD HH24:MI') FROM WBS_TASK_RULES R2, WBS_TASK_RULES R3 WHERE R2.RULE_ID = 2 AND R3.RULE_ID = 3"));
             W.Close(oWbs);
         }
 
