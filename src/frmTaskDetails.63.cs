@@ -657,6 +657,9 @@ namespace WorkBreakdown
                     }
                     
                     GetRuleSet(true);
+                    // A saved entry is the task's percentage now: the window shows it, so Ok does not write back the one it loaded.
+                    if (frmPercentage.DialogResult == DialogResult.OK)
+                        SetValue("PERCENT_COMPLETED", UICustomizationDSColumns.VALUE.ToString(), oDsRules.Tables[0].Compute("MAX(COMPLETION_PERCENTAGE)", "ACT_FINISH_DATE IS NOT NULL AND ROW_STATUS <> 'D'"), ref sUICErr);
                 }
             }
             catch { }

@@ -121,16 +121,22 @@ namespace Nucleus_GateWay
             }
         }
 
-        /// <summary>PROCESS_IDs of all input tables, in ascending order.</summary>
+        /// <summary>
+        /// PROCESS_IDs of all input tables, in ascending order. A row without PROCESS_ID belongs to every process
+        /// (GwDb.Rows); it makes process 1 only when no row names a process.
+        /// </summary>
         private static List<int> ProcessIds(DataSet oDs)
         {
             SortedSet<int> o = new SortedSet<int>();
+            bool bUnnamed = false;
             foreach (DataTable t in oDs.Tables)
             {
                 if (!t.TableName.StartsWith("INPUT_") && t.TableName != "TASK_CUSTOM_PROPERTY" || !t.Columns.Contains("PROCESS_ID")) continue;
                 foreach (DataRow r in t.Rows)
-                    if (r.RowState != DataRowState.Deleted) o.Add(GwDb.Int(r["PROCESS_ID"], 1));
+                    if (r.RowState != DataRowState.Deleted && r["PROCESS_ID"] == DBNull.Value) bUnnamed = true;
+                    else if (r.RowState != DataRowState.Deleted) o.Add(GwDb.Int(r["PROCESS_ID"], 1));
             }
+            if (bUnnamed && o.Count == 0) o.Add(1);
             return o.ToList();
         }
 

@@ -88,7 +88,7 @@ namespace Nucleus_GateWay
         /// <summary>Columns of the task view that are not plain WBS_DETAILS columns.</summary>
         private static readonly Dictionary<string, string> oDictTaskExpr = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
-            { "ORDER_ID", "WH.ORDER_ID" }, { "WBS_NAME", "WH.WBS_NAME" }, { "WBS_REVNO", "WH.WBS_REVNO" }, { "AUTO_SCH_OPTION", "WH.AUTO_SCH_OPTION" },
+            { "ORDER_ID", "WH.ORDER_ID" }, { "WBS_NAME", "WH.WBS_NAME" }, { "WBS_REVNO", "WH.WBS_REVNO" },
             { "ORDER_NO", "OM.ORDER_NO" }, { "ORDER_DESCRIPTION", "OM.ORDER_DESCRIPTION" }, { "PROJECT_ENQUIRY", "OM.PROJECT_ENQUIRY" },
             { "CLIENT_CODE", "OM.CUSTOMER" }, { "CUSTOMER", "OM.CUSTOMER" },
             { "WF_TEAM_NAME", "WFT.WF_TEAM_NAME" }, { "WF_ID", "WFT.WF_ID" },

@@ -174,14 +174,20 @@ namespace WorkBreakdown.Tests
         {
             JobData.Reset();
             JobData.Exec("UPDATE WBS_DETAILS SET BUDGETED_QUANTITY = 100 WHERE TASK_ID = 2");
-            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f => { ScheduleTab(f); SelectRule(f, 2); JobDialogs.Run(f, "nbgUpdateEarnedQuantity_LinkClicked", null, null); }),
-                JobDialogs.Press("btnOk", F => ((NumericUpDown)F("nudNewQuantity")).Value = 10)))
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f =>
+                {
+                    ScheduleTab(f); SelectRule(f, 2); JobDialogs.Run(f, "nbgUpdateEarnedQuantity_LinkClicked", null, null);
+                    // then an earned percentage, which the task window's Ok keeps
+                    SelectRule(f, 2); JobDialogs.Run(f, "nbgUpdateEarnedPercentage_LinkClicked", null, null); JobDialogs.Run(f, "btnOk_Click", null, EventArgs.Empty);
+                }),
+                JobDialogs.Press("btnOk", F => ((NumericUpDown)F("nudNewQuantity")).Value = 10), JobDialogs.Press("OK", F => ((NumericUpDown)F("nudNewPercentage")).Value = 70)))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.OpenTask(2);
-                Assert.Equal(new[] { "frmTaskDetails", "frmUpdateEarnedQuantity" }, oDialogs.Shown.Select(s => s.Split(':')[0]));
+                Assert.Equal(new[] { "frmTaskDetails", "frmUpdateEarnedQuantity", "frmUpdateEarnedPercParallel" }, oDialogs.Shown.Select(s => s.Split(':')[0]));
             }
-            Assert.Equal("0:40: 0:80: 0:100: 1::10", Rules());
+            Assert.Equal("0:40: 0:80: 0:100: 1::10 1:70:", Rules());
+            Assert.Equal("70.00", JobData.Value("SELECT PERCENT_COMPLETED FROM WBS_DETAILS WHERE TASK_ID = 2"));
             Assert.Equal("2 10.0000", JobData.Value("SELECT PARENT_RULE_ID || ' ' || (SELECT EARNED_QUANTITY FROM WBS_DETAILS WHERE TASK_ID = 2) FROM WBS_TASK_RULES WHERE RULE_TYPE = 1"));
         }
 

@@ -416,13 +416,19 @@ namespace WorkBreakdown.Tests
         public void Job35_AutoInitiationOptionsFromTheRibbon_AreKeptOnTheWbs()
         {
             JobData.Reset();
-            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnOk", F => { ((RadioButton)F("rdPriorToScheduleDate")).Checked = true; ((NumericUpDown)F("nDdNoOfDays")).Value = 4; })))
+            JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 0 WHERE TASK_ID = 3");   // only a new task takes options of its own
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnOk", F => { ((RadioButton)F("rdPriorToScheduleDate")).Checked = true; ((NumericUpDown)F("nDdNoOfDays")).Value = 4; }),
+                JobDialogs.Press("btnOk", F => ((RadioButton)F("rdSchedlStartDate")).Checked = true), JobDialogs.Within(f => JobDialogs.Run(f, "btnApply_Click", null, EventArgs.Empty))))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.Run("bbiAutoInitOpts_ItemClick");
-                Assert.Equal("frmAutoScheduleOptions", oDialogs.Shown.Single().Split(':')[0]);
+                // task 3 gets an option of its own, which an Apply in its task window keeps
+                oWindow.Select(3).Run("bbiAutoInitOptions_ItemClick");
+                oWindow.OpenTask(3);
+                Assert.Equal(new[] { "frmAutoScheduleOptions", "frmAutoScheduleOptions", "frmTaskDetails" }, oDialogs.Shown.Select(s => s.Split(':')[0]));
             }
             Assert.Equal("2 4", JobData.Value("SELECT AUTO_SCH_OPTION || ' ' || NO_OF_DAYS FROM WBS_HEADER WHERE WBS_ID = 1"));
+            Assert.Equal("1", JobData.Value("SELECT AUTO_SCH_OPTION FROM WBS_DETAILS WHERE TASK_ID = 3"));
         }
 
         [Fact]

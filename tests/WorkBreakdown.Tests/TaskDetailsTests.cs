@@ -62,7 +62,7 @@ namespace WorkBreakdown.Tests
                     return RelatedUi.Click(u, "OK");
                 });
                 // the checklist field is not in the seeded layout: its lookup button's handler
-                RelatedUi.Answering(() => RelatedUi.Call(f, "btnChecklist_Click", null, EventArgs.Empty), RelatedUi.Pick("DESCR", "Pump installation checks"));
+                Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(f, "btnChecklist_Click", null, EventArgs.Empty), RelatedUi.Pick("DESCR", "Pump installation checks")));
                 RelatedUi.Answering(() => PickLookup(f, "TASK_GENEALOGY_STRING"), RelatedUi.Pick("GENEALOGY_STRING", "WBS-->CON"));
                 oTabs.SelectedTabPage = RelatedUi.Get<DevExpress.XtraTab.XtraTabPage>(f, "xtpRelationship");
                 DevExpress.XtraTreeList.TreeList oPredecessors = RelatedUi.Get<DevExpress.XtraTreeList.TreeList>(f, "xtlPredecessors");
