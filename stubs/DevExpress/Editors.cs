@@ -388,7 +388,8 @@ namespace DevExpress.XtraEditors
         public DateEdit() : this(new RepositoryItemDateEdit()) { }
         public DateEdit(RepositoryItem oProperties) : base(oProperties)
         {
-            oInner.KeyDown += (s, e) => { if (IsDisposed) return; if (e.KeyCode == Keys.Enter) OnTextCommitted(oInner.Text); else if (e.KeyCode == Keys.Down && e.Alt) ShowPopup(); };
+            oInner.KeyDown += (s, e) => { if (IsDisposed) return; if (e.KeyCode == Keys.Enter) { bTyping = false; OnTextCommitted(oInner.Text); ShowValueSafe(); } else if (e.KeyCode == Keys.Down && e.Alt) ShowPopup(); };
+            oInner.Leave += (s, e) => { if (IsDisposed || !bTyping) return; bTyping = false; ShowValueSafe(); };
         }
 
         public new RepositoryItemDateEdit Properties { get { return (RepositoryItemDateEdit)base.Properties; } }
@@ -405,11 +406,18 @@ namespace DevExpress.XtraEditors
             return Properties.Buttons.Count > 0 ? Properties.Buttons : new EditorButtonCollection { new EditorButton(ButtonPredefines.Combo) };
         }
 
-        protected override void OnUserText(string sText) { }
+        /// <summary>True from the user's typing until Enter or leaving: a value set meanwhile does not overwrite the typed text (as a mask keeps it).</summary>
+        private bool bTyping;
+        /// <summary>The typed text last taken as the value.</summary>
+        private string sTaken;
+
+        protected override void OnUserText(string sText) { bTyping = true; }
+
+        protected override void OnTextSet(string sText) { bTyping = false; base.OnTextSet(sText); }
 
         protected override void OnTextCommitted(string sText)
         {
-            if (sText == (IsEmpty(EditValue) ? "" : Properties.GetDisplayText(EditValue))) return;
+            if (sText == sTaken || sText == (IsEmpty(EditValue) ? "" : Properties.GetDisplayText(EditValue))) return;
             ConvertEditValueEventArgs e = new ConvertEditValueEventArgs(sText);
             Properties.RaiseParseEditValue(this, e);
             object oValue = e.Value;
@@ -420,17 +428,21 @@ namespace DevExpress.XtraEditors
                 else if (DateTime.TryParseExact((string)oValue, Properties.GetDateFormat(), null, System.Globalization.DateTimeStyles.None, out dtValue) || DateTime.TryParse((string)oValue, out dtValue)) oValue = dtValue;
                 else { ShowValueSafe(); return; }
             }
+            sTaken = sText;
             SetEditValue(oValue, true);
             ShowValueSafe();
         }
 
         protected override void ShowValue()
         {
+            if (bTyping) return;
             oInner.Text = IsEmpty(EditValue) ? "" : Properties.GetDisplayText(EditValue);
+            sTaken = null;
         }
 
         protected override void OpenPopup()
         {
+            bTyping = false;
             MonthCalendar oCalendar = new MonthCalendar { MaxSelectionCount = 1, ShowToday = Properties.ShowToday };
             if (EditValue is DateTime) oCalendar.SetDate((DateTime)EditValue);
             ToolStripDropDown oDrop = ShowDropDownControl(oCalendar);
