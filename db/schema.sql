@@ -1801,7 +1801,9 @@ CREATE TABLE wf_run_stage_status (
 );
 
 CREATE TABLE wf_stage_det (
+    source_stage_id integer,
     stage_id integer,
+    stage_type integer,
     wf_id integer
 );
 

@@ -147,7 +147,7 @@ namespace Nucleus_GateWay
             List<string> lSql = new List<string>
             {
                 oDb.Insert("WF_RUN", new Dictionary<string, object> { { "RUN_ID", iRun }, { "OBJECT_TYPE", "TSK" }, { "OBJECT_ID", iTask }, { "WF_TEAM_ID", iTeam },
-                    { "GUIDED_UNGUIDED", 0 }, { "STATUS", 0 }, { "STARTED_BY", oDb.Login }, { "STARTED_ON", sNow } }),
+                    { "GUIDED_UNGUIDED", 1 }, { "STATUS", 0 }, { "STARTED_BY", oDb.Login }, { "STARTED_ON", sNow } }),
                 oDb.Insert("WF_RUN_STAGE_STATUS", new Dictionary<string, object> { { "ROUTING_ID", iRouting }, { "RUN_ID", iRun }, { "STAGE_ID", iStage }, { "STATUS", 0 },
                     { "IS_HELD", 0 }, { "IS_EXTERNAL", 0 }, { "APPROVAL_OF_STAGE", 0 } })
             };
@@ -156,7 +156,7 @@ namespace Nucleus_GateWay
             {
                 lSql.Add(oDb.Insert("WF_RUN_ROUTING_HISTORY", new Dictionary<string, object> { { "RUN_ID", iRun }, { "ROUTING_ID", iRouting }, { "ROUTING_SUB_ID", ++iSub },
                     { "SENT_BY", oDb.Login }, { "SENT_TO", r["LOGIN_NAME"] }, { "SENT_DATE", sNow }, { "SENT_TO_STAGE_ID", GwDb.Int(r, "STAGE_ID", iStage) }, { "FROM_STAGE_ID", 0 },
-                    { "SEQUENCE", GwDb.Int(r, "SEQUENCE", 1) }, { "STATUS", 0 }, { "ROUTE_STATUS", 0 }, { "IS_READ", 0 }, { "ROUTE_SUB_TYPE", 2 }, { "GUIDED_UNGUIDED", 0 },
+                    { "SEQUENCE", GwDb.Int(r, "SEQUENCE", 1) }, { "STATUS", 0 }, { "ROUTE_STATUS", 0 }, { "IS_READ", 0 }, { "ROUTE_SUB_TYPE", 2 }, { "GUIDED_UNGUIDED", 1 },
                     { "ROUTING_COMMENTS", sComments } }));
                 // the run keeps its stage resources (the task's users on the run, read back by WBSTools.UPDATE_WBS_WF_TABLES)
                 lSql.Add(oDb.Insert("WF_RUN_STAGE_RES_LIST", new Dictionary<string, object> { { "RUN_ID", iRun }, { "STAGE_ID", GwDb.Int(r, "STAGE_ID", iStage) },

@@ -527,7 +527,7 @@ namespace Workflow
             if (lstUsers.Count == 0) lstUsers.Add(oTools.LoginName);
             List<string> lstSql = new List<string>
             {
-                Db.Sql(oTools, "INSERT INTO WF_RUN (RUN_ID, OBJECT_TYPE, OBJECT_ID, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS, STARTED_BY, STARTED_ON) VALUES ({0}, {1}, {2}, {3}, 0, 0, {4}, {5})",
+                Db.Sql(oTools, "INSERT INTO WF_RUN (RUN_ID, OBJECT_TYPE, OBJECT_ID, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS, STARTED_BY, STARTED_ON) VALUES ({0}, {1}, {2}, {3}, 1, 0, {4}, {5})",
                     iRunId, sObjectType, iObjectId, iWFTeamId, oTools.LoginName, dtNow),
                 Db.Sql(oTools, "INSERT INTO WF_RUN_STAGE_STATUS (ROUTING_ID, RUN_ID, STAGE_ID, STAGE_TYPE, STATUS, IS_HELD, IS_EXTERNAL, APPROVAL_OF_STAGE) VALUES ({0}, {1}, {2}, {3}, 0, 0, 0, 0)",
                     iRoutingId, iRunId, iStageId, Db.Col(oFirst, "STAGE_TYPE", 0))
@@ -536,7 +536,7 @@ namespace Workflow
             {
                 lstSql.Add(Db.Sql(oTools,
                     "INSERT INTO WF_RUN_ROUTING_HISTORY (ROUTING_ID, ROUTING_SUB_ID, RUN_ID, GUIDED_UNGUIDED, SENT_BY, SENT_DATE, FROM_STAGE_ID, SENT_TO_STAGE_ID, SENT_TO, ROUTING_COMMENTS, SEQUENCE, STATUS, ROUTE_STATUS, IS_READ, ROUTE_SUB_TYPE, PROGRESS_MODE) " +
-                    "VALUES ({0}, {1}, {2}, 0, {3}, {4}, 0, {5}, {6}, {7}, {1}, 0, 0, 0, 2, 1)",
+                    "VALUES ({0}, {1}, {2}, 1, {3}, {4}, 0, {5}, {6}, {7}, {1}, 0, 0, 0, 2, 1)",
                     iRoutingId, i + 1, iRunId, oTools.LoginName, dtNow, iStageId, lstUsers[i], sComments));
             }
             return Db.Exec(oTools, ref sErr, lstSql.ToArray());

@@ -305,6 +305,14 @@ namespace WorkBreakdown.Tests
             }
             Assert.Equal("4 100.00", JobData.Value("SELECT STATUS || ' ' || PERCENT_COMPLETED FROM WBS_DETAILS WHERE TASK_ID = 2"));
             Assert.Equal("1 0", JobData.Value("SELECT MIN(WR.STATUS) || ' ' || COUNT(RH.ROUTING_ID) FROM WF_RUN WR LEFT JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID AND RH.STATUS = 0 WHERE WR.OBJECT_ID = 2"));
+            // a run the program starts is routed on from the task window too: its route window sends it to the next stage
+            JobData.Exec("UPDATE WBS_TASK_RESOURCE_DUR SET LOGIN_NAME = 'admin' WHERE TASK_ID = 3");
+            using (new JobDialogs(JobDialogs.Pick("1")))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Select(3).Run("bbiStartWrkFlw_ItemClick");
+            string sLog;
+            Assert.Equal("frmRoute: Route", TaskWindow(3, "nbiRoute_LinkClicked", out sLog).Single());
+            Assert.Equal("planner 2", JobData.Value("SELECT RH.SENT_TO || ' ' || RH.SENT_TO_STAGE_ID FROM WF_RUN WR JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID WHERE WR.OBJECT_ID = 3 AND RH.STATUS = 0"));
         }
 
         [Fact]
@@ -317,6 +325,14 @@ namespace WorkBreakdown.Tests
                 oWindow.Select(2).Run("bbiShowWrkFlw_ItemClick");
                 Assert.Equal("Prepare Done|Check Done|Approve Current", string.Join("|", oDialogs.Lists.Single().Rows.Cast<DataRow>().Select(r => r["STAGE_NAME"] + " " + r["STAGE_STATUS"])));
             }
+            // the workflow tab of the task window previews the stages of a guided run (as the program starts them)
+            JobData.Exec("UPDATE WF_RUN SET GUIDED_UNGUIDED = 1 WHERE RUN_ID = 1");
+            DataTable oStages = null;
+            using (new JobDialogs(JobDialogs.Within(f => { JobDialogs.Field<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties").SelectedTabPage = JobDialogs.Field<DevExpress.XtraTab.XtraTabPage>(f, "xtpWorkflow");
+                oStages = (DataTable)JobDialogs.Field<DataGridView>(JobDialogs.Field<object>(f, "ofPreview"), "dgvStages").DataSource; })))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.OpenTask(2);
+            Assert.Equal("Current", oStages.Rows[2]["STAGE_STATUS"]);
         }
 
         [Fact]

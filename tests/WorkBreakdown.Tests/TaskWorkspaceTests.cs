@@ -107,13 +107,20 @@ namespace WorkBreakdown.Tests
             Assert.Equal("0,1,3,60", Routing());
         }
 
-        /// <summary>The preview pane lists the stages of the row's workflow (team 1: Prepare, Check, Approve).</summary>
+        /// <summary>
+        /// The preview pane lists the stages of the row's workflow (team 1: Prepare, Check, Approve); a guided run takes its
+        /// buttons from its stage (the last, concurrent stage sends).
+        /// </summary>
         [Fact]
         public void PreviewPane_ListsTheStagesOfTheWorkflow()
         {
+            RelatedUi.Query("UPDATE WF_RUN SET GUIDED_UNGUIDED = 1 WHERE RUN_ID = 1 RETURNING 1");
+            Press("tsbRefresh_Click");
             Press("tsmPreviewOnOff_Click");
             if (RelatedUi.Get<int>(oWs, "iWSPreview") != 1) Press("tsmPreviewOnOff_Click");
-            Assert.Equal(3, ((DataTable)RelatedUi.Get<DataGridView>(RelatedUi.Get<frmWorkspacePreview>(oWs, "ofWFPreview"), "dgvStages").DataSource).Rows.Count);
+            frmWorkspacePreview oPreview = RelatedUi.Get<frmWorkspacePreview>(oWs, "ofWFPreview");
+            Assert.Equal(3, ((DataTable)RelatedUi.Get<DataGridView>(oPreview, "dgvStages").DataSource).Rows.Count);
+            Assert.Equal("True False False", oPreview.bEnableSendButton + " " + oPreview.bEnableCompleteButton + " " + oPreview.bEnableCloseButton);
         }
 
         [Fact]
