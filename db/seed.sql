@@ -145,26 +145,26 @@ VALUES (1, NULL, 1, -1, 'WBS', 'Tasks', 'WBS'),
        (21, 20, 2, 0, 'PUMP', 'Pumps', 'PART-->PUMP');
 
 ------------------------------------------------------------------------------------------------------------------------
--- Workflow team: a document review in three stages
+-- Workflow team 2 (team 1 stands for the unguided workflow in the program): a document review in three stages
 ------------------------------------------------------------------------------------------------------------------------
 
 INSERT INTO wf_team_mst (wf_team_id, wf_team_name, wf_id, bypass_first_stage_on_start, is_non_doc_task)
-VALUES (1, 'Engineering review', 1, 0, 0);
+VALUES (2, 'Engineering review', 1, 0, 0);
 INSERT INTO wf_stage_det (wf_id, stage_id) VALUES (1, 1), (1, 2), (1, 3);
 INSERT INTO wf_team_stage_det (wf_team_id, stage_id, stage_name, stage_type, sl_no, time_allot, percentage, is_cond, is_receipt,
                                accepted, rejected, moreinfo, approval_of_parallel_stages)
-VALUES (1, 1, 'Prepare', 0, 1, 5, 40, 0, 0, 2, 1, 1, 0),
-       (1, 2, 'Check', 0, 2, 2, 80, 0, 0, 3, 1, 1, 0),
-       (1, 3, 'Approve', 0, 3, 1, 100, 0, 0, 0, 2, 2, 0);
+VALUES (2, 1, 'Prepare', 0, 1, 5, 40, 0, 0, 2, 1, 1, 0),
+       (2, 2, 'Check', 0, 2, 2, 80, 0, 0, 3, 1, 1, 0),
+       (2, 3, 'Approve', 0, 3, 1, 100, 0, 0, 0, 2, 2, 0);
 INSERT INTO wf_team_stage_res_list (wf_team_id, stage_id, login_name, sequence)
-VALUES (1, 1, 'engineer', 1), (1, 2, 'planner', 1), (1, 3, 'admin', 1);
+VALUES (2, 1, 'engineer', 1), (2, 2, 'planner', 1), (2, 3, 'admin', 1);
 
 -- What each level brings to its tasks and documents
 INSERT INTO dp_level_task (geno_key, work_flow_team_id, def_doc_geno_key, doc_no_req_sche, is_default, is_document_task)
-VALUES (4, 1, 12, 1, 1, 1), (5, 1, 13, 0, 0, 0), (6, NULL, NULL, 0, 0, 0);
+VALUES (4, 2, 12, 1, 1, 1), (5, 2, 13, 0, 0, 0), (6, NULL, NULL, 0, 0, 0);
 INSERT INTO dp_level_doc (geno_key, work_flow_team_id, doc_origin_code, revision_series_id, apr_req_code, can_change_num_logic,
                           doc_num_tmpl_id, geno_corres, corres_reply_geno, doc_description_equals_task_name, sheet_size_id, add_as_released)
-VALUES (12, 1, 3, 1, 'A', 1, NULL, NULL, NULL, 1, 1, 0), (13, 1, 1, 1, 'I', 1, NULL, NULL, NULL, 1, 1, 0);
+VALUES (12, 2, 3, 1, 'A', 1, NULL, NULL, NULL, 1, 1, 0), (13, 2, 1, 1, 'I', 1, NULL, NULL, NULL, 1, 1, 0);
 INSERT INTO dp_level_doc_resource_pool (geno_key, login_name, duration) VALUES (12, 'engineer', 16);
 INSERT INTO dp_level_doc_grp_resource_pool (geno_key, group_code, duration) VALUES (13, 2, 8);
 
@@ -188,9 +188,9 @@ INSERT INTO order_resources (order_id, login_name, position_code, edit_wbs, budg
 VALUES (1, 'admin', 'PM', 1, 200), (1, 'planner', 'PM', 1, 400), (1, 'engineer', 'ENG', 0, 800);
 INSERT INTO order_res_group (order_id, login_name, user_group_id, budgeted_duration) VALUES (1, 'engineer', 2, 800);
 INSERT INTO order_system (ord_sys_id, order_id, system_id, system_code, description, part_id, qty, uom, si_no, wf_team_id, filter_task_res_system)
-VALUES (1, 1, 1, 'PS-01', 'Pumping system', NULL, 2, 'EA', '1', 1, 0);
+VALUES (1, 1, 1, 'PS-01', 'Pumping system', NULL, 2, 'EA', '1', 2, 0);
 INSERT INTO order_area (ord_area_id, order_id, area_code, area_description, wf_team_id, filter_task_res_area)
-VALUES (1, 1, 'PH', 'Pump house', 1, 0), (2, 1, 'YD', 'Yard', NULL, 0);
+VALUES (1, 1, 'PH', 'Pump house', 2, 0), (2, 1, 'YD', 'Yard', NULL, 0);
 
 -- The project's document numbering template (WBS window, Generate numbers): {PROJ_NO}-DOC-0001 (PROJ_NO: the project number the callers map), ...
 INSERT INTO num_template (tmpl_id, next_no, no_length, order_id, pattern, tmpl_desc) VALUES (1, 1, 4, 1, '{PROJ_NO}-DOC-{SEQ}', 'Project documents');
@@ -216,7 +216,7 @@ VALUES
     (1, 1, 0, 0, 1, 0, 'Engineering',            'ENG',     1, 1, 2,  25, 40, '2025-01-06', '2025-04-30', '2025-01-06', '2025-04-30', 'admin', '2025-01-06',
      '1', 2, NULL, NULL, 0, NULL, NULL, NULL, NULL, NULL, NULL, 1, 0, 0, '2025-01-06'),
     (2, 1, 0, 1, 2, 1, 'Hydraulic calculations', 'ENG-010', 2, 0, 2,  60, 20, '2025-01-06', '2025-02-28', '2025-01-06', '2025-02-28', 'admin', '2025-01-06',
-     '1.1', 4, 12, 1, 1, 'P1001-ENG-CAL-0001', 3, 'ENG', 'A', 1, 1, 1, 0, 0, '2025-01-06'),
+     '1.1', 4, 12, 2, 1, 'P1001-ENG-CAL-0001', 3, 'ENG', 'A', 1, 1, 1, 0, 0, '2025-01-06'),
     (3, 1, 0, 1, 3, 1, 'Pump selection',         'ENG-020', 1, 0, 2,   0, 20, '2025-03-03', '2025-04-30', '2025-03-03', '2025-04-30', 'admin', '2025-01-06',
      '1.2', 5, NULL, NULL, 0, NULL, NULL, NULL, NULL, 1, 1, 1, 0, 0, NULL),
     (4, 1, 0, 0, 4, 0, 'Construction',           'CON',     1, 1, 2,   0, 60, '2025-05-05', '2025-12-19', '2025-05-05', '2025-12-19', 'admin', '2025-01-06',
@@ -237,9 +237,9 @@ VALUES (2, 0, 'engineer', 'admin', '2025-01-06'), (3, 0, 'engineer', 'admin', '2
 INSERT INTO wbs_task_rule_set (task_id, task_rev_no, rule_set_id) VALUES (2, 0, 1);
 INSERT INTO wbs_task_rules (rule_id, task_id, task_rev_no, parent_rule_id, sl_no, rule_description, rule_type, completion_percentage,
                             plan_finish_date, forecast_finish_date, act_finish_date, stage_name, wf_team_id, link_type, rule_text)
-VALUES (1, 2, 0, -1, 1, 'Issued for review', 0, 40, '2025-01-31', '2025-01-31', '2025-01-30', 'Prepare', 1, 0, 'IFR'),
-       (2, 2, 0, -1, 2, 'Issued for approval', 0, 80, '2025-02-14', '2025-02-20', NULL, 'Check', 1, 0, 'IFA'),
-       (3, 2, 0, -1, 3, 'Approved', 0, 100, '2025-02-28', '2025-02-28', NULL, 'Approve', 1, 0, 'AFC');
+VALUES (1, 2, 0, -1, 1, 'Issued for review', 0, 40, '2025-01-31', '2025-01-31', '2025-01-30', 'Prepare', 2, 0, 'IFR'),
+       (2, 2, 0, -1, 2, 'Issued for approval', 0, 80, '2025-02-14', '2025-02-20', NULL, 'Check', 2, 0, 'IFA'),
+       (3, 2, 0, -1, 3, 'Approved', 0, 100, '2025-02-28', '2025-02-28', NULL, 'Approve', 2, 0, 'AFC');
 
 -- The calculation of the document task, linked as its main document (OBJECT_TYPE 0 document, LINK_TYPE 0 link)
 INSERT INTO file_index (file_id, original_f_name, file_type, doc_type, created_by, created_on)
@@ -267,7 +267,7 @@ VALUES (1, 1, 'Standard pump station', 'STD-PS', 1, 'admin', '2025-01-06');
 INSERT INTO wbs_details_mst (task_id, wbs_id, parent_id, slno, task_level, task_name, task_code, is_summary, geno_key, doc_geno_key,
                              is_documenttask, wf_team_id, priority, contribution_to_project, last_edited_by, last_edited_on)
 VALUES (1, 1, 0, 1, 0, 'Engineering', 'ENG', 1, 2, NULL, 0, NULL, 2, 40, 'admin', '2025-01-06'),
-       (2, 1, 1, 2, 1, 'Hydraulic calculations', 'ENG-010', 0, 4, 12, 1, 1, 2, 20, 'admin', '2025-01-06'),
+       (2, 1, 1, 2, 1, 'Hydraulic calculations', 'ENG-010', 0, 4, 12, 1, 2, 2, 20, 'admin', '2025-01-06'),
        (3, 1, 0, 3, 0, 'Construction', 'CON', 1, 3, NULL, 0, NULL, 2, 60, 'admin', '2025-01-06');
 
 ------------------------------------------------------------------------------------------------------------------------
@@ -276,7 +276,7 @@ VALUES (1, 1, 0, 1, 0, 'Engineering', 'ENG', 1, 2, NULL, 0, NULL, 2, 40, 'admin'
 ------------------------------------------------------------------------------------------------------------------------
 
 INSERT INTO wf_run (run_id, object_type, object_id, wf_team_id, guided_unguided, status, started_by, started_on, routing_sub_id)
-VALUES (1, 'TSK', 2, 1, 0, 0, 'admin', '2025-01-20', 1);
+VALUES (1, 'TSK', 2, 2, 0, 0, 'admin', '2025-01-20', 1);
 INSERT INTO wf_run_stage_status (routing_id, run_id, stage_id, stage_type, status, is_held, is_external, approval_of_stage)
 VALUES (1, 1, 1, 0, 1, 0, 0, 0), (2, 1, 2, 0, 1, 0, 0, 0), (3, 1, 3, 0, 0, 0, 0, 0);
 INSERT INTO wf_run_routing_history (routing_id, routing_sub_id, run_id, guided_unguided, sent_by, sent_date, from_stage_id, sent_to_stage_id,

@@ -520,7 +520,7 @@ namespace WorkBreakdown
         /// Picks which workflow to preview. It tries the task's own workflow details first, then
         /// the task's object workflow, then the workflows of the documents linked to the task. The
         /// first source with rows wins. A team id of 1 with guided 0 is drawn as a manual workflow,
-        /// and a guided run (1) of any team goes through ShowPreview.
+        /// and a team id above 1 with guided 1 goes through ShowPreview.
         /// </summary>
         private void ShowWorkflow()
         {
@@ -562,7 +562,7 @@ namespace WorkBreakdown
                                 sObjName1 = oDsShowWorkflow.Tables[0].Rows[0]["TASK_NAME"].ToString();
                             ShowMannualWorkflow(iTask_ID, "TSK", sObjName1, "", "", iWorkflowTeamId, 0);
                         }
-                        else if (iGuidedUnguided == 1)
+                        else if (iWorkflowTeamId > 1 && iGuidedUnguided == 1)
                         {
                             ShowPreview(0, oDsShowWorkflow);
                         }
@@ -590,7 +590,7 @@ namespace WorkBreakdown
                                         sObjName1 = oDsShowWorkflow.Tables[0].Rows[0]["OBJECT_NAME"].ToString();
                                     ShowMannualWorkflow(iObjectId, sObjType, sObjName1, "", "", iWorkflowTeamId, 0);
                                 }
-                                else if (iGuidedUnguided == 1)
+                                else if (iWorkflowTeamId > 1 && iGuidedUnguided == 1)
                                 {
                                     ShowPreview(0, oDsShowWorkflow);
                                 }
@@ -741,7 +741,7 @@ namespace WorkBreakdown
                                             {
                                                 ShowMannualWorkflow(iObjectId, sObjType, sObjName1, sObjSht, sObjDesc, iWorkflowTeamId, 0);
                                             }
-                                            else if (iGuidedUnguided == 1)
+                                            else if (iWorkflowTeamId > 1 && iGuidedUnguided == 1)
                                             {
                                                 ShowPreview(0, oDsShowWorkflow);
                                             }

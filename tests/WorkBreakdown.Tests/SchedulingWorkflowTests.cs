@@ -230,7 +230,7 @@ namespace WorkBreakdown.Tests
 
     /// <summary>
     /// Jobs 25-40 (scheduling and workflow) on the seeded project P-1001 (WBS 1, tasks 1..5; task 2 waits on admin at the
-    /// last stage "Approve" of workflow team 1).
+    /// last stage "Approve" of workflow team 2).
     /// </summary>
     public class SchedulingWorkflowTests
     {
@@ -261,7 +261,7 @@ namespace WorkBreakdown.Tests
                 oWindow.Select(3).Run("bbiStartWrkFlw_ItemClick");
                 Assert.Equal(new[] { "frmAssignWF: Assign workflow", "MessageBoxForm: M_3731" }, oDialogs.Shown);
             }
-            Assert.Equal("2 1", JobData.Value("SELECT STATUS || ' ' || WF_TEAM_ID FROM WBS_DETAILS WHERE TASK_ID = 3"));
+            Assert.Equal("2 2", JobData.Value("SELECT STATUS || ' ' || WF_TEAM_ID FROM WBS_DETAILS WHERE TASK_ID = 3"));
             Assert.Equal("engineer 1 2", JobData.Value("SELECT RH.SENT_TO || ' ' || RH.SENT_TO_STAGE_ID || ' ' || RH.ROUTE_SUB_TYPE FROM WF_RUN WR "
                 + "JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID WHERE WR.OBJECT_ID = 3 AND WR.STATUS = 0 AND RH.STATUS = 0"));
         }
@@ -273,7 +273,7 @@ namespace WorkBreakdown.Tests
             using (new JobDialogs(JobDialogs.Within(f => JobDialogs.ClickLink(f, "WF")), JobDialogs.Pick("1")))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.OpenTask(3);
-            Assert.Equal("2 1 engineer", JobData.Value("SELECT WD.STATUS || ' ' || WD.WF_TEAM_ID || ' ' || RH.SENT_TO FROM WBS_DETAILS WD JOIN WF_RUN WR ON WR.OBJECT_ID = WD.TASK_ID "
+            Assert.Equal("2 2 engineer", JobData.Value("SELECT WD.STATUS || ' ' || WD.WF_TEAM_ID || ' ' || RH.SENT_TO FROM WBS_DETAILS WD JOIN WF_RUN WR ON WR.OBJECT_ID = WD.TASK_ID "
                 + "JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID WHERE WD.TASK_ID = 3 AND RH.STATUS = 0"));
         }
 
@@ -281,7 +281,7 @@ namespace WorkBreakdown.Tests
         public void Job27_ScheduleAndStartFromTheRibbon_SchedulesAndStartsTheTeamsWorkflow()
         {
             JobData.Reset();
-            JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 0, PLAN_STATUS = 0, WF_TEAM_ID = 1 WHERE TASK_ID = 5");
+            JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 0, PLAN_STATUS = 0, WF_TEAM_ID = 2 WHERE TASK_ID = 5");
             using (JobDialogs oDialogs = new JobDialogs())
             using (WbsWindow oWindow = new WbsWindow())
             {
@@ -366,7 +366,7 @@ namespace WorkBreakdown.Tests
         public void Job31_ScheduleAndStartOfABypassingTeam_BypassesTheFirstStage()
         {
             JobData.Reset();
-            JobData.Exec("UPDATE WF_TEAM_MST SET BYPASS_FIRST_STAGE_ON_START = 1; UPDATE WBS_DETAILS SET STATUS = 0, WF_TEAM_ID = 1 WHERE TASK_ID = 5; "
+            JobData.Exec("UPDATE WF_TEAM_MST SET BYPASS_FIRST_STAGE_ON_START = 1; UPDATE WBS_DETAILS SET STATUS = 0, WF_TEAM_ID = 2 WHERE TASK_ID = 5; "
                 + "UPDATE WBS_TASK_RESOURCE_DUR SET LOGIN_NAME = 'admin' WHERE TASK_ID = 5");
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Answer(DialogResult.OK), JobDialogs.Press("Yes")))
             using (WbsWindow oWindow = new WbsWindow())

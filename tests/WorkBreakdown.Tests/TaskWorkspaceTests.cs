@@ -108,7 +108,7 @@ namespace WorkBreakdown.Tests
         }
 
         /// <summary>
-        /// The preview pane lists the stages of the row's workflow (team 1: Prepare, Check, Approve); a guided run takes its
+        /// The preview pane lists the stages of the row's workflow (team 2: Prepare, Check, Approve); a guided run takes its
         /// buttons from its stage (the last, concurrent stage sends).
         /// </summary>
         [Fact]
