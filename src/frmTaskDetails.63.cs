@@ -657,9 +657,11 @@ namespace WorkBreakdown
                     }
                     
                     GetRuleSet(true);
-                    // A saved entry is the task's percentage now: the window shows it, so Ok does not write back the one it loaded.
-                    if (frmPercentage.DialogResult == DialogResult.OK)
-                        SetValue("PERCENT_COMPLETED", UICustomizationDSColumns.VALUE.ToString(), oDsRules.Tables[0].Compute("MAX(COMPLETION_PERCENTAGE)", "ACT_FINISH_DATE IS NOT NULL AND ROW_STATUS <> 'D'"), ref sUICErr);
+                    // A saved entry is the task's percentage now: the window shows the stored one, so Ok does not write back the one it loaded.
+                    DataSet oDsTask = null;
+                    if (frmPercentage.DialogResult == DialogResult.OK && oNucleus_Task.GetTaskDetails(iTask_ID, iTaskRevNo,
+                        new List<NucleusEnumerators.Task.TaskProperties> { NucleusEnumerators.Task.TaskProperties.Basic }, ref oDsTask, ref sMessage) == NucleusEnumerators.ReturnCode_Nucleus.OK)
+                        SetValue("PERCENT_COMPLETED", UICustomizationDSColumns.VALUE.ToString(), oDsTask.Tables[0].Rows[0]["PERCENT_COMPLETED"], ref sUICErr);
                 }
             }
             catch { }
