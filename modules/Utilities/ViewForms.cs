@@ -246,9 +246,9 @@ namespace Utilities
             Text = roTools.ApplicationName;
             lblMessage.Text = "Tick the menu items to show and order them.";
             DataTable oSaved = DocumentTools.MenuItems(roTools, sFormName, sMenuName, sProject, iObject);
-            lOriginalNames = (roItems != null && roItems.Length > 0 ? roItems : roMenu.Items.Cast<object>().ToArray()).Select(o => (o as ToolStripItem)?.Name).ToList();
-            IEnumerable<ToolStripItem> oItems = (roItems != null && roItems.Length > 0 ? roItems.OfType<ToolStripItem>() : roMenu.Items.Cast<ToolStripItem>())
-                .Where(i => !(i is ToolStripSeparator) && i.Name.Length > 0);
+            object[] aMenuItems = roItems != null && roItems.Length > 0 ? roItems : roMenu.Items.Cast<object>().ToArray();
+            lOriginalNames = aMenuItems.Select(o => (o as ToolStripItem)?.Name).ToList();
+            IEnumerable<ToolStripItem> oItems = aMenuItems.OfType<ToolStripItem>().Where(i => !(i is ToolStripSeparator) && i.Name.Length > 0);
             foreach (ToolStripItem i in oItems.OrderBy(i => oSaved.Rows.Cast<DataRow>().Select(r => r["MENU_ITEM_NAME"].ToString()).ToList().IndexOf(i.Name) is int p && p >= 0 ? p : int.MaxValue))
             {
                 DataRow[] a = oSaved.Select("MENU_ITEM_NAME = '" + i.Name.Replace("'", "''") + "'");
