@@ -80,11 +80,15 @@ namespace Nucleus_GateWay
             }
         }
 
-        /// <summary>Input of TaskStartWorkFlow: INPUT_MAIN, INPUT_RESOURCES and INPUT_MAIL per process.</summary>
+        /// <summary>
+        /// Input of TaskStartWorkFlow: INPUT_MAIN, INPUT_RESOURCES and INPUT_MAIL per process. INPUT_MAIN's
+        /// WF_ID and OBJECT_ID are int, as the window's task tables have their ids (it merges its tasks into the result).
+        /// </summary>
         public NE.ReturnCode_Nucleus GetSchemaStartWorkFlow(ref DataSet roDs, ref string rsErr)
         {
             roDs = new DataSet();
-            GwDb.AddTable(roDs, "INPUT_MAIN", "PROCESS_ID WF_ID OBJECT_ID OBJECT_TYPE APPROVAL_OF_STAGE TASK_FOR_NEXT_STAGE TASK_FOR_NEXT_STAGE_CC_USER ROUTING_COMMENTS");
+            DataTable oMain = GwDb.AddTable(roDs, "INPUT_MAIN", "PROCESS_ID WF_ID OBJECT_ID OBJECT_TYPE APPROVAL_OF_STAGE TASK_FOR_NEXT_STAGE TASK_FOR_NEXT_STAGE_CC_USER ROUTING_COMMENTS");
+            oMain.Columns["WF_ID"].DataType = oMain.Columns["OBJECT_ID"].DataType = typeof(int);
             GwDb.AddTable(roDs, "INPUT_RESOURCES", "PROCESS_ID STAGE_ID LOGIN_NAME RESOURCE_TYPE SEQUENCE LOCK_SEQUENCE");
             GwDb.AddTable(roDs, "INPUT_MAIL", "PROCESS_ID MAIL_SUBJECT MAIL_CONTENT");
             rsErr = string.Empty;

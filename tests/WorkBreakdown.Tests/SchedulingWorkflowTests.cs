@@ -264,6 +264,17 @@ namespace WorkBreakdown.Tests
             Assert.Equal("2 2", JobData.Value("SELECT STATUS || ' ' || WF_TEAM_ID FROM WBS_DETAILS WHERE TASK_ID = 3"));
             Assert.Equal("engineer 1 2", JobData.Value("SELECT RH.SENT_TO || ' ' || RH.SENT_TO_STAGE_ID || ' ' || RH.ROUTE_SUB_TYPE FROM WF_RUN WR "
                 + "JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID WHERE WR.OBJECT_ID = 3 AND WR.STATUS = 0 AND RH.STATUS = 0"));
+            // No to M_16753 starts the tasks' own team on each and ends as the picked team does
+            JobData.Reset();
+            JobData.Exec("UPDATE WBS_DETAILS SET WF_TEAM_ID = 2 WHERE TASK_ID IN (3, 5)");
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Answer(DialogResult.No)))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(3, 5).Run("bbiStartWrkFlw_ItemClick");
+                Assert.Equal(new[] { "MessageBoxForm: M_16753", "MessageBoxForm: M_3731" }, oDialogs.Shown);
+            }
+            Assert.Equal("3 2 engineer|5 2 planner", string.Join("|", JobData.Query("SELECT WD.TASK_ID, WD.STATUS, RH.SENT_TO FROM WBS_DETAILS WD JOIN WF_RUN WR ON WR.OBJECT_ID = WD.TASK_ID "
+                + "JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID WHERE WD.TASK_ID IN (3, 5) AND WR.WF_TEAM_ID = 2 AND RH.STATUS = 0 ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2])));
         }
 
         [Fact]
