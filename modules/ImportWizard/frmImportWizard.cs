@@ -200,13 +200,18 @@ namespace ImportWizard
             if (iWbsID <= 0) { sErr = "No WBS to import into."; return -1; }
             DataTable oDt = ReadFile(sFile);
             if (!oDt.Columns.Contains("TASK_NAME")) { sErr = "The file has no TASK_NAME column."; return -1; }
-            List<string> lstCols = saTaskColumns.Where(c => oDt.Columns.Contains(c)).ToList();
+            List<string> lstCols = saTaskColumns.Where(c => oDt.Columns.Contains(c) && c != "PRIORITY").ToList();
             int iBaseLevel = iParentTaskIdForSubTasks > 0 ? Db.Int(oTools, 0, "SELECT TASK_LEVEL FROM WBS_DETAILS WHERE TASK_ID = {0}", iParentTaskIdForSubTasks) + 1 : 0;
             int iSlNo = Db.Int(oTools, 0, "SELECT COALESCE(MAX(SLNO), 0) FROM WBS_DETAILS WHERE WBS_ID = {0}", iWbsID);
             // Tasks of a project plan keep the plan, stored as a file, in EXTERNAL_APPLINK_ID (the MS Project import details).
             int iPlanFile = -1;
             if (oImportFileType == ImportFileTypes.ProjectPlanning && new Utilities.DocumentTools(ref oTools).Add_File(ref iPlanFile, sFile, ref sErr, NucleusEnumerators.Document.DocumentType.PLANNER) != 1) return -1;
             Dictionary<int, int> oLastAtLevel = new Dictionary<int, int> { { 0, iParentTaskIdForSubTasks } };
+            // As a task added in the window, an imported task takes its parent's genealogy, else the default task genealogy, and priority Low (0).
+            int iDefaultGeno = -1;
+            new LevelManager.LevelTools(ref oTools).GetDefaultTaskGenealogy(ref iDefaultGeno, ref sErr);
+            Dictionary<int, object> oGenoOf = new Dictionary<int, object> { { iParentTaskIdForSubTasks,
+                Db.Scalar(oTools, ref sErr, "SELECT GENO_KEY FROM WBS_DETAILS WHERE TASK_ID = {0}", iParentTaskIdForSubTasks) ?? (iDefaultGeno > 0 ? (object)iDefaultGeno : null) } };
             List<string> lstSql = new List<string>();
             HashSet<int> oParents = new HashSet<int>();
             DateTime dtNow = Db.Now(oTools);
@@ -220,11 +225,12 @@ namespace ImportWizard
                 oLastAtLevel[iLevel] = iTask;
                 foreach (int k in oLastAtLevel.Keys.Where(k => k > iLevel).ToList()) oLastAtLevel.Remove(k);
                 if (iParent > 0) oParents.Add(iParent);
-                object[] aValues = new object[] { iTask, iWbsID, iParent > 0 ? (object)iParent : null, iBaseLevel + iLevel - 1, ++iSlNo, oTools.LoginName, dtNow, iPlanFile > 0 ? (object)iPlanFile : null }
-                    .Concat(lstCols.Select(c => Value(c, r[c]))).ToArray();
-                lstSql.Add(Db.Sql(oTools, "INSERT INTO WBS_DETAILS (TASK_ID, WBS_ID, PARENT_ID, TASK_LEVEL, SLNO, TASK_REVNO, STATUS, IS_SUMMARY, LAST_EDITED_BY, LAST_EDITED_ON, EXTERNAL_APPLINK_ID" +
-                    string.Concat(lstCols.Select(c => ", " + c).ToArray()) + ") VALUES ({0}, {1}, {2}, {3}, {4}, 0, 0, 0, {5}, {6}, {7}" +
-                    string.Concat(lstCols.Select((c, i) => ", {" + (i + 8) + "}").ToArray()) + ")", aValues));
+                oGenoOf[iTask] = oGenoOf[iParent];
+                object[] aValues = new object[] { iTask, iWbsID, iParent > 0 ? (object)iParent : null, iBaseLevel + iLevel - 1, ++iSlNo, oTools.LoginName, dtNow, iPlanFile > 0 ? (object)iPlanFile : null,
+                    oGenoOf[iTask], Value("PRIORITY", Db.Str(r, "PRIORITY")) ?? 0 }.Concat(lstCols.Select(c => Value(c, r[c]))).ToArray();
+                lstSql.Add(Db.Sql(oTools, "INSERT INTO WBS_DETAILS (TASK_ID, WBS_ID, PARENT_ID, TASK_LEVEL, SLNO, TASK_REVNO, STATUS, IS_SUMMARY, LAST_EDITED_BY, LAST_EDITED_ON, EXTERNAL_APPLINK_ID, GENO_KEY, PRIORITY" +
+                    string.Concat(lstCols.Select(c => ", " + c).ToArray()) + ") VALUES ({0}, {1}, {2}, {3}, {4}, 0, 0, 0, {5}, {6}, {7}, {8}, {9}" +
+                    string.Concat(lstCols.Select((c, i) => ", {" + (i + 10) + "}").ToArray()) + ")", aValues));
             }
             if (lstSql.Count == 0) return 0;
             if (oParents.Count > 0) lstSql.Add(Db.Sql(oTools, "UPDATE WBS_DETAILS SET IS_SUMMARY = 1 WHERE TASK_ID IN ({0})", oParents.ToList()));

@@ -122,7 +122,7 @@ namespace WorkBreakdown.Tests
         }
 
 
-        /// <summary>Sub-tasks from Excel go under the selected task (the wizard gets the WBS's tasks merged into its query's columns).</summary>
+        /// <summary>Sub-tasks from Excel go under the selected task (the wizard gets the WBS's tasks merged into its query's columns), with its genealogy and priority Low.</summary>
         [Fact]
         public void ImportSubTasksFromExcel_AddsTheRowsUnderTheSelectedTask()
         {
@@ -133,6 +133,8 @@ namespace WorkBreakdown.Tests
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.Select(4).Run("bbiImpExcel_ItemClick");
             Assert.Equal("4|1", JobData.Value("SELECT PARENT_ID || '|' || TASK_LEVEL FROM WBS_DETAILS WHERE TASK_NAME = 'Pump foundations'"));
+            // as a task added under task 4 in the window: its genealogy and priority Low, which the grid view's edit reads as numbers
+            Assert.Equal("3|0", JobData.Value("SELECT COALESCE(GENO_KEY::text, '-') || '|' || COALESCE(PRIORITY::text, '-') FROM WBS_DETAILS WHERE TASK_NAME = 'Pump foundations'"));
         }
 
         #endregion
