@@ -109,7 +109,7 @@ namespace WorkBreakdown.Tests
 
         /// <summary>
         /// The preview pane lists the stages of the row's workflow (team 2: Prepare, Check, Approve); a guided run takes its
-        /// buttons from its stage (the last, concurrent stage sends).
+        /// buttons from its stage (the last, concurrent stage sends). The pane fills its half of the window, so the stages show.
         /// </summary>
         [Fact]
         public void PreviewPane_ListsTheStagesOfTheWorkflow()
@@ -121,6 +121,9 @@ namespace WorkBreakdown.Tests
             frmWorkspacePreview oPreview = RelatedUi.Get<frmWorkspacePreview>(oWs, "ofWFPreview");
             Assert.Equal(3, ((DataTable)RelatedUi.Get<DataGridView>(oPreview, "dgvStages").DataSource).Rows.Count);
             Assert.Equal("True False False", oPreview.bEnableSendButton + " " + oPreview.bEnableCompleteButton + " " + oPreview.bEnableCloseButton);
+            Panel oPane = RelatedUi.Get<Panel>(oWs, "pWF");
+            Assert.Equal(oPane.Parent.ClientSize, oPane.Size);
+            Assert.True(RelatedUi.Get<DataGridView>(oPreview, "dgvStages").Height > 100);
         }
 
         [Fact]
