@@ -388,7 +388,7 @@ namespace DevExpress.XtraEditors
         public DateEdit() : this(new RepositoryItemDateEdit()) { }
         public DateEdit(RepositoryItem oProperties) : base(oProperties)
         {
-            oInner.KeyDown += (s, e) => { if (IsDisposed) return; if (e.KeyCode == Keys.Enter) { bTyping = false; OnTextCommitted(oInner.Text); ShowValueSafe(); } else if (e.KeyCode == Keys.Down && e.Alt) ShowPopup(); };
+            oInner.KeyDown += (s, e) => { if (IsDisposed) return; if (e.KeyCode == Keys.Enter) { bTyping = false; OnTextCommitted(oInner.Text); ShowValueSafe(); } else if (e.KeyCode == Keys.Down && e.Alt) ShowPopup(); else bTyping = true; };
             oInner.Leave += (s, e) => { if (IsDisposed || !bTyping) return; bTyping = false; ShowValueSafe(); };
         }
 
@@ -406,7 +406,7 @@ namespace DevExpress.XtraEditors
             return Properties.Buttons.Count > 0 ? Properties.Buttons : new EditorButtonCollection { new EditorButton(ButtonPredefines.Combo) };
         }
 
-        /// <summary>True from the user's typing until Enter or leaving: a value set meanwhile does not overwrite the typed text (as a mask keeps it).</summary>
+        /// <summary>True from the user's first key (typing or selecting) until Enter or leaving: a value set meanwhile does not overwrite the typed text or its selection (as a mask keeps it).</summary>
         private bool bTyping;
         /// <summary>The typed text last taken as the value.</summary>
         private string sTaken;

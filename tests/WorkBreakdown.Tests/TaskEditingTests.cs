@@ -259,6 +259,16 @@ namespace WorkBreakdown.Tests
                 oTyped = RelatedUi.Get<Control>(oRules, "oEditor").Controls[0];
                 oTyped.Text = "23-Feb-2025 09:30";
                 RelatedUi.Call(oTyped, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                // and rule 1's plan finish selected whole (Ctrl+A, whose key-up sets the day's end) and typed over
+                oRules.FocusedNode = oRules.FindNodeByFieldValue("RULE_ID", 1);
+                oRules.FocusedColumn = oRules.Columns["PLAN_FINISH_DATE"];
+                oRules.ShowEditor();
+                TextBox tbTyped = (TextBox)RelatedUi.Get<Control>(oRules, "oEditor").Controls[0];
+                RelatedUi.Call(tbTyped, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.A));
+                tbTyped.SelectAll();
+                RelatedUi.Call(tbTyped, "OnKeyUp", new KeyEventArgs(Keys.Control | Keys.A));
+                tbTyped.SelectedText = "14-Apr-2025 11:00";
+                RelatedUi.Call(tbTyped, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                 RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty);
                 bOpen = f.Visible;
                 if (f.Visible) f.Close();
@@ -268,6 +278,7 @@ namespace WorkBreakdown.Tests
             Assert.False(bOpen);
             Assert.Equal("Hydraulic calculations B 2026-01-15 17:00", RelatedUi.Value("SELECT TASK_NAME || ' ' || TO_CHAR(PLAN_FINISH_DATE, 'YYYY-MM-DD HH24:MI') FROM WBS_DETAILS WHERE TASK_ID = 2"));
             Assert.Equal("2025-02-19 17:00 2025-02-23 17:00", RelatedUi.Value("SELECT TO_CHAR(R2.PLAN_FINISH_DATE, 'YYYY-MM-DD HH24:MI') || ' ' || TO_CHAR(R3.FORECAST_FINISH_DATE, 'YYYY-MM-DD HH24:MI') FROM WBS_TASK_RULES R2, WBS_TASK_RULES R3 WHERE R2.RULE_ID = 2 AND R3.RULE_ID = 3"));
+            Assert.Equal("2025-04-14", RelatedUi.Value("SELECT TO_CHAR(PLAN_FINISH_DATE, 'YYYY-MM-DD') FROM WBS_TASK_RULES WHERE RULE_ID = 1"));
             W.Close(oWbs);
         }
 
