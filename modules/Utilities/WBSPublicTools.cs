@@ -211,7 +211,7 @@ namespace Utilities
 
         /// <summary>
         /// For a task: the task (other than itself first) among those sharing its documents whose
-        /// workflow is running, or 0; <paramref name="rbWorkflowStarted"/> tells whether there is one.
+        /// workflow is running, or 1 when there is none (ids above 1 name a task); <paramref name="rbWorkflowStarted"/> tells whether there is one.
         /// </summary>
         public int DocumentRelatedTaskHaveWF(NE.Nucleus_Objects eObject, int iObjectId, ref bool rbWorkflowStarted, ref string rsErr)
         {
@@ -223,7 +223,7 @@ namespace Utilities
                     + " UNION SELECT WR.OBJECT_ID FROM WF_RUN WR WHERE WR.OBJECT_TYPE = 'TSK' AND WR.OBJECT_ID = " + iObjectId + " AND WR.STATUS = 0");
                 List<int> l = oDt.Rows.Cast<DataRow>().Select(r => GwDb.Int(r[0])).ToList();
                 rbWorkflowStarted = l.Count > 0;
-                return l.Where(i => i != iObjectId).DefaultIfEmpty(l.Count > 0 ? iObjectId : 0).First();
+                return l.Where(i => i != iObjectId).DefaultIfEmpty(l.Count > 0 ? iObjectId : 1).First();
             }
             catch (Exception oEx)
             {

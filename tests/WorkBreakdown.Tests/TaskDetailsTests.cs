@@ -77,6 +77,24 @@ namespace WorkBreakdown.Tests
             Assert.Equal("3 Pump installation checks", RelatedUi.Value("SELECT WD.GENO_KEY || ' ' || H.DESCR FROM WBS_DETAILS WD JOIN CHKL_TRN_HDR H ON H.CHKL_TRN_ID = WD.CHECKLIST_ID WHERE WD.TASK_ID = 5"));
             Assert.Equal("1", RelatedUi.Value("SELECT string_agg(PRE_TASK_ID::text, ',') FROM TASK_RELATIONSHIP WHERE TASK_ID = 5"));
         }
+
+        [Fact]
+        public void Job84_WorkflowTeam_IsPickedForATaskWithALinkedDocument()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(5);
+            RelatedUi.Query("UPDATE WF_TEAM_MST SET IS_NON_DOC_TASK = 1 RETURNING 1");   // the seeded team is offered to tasks like task 5
+            // Add Related Item: a new document linked to the task
+            Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(oWbs, "ValidateAndAddRelatedItem"),
+                RelatedUi.Press<frmRelateObject>("btnSelect", f => RelatedUi.Get<RadioButton>(f, "rbtLink").Checked = true),
+                RelatedUi.PickPath(RelatedItemsTests.NewFile("pump-manual.txt", "manual"))));
+            Assert.Equal("1", RelatedUi.Value("SELECT COUNT(*) FROM WBS_OBJECTS WHERE TASK_ID = 5 AND OBJECT_TYPE = 0 AND LINK_TYPE = 0"));
+            RelatedUi.TaskDetails(oWbs, 5, f =>
+            {
+                // no other task sharing the document runs a workflow: the picker opens and the team is taken
+                Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(f, "btnWFSelect_Click", null, EventArgs.Empty), RelatedUi.Pick("WF_TEAM_NAME", "Engineering review")));
+                Assert.Equal("Engineering review", RelatedUi.Get<TextBox>(f, "txtWF").Text);
+            });
+        }
     
         [Fact]
         public void ACompletedTask_KeepsItsResourcesAccessUsersAndWorkflowTeam()
