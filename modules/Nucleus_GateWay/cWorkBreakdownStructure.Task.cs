@@ -199,16 +199,25 @@ namespace Nucleus_GateWay
             DataRow oTask = oDb.Query("SELECT TASK_ID, TASK_REVNO, WBS_ID FROM WBS_DETAILS WHERE TASK_ID = " + iTask).Rows[0];
             int iRev = GwDb.Int(oTask["TASK_REVNO"]);
             bool bRules = ChildSql(oDs, iPid, iTask, iRev, sNow, lSql);
-            if (oVals.ContainsKey("RULE_SET_ID") && GwDb.Int(oVals["RULE_SET_ID"], 0) > 0)
+            int iRuleSet = RuleSetOfRules(oDs, iPid);   // the set whose rules the task takes, else the one given
+            if (iRuleSet <= 0 && oVals.ContainsKey("RULE_SET_ID")) iRuleSet = GwDb.Int(oVals["RULE_SET_ID"], 0);
+            if (iRuleSet > 0)
             {
                 lSql.Add("DELETE FROM WBS_TASK_RULE_SET WHERE TASK_ID = " + iTask);
-                lSql.Add(oDb.Insert("WBS_TASK_RULE_SET", new Dictionary<string, object> { { "TASK_ID", iTask }, { "TASK_REV_NO", iRev }, { "RULE_SET_ID", oVals["RULE_SET_ID"] } }));
+                lSql.Add(oDb.Insert("WBS_TASK_RULE_SET", new Dictionary<string, object> { { "TASK_ID", iTask }, { "TASK_REV_NO", iRev }, { "RULE_SET_ID", iRuleSet } }));
             }
             oDb.Exec(lSql);
             CustomProperties(oDs, iPid, iTask, iRev);
             if (bRules) ProgressFromRules(iTask, sNow);
             if (!bCreate) WriteLog(iTask, "Task updated");
             return iTask;
+        }
+
+        /// <summary>The rule set whose project rules (RULE_TYPE 0, the set's own RULE_ID) the task takes in INPUT_RULE_CREATE; 0 if none.</summary>
+        private int RuleSetOfRules(DataSet oDs, int iPid)
+        {
+            List<int> lRules = GwDb.Rows(oDs, "INPUT_RULE_CREATE", iPid).Where(r => GwDb.Int(r, "RULE_TYPE", 0) == 0).Select(r => GwDb.Int(r, "RULE_ID", 0)).Where(i => i > 0).ToList();
+            return lRules.Count == 0 ? 0 : oDb.ScalarInt("SELECT MAX(RULE_SET_ID) FROM ORDER_RULE WHERE RULE_ID IN (" + GwDb.IdList(lRules) + ")");
         }
 
         /// <summary>Inserts a new WBS_DETAILS row under its parent (or beside ADJACENT_TASK_ID).</summary>
@@ -342,6 +351,7 @@ namespace Nucleus_GateWay
                     d["RULE_ID"] = iRule > 0 ? iRule : oDb.NextId("NEXT_RULE_ID");
                     d["TASK_ID"] = iTask;
                     d["TASK_REV_NO"] = iRev;
+                    if (GwDb.Int(r, "RULE_TYPE", 0) == 0 && GwDb.Int(r, "PARENT_RULE_ID", 0) == 0) d["PARENT_RULE_ID"] = -1;   // under the window's Project Rules node
                     lSql.Add(oDb.Insert("WBS_TASK_RULES", d));
                 }
                 bRules = true;
