@@ -146,7 +146,7 @@ namespace Nucleus_GateWay
                                 lSql.Add(oDb.Insert("WF_RUN_ROUTING_HISTORY", new Dictionary<string, object> { { "RUN_ID", iRun }, { "ROUTING_ID", iRouting }, { "ROUTING_SUB_ID", ++iSub },
                                     { "SENT_BY", sLogin }, { "SENT_TO", x["LOGIN_NAME"] }, { "SENT_DATE", sNow }, { "SENT_TO_STAGE_ID", GwDb.Int(x, "STAGE_ID", iStage) },
                                     { "FROM_STAGE_ID", GwDb.Int(r, "STAGE_ID", 0) }, { "SEQUENCE", GwDb.Int(x, "SEQUENCE", 1) }, { "STATUS", 0 }, { "ROUTE_STATUS", 0 }, { "IS_READ", 0 },
-                                    { "ROUTE_SUB_TYPE", GwDb.Int(x, "RESOURCE_TYPE", 0) == 1 ? 1 : 2 }, { "DUE_DATE", x["PLAN_DATE"] }, { "ROUTING_COMMENTS", GwDb.Str(r, "ROUTING_COMMENTS") } }));
+                                    { "ROUTE_SUB_TYPE", GwDb.Int(x, "RESOURCE_TYPE", 0) == 1 ? 1 : 2 }, { "PROGRESS_MODE", 1 }, { "DUE_DATE", x["PLAN_DATE"] }, { "ROUTING_COMMENTS", GwDb.Str(r, "ROUTING_COMMENTS") } }));
                         }
                     }
                     foreach (DataRow x in GwDb.Rows(roDs, "INPUT_TASK_RELATED_ITEMS_REMOVE", iPid))

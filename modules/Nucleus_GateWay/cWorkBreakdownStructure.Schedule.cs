@@ -160,7 +160,7 @@ namespace Nucleus_GateWay
             {
                 lSql.Add(oDb.Insert("WF_RUN_ROUTING_HISTORY", new Dictionary<string, object> { { "RUN_ID", iRun }, { "ROUTING_ID", iRouting }, { "ROUTING_SUB_ID", ++iSub },
                     { "SENT_BY", oDb.Login }, { "SENT_TO", r["LOGIN_NAME"] }, { "SENT_DATE", sNow }, { "SENT_TO_STAGE_ID", GwDb.Int(r, "STAGE_ID", iStage) }, { "FROM_STAGE_ID", 0 },
-                    { "SEQUENCE", GwDb.Int(r, "SEQUENCE", 1) }, { "STATUS", 0 }, { "ROUTE_STATUS", 0 }, { "IS_READ", 0 }, { "ROUTE_SUB_TYPE", 2 }, { "GUIDED_UNGUIDED", 1 },
+                    { "SEQUENCE", GwDb.Int(r, "SEQUENCE", 1) }, { "STATUS", 0 }, { "ROUTE_STATUS", 0 }, { "IS_READ", 0 }, { "ROUTE_SUB_TYPE", 2 }, { "PROGRESS_MODE", 1 }, { "GUIDED_UNGUIDED", 1 },
                     { "ROUTING_COMMENTS", sComments } }));
                 // the run keeps its stage resources (the task's users on the run, read back by WBSTools.UPDATE_WBS_WF_TABLES)
                 lSql.Add(oDb.Insert("WF_RUN_STAGE_RES_LIST", new Dictionary<string, object> { { "RUN_ID", iRun }, { "STAGE_ID", GwDb.Int(r, "STAGE_ID", iStage) },

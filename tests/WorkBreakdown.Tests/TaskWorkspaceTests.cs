@@ -126,6 +126,29 @@ namespace WorkBreakdown.Tests
             Assert.True(RelatedUi.Get<DataGridView>(oPreview, "dgvStages").Height > 100);
         }
 
+        /// <summary>
+        /// A run the program starts (Start Wrk Flw of the WBS window on task 3, whose resource is admin) comes to admin's
+        /// workspace, and the preview pane's Send opens the send window on its row, which sends the task on to the user picked.
+        /// </summary>
+        [Fact]
+        public void PreviewPane_SendOnARunTheProgramStarted_SendsTheTaskToThePickedUser()
+        {
+            RelatedUi.Query("UPDATE WBS_TASK_RESOURCE_DUR SET LOGIN_NAME = 'admin' WHERE TASK_ID = 3 RETURNING 1");
+            using (new JobDialogs())
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.Select(3).Run("bbiStartWrkFlw_ItemClick");
+            Press("tsbRefresh_Click");
+            Press("tsmPreviewOnOff_Click");
+            if (RelatedUi.Get<int>(oWs, "iWSPreview") != 1) Press("tsmPreviewOnOff_Click");
+            oView.ClearSelection();
+            oView.FocusedRowHandle = Enumerable.Range(0, oView.DataRowCount).Single(h => oView.GetDataRow(h)["TASK_ID"].ToString() == "3");
+            oView.SelectRow(oView.FocusedRowHandle);
+            ToolStripButton oSend = RelatedUi.Get<ToolStripButton>(RelatedUi.Get<frmWorkspacePreview>(oWs, "ofWFPreview"), "tsbSend");
+            RelatedUi.Answering(oSend.PerformClick, RelatedUi.Press<Workflow.frmSendObject>("btnOK",
+                f => { foreach (DataGridViewRow r in RelatedUi.Get<DataGridView>(f, "dgvRows").Rows) r.Selected = r.Cells["LOGIN_NAME"].Value.Equals("engineer"); }));
+            Assert.Equal("admin,engineer", RelatedUi.Value("SELECT STRING_AGG(RH.SENT_TO, ',' ORDER BY RH.ROUTING_SUB_ID) FROM WF_RUN WR JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID WHERE WR.OBJECT_ID = 3 AND RH.STATUS = 0"));
+        }
+
         [Fact]
         public void Job79_CheckOutAndCheckIn_MakeANewVersionOfTheTasksDocument()
         {
