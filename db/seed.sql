@@ -7,11 +7,12 @@
 ------------------------------------------------------------------------------------------------------------------------
 
 INSERT INTO sys_counters (next_menu_id, next_wbs_customise_tabs_id) VALUES (1, 1);
--- each counter holds the next free id: above the ids of the rows below
+-- each counter holds the next free id: above the ids of the rows below. New documents (next_doc_id) take ids from 1001,
+-- apart from the tasks' ids: a workflow run's OBJECT_ID is read as a document's where a task's documents are counted
 INSERT INTO wbs_counters (next_export_template_id, next_wbs_id, next_task_id, next_rule_id, next_related_file_id, next_routing_id,
                           next_run_id, next_corr_id, next_view_id, next_notification_id, next_file_id, next_doc_id, next_idoc_id,
                           next_chkl_trn_id, next_trans_id)
-VALUES (1, 2, 6, 4, 1, 1, 1, 1, 1, 1, 2, 2, 2, 1, 1);
+VALUES (1, 2, 6, 4, 1, 1, 1, 1, 1, 1, 2, 1001, 2, 1, 1);
 
 INSERT INTO sys_config (list_of_recent_wbs, recentlist_size, decimal_for_percentag_values, task_security, server_id)
 VALUES (5, 5, 2, 0, 1);
@@ -145,19 +146,24 @@ VALUES (1, NULL, 1, -1, 'WBS', 'Tasks', 'WBS'),
        (21, 20, 2, 0, 'PUMP', 'Pumps', 'PART-->PUMP');
 
 ------------------------------------------------------------------------------------------------------------------------
--- Workflow team 2 (team 1 stands for the unguided workflow in the program): a document review in three stages
+-- Workflow teams 2 and 3 (team 1 stands for the unguided workflow in the program): a review in three stages, team 2
+-- for documents and document tasks, team 3 for tasks without documents (IS_NON_DOC_TASK 1)
 ------------------------------------------------------------------------------------------------------------------------
 
 INSERT INTO wf_team_mst (wf_team_id, wf_team_name, wf_id, bypass_first_stage_on_start, is_non_doc_task)
-VALUES (2, 'Engineering review', 1, 0, 0);
+VALUES (2, 'Engineering review', 1, 0, 0), (3, 'Task review', 1, 0, 1);
 INSERT INTO wf_stage_det (wf_id, stage_id) VALUES (1, 1), (1, 2), (1, 3);
 INSERT INTO wf_team_stage_det (wf_team_id, stage_id, stage_name, stage_type, sl_no, time_allot, percentage, is_cond, is_receipt,
                                accepted, rejected, moreinfo, approval_of_parallel_stages)
 VALUES (2, 1, 'Prepare', 0, 1, 5, 40, 0, 0, 2, 1, 1, 0),
        (2, 2, 'Check', 0, 2, 2, 80, 0, 0, 3, 1, 1, 0),
-       (2, 3, 'Approve', 0, 3, 1, 100, 0, 0, 0, 2, 2, 0);
+       (2, 3, 'Approve', 0, 3, 1, 100, 0, 0, 0, 2, 2, 0),
+       (3, 1, 'Prepare', 0, 1, 5, 40, 0, 0, 2, 1, 1, 0),
+       (3, 2, 'Check', 0, 2, 2, 80, 0, 0, 3, 1, 1, 0),
+       (3, 3, 'Approve', 0, 3, 1, 100, 0, 0, 0, 2, 2, 0);
 INSERT INTO wf_team_stage_res_list (wf_team_id, stage_id, login_name, sequence)
-VALUES (2, 1, 'engineer', 1), (2, 2, 'planner', 1), (2, 3, 'admin', 1);
+VALUES (2, 1, 'engineer', 1), (2, 2, 'planner', 1), (2, 3, 'admin', 1),
+       (3, 1, 'engineer', 1), (3, 2, 'planner', 1), (3, 3, 'admin', 1);
 
 -- What each level brings to its tasks and documents
 INSERT INTO dp_level_task (geno_key, work_flow_team_id, def_doc_geno_key, doc_no_req_sche, is_default, is_document_task)

@@ -81,19 +81,20 @@ namespace WorkBreakdown.Tests
         [Fact]
         public void Job84_WorkflowTeam_IsPickedForATaskWithALinkedDocument()
         {
-            frmWBSMain oWbs = RelatedUi.OpenWbs(5);
-            RelatedUi.Query("UPDATE WF_TEAM_MST SET IS_NON_DOC_TASK = 1 RETURNING 1");   // the seeded team is offered to tasks like task 5
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             // Add Related Item: a new document linked to the task
             Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(oWbs, "ValidateAndAddRelatedItem"),
                 RelatedUi.Press<frmRelateObject>("btnSelect", f => RelatedUi.Get<RadioButton>(f, "rbtLink").Checked = true),
                 RelatedUi.PickPath(RelatedItemsTests.NewFile("pump-manual.txt", "manual"))));
-            Assert.Equal("1", RelatedUi.Value("SELECT COUNT(*) FROM WBS_OBJECTS WHERE TASK_ID = 5 AND OBJECT_TYPE = 0 AND LINK_TYPE = 0"));
-            RelatedUi.TaskDetails(oWbs, 5, f =>
+            Assert.Equal("1", RelatedUi.Value("SELECT COUNT(*) FROM WBS_OBJECTS WHERE TASK_ID = 3 AND OBJECT_TYPE = 0 AND LINK_TYPE = 0"));
+            RelatedUi.TaskDetails(oWbs, 3, f =>
             {
-                // no other task sharing the document runs a workflow: the picker opens and the team is taken
-                Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(f, "btnWFSelect_Click", null, EventArgs.Empty), RelatedUi.Pick("WF_TEAM_NAME", "Engineering review")));
-                Assert.Equal("Engineering review", RelatedUi.Get<TextBox>(f, "txtWF").Text);
+                // no other task sharing the document runs a workflow: the picker offers the seed's team for tasks without documents
+                Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(f, "btnWFSelect_Click", null, EventArgs.Empty), RelatedUi.Pick("WF_TEAM_NAME", "Task review")));
+                Assert.Equal("Task review", RelatedUi.Get<TextBox>(f, "txtWF").Text);
+                Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty)));
             });
+            Assert.Equal("3", RelatedUi.Value("SELECT WF_TEAM_ID FROM WBS_DETAILS WHERE TASK_ID = 3"));
         }
     
         [Fact]
