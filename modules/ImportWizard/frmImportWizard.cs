@@ -207,11 +207,11 @@ namespace ImportWizard
             int iPlanFile = -1;
             if (oImportFileType == ImportFileTypes.ProjectPlanning && new Utilities.DocumentTools(ref oTools).Add_File(ref iPlanFile, sFile, ref sErr, NucleusEnumerators.Document.DocumentType.PLANNER) != 1) return -1;
             Dictionary<int, int> oLastAtLevel = new Dictionary<int, int> { { 0, iParentTaskIdForSubTasks } };
-            // As a task added in the window, an imported task takes its parent's genealogy, else the default task genealogy, and priority Low (0).
+            // As a task added in the window, an imported task takes its parent's genealogy, else the default task genealogy, and priority Low (0):
+            // each parent is the task the import goes under or one imported under it, so all take that task's genealogy.
+            object oGeno = Db.Scalar(oTools, ref sErr, "SELECT GENO_KEY FROM WBS_DETAILS WHERE TASK_ID = {0}", iParentTaskIdForSubTasks);
             int iDefaultGeno = -1;
-            new LevelManager.LevelTools(ref oTools).GetDefaultTaskGenealogy(ref iDefaultGeno, ref sErr);
-            Dictionary<int, object> oGenoOf = new Dictionary<int, object> { { iParentTaskIdForSubTasks,
-                Db.Scalar(oTools, ref sErr, "SELECT GENO_KEY FROM WBS_DETAILS WHERE TASK_ID = {0}", iParentTaskIdForSubTasks) ?? (iDefaultGeno > 0 ? (object)iDefaultGeno : null) } };
+            if (oGeno == null && new LevelManager.LevelTools(ref oTools).GetDefaultTaskGenealogy(ref iDefaultGeno, ref sErr) == 1) oGeno = iDefaultGeno;
             List<string> lstSql = new List<string>();
             HashSet<int> oParents = new HashSet<int>();
             DateTime dtNow = Db.Now(oTools);
@@ -225,9 +225,8 @@ namespace ImportWizard
                 oLastAtLevel[iLevel] = iTask;
                 foreach (int k in oLastAtLevel.Keys.Where(k => k > iLevel).ToList()) oLastAtLevel.Remove(k);
                 if (iParent > 0) oParents.Add(iParent);
-                oGenoOf[iTask] = oGenoOf[iParent];
                 object[] aValues = new object[] { iTask, iWbsID, iParent > 0 ? (object)iParent : null, iBaseLevel + iLevel - 1, ++iSlNo, oTools.LoginName, dtNow, iPlanFile > 0 ? (object)iPlanFile : null,
-                    oGenoOf[iTask], Value("PRIORITY", Db.Str(r, "PRIORITY")) ?? 0 }.Concat(lstCols.Select(c => Value(c, r[c]))).ToArray();
+                    oGeno, Value("PRIORITY", Db.Str(r, "PRIORITY")) ?? 0 }.Concat(lstCols.Select(c => Value(c, r[c]))).ToArray();
                 lstSql.Add(Db.Sql(oTools, "INSERT INTO WBS_DETAILS (TASK_ID, WBS_ID, PARENT_ID, TASK_LEVEL, SLNO, TASK_REVNO, STATUS, IS_SUMMARY, LAST_EDITED_BY, LAST_EDITED_ON, EXTERNAL_APPLINK_ID, GENO_KEY, PRIORITY" +
                     string.Concat(lstCols.Select(c => ", " + c).ToArray()) + ") VALUES ({0}, {1}, {2}, {3}, {4}, 0, 0, 0, {5}, {6}, {7}, {8}, {9}" +
                     string.Concat(lstCols.Select((c, i) => ", {" + (i + 10) + "}").ToArray()) + ")", aValues));
