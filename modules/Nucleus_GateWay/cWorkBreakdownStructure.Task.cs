@@ -199,8 +199,8 @@ namespace Nucleus_GateWay
             DataRow oTask = oDb.Query("SELECT TASK_ID, TASK_REVNO, WBS_ID FROM WBS_DETAILS WHERE TASK_ID = " + iTask).Rows[0];
             int iRev = GwDb.Int(oTask["TASK_REVNO"]);
             bool bRules = ChildSql(oDs, iPid, iTask, iRev, sNow, lSql);
-            int iRuleSet = RuleSetOfRules(oDs, iPid);   // the set whose rules the task takes, else the one given
-            if (iRuleSet <= 0 && oVals.ContainsKey("RULE_SET_ID")) iRuleSet = GwDb.Int(oVals["RULE_SET_ID"], 0);
+            int iRuleSet = RuleSetOfRules(oDs, iPid);   // the set whose rules the task takes, else the one given unless the set is removed
+            if (iRuleSet <= 0 && oVals.ContainsKey("RULE_SET_ID") && GwDb.Rows(oDs, "INPUT_RULE_SET_REMOVE", iPid).Length == 0) iRuleSet = GwDb.Int(oVals["RULE_SET_ID"], 0);
             if (iRuleSet > 0)
             {
                 lSql.Add("DELETE FROM WBS_TASK_RULE_SET WHERE TASK_ID = " + iTask);

@@ -214,19 +214,30 @@ namespace WorkBreakdown.Tests
         public void Job45_RuleSetChosenInTheTaskWindow_IsKeptWithTheTask()
         {
             JobData.Reset();
-            string sReopened = null;
+            string sReopened = null, sKept = null;
             using (JobDialogs oDialogs = new JobDialogs(
                 JobDialogs.Within(f => { ScheduleTab(f); JobDialogs.Field<ComboBox>(f, "cmbRuleSet").SelectedIndex = 1; JobDialogs.Run(f, "btnOk_Click", null, EventArgs.Empty); }),
-                JobDialogs.Within(f => { ScheduleTab(f); sReopened = JobDialogs.Field<ComboBox>(f, "cmbRuleSet").Text; })))
+                JobDialogs.Within(f =>
+                {
+                    ScheduleTab(f);
+                    sReopened = JobDialogs.Field<ComboBox>(f, "cmbRuleSet").Text;
+                    sKept = JobData.Value("SELECT COALESCE((SELECT RULE_SET_ID::text FROM WBS_TASK_RULE_SET WHERE TASK_ID = 3), '') || ':' "
+                        + "|| STRING_AGG(' ' || RULE_ID || ':' || COALESCE(PARENT_RULE_ID::text, ''), '' ORDER BY RULE_ID) FROM WBS_TASK_RULES WHERE TASK_ID = 3");
+                    JobDialogs.Field<ComboBox>(f, "cmbRuleSet").SelectedIndex = 0;   // "--Select a Rule Set--": the set is removed
+                    JobDialogs.Run(f, "btnOk_Click", null, EventArgs.Empty);
+                }),
+                JobDialogs.Within(f => JobDialogs.Run(f, "nbiMicroScheduling_LinkClicked", null, null))))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.OpenTask(3);
                 oWindow.OpenTask(3);
+                oWindow.OpenTask(3);
+                Assert.Equal("MessageBoxForm: M_17229", oDialogs.Shown.Last());
             }
             // the set and its rules, kept as the seed keeps task 2's
-            Assert.Equal("1: 1:-1 2:-1 3:-1", JobData.Value("SELECT COALESCE((SELECT RULE_SET_ID::text FROM WBS_TASK_RULE_SET WHERE TASK_ID = 3), '') || ':' "
-                + "|| STRING_AGG(' ' || RULE_ID || ':' || COALESCE(PARENT_RULE_ID::text, ''), '' ORDER BY RULE_ID) FROM WBS_TASK_RULES WHERE TASK_ID = 3"));
+            Assert.Equal("1: 1:-1 2:-1 3:-1", sKept);
             Assert.Equal("1.Document rules", sReopened);
+            Assert.Equal("0 0", JobData.Value("SELECT (SELECT COUNT(*) FROM WBS_TASK_RULE_SET WHERE TASK_ID = 3) || ' ' || (SELECT COUNT(*) FROM WBS_TASK_RULES WHERE TASK_ID = 3)"));
         }
 
         [Fact]
