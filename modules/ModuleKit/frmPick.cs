@@ -114,6 +114,8 @@ namespace ModuleKit
         {
             dgvRows.ReadOnly = false;
             dgvRows.SelectionMode = DataGridViewSelectionMode.CellSelect;
+            // an emptied date cell is the column's null (DBNull), as .NET's grid parses it; Mono's grid parses it as DateTime.MinValue
+            Rows.ColumnChanging += (s, e) => { if (DateTime.MinValue.Equals(e.ProposedValue)) e.ProposedValue = DBNull.Value; };
             dgvRows.DataBindingComplete += (s, e) =>
             {
                 foreach (DataGridViewColumn oCol in dgvRows.Columns) oCol.ReadOnly = Array.IndexOf(saColumns, oCol.DataPropertyName) < 0;

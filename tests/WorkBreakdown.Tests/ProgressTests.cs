@@ -71,6 +71,10 @@ namespace WorkBreakdown.Tests
                     oGrid.CurrentCell = oGrid.Rows[1].Cells["FORECAST_FINISH_DATE"];
                     oGrid.BeginEdit(true);
                     oGrid.EditingControl.Text = "2025-03-07";
+                    // a date cleared (F2, BackSpace) in the next row, committed by OK
+                    oGrid.CurrentCell = oGrid.Rows[2].Cells["PLAN_FINISH_DATE"];
+                    oGrid.BeginEdit(true);
+                    oGrid.EditingControl.Text = "";
                 })))
             using (WbsWindow oWindow = new WbsWindow())
             {
@@ -78,6 +82,7 @@ namespace WorkBreakdown.Tests
                 Assert.Equal(new[] { "frmTaskDetails: Task Details", "frmPick: Micro-scheduling" }, oDialogs.Shown);
             }
             Assert.Equal("2025-03-07", JobData.Value("SELECT TO_CHAR(FORECAST_FINISH_DATE, 'YYYY-MM-DD') FROM WBS_TASK_RULES WHERE TASK_ID = 2 AND RULE_ID = 2"));
+            Assert.Equal("NULL", JobData.Value("SELECT COALESCE(TO_CHAR(PLAN_FINISH_DATE, 'YYYY-MM-DD'), 'NULL') FROM WBS_TASK_RULES WHERE TASK_ID = 2 AND RULE_ID = 3"));
             Assert.Equal(new DateTime(2025, 3, 7), oShown);
         }
 
