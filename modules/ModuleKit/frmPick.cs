@@ -47,7 +47,7 @@ namespace ModuleKit
             dgvRows.MultiSelect = bMultiple;
             dgvRows.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells;
             dgvRows.DataSource = new DataView(moDtRows);
-            dgvRows.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0 && !bReadOnly) { DialogResult = DialogResult.OK; } };
+            dgvRows.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0 && !bReadOnly && dgvRows.ReadOnly) { DialogResult = DialogResult.OK; } };
 
             pnlButtons.Dock = DockStyle.Bottom;
             pnlButtons.FlowDirection = FlowDirection.RightToLeft;

@@ -81,6 +81,34 @@ namespace WorkBreakdown.Tests
             Assert.Equal(new DateTime(2025, 3, 7), oShown);
         }
 
+        /// <summary>A double-click on a date cell of the micro-scheduling list edits the cell: the list stays open until OK.</summary>
+        [Fact]
+        public void Job40_MicroScheduling_DoubleClickOnADateEditsTheCell()
+        {
+            JobData.Reset();
+            bool bEditing = false;
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f => { ScheduleTab(f); JobDialogs.Run(f, "nbiMicroScheduling_LinkClicked", null, null); }),
+                JobDialogs.Press("OK", F =>
+                {
+                    // the grid's own double-click: the pointer over the cell, two presses
+                    DataGridView oGrid = (DataGridView)F("dgvRows");
+                    System.Drawing.Rectangle r = oGrid.GetCellDisplayRectangle(oGrid.Columns["PLAN_FINISH_DATE"].Index, 2, false);
+                    Cursor.Position = oGrid.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+                    foreach (string s in new[] { "OnMouseDown 1", "OnMouseUp 1", "OnMouseDown 2", "OnDoubleClick 2", "OnMouseUp 2" })
+                        typeof(Control).GetMethod(s.Split(' ')[0], System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .Invoke(oGrid, new object[] { new MouseEventArgs(MouseButtons.Left, int.Parse(s.Split(' ')[1]), r.X + r.Width / 2, r.Y + r.Height / 2, 0) });
+                    bEditing = oGrid.FindForm().DialogResult == DialogResult.None && oGrid.IsCurrentCellInEditMode;
+                    oGrid.EditingControl.Text = "2025-03-14";
+                })))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.OpenTask(2);
+                Assert.Equal(new[] { "frmTaskDetails: Task Details", "frmPick: Micro-scheduling" }, oDialogs.Shown);
+            }
+            Assert.True(bEditing);
+            Assert.Equal("2025-03-14", JobData.Value("SELECT TO_CHAR(PLAN_FINISH_DATE, 'YYYY-MM-DD') FROM WBS_TASK_RULES WHERE TASK_ID = 2 AND RULE_ID = 3"));
+        }
+
         [Fact]
         public void Job40_MicroSchedulingOfTheSelectedTasksFromTheRibbon_SpreadsTheRuleDatesOverThePlan()
         {
