@@ -132,9 +132,9 @@ namespace Nucleus_GateWay
             foreach (DataTable t in oDs.Tables)
             {
                 if (!t.TableName.StartsWith("INPUT_") && t.TableName != "TASK_CUSTOM_PROPERTY" || !t.Columns.Contains("PROCESS_ID")) continue;
-                foreach (DataRow r in t.Rows)
-                    if (r.RowState != DataRowState.Deleted && r["PROCESS_ID"] == DBNull.Value) bUnnamed = true;
-                    else if (r.RowState != DataRowState.Deleted) o.Add(GwDb.Int(r["PROCESS_ID"], 1));
+                foreach (DataRow r in t.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted))
+                    if (r["PROCESS_ID"] == DBNull.Value) bUnnamed = true;
+                    else o.Add(GwDb.Int(r["PROCESS_ID"], 1));
             }
             if (bUnnamed && o.Count == 0) o.Add(1);
             return o.ToList();
