@@ -326,14 +326,18 @@ namespace Nucleus_GateWay
             }
 
             bool bRules = false;
-            if (GwDb.Rows(oDs, "INPUT_RULE_SET_REMOVE", iPid).Length > 0)
+            // Removing the set removes only its rules (RULE_TYPE 0) and the entries under them; the task's manual rules and
+            // their entries stay, also those the window sends as removed with the set.
+            string sOfSet = GwDb.Rows(oDs, "INPUT_RULE_SET_REMOVE", iPid).Length == 0 ? string.Empty
+                : " AND (RULE_TYPE = 0 OR PARENT_RULE_ID IN (SELECT RULE_ID FROM WBS_TASK_RULES WHERE TASK_ID = " + t + " AND RULE_TYPE = 0))";
+            if (sOfSet.Length > 0)
             {
-                lSql.Add("DELETE FROM WBS_TASK_RULES WHERE TASK_ID = " + t);
+                lSql.Add("DELETE FROM WBS_TASK_RULES WHERE TASK_ID = " + t + sOfSet);
                 lSql.Add("DELETE FROM WBS_TASK_RULE_SET WHERE TASK_ID = " + t);
                 bRules = true;
             }
             foreach (DataRow r in GwDb.Rows(oDs, "INPUT_RULE_REMOVE", iPid))
-                if (GwDb.Has(r, "RULE_ID")) { lSql.Add("DELETE FROM WBS_TASK_RULES WHERE TASK_ID = " + t + " AND RULE_ID = " + GwDb.Int(r["RULE_ID"])); bRules = true; }
+                if (GwDb.Has(r, "RULE_ID")) { lSql.Add("DELETE FROM WBS_TASK_RULES WHERE TASK_ID = " + t + " AND RULE_ID = " + GwDb.Int(r["RULE_ID"]) + sOfSet); bRules = true; }
             foreach (DataRow r in GwDb.Rows(oDs, "INPUT_RULE_UPDATE", iPid))
                 if (GwDb.Has(r, "RULE_ID"))
                 {

@@ -248,6 +248,7 @@ namespace WorkBreakdown.Tests
         {
             JobData.Reset();
             string sReopened = null, sKept = null;
+            bool bListed = false;
             using (JobDialogs oDialogs = new JobDialogs(
                 JobDialogs.Within(f => { ScheduleTab(f); JobDialogs.Field<ComboBox>(f, "cmbRuleSet").SelectedIndex = 1; JobDialogs.Run(f, "btnOk_Click", null, EventArgs.Empty); }),
                 JobDialogs.Within(f =>
@@ -256,10 +257,19 @@ namespace WorkBreakdown.Tests
                     sReopened = JobDialogs.Field<ComboBox>(f, "cmbRuleSet").Text;
                     sKept = JobData.Value("SELECT COALESCE((SELECT RULE_SET_ID::text FROM WBS_TASK_RULE_SET WHERE TASK_ID = 3), '') || ':' "
                         + "|| STRING_AGG(' ' || RULE_ID || ':' || COALESCE(PARENT_RULE_ID::text, ''), '' ORDER BY RULE_ID) FROM WBS_TASK_RULES WHERE TASK_ID = 3");
+                    JobDialogs.Run(f, "nbiAddRule_LinkClicked", null, null);   // a manual rule of the task's own, with a progress entry under it
+                    SelectRule(f, int.Parse(JobData.Value("SELECT RULE_ID FROM WBS_TASK_RULES WHERE TASK_ID = 3 AND RULE_TYPE = 1")));
+                    JobDialogs.Run(f, "nbgUpdateEarnedPercentage_LinkClicked", null, null);
                     JobDialogs.Field<ComboBox>(f, "cmbRuleSet").SelectedIndex = 0;   // "--Select a Rule Set--": the set is removed
                     JobDialogs.Run(f, "btnOk_Click", null, EventArgs.Empty);
                 }),
-                JobDialogs.Within(f => JobDialogs.Run(f, "nbiMicroScheduling_LinkClicked", null, null))))
+                JobDialogs.Press("OK", F => ((NumericUpDown)F("nudNewPercentage")).Value = 30),
+                JobDialogs.Within(f =>
+                {
+                    ScheduleTab(f);
+                    bListed = JobDialogs.Field<TreeList>(f, "xtlRuleSet").FindNodeByFieldValue("RULE_TYPE", 1) != null;
+                    JobDialogs.Run(f, "nbiMicroScheduling_LinkClicked", null, null);
+                })))
             using (WbsWindow oWindow = new WbsWindow())
             {
                 oWindow.OpenTask(3);
@@ -270,7 +280,10 @@ namespace WorkBreakdown.Tests
             // the set and its rules, kept as the seed keeps task 2's
             Assert.Equal("1: 1:-1 2:-1 3:-1", sKept);
             Assert.Equal("1.Document rules", sReopened);
-            Assert.Equal("0 0", JobData.Value("SELECT (SELECT COUNT(*) FROM WBS_TASK_RULE_SET WHERE TASK_ID = 3) || ' ' || (SELECT COUNT(*) FROM WBS_TASK_RULES WHERE TASK_ID = 3)"));
+            // the set and its rules are gone, the manual rule and its entry stay
+            Assert.True(bListed);
+            Assert.Equal("0 1:-2 1:30", JobData.Value("SELECT (SELECT COUNT(*) FROM WBS_TASK_RULE_SET WHERE TASK_ID = 3) || ' ' || (SELECT STRING_AGG(RULE_TYPE || ':' "
+                + "|| CASE WHEN PARENT_RULE_ID < 0 THEN PARENT_RULE_ID ELSE COMPLETION_PERCENTAGE::int END, ' ' ORDER BY RULE_ID) FROM WBS_TASK_RULES WHERE TASK_ID = 3)"));
         }
 
         [Fact]
