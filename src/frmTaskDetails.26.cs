@@ -151,8 +151,9 @@ namespace WorkBreakdown
                             oDrCheck = null;
                             // The pool is matched to existing rows by LOGIN_NAME through
                             // Rows.Find, which depends on the primary key set just above; a login
-                            // already on the task is only marked "O" instead of being added again,
-                            // so each login appears once.
+                            // already on the task is only marked "O" instead of being added again
+                            // (one still "A", picked and not yet saved, keeps "A"), so each login
+                            // appears once.
                             oDrCheck = oDsResources.Tables[0].Rows.Find(oDr["LOGIN_NAME"].ToString());
                             if (oDrCheck == null)
                             {
@@ -171,7 +172,7 @@ namespace WorkBreakdown
                             }
                             else
                             {
-                                oDrCheck["ROW_STATUS"] = "O";
+                                if (!(oDrCheck["ROW_STATUS"].ToString() == "A")) oDrCheck["ROW_STATUS"] = "O";
                             }
                             // AcceptChanges runs after every pool row, so new rows lose their
                             // Added state and the "A" in ROW_STATUS is the only marker of what was

@@ -87,14 +87,18 @@ namespace WorkBreakdown.Tests
                 RelatedUi.Press<frmRelateObject>("btnSelect", f => RelatedUi.Get<RadioButton>(f, "rbtLink").Checked = true),
                 RelatedUi.PickPath(RelatedItemsTests.NewFile("pump-manual.txt", "manual"))));
             Assert.Equal("1", RelatedUi.Value("SELECT COUNT(*) FROM WBS_OBJECTS WHERE TASK_ID = 3 AND OBJECT_TYPE = 0 AND LINK_TYPE = 0"));
+            RelatedUi.Query("DELETE FROM WBS_TASK_RESOURCE_DUR WHERE TASK_ID = 3 RETURNING 1");
             RelatedUi.TaskDetails(oWbs, 3, f =>
             {
+                // a resource picked before the team (whose users take it in) is saved with them
+                RelatedUi.Answering(() => RelatedUi.Call(f, "btnResources_Click", null, EventArgs.Empty), RelatedUi.Pick("LOGIN_NAME", "engineer"));
                 // no other task sharing the document runs a workflow: the picker offers the seed's team for tasks without documents
                 Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(f, "btnWFSelect_Click", null, EventArgs.Empty), RelatedUi.Pick("WF_TEAM_NAME", "Task review")));
                 Assert.Equal("Task review", RelatedUi.Get<TextBox>(f, "txtWF").Text);
                 Assert.Empty(RelatedUi.Answering(() => RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty)));
             });
             Assert.Equal("3", RelatedUi.Value("SELECT WF_TEAM_ID FROM WBS_DETAILS WHERE TASK_ID = 3"));
+            Assert.Equal("admin,engineer,planner", RelatedUi.Value("SELECT string_agg(LOGIN_NAME, ',' ORDER BY LOGIN_NAME) FROM WBS_TASK_RESOURCE_DUR WHERE TASK_ID = 3"));
         }
     
         [Fact]
