@@ -326,8 +326,8 @@ namespace Nucleus_GateWay
             }
 
             bool bRules = false;
-            // Removing the set removes only its rules (RULE_TYPE 0) and the entries under them; the task's manual rules and
-            // their entries stay, also those the window sends as removed with the set.
+            // Removing the set removes only its rules (RULE_TYPE 0) and the entries under them with its set row; the task's
+            // manual rules stay. Each row the window sends as removed (on a set change also the entries under manual rules) goes.
             string sOfSet = GwDb.Rows(oDs, "INPUT_RULE_SET_REMOVE", iPid).Length == 0 ? string.Empty
                 : " AND (RULE_TYPE = 0 OR PARENT_RULE_ID IN (SELECT RULE_ID FROM WBS_TASK_RULES WHERE TASK_ID = " + t + " AND RULE_TYPE = 0))";
             if (sOfSet.Length > 0)
@@ -337,7 +337,7 @@ namespace Nucleus_GateWay
                 bRules = true;
             }
             foreach (DataRow r in GwDb.Rows(oDs, "INPUT_RULE_REMOVE", iPid))
-                if (GwDb.Has(r, "RULE_ID")) { lSql.Add("DELETE FROM WBS_TASK_RULES WHERE TASK_ID = " + t + " AND RULE_ID = " + GwDb.Int(r["RULE_ID"]) + sOfSet); bRules = true; }
+                if (GwDb.Has(r, "RULE_ID")) { lSql.Add("DELETE FROM WBS_TASK_RULES WHERE TASK_ID = " + t + " AND RULE_ID = " + GwDb.Int(r["RULE_ID"])); bRules = true; }
             foreach (DataRow r in GwDb.Rows(oDs, "INPUT_RULE_UPDATE", iPid))
                 if (GwDb.Has(r, "RULE_ID"))
                 {

@@ -280,9 +280,9 @@ namespace WorkBreakdown.Tests
             // the set and its rules, kept as the seed keeps task 2's
             Assert.Equal("1: 1:-1 2:-1 3:-1", sKept);
             Assert.Equal("1.Document rules", sReopened);
-            // the set and its rules are gone, the manual rule and its entry stay
+            // the set, its rules and the entry the window removed are gone, the manual rule stays
             Assert.True(bListed);
-            Assert.Equal("0 1:-2 1:30", JobData.Value("SELECT (SELECT COUNT(*) FROM WBS_TASK_RULE_SET WHERE TASK_ID = 3) || ' ' || (SELECT STRING_AGG(RULE_TYPE || ':' "
+            Assert.Equal("0 1:-2", JobData.Value("SELECT (SELECT COUNT(*) FROM WBS_TASK_RULE_SET WHERE TASK_ID = 3) || ' ' || (SELECT STRING_AGG(RULE_TYPE || ':' "
                 + "|| CASE WHEN PARENT_RULE_ID < 0 THEN PARENT_RULE_ID ELSE COMPLETION_PERCENTAGE::int END, ' ' ORDER BY RULE_ID) FROM WBS_TASK_RULES WHERE TASK_ID = 3)"));
         }
 
