@@ -328,11 +328,10 @@ namespace Nucleus_GateWay
             bool bRules = false;
             // Removing the set removes only its rules (RULE_TYPE 0) and the entries under them with its set row; the task's
             // manual rules stay. Each row the window sends as removed (on a set change also the entries under manual rules) goes.
-            string sOfSet = GwDb.Rows(oDs, "INPUT_RULE_SET_REMOVE", iPid).Length == 0 ? string.Empty
-                : " AND (RULE_TYPE = 0 OR PARENT_RULE_ID IN (SELECT RULE_ID FROM WBS_TASK_RULES WHERE TASK_ID = " + t + " AND RULE_TYPE = 0))";
-            if (sOfSet.Length > 0)
+            if (GwDb.Rows(oDs, "INPUT_RULE_SET_REMOVE", iPid).Length > 0)
             {
-                lSql.Add("DELETE FROM WBS_TASK_RULES WHERE TASK_ID = " + t + sOfSet);
+                lSql.Add("DELETE FROM WBS_TASK_RULES WHERE TASK_ID = " + t
+                    + " AND (RULE_TYPE = 0 OR PARENT_RULE_ID IN (SELECT RULE_ID FROM WBS_TASK_RULES WHERE TASK_ID = " + t + " AND RULE_TYPE = 0))");
                 lSql.Add("DELETE FROM WBS_TASK_RULE_SET WHERE TASK_ID = " + t);
                 bRules = true;
             }
