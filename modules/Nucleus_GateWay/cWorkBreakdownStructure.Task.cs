@@ -158,8 +158,8 @@ namespace Nucleus_GateWay
             return o == null ? string.Empty : o.ToString();
         }
 
-        /// <summary>Columns that are keys or set by the gateway and never taken from the input on update.</summary>
-        private static readonly string[] saNoUpdate = { "TASK_ID", "WBS_ID", "PROCESS_ID", "TASK_REVNO", "SLNO", "TASK_LEVEL", "LAST_EDITED_BY", "LAST_EDITED_ON" };
+        /// <summary>Columns that are keys or set by the gateway and never taken from the input on update (EARNED_QUANTITY from the progress entries).</summary>
+        private static readonly string[] saNoUpdate = { "TASK_ID", "WBS_ID", "PROCESS_ID", "TASK_REVNO", "SLNO", "TASK_LEVEL", "LAST_EDITED_BY", "LAST_EDITED_ON", "EARNED_QUANTITY" };
 
         /// <summary>Creates or updates the task of one process and applies its child tables.</summary>
         private int SaveTask(DataSet oDs, int iPid, DataRow oMain, int iTask)
@@ -327,7 +327,8 @@ namespace Nucleus_GateWay
 
             bool bRules = false;
             // Removing the set removes only its rules (RULE_TYPE 0) and the entries under them with its set row; the task's
-            // manual rules stay. Each row the window sends as removed (on a set change also the entries under manual rules) goes.
+            // manual rules stay. Each row the window sends as removed (on a set change also the entries under manual rules) goes
+            // with the entries under it.
             if (GwDb.Rows(oDs, "INPUT_RULE_SET_REMOVE", iPid).Length > 0)
             {
                 lSql.Add("DELETE FROM WBS_TASK_RULES WHERE TASK_ID = " + t
@@ -336,7 +337,7 @@ namespace Nucleus_GateWay
                 bRules = true;
             }
             foreach (DataRow r in GwDb.Rows(oDs, "INPUT_RULE_REMOVE", iPid))
-                if (GwDb.Has(r, "RULE_ID")) { lSql.Add("DELETE FROM WBS_TASK_RULES WHERE TASK_ID = " + t + " AND RULE_ID = " + GwDb.Int(r["RULE_ID"])); bRules = true; }
+                if (GwDb.Has(r, "RULE_ID")) { lSql.Add("DELETE FROM WBS_TASK_RULES WHERE TASK_ID = " + t + " AND (RULE_ID = " + GwDb.Int(r["RULE_ID"]) + " OR PARENT_RULE_ID = " + GwDb.Int(r["RULE_ID"]) + ")"); bRules = true; }
             foreach (DataRow r in GwDb.Rows(oDs, "INPUT_RULE_UPDATE", iPid))
                 if (GwDb.Has(r, "RULE_ID"))
                 {
@@ -391,7 +392,11 @@ namespace Nucleus_GateWay
         private void ProgressFromRules(int iTask, string sNow)
         {
             DataTable oRules = oDb.Query("SELECT COMPLETION_PERCENTAGE, ACT_FINISH_DATE FROM WBS_TASK_RULES WHERE TASK_ID = " + iTask);
-            if (oRules.Rows.Count == 0) return;
+            // The earned quantity of the task is what its progress entries earned together, 0 when none is left.
+            decimal dEarned;
+            GwDb.ToDecimal(oDb.Scalar("SELECT COALESCE(SUM(EARNED_VALUE), 0) FROM WBS_TASK_RULES WHERE TASK_ID = " + iTask).ToString(), out dEarned);
+            Dictionary<string, object> oUpd = new Dictionary<string, object> { { "EARNED_QUANTITY", dEarned } };
+            if (oRules.Rows.Count == 0) { oDb.Exec(oDb.Update("WBS_DETAILS", oUpd, "TASK_ID = " + iTask)); return; }
             decimal dPct = 0; DateTime? dtFirst = null, dtLast = null;
             foreach (DataRow r in oRules.Rows)
             {
@@ -403,10 +408,7 @@ namespace Nucleus_GateWay
                 if (dtLast == null || dt > dtLast) dtLast = dt;
             }
             dPct = Math.Min(100m, dPct);
-            Dictionary<string, object> oUpd = new Dictionary<string, object> { { "PERCENT_COMPLETED", dPct } };
-            // The earned quantity of the task is what its progress entries earned together.
-            decimal dEarned;
-            if (GwDb.ToDecimal(oDb.Query("SELECT SUM(EARNED_VALUE) FROM WBS_TASK_RULES WHERE TASK_ID = " + iTask).Rows[0][0].ToString(), out dEarned)) oUpd["EARNED_QUANTITY"] = dEarned;
+            oUpd["PERCENT_COMPLETED"] = dPct;
             DataRow oTask = oDb.Query("SELECT ACT_START_DATE FROM WBS_DETAILS WHERE TASK_ID = " + iTask).Rows[0];
             if (dtFirst.HasValue && oTask["ACT_START_DATE"] == DBNull.Value) oUpd["ACT_START_DATE"] = dtFirst.Value;
             oUpd["ACT_FINISH_DATE"] = dPct >= 100m && dtLast.HasValue ? (object)dtLast.Value : DBNull.Value;

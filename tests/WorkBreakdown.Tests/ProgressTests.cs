@@ -206,7 +206,9 @@ namespace WorkBreakdown.Tests
         public void Job44_EarnedQuantityInTheTaskWindow_IsRecordedUnderTheRule()
         {
             JobData.Reset();
-            JobData.Exec("UPDATE WBS_DETAILS SET BUDGETED_QUANTITY = 100 WHERE TASK_ID = 2");
+            // 80 earned before the window opens, which its Ok does not write back
+            JobData.Exec("UPDATE WBS_DETAILS SET BUDGETED_QUANTITY = 100, EARNED_QUANTITY = 80 WHERE TASK_ID = 2; "
+                + "INSERT INTO WBS_TASK_RULES (RULE_ID, TASK_ID, TASK_REV_NO, PARENT_RULE_ID, RULE_TYPE, EARNED_VALUE, ACT_FINISH_DATE) VALUES (90, 2, 0, 1, 1, 80, '2025-01-30')");
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f =>
                 {
                     ScheduleTab(f); SelectRule(f, 2); JobDialogs.Run(f, "nbgUpdateEarnedQuantity_LinkClicked", null, null);
@@ -219,9 +221,9 @@ namespace WorkBreakdown.Tests
                 oWindow.OpenTask(2);
                 Assert.Equal(new[] { "frmTaskDetails", "frmUpdateEarnedQuantity", "frmUpdateEarnedPercParallel" }, oDialogs.Shown.Select(s => s.Split(':')[0]));
             }
-            Assert.Equal("0:40: 0:80: 0:100: 1::10 1:70:", Rules());
+            Assert.Equal("0:40: 0:80: 0:100: 1::10 1:70: 1::80", Rules());
             Assert.Equal("70.00", JobData.Value("SELECT PERCENT_COMPLETED FROM WBS_DETAILS WHERE TASK_ID = 2"));
-            Assert.Equal("2 10.0000", JobData.Value("SELECT PARENT_RULE_ID || ' ' || (SELECT EARNED_QUANTITY FROM WBS_DETAILS WHERE TASK_ID = 2) FROM WBS_TASK_RULES WHERE RULE_TYPE = 1"));
+            Assert.Equal("2 90.0000", JobData.Value("SELECT PARENT_RULE_ID || ' ' || (SELECT EARNED_QUANTITY FROM WBS_DETAILS WHERE TASK_ID = 2) FROM WBS_TASK_RULES WHERE EARNED_VALUE = 10"));
         }
 
         [Fact]
@@ -234,13 +236,16 @@ namespace WorkBreakdown.Tests
                 ScheduleTab(f);
                 JobDialogs.Run(f, "nbiAddRule_LinkClicked", null, null);
                 sAdded = Rules() + JobData.Value("SELECT ' ' || PARENT_RULE_ID FROM WBS_TASK_RULES WHERE TASK_ID = 2 AND RULE_TYPE = 1");
+                // a quantity earned under the rule goes with it
+                JobData.Exec("INSERT INTO WBS_TASK_RULES (RULE_ID, TASK_ID, TASK_REV_NO, PARENT_RULE_ID, RULE_TYPE, EARNED_VALUE, ACT_FINISH_DATE) "
+                    + "SELECT 90, 2, 0, RULE_ID, 1, 25, '2025-03-01' FROM WBS_TASK_RULES WHERE TASK_ID = 2 AND RULE_TYPE = 1; UPDATE WBS_DETAILS SET EARNED_QUANTITY = 25 WHERE TASK_ID = 2");
                 SelectRule(f, 4);
                 JobDialogs.Run(f, "nbiRemoveRule_LinkClicked", null, null);
             })))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.OpenTask(2);
             Assert.Equal("0:40: 0:80: 0:100: 1:: -2", sAdded);
-            Assert.Equal("0:40: 0:80: 0:100:", Rules());
+            Assert.Equal("0:40: 0:80: 0:100: 0.0000", Rules() + " " + JobData.Value("SELECT EARNED_QUANTITY FROM WBS_DETAILS WHERE TASK_ID = 2"));
         }
 
         [Fact]
