@@ -391,11 +391,10 @@ namespace Nucleus_GateWay
         /// </summary>
         private void ProgressFromRules(int iTask, string sNow)
         {
-            DataTable oRules = oDb.Query("SELECT COMPLETION_PERCENTAGE, ACT_FINISH_DATE FROM WBS_TASK_RULES WHERE TASK_ID = " + iTask);
+            DataTable oRules = oDb.Query("SELECT COMPLETION_PERCENTAGE, ACT_FINISH_DATE, EARNED_VALUE FROM WBS_TASK_RULES WHERE TASK_ID = " + iTask);
             // The earned quantity of the task is what its progress entries earned together, 0 when none is left.
-            decimal dEarned;
-            GwDb.ToDecimal(oDb.Scalar("SELECT COALESCE(SUM(EARNED_VALUE), 0) FROM WBS_TASK_RULES WHERE TASK_ID = " + iTask).ToString(), out dEarned);
-            Dictionary<string, object> oUpd = new Dictionary<string, object> { { "EARNED_QUANTITY", dEarned } };
+            Dictionary<string, object> oUpd = new Dictionary<string, object> { { "EARNED_QUANTITY",
+                oRules.Rows.Cast<DataRow>().Where(r => r["EARNED_VALUE"] != DBNull.Value).Sum(r => Convert.ToDecimal(r["EARNED_VALUE"])) } };
             if (oRules.Rows.Count == 0) { oDb.Exec(oDb.Update("WBS_DETAILS", oUpd, "TASK_ID = " + iTask)); return; }
             decimal dPct = 0; DateTime? dtFirst = null, dtLast = null;
             foreach (DataRow r in oRules.Rows)
