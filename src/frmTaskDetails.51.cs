@@ -177,6 +177,9 @@ namespace WorkBreakdown
                             throw new Exception(sGetTaskDetailsMessage);
                         } 
                         GetRuleDetails();
+                        // The window reckons the percentage from the rules left, as the removal left the task, so Ok does not write back the one it loaded.
+                        if (!SetTaskPercentage_BasedOnRulesRemaining(ref sGetTaskDetailsMessage) && sGetTaskDetailsMessage.Length > 0)
+                            throw new Exception(sGetTaskDetailsMessage);
                     }
                 }
             }

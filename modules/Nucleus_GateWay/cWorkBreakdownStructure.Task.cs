@@ -631,7 +631,8 @@ namespace Nucleus_GateWay
                     Dictionary<string, object> d = GwDb.Values(r); d["TASK_ID"] = oMap[GwDb.Int(r["TASK_ID"])]; d["TASK_REV_NO"] = 0;
                     lSql.Add(oDb.Insert("WBS_TASK_RULE_SET", d));
                 }
-                foreach (DataRow r in oDb.Query("SELECT * FROM WBS_TASK_RULES WHERE TASK_ID IN (" + sIds + ")").Rows)
+                // The rules go with the copy, not the progress entries made under them (PARENT_RULE_ID a rule's id).
+                foreach (DataRow r in oDb.Query("SELECT * FROM WBS_TASK_RULES WHERE TASK_ID IN (" + sIds + ") AND COALESCE(PARENT_RULE_ID, 0) <= 0").Rows)
                 {
                     Dictionary<string, object> d = GwDb.Values(r, "ACT_FINISH_DATE", "ACTUAL_VALUE", "EARNED_VALUE");
                     d["TASK_ID"] = oMap[GwDb.Int(r["TASK_ID"])]; d["TASK_REV_NO"] = 0; d["RULE_ID"] = oDb.NextId("NEXT_RULE_ID");

@@ -241,11 +241,13 @@ namespace WorkBreakdown.Tests
                     + "SELECT 90, 2, 0, RULE_ID, 1, 25, '2025-03-01' FROM WBS_TASK_RULES WHERE TASK_ID = 2 AND RULE_TYPE = 1; UPDATE WBS_DETAILS SET EARNED_QUANTITY = 25 WHERE TASK_ID = 2");
                 SelectRule(f, 4);
                 JobDialogs.Run(f, "nbiRemoveRule_LinkClicked", null, null);
+                // Ok keeps the percentage the rules left (40), not the 60 shown at open
+                JobDialogs.Run(f, "btnOk_Click", null, EventArgs.Empty);
             })))
             using (WbsWindow oWindow = new WbsWindow())
                 oWindow.OpenTask(2);
             Assert.Equal("0:40: 0:80: 0:100: 1:: -2", sAdded);
-            Assert.Equal("0:40: 0:80: 0:100: 0.0000", Rules() + " " + JobData.Value("SELECT EARNED_QUANTITY FROM WBS_DETAILS WHERE TASK_ID = 2"));
+            Assert.Equal("0:40: 0:80: 0:100: 0.0000 40.00", Rules() + " " + JobData.Value("SELECT EARNED_QUANTITY || ' ' || PERCENT_COMPLETED FROM WBS_DETAILS WHERE TASK_ID = 2"));
         }
 
         [Fact]

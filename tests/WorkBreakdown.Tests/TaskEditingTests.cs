@@ -176,9 +176,13 @@ namespace WorkBreakdown.Tests
         public void Job17_CopiedTaskIsPastedAndCutTaskMoved()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(5);
+            RelatedUi.Query("INSERT INTO WBS_TASK_RULES (RULE_ID, TASK_ID, TASK_REV_NO, PARENT_RULE_ID, RULE_TYPE, RULE_DESCRIPTION, COMPLETION_PERCENTAGE, ACT_FINISH_DATE) "
+                + "VALUES (90, 5, 0, -2, 1, 'Pumps delivered', 100, NULL), (91, 5, 0, 90, 1, NULL, 40, '2025-06-02') RETURNING 1");
             W.Press(oWbs, "bbiCopy_ItemClick");
             W.Select(oWbs, 1);
             W.Press(oWbs, "bbiPaste_ItemClick");
+            // the pasted task takes the rule, not the progress entry under it
+            Assert.Equal("-2 Pumps delivered", RelatedUi.Value("SELECT STRING_AGG(PARENT_RULE_ID || ' ' || COALESCE(RULE_DESCRIPTION, ''), ',') FROM WBS_TASK_RULES WHERE TASK_ID = " + Id("Install pumps")));
             W.Select(oWbs, 3);
             W.Press(oWbs, "bbiCut_ItemClick");
             W.Select(oWbs, 4);
