@@ -127,8 +127,8 @@ namespace WorkBreakdown
                 objWbs = new cWorkBreakdownStructure(ref oTools);
                 Utilities.DocumentTools objDoc = new Utilities.DocumentTools(ref oTools);
                 DataSet odsCreate = new DataSet();
-                // This local shadows the field. Add_File below writes to this.sErr, so its errors
-                // do not affect the messages shown here.
+                // This local shadows the field. Add_File below writes to it as well, so its errors
+                // are reported here.
                 string sErr = string.Empty;
                 if (oDsFiles != null && oDsFiles.Tables.Count > 0 && oDsFiles.Tables[0].Rows.Count > 0)
                 {
@@ -145,7 +145,15 @@ namespace WorkBreakdown
                             return;
                         }
                         string sPath = Convert.ToString(oDsFiles.Tables[0].Rows[i]["FILE_PATH"]);
-                        iRet = objDoc.Add_File(ref iFileID, sPath, ref this.sErr, NucleusEnumerators.Document.DocumentType.PLANNER);
+                        iFileID = 0;
+                        iRet = objDoc.Add_File(ref iFileID, sPath, ref sErr, NucleusEnumerators.Document.DocumentType.PLANNER);
+                        if (sErr.Length > 0 || iFileID <= 0)
+                        {
+                            // Leaves the dialog open, as when the schema call fails.
+                            if (sErr.Length > 0)
+                                MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return;
+                        }
                         DataRow ordr = null;
                         DataRow ordr1 = null;
                         DataRow ordr2 = null;
