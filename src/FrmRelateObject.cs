@@ -111,6 +111,10 @@ namespace WorkBreakdown
         /// </summary>
         public bool bAddTaskRelatedDoc = false;
         public int AddTaskRelatedDocAttemptCount = 0;
+        /// <summary>
+        /// Set by Add_selected_object once ManageTask has saved the related items.
+        /// </summary>
+        private bool bRelatedItemsSaved = false;
 
         #region TaskRevisionData for Tasker Documents
         public string sSheetNo = string.Empty;
@@ -339,7 +343,8 @@ namespace WorkBreakdown
                             {
                                 MessageBox.Show(oTools.GetMessage(MsgManager.GetMessage("M_3720"), 2100291, true), this.oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 this.Close();
-
+                                iSelectStatus = -1;
+                                return;
                             }
 
                         }
@@ -1868,6 +1873,7 @@ namespace WorkBreakdown
                 else
                 {
                     bUpdateDone = true;
+                    bRelatedItemsSaved = true;
                     WBSFunctions oLocal = new WBSFunctions(ref oTools);
                     // After a successful save, the task's document genealogy is refreshed before
                     // auto linking runs.
@@ -2445,7 +2451,7 @@ namespace WorkBreakdown
                     // here only when it comes with a message.
                     if (rbtLink.Checked == true)
                         eSuccess = this.oNucSecurity.CheckSecurity<Shared.NucleusEnumerators.Task.Security>(iTaskID, Shared.NucleusEnumerators.Nucleus_Objects.Task, Shared.NucleusEnumerators.Task.Security.ControlWorkflow, oTools.LoginName, ref oSecurityAccess, ref this.sErr);
-                    else if (rbtRefer.Checked == false)
+                    else if (rbtRefer.Checked == true)
                         eSuccess = this.oNucSecurity.CheckSecurity<Shared.NucleusEnumerators.Task.Security>(iTaskID, Shared.NucleusEnumerators.Nucleus_Objects.Task, Shared.NucleusEnumerators.Task.Security.ReferDocument, oTools.LoginName, ref oSecurityAccess, ref this.sErr);
                     if (eSuccess != Shared.NucleusEnumerators.ReturnCode_Nucleus.Success || oSecurityAccess == Shared.NucleusEnumerators.SecurityAccess.None)
                     {
@@ -2570,7 +2576,12 @@ namespace WorkBreakdown
                     // Add_selected_object is skipped when the document tools have already related
                     // the document.
                     if (!bAddTaskRelatedDoc)
+                    {
+                        bRelatedItemsSaved = false;
                         Add_selected_object();
+                        if (!bRelatedItemsSaved)
+                            return;
+                    }
                     DialogResult = DialogResult.OK;
                     Close();
                 }
