@@ -2322,6 +2322,8 @@ namespace WorkBreakdown
                     {
                         // A DataTable can belong to only one DataSet. That is why a fresh table is
                         // created for each node.
+                        if (ChildTasks.Tables.Contains(DataTable_ChildRows.TableName))
+                            DataTable_ChildRows.TableName = DataTable_ChildRows.TableName + ChildTasks.Tables.Count;
                         ChildTasks.Tables.Add(DataTable_ChildRows);
                         ChildTasks.AcceptChanges();
                     }
