@@ -274,6 +274,9 @@ namespace WorkBreakdown
                                         if (MessageBox.Show(oTools.GetMessage(MsgManager.GetMessage("M_7819"), 2400035, true), oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Asterisk) == System.Windows.Forms.DialogResult.OK)
                                         {
                                             DataRow newRow = null;
+                                            exdt.Columns.Add("TASK_ID", typeof(Int32));
+                                            exdt.Columns.Add("TASK_NAME", typeof(string));
+                                            exdt.Columns.Add("ERROR", typeof(string));
                                             ds.AcceptChanges();
                                             foreach (DataRow row in ds.Tables[0].Rows)
                                             {
