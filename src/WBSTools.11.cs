@@ -417,6 +417,12 @@ namespace WorkBreakdown
                                 }
                             }
                         }
+                        else
+                        {
+                            iIsError = 1;
+                            foreach (DataRow drRow in defaultsss.Rows)
+                                DefineErrors(ref dtReason, drRow, "Failed", sError_Bypass_workflow);
+                        }
 
                         // This result is overwritten by the final return 1. The bypass path also
                         // never reaches the start-date update below.
@@ -573,6 +579,11 @@ namespace WorkBreakdown
                                 // Each call overwrites iRet, and the final return ignores it, so
                                 // an update failure does not change the method's result.
                                 iRet = UPDATE_WBS_WF_TABLES(iWBSID, iWBSTaskId, iRevNo, iWFTeamID, iWF_Team_id, ref sParam);
+                                if (iRet != 1)
+                                {
+                                    iIsError = 1;
+                                    DefineErrors(ref dtReason, dr, "Failed", sParam);
+                                }
 
                             }
                         }
@@ -791,8 +802,8 @@ namespace WorkBreakdown
                                     }
                                 }
                             }
-                            // When denials exist and the user views them, the method returns -1.
-                            // When the user declines, it goes on to assign workflows to all tasks.
+                            // When denials exist, the method returns -1 whether or not the user
+                            // views them.
                             if (bcont)
                             {
                                 dataSaveResult = MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_1672"), (int)Utilities.Message.ERROR_PATH_IN_SAVE_XML, false), oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
@@ -807,16 +818,18 @@ namespace WorkBreakdown
                                     frmHelp.ShowDialog();
                                     return -1;
                                 }
+                                return -1;
                             }
 
                             // AssignWorkflow reads the cached choice 2 and so takes the path
                             // without the form. Its result is not checked.
+                            bBypassOnStartWorkFlow = false;
                             AssignWorkflow(oDsCopiedRows, iOrderId);
 
                             //Ext WF Bypass for Auto started external workflow stages
                             string sTaskIDs_BypassapplicableTasks = string.Empty;
                             // bBypassOnStartWorkFlow is set only from the form in AssignWorkflow.
-                            // Here it can still hold the value from an earlier call.
+                            // It is cleared before that call, so only this run's choice counts.
                             if (bBypassOnStartWorkFlow)
                             {
                                 string[] sTaskIds_BypassTasks = new string[dtNotFilteredTasks.Rows.Count];
