@@ -115,6 +115,7 @@ namespace WorkBreakdown
                                         // iStageType ends up holding the STAGE_ID of the first
                                         // checklist stage, not a stage type; it stays -1 when
                                         // there is no checklist stage.
+                                        iStageType = -1;
                                         drCheckListRes = dsRun.Tables[0].Select("STAGE_TYPE = " + (int)NucleusEnumerators.WorkFlow.StageType.CheckList);
                                         if (drCheckListRes != null && drCheckListRes.Length > 0)
                                             int.TryParse(drCheckListRes[0]["STAGE_ID"].ToString(), out iStageType);
@@ -122,8 +123,7 @@ namespace WorkBreakdown
                                         // If ADMIN is already a checklist resource on the source
                                         // run, the bypass step below is skipped.
                                         drCheckListRes = dsRun.Tables[0].Select("LOGIN_NAME = 'ADMIN' AND STAGE_TYPE = " + (int)NucleusEnumerators.WorkFlow.StageType.CheckList);
-                                        if (drCheckListRes != null && drCheckListRes.Length > 0)
-                                            bIsAdmin = true;
+                                        bIsAdmin = drCheckListRes != null && drCheckListRes.Length > 0;
 
                                         // The first status-0 row gives the current stage. These
                                         // same rows are later copied to the new run as regular
@@ -182,6 +182,7 @@ namespace WorkBreakdown
                                             }
                                         }
 
+                                        dsSchemaGetWorkflow = dsSchemaWorkflow.Copy();
                                         // Apply users to next stage
                                         saSQL[0] = "*, SELECT ROUTING_ID,ROUTING_SUB_ID FROM WF_RUN_ROUTING_HISTORY WHERE RUN_ID=" + iRunIdNew + " AND SENT_TO='ADMIN' AND ROUTE_SUB_TYPE=" + (int)NucleusEnumerators.WorkFlow.RoutingAction.RoutingAction_NotifyBy_Bypass + " AND STATUS=0";
                                         // The routing record created by the bypass is found as the
@@ -269,8 +270,7 @@ namespace WorkBreakdown
                                         }
 
                                         // This runs even when no bypass routing was found. In that
-                                        // case the copied schema may still be the one from an
-                                        // earlier task, or the empty initial set.
+                                        // case an empty copy of the workflow schema is sent.
                                         iRetFlow = NucleusEnumerators.ReturnCode_Nucleus.failed;
                                         iRetFlow = oDocWorkFlow.WFProcess(NucleusEnumerators.WorkFlow.Operations.GetWorkFlow, ref dsSchemaGetWorkflow, ref paPrimaryKey);
                                         if (iRetFlow == NucleusEnumerators.ReturnCode_Nucleus.failed)
