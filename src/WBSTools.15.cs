@@ -17,7 +17,9 @@ namespace WorkBreakdown
 			// Each call appends a start stamp to TaskLoadTime.txt beside the executable, creating
 			// the file if needed. The end stamp is written only when the dialog is reached, so a
 			// failed or early-exiting load leaves a start with no end.
-			System.IO.File.AppendAllText(Application.StartupPath + "\\TaskLoadTime.txt", "\r\nFORM NAME : WBSTools " + "\r\nEVENT : ShowTaskDetails_Properties " + " \r\nStart Time : " + DateTime.Now + "\r\n");
+			try
+			{ System.IO.File.AppendAllText(Application.StartupPath + "\\TaskLoadTime.txt", "\r\nFORM NAME : WBSTools " + "\r\nEVENT : ShowTaskDetails_Properties " + " \r\nStart Time : " + DateTime.Now + "\r\n"); }
+			catch { }
 			try
 			{
 				#region - - - - - - - - show wait cursur - - - - - - - -
@@ -64,6 +66,7 @@ namespace WorkBreakdown
 				oTaskDetails.ODsTasks = oDsTasks.Copy();
 				oTaskDetails.ODsTasksOriginal = oDsTasks.Copy();
 				oTaskDetails.IWBS_ID = iWBS_ID;
+				oTaskDetails.iWbsrevNo = iWbsrevNo;
 
 				DataRow[] dr = oDsTasks.Tables["TASKS"].Select("TASK_ID=" + iTaskid);
 				// An unknown task id leaves silently with no message. The finally block still
@@ -139,7 +142,9 @@ namespace WorkBreakdown
 				oTaskDetails.bMultipleUpdate = false;
 				// The end time is stamped before ShowDialog, so the log measures load time only,
 				// not how long the user keeps the dialog open.
-				System.IO.File.AppendAllText(Application.StartupPath + "\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+				try
+				{ System.IO.File.AppendAllText(Application.StartupPath + "\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n"); }
+				catch { }
 				oTaskDetails.ShowDialog();
 
 				bFormRevised = oTaskDetails.bRevised;
