@@ -260,8 +260,8 @@ namespace WorkBreakdown
                                                 IF(@VIEWID<0) 
                                                 BEGIN
 
-                                                    SELECT OGF.FIELD_NAME,OFM.FIELD_DESCRIPTION AS FIELD_DESC,OGF.IS_MANDATORY,OGF.DEFAULT_VALUE,OGF.DEFAULT_VALUE_INTERNAL,
-	                                                OGG.GROUP_DESCRIPTION AS GROUP_NAME,SL_NO,-1 AS CHAR_ID,OGF.VIEW_ID,0 as IS_PERSONALIZE 
+                                                    SELECT OGF.FIELD_NAME,OFM.{3} AS FIELD_DESC,OGF.IS_MANDATORY,OGF.DEFAULT_VALUE,OGF.DEFAULT_VALUE_INTERNAL,
+	                                                OGG.{4} AS GROUP_NAME,SL_NO,-1 AS CHAR_ID,OGF.VIEW_ID,0 as IS_PERSONALIZE 
                                                     FROM OBJECT_GENO_FIELDS OGF 
                                                     inner JOIN OBJECT_FIELD_MSTR OFM ON OGF.FIELD_NAME = OFM.FIELD_NAME AND OFM.CUSTOMIZE_OBJECT = N'{1}'
                                                     INNER JOIN OBJECT_GENO_GROUP OGG ON OGF.GROUP_ID = OGG.GROUP_ID
