@@ -50,9 +50,11 @@ namespace WorkBreakdown
 						iViewId = 0;
 					} else if( oDsTmp != null && oDsTmp.Tables.Count > 0 && oDsTmp.Tables[ 0 ].Rows.Count > 0 )
 					{
-						// Any cache row for this login turns the request into the personalised
-						// path, which the query below keys on -1.
-						iViewId = -1;
+						// Any cache row for this login leaves the id at -2 in single mode, so the
+						// query below reads the cached view and its personalise flag; in multiple
+						// mode the personalised path is used, keyed on -1.
+						if( bMultiple )
+							iViewId = -1;
 					} else if( oDsTmp.Tables.Count > 1 && oDsTmp.Tables[ 1 ].Rows.Count > 0 )
 					{
 						// With no cached entry, the shared view flagged as selected is used. If
