@@ -385,7 +385,7 @@ namespace WorkBreakdown
                 // filled-in values rather than the raw field list.
                 FieldValues.AcceptChanges();
             }
-            catch (Exception) { }
+            catch (Exception ex) { sErr = ex.Message; }
             return -1;
         }
         /// <summary>
