@@ -534,6 +534,7 @@ namespace WorkBreakdown
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
                     }
                     finally
                     {
