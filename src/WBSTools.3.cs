@@ -140,9 +140,9 @@ namespace WorkBreakdown
 					{
 						drnew = odataset.Tables[4].NewRow ( );
 						drnew["TASK_ID"] = dr["TASK_ID"];						
-						// The plan and forecast finish dates are copied into the opposite columns.
-						drnew["FORECAST_FINISH_DATE"] = dr["PLAN_FINISH_DATE"];
-						drnew["PLAN_FINISH_DATE"] = dr["FORECAST_FINISH_DATE"];
+						// The plan and forecast finish dates are copied into the matching columns.
+						drnew["FORECAST_FINISH_DATE"] = dr["FORECAST_FINISH_DATE"];
+						drnew["PLAN_FINISH_DATE"] = dr["PLAN_FINISH_DATE"];
 						drnew["ACT_FINISH_DATE"] = dr["ACT_FINISH_DATE"];
 						drnew["COMPLETION_PERCENTAGE"] = 100;
 						odataset.Tables[4].Rows.Add ( drnew );
@@ -152,8 +152,8 @@ namespace WorkBreakdown
 					{
 						drnew = odataset.Tables[4].NewRow ( );
 						drnew["TASK_ID"] = dr["TASK_ID"];
-						drnew["FORECAST_FINISH_DATE"] = dr["PLAN_FINISH_DATE"];
-						drnew["PLAN_FINISH_DATE"] = dr["FORECAST_FINISH_DATE"];
+						drnew["FORECAST_FINISH_DATE"] = dr["FORECAST_FINISH_DATE"];
+						drnew["PLAN_FINISH_DATE"] = dr["PLAN_FINISH_DATE"];
 						drnew["ACT_FINISH_DATE"] = dr["ACT_FINISH_DATE"];
 						drnew["COMPLETION_PERCENTAGE"] = 100;
 						odataset.Tables[4].Rows.Add ( drnew );
@@ -165,9 +165,9 @@ namespace WorkBreakdown
 
 				// Both bounds start from the first interval label, so the first window holds only
 				// finishes that fall on that first date.
-				DateTime.TryParse ( oDsSeriesPoints.Tables[0].Rows[0]["INTERVEL"].ToString ( ), out dStart );
+				DateTime.TryParse ( oDsSeriesPoints.Tables[0].Rows[0]["INTERVEL"].ToString ( ), CultureInfo.CreateSpecificCulture ( "en-US" ), DateTimeStyles.None, out dStart );
 
-				DateTime.TryParse ( oDsSeriesPoints.Tables[0].Rows[0]["INTERVEL"].ToString ( ), out dEnd );
+				DateTime.TryParse ( oDsSeriesPoints.Tables[0].Rows[0]["INTERVEL"].ToString ( ), CultureInfo.CreateSpecificCulture ( "en-US" ), DateTimeStyles.None, out dEnd );
 
 				// Moving the start back one millisecond makes the strict ">" filter in
 				// CollectCumPercentage still take a finish that falls exactly on the interval
@@ -240,15 +240,14 @@ namespace WorkBreakdown
 							drPer["CUM_ACTUAL_PERCENT"] = dCum_Per;
 						}
 					}
-					// The next window opens just under the current interval date, so it reaches
-					// back one day from the current end and one millisecond further; the
-					// cumulative values come from each window alone, not from a running total.
-					dStart = dEnd.AddDays ( -1 ).AddMilliseconds ( -1 );
+					// The next window opens at the earliest possible date, so the cumulative
+					// values include every finish up to the current end.
+					dStart = DateTime.MinValue;
 					if ( i < oDsSeriesPoints.Tables[0].Rows.Count - 1 )
 					{
 						// For weekly points such as 01 Jan and 08 Jan, the second window runs from
-						// just before 01 Jan to the start of 09 Jan.
-						dEnd = System.Convert.ToDateTime ( oDsSeriesPoints.Tables[0].Rows[i + 1]["INTERVEL"].ToString ( ) ).AddDays ( 1 );
+						// the earliest date to the start of 09 Jan.
+						dEnd = System.Convert.ToDateTime ( oDsSeriesPoints.Tables[0].Rows[i + 1]["INTERVEL"].ToString ( ), CultureInfo.CreateSpecificCulture ( "en-US" ) ).AddDays ( 1 );
 
 					}
 				}
