@@ -203,7 +203,7 @@ namespace WorkBreakdown
 
                                     foreach (DataRow dRowsub in dRowTmpGrp)
                                     {
-                                        sLogin = dRowsub["LOGIN_NAME"].ToString();
+                                        sLogin = oTools.CompileSQL(dRowsub["LOGIN_NAME"].ToString());
                                         // This lookup assumes the login appears in the task
                                         // resources; the query that built this table only lists
                                         // logins taken from that same table, so drowTemp[0] is
@@ -257,7 +257,7 @@ namespace WorkBreakdown
                                         dtmpeachDur = dtmpDur / iEachNoofRows;
                                     }
 
-                                    sLogin = dRow["LOGIN_NAME"].ToString();
+                                    sLogin = oTools.CompileSQL(dRow["LOGIN_NAME"].ToString());
                                     foreach (DataRow dRowsub in dRowTmpGrp)
                                     {
                                         drowTemp = oDsTaskResources.Tables[0].Select("LOGIN_NAME='" + sLogin + "'");
@@ -291,7 +291,7 @@ namespace WorkBreakdown
                             {
                                 foreach (DataRow dRow in odsRes.Tables[4].Rows)
                                 {
-                                    sLogin = dRow["LOGIN_NAME"].ToString();
+                                    sLogin = oTools.CompileSQL(dRow["LOGIN_NAME"].ToString());
                                     drowTemp = oDsTaskResources.Tables[0].Select("LOGIN_NAME='" + sLogin + "'");
                                     if (drowTemp != null)
                                     {
@@ -324,7 +324,7 @@ namespace WorkBreakdown
                         {
                             foreach (DataRow dRow in odsRes.Tables[0].Rows)
                             {
-                                sLogin = dRow["LOGIN_NAME"].ToString();
+                                sLogin = oTools.CompileSQL(dRow["LOGIN_NAME"].ToString());
                                 drowTemp = oDsTaskResources.Tables[0].Select("LOGIN_NAME='" + sLogin + "'");
                                 if (drowTemp != null)
                                 {
