@@ -662,7 +662,7 @@ namespace WorkBreakdown
 
                             //Retrieving User List of New Workflow Team
                             DataTable dtNewUser = new DataTable();
-                            dtNewUser = new DataView(dsResUsers_DurNewForWf_Set.Tables[0]).ToTable(true, "LOGIN_NAME");
+                            dtNewUser = dsResUsers_DurNewForWf_Set.Tables.Count > 0 ? new DataView(dsResUsers_DurNewForWf_Set.Tables[0]).ToTable(true, "LOGIN_NAME") : null;
                             if (dtUniqueUser != null && dtUniqueUser.Rows.Count > 0 && dtNewUser != null && dtNewUser.Rows.Count > 0)
                             {
                                 if (dtUniqueUser.Rows.Count == dtNewUser.Rows.Count)
@@ -698,6 +698,7 @@ namespace WorkBreakdown
                         iRetVal = oNucleus_Task.GetSchema_Task(Shared.NucleusEnumerators.Task.Operations.ManageTask, out oDSSchemaSet, out sErr);
                         if (iRetVal != Shared.NucleusEnumerators.ReturnCode_Nucleus.Success)
                         {
+                            n = -1;
                             return n;
                         }
                         dRow = oDSSchemaSet.Tables["INPUT_MAIN"].NewRow();
@@ -718,7 +719,7 @@ namespace WorkBreakdown
 
 
                         // Login Names of Resources which are to be Added
-                        dtUniqueUser = new DataView(dsResUsers_DurNewForWf_Set.Tables[0]).ToTable(true, "LOGIN_NAME");
+                        dtUniqueUser = dsResUsers_DurNewForWf_Set.Tables.Count > 0 ? new DataView(dsResUsers_DurNewForWf_Set.Tables[0]).ToTable(true, "LOGIN_NAME") : new DataTable();
                         foreach (DataRow dr in dtUniqueUser.Rows)
                         {
                             DataRow[] rows = null;
@@ -739,6 +740,11 @@ namespace WorkBreakdown
                         }
 
                         iRetVal = oNucleus_Task.ManageTask(Shared.NucleusEnumerators.Task.Operations.ManageTask, out oDSSchemaSet, out sErr);
+                        if (iRetVal != Shared.NucleusEnumerators.ReturnCode_Nucleus.Success)
+                        {
+                            n = -1;
+                            return n;
+                        }
                     }
                 }
 
