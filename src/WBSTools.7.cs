@@ -797,6 +797,8 @@ namespace WorkBreakdown
                 oDr = oDsWBSDetails.Tables["INPUT_MAIN"].NewRow();
                 oDr["PROCESS_ID"] = 1;       
                 oDr["WBS_ID"] = iWBSId;
+                if (!string.IsNullOrEmpty(sWBSName)) oDr["WBS_NAME"] = sWBSName;
+                if (!string.IsNullOrEmpty(sWBSRefNo)) oDr["WBS_REF_NO"] = sWBSRefNo;
                 if(iOrderId>0) oDr["ORDER_ID"] = iOrderId;
                 // An empty remark leaves the column unset and does not send an empty value.
                 if(sRemarks.Length>0) oDr["REMARKS"] = sRemarks;
