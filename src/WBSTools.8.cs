@@ -163,7 +163,7 @@ namespace WorkBreakdown
                         }
                         // SM_CheckSecurity takes the set by ref and can add columns such as
                         // USER_IN_ACTIVE, which are read just below.
-                        oSecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Task, ref oDsRes2, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.RTM_Work_return_to_Doc_owner);
+                        boo = oSecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Task, ref oDsRes2, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.RTM_Work_return_to_Doc_owner);
                         dtObject.AcceptChanges();
                         if (oDsRes2.Tables[0].Columns.Contains("USER_IN_ACTIVE") && oDsRes2.Tables[0].Rows.Count > 0)
                         {
@@ -171,6 +171,8 @@ namespace WorkBreakdown
                             if (drInactive != null && drInactive.Length > 0)
                                 throw new Exception("You are not the current stage user.");
                         }
+                        if (!boo)
+                            throw new Exception("You do not have permission to return the selected task(s) to the document owner.");
                     }
                     else if (iStatus == WBSEnumerators.WBSItemStatus.SendBack.GetHashCode())
                     {
@@ -244,9 +246,9 @@ namespace WorkBreakdown
                             // When only some tasks fail, the user may carry on with the rest. When
                             // the failure count equals the task count, nothing can proceed and the
                             // method returns -1 after an optional details view. The count is by
-                            // rows, so a task with several failing documents adds more than one
-                            // row.
-                            if (m_dsObjRes.Tables[0].Rows.Count != oDsRes.Tables["TASKS"].Rows.Count)
+                            // distinct task, so a task with several failing documents counts
+                            // once.
+                            if (m_dsObjRes.Tables[0].DefaultView.ToTable(true, "TASK_ID").Rows.Count != new DataView(oDsRes.Tables["TASKS"]).ToTable(true, "TASK_ID").Rows.Count)
                             {
                                 frmMessageDetails odialog = new frmMessageDetails(System.Windows.Forms.MessageBoxIcon.Question, ref oTools);
                                 odialog.UIFrom = "BULK_ASC";
@@ -259,6 +261,14 @@ namespace WorkBreakdown
                                 // and sErr is left unchanged.
                                 if (odialog.DialogResult != "OK")
                                     return -1;
+                                List<string> lstFailed = new List<string>();
+                                foreach (DataRow drFail in m_dsObjRes.Tables[0].Rows)
+                                    lstFailed.Add(drFail["TASK_ID"].ToString());
+                                List<string> lstPermitted = new List<string>();
+                                foreach (string sTask in sTaskDetails.Split(','))
+                                    if (!lstFailed.Contains(sTask.Trim()))
+                                        lstPermitted.Add(sTask);
+                                sTaskDetails = string.Join(",", lstPermitted.ToArray());
                             }
                             else
                             {
@@ -272,8 +282,8 @@ namespace WorkBreakdown
                                 return -1;
                             }
                         }
-                        // The dialog receives the full sTaskDetails list, including tasks listed
-                        // as failing, when the user chose to proceed.
+                        // The dialog receives the sTaskDetails list, from which tasks listed as
+                        // failing were removed when the user chose to proceed.
                         WorkspaceCustomer.frmMultipleCustumerWS odlg = new WorkspaceCustomer.frmMultipleCustumerWS(ref oTools);
                         odlg.TaskID = sTaskDetails;
                         odlg.CalledForTask = (int)Enumerators.Objects.Task;
@@ -396,7 +406,7 @@ namespace WorkBreakdown
                             // A task counts as external when its flag is 1 or when the flag is
                             // null. A null becomes -1 through ISNULL, and the second test matches
                             // a stored -1 as well.
-                            drExtended = dsExtended.Tables[0].Select("(ISNULL(IS_EXTERNAL,-1)=1 or IS_EXTERNAL=-1)  AND OBJECT_ID=" + Convert.ToInt32(id) + "");
+                            drExtended = dsExtended.Tables[0].Select("(ISNULL(IS_EXTERNAL,-1)=1 or ISNULL(IS_EXTERNAL,-1)=-1)  AND OBJECT_ID=" + Convert.ToInt32(id) + "");
                             if (drExtended.Length != 0)
                             {
                                 sFromTasks += sFromTasks == string.Empty ? id : "," + id;
