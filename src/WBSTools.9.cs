@@ -169,9 +169,9 @@ namespace WorkBreakdown
                     }
                     catch (Exception ex)
                     {
-                        // An error in the security check is shown but does not stop the link;
-                        // execution continues past this block.
+                        // An error in the security check is shown and stops the link.
                         MessageBox.Show(ex.Message.ToString(), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
                     }
                     finally { odSetSec = null; oDTableSec = null; }
 
