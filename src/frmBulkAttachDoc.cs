@@ -559,6 +559,15 @@ namespace WorkBreakdown
                         dsTaskRelatedItems.Tables[0].Merge(dsEnteredData.Tables[Task.TaskSchema.PROCESS_DETAILS.ToString()]);
                     }
 
+                    if (iOutput == NucleusEnumerators.ReturnCode_Nucleus.Succeed)
+                    {
+                        foreach (DataRow oMainRow in dsEnteredData.Tables[Task.TaskSchema.INPUT_MAIN.ToString()].Select(Task.InputMain._PROCESS_STATUS_ + "=" + NucleusEnumerators.Task.Status.Succeed.GetHashCode()))
+                        {
+                            int.TryParse(oMainRow["TASK_ID"].ToString(), out iTaskId);
+                            oWBSFunctions.AssignDocumentGenealogyintoTask(iTaskId, ref sErrDescription);
+                        }
+                    }
+
                     // This selects the INPUT_MAIN rows whose process status is not Succeed. Their
                     // task messages are copied onto the result rows of the same task below.
                     oDrowsSelected = dsEnteredData.Tables[Task.TaskSchema.INPUT_MAIN.ToString()].Select(Task.InputMain._PROCESS_STATUS_ + "<>" + NucleusEnumerators.Task.Status.Succeed.GetHashCode());
@@ -581,7 +590,7 @@ namespace WorkBreakdown
                             }
                             else if (oALLRows[iCount1]["PROCESS_STATUS"].ToString() != string.Empty && Convert.ToInt32(oALLRows[iCount1]["PROCESS_STATUS"].ToString()) == -1)
                             {
-                                if (oDrowsSelected[iCount]["" + Task.InputTask._NUCLEUS_ERROR_MESSAGE_.ToString() + ""].ToString().Length == 0 && oALLRows[iCount1]["NUCLEUS_ERRORS_WARNINGS"].ToString().Length > 0)
+                                if (oDrowsSelected[iCount]["" + Task.InputTask._NUCLEUS_ERROR_MESSAGE_.ToString() + ""].ToString().Length > 0 && oALLRows[iCount1]["NUCLEUS_ERRORS_WARNINGS"].ToString().Length > 0)
                                     oALLRows[iCount1]["NUCLEUS_ERRORS_WARNINGS"] = oALLRows[iCount1]["NUCLEUS_ERRORS_WARNINGS"] + oDrowsSelected[iCount]["" + Task.InputTask._NUCLEUS_ERROR_MESSAGE_.ToString() + ""].ToString();
                             }
                             else if (oALLRows[iCount1]["PROCESS_STATUS"].ToString() == string.Empty)
@@ -712,7 +721,7 @@ namespace WorkBreakdown
                     MessageBox.Show(MsgManager.GetMessage("M_1166"),
                     oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
-                else if (iUnLinkedCount == 1 && (iBeckonCount > 0 || iLinkedCount > 0))
+                else if (iUnLinkedCount == 1)
                 {
                     MessageBox.Show(MsgManager.GetMessage("M_1165"),
                     oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
