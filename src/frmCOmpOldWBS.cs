@@ -1320,6 +1320,8 @@ namespace WorkBreakdown
             // 
             resources.ApplyResources(this.treeListColumn45, "treeListColumn45");
             this.treeListColumn45.FieldName = "BASELINE_FINISH_DATE";
+            this.treeListColumn45.Format.FormatString = "dd-MMM-yyyy hh:mm tt";
+            this.treeListColumn45.Format.FormatType = DevExpress.Utils.FormatType.Custom;
             this.treeListColumn45.Name = "treeListColumn45";
             this.treeListColumn45.OptionsColumn.AllowEdit = false;
             this.treeListColumn45.OptionsColumn.AllowMoveToCustomizationForm = false;
@@ -1329,8 +1331,6 @@ namespace WorkBreakdown
             // 
             resources.ApplyResources(this.treeListColumn46, "treeListColumn46");
             this.treeListColumn46.FieldName = "BASELINE_DURATION";
-            this.treeListColumn46.Format.FormatString = "dd-MMM-yyyy hh:mm tt";
-            this.treeListColumn46.Format.FormatType = DevExpress.Utils.FormatType.Custom;
             this.treeListColumn46.Name = "treeListColumn46";
             this.treeListColumn46.OptionsColumn.AllowEdit = false;
             this.treeListColumn46.OptionsColumn.AllowMoveToCustomizationForm = false;
