@@ -21,6 +21,7 @@ namespace WorkBreakdown
         private DataSet oDsSelectTabs = new System.Data.DataSet();
         private DataTable oDtSelected = new System.Data.DataTable();
         private Shared.Tools oTools = null;
+        private bool bSaveFailed = false;
         public bool bCustomTabUpdates = false; 
         public int iCallFromWBSTask = -1;//-1 invalid 0 doc  and 1 wbs
 
@@ -223,6 +224,7 @@ namespace WorkBreakdown
             try
             {
                 iSelectedRow = gvAvailable.GetSelectedRows();
+                if (iSelectedRow != null) Array.Sort(iSelectedRow);
 
                 if (iSelectedRow != null && iSelectedRow.Length > 0)
                 {
@@ -232,7 +234,7 @@ namespace WorkBreakdown
                     {
                         // Handles are read from last to first, so removing a row does not shift
                         // the handles still to be read. The moved tabs are therefore appended in
-                        // reverse order. Example: selecting A then B appends B, then A.
+                        // reverse order. Example: selecting A and B, with A above B, appends B, then A.
                         for (int i = iSelectedRow.Length - 1; i >= 0; i--)
                         {
                             dRow = gvAvailable.GetDataRow(iSelectedRow[i]);
@@ -296,6 +298,7 @@ namespace WorkBreakdown
             try
             {
                 iSelectedRow = gvSelTabs.GetSelectedRows();
+                if (iSelectedRow != null) Array.Sort(iSelectedRow);
                 if (iSelectedRow != null && iSelectedRow.Length > 0)
                 {
                     if (iSelectedRow.Length != gvSelTabs.RowCount)
@@ -506,8 +509,8 @@ namespace WorkBreakdown
                 }
                 oDtSelected = oDsSelectTabs.Tables["SEL_TABS"].Copy();
                 SaveTabstoDB();
-                // SaveTabstoDB catches its own errors, so this flag is set and the form closes
-                // even after a save error was shown.
+                if (bSaveFailed) return;
+                // SaveTabstoDB catches its own errors; after a failed save the form stays open.
                 bCustomTabUpdates = true;
                 this.Close();
             }
@@ -600,6 +603,8 @@ namespace WorkBreakdown
                         iSL++;
                     }
                     iRetVal = oTools.ExecuteSQL(oTools.Native, sSql, ref sErrInfo, ref sCounter);
+                    bSaveFailed = iRetVal != 1;
+                    if (bSaveFailed) MessageBox.Show(sCounter, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
 
                 }
