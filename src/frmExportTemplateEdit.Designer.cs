@@ -712,7 +712,8 @@ namespace WorkBreakdown
                                     sTblText = "CUSTOM_TASK_CHAR_DETAILS";
                                     _CustomPropertyTable[index - 1] = " LEFT OUTER JOIN " + sTblText + " ON WD.TASK_ID = " + sTblText + ".OBJECT_ID AND WD.TASK_REVNO = " + sTblText + ".OBJECT_REV_NO AND " + sTblText + ".OBJECT_TYPE = 1 ";
 
-                                    asFinal.Append(_CustomPropertyTable[index - 1].ToString());
+                                    if (index == 1)
+                                        asFinal.Append(_CustomPropertyTable[index - 1].ToString());
                                 }
                                 asFinal.Append("WHERE(WD.WBS_ID = " + iWbsId + ")");
                                 asFinal.Append("ORDER BY WD.TASK_ID, WD.TASK_REVNO");
@@ -863,7 +864,7 @@ namespace WorkBreakdown
                             _asFinalForColMapping.Append(" WHERE  OBJECT_TYPE =  N'" + Convert.ToInt32(Enumerators.Objects.Part).ToString() + "'  ");
                             _asFinalForColMapping.Append(" AND FIELD_NAME NOT IN (SELECT FIELD_NAME  ");
                             _asFinalForColMapping.Append(" FROM   EXPORT_TEMPLATE_MAPPING_FIELDS  ");
-                            _asFinalForColMapping.Append(" WHERE  TEMPLATE_ID =  N'" + iTemplateId.ToString() + "'  ");
+                            _asFinalForColMapping.Append(" WHERE  TEMPLATE_ID =  N'" + iTemp.ToString() + "'  ");
                             _asFinalForColMapping.Append(" UNION  ");
                             _asFinalForColMapping.Append(" SELECT FIELD_NAME  ");
                             _asFinalForColMapping.Append(" FROM   EXPORT_TEMPLATE_DEFAULT_COLUMN  ");
@@ -904,7 +905,7 @@ namespace WorkBreakdown
                             {
                                 _asFinalForColMapping.Append(" AND COT.FIELD_NAME NOT IN (SELECT FIELD_NAME  ");
                                 _asFinalForColMapping.Append(" FROM   EXPORT_TEMPLATE_MAPPING_FIELDS  ");
-                                _asFinalForColMapping.Append(" WHERE  TEMPLATE_ID =  N'" + iTemplateId.ToString() + "')  ");
+                                _asFinalForColMapping.Append(" WHERE  TEMPLATE_ID =  N'" + iTemp.ToString() + "')  ");
                             }
                             asSQL[0] = _asFinalForColMapping.ToString();
 
@@ -912,7 +913,7 @@ namespace WorkBreakdown
                             _asFinalForColMapping = new StringBuilder();
                             _asFinalForColMapping.Append("*,IF EXISTS(SELECT * ");
                             _asFinalForColMapping.Append(" FROM   EXPORT_TEMPLATE_MAPPING_FIELDS ");
-                            _asFinalForColMapping.Append(" WHERE  TEMPLATE_ID =  N'" + iTemplateId.ToString() + "') ");
+                            _asFinalForColMapping.Append(" WHERE  TEMPLATE_ID =  N'" + iTemp.ToString() + "') ");
                             _asFinalForColMapping.Append(" BEGIN ");
                             _asFinalForColMapping.Append(" SELECT FIELD_NAME, ");
                             _asFinalForColMapping.Append(" FIELD_DESC, ");
@@ -920,7 +921,7 @@ namespace WorkBreakdown
                             _asFinalForColMapping.Append(" IS_MANDATORY, ");
                             _asFinalForColMapping.Append(" SL_NO ");
                             _asFinalForColMapping.Append(" FROM   EXPORT_TEMPLATE_MAPPING_FIELDS ");
-                            _asFinalForColMapping.Append(" WHERE  TEMPLATE_ID =  N'" + iTemplateId.ToString() + "' ");
+                            _asFinalForColMapping.Append(" WHERE  TEMPLATE_ID =  N'" + iTemp.ToString() + "' ");
                             _asFinalForColMapping.Append(" ORDER  BY SL_NO ");
                             _asFinalForColMapping.Append(" END ");
                             _asFinalForColMapping.Append(" ELSE ");
@@ -1190,6 +1191,7 @@ namespace WorkBreakdown
                         }
                     }
 
+                    Array.Sort(iSelectedRows);
                     for (int i = iSelectedRows.Length - 1; i >= 0; i--)
                     {
                         DataRow[] asRow = oDsDefaultCol.Tables[0].Select("FIELD_NAME='" + oTools.CompileSQL(grvUnselectedColumn.GetRowCellValue(iSelectedRows[i], "FIELD_NAME").ToString()) + "'");
@@ -1231,6 +1233,7 @@ namespace WorkBreakdown
                     int[] iSelectedRows = grvSelectedColumn.GetSelectedRows();
                     if (iSelectedRows[0] < 0)
                         return;
+                    Array.Sort(iSelectedRows);
                     DataRow oNewRow;
                     bool bRulesetPosted = false;
                     DataRow dr = null;
