@@ -649,11 +649,11 @@ namespace WorkBreakdown
 
                 if (gvSource.SelectedRowsCount == 0) return;
 
-                // Only the first selected row is checked for data. A group row gives null here and
-                // ends the method, even when other rows are selected.
+                // Only the first selected row is checked for data. A group row gives null here but
+                // goes on, so its child rows are taken below.
                 System.Data.DataRow dSelectedRow = gvSource.GetDataRow(gvSource.GetSelectedRows()[0]);
 
-                if (dSelectedRow == null) return;
+                if (dSelectedRow == null && !gvSource.IsGroupRow(gvSource.GetSelectedRows()[0])) return;
 
                 iRowIndexes = gvSource.GetSelectedRows();
 
