@@ -32,7 +32,7 @@ namespace WorkBreakdown
                 if (ogridView.SelectedRowsCount == 0) return;
 
                 DataRow currentRow = ogridView.GetDataRow(ogridView.GetSelectedRows()[0]);
-                if (currentRow == null) return;
+                if (currentRow == null && !ogridView.IsGroupRow(ogridView.GetSelectedRows()[0])) return;
                 rowIndexCollection = ogridView.GetSelectedRows();
                 DataSet ds = new DataSet();
                 dtSelected = new DataTable();
@@ -174,7 +174,7 @@ namespace WorkBreakdown
                 if (ogridView.SelectedRowsCount == 0) return;
 
                 DataRow currentRow = ogridView.GetDataRow(ogridView.GetSelectedRows()[0]);
-                if (currentRow == null) return;
+                if (currentRow == null && !ogridView.IsGroupRow(ogridView.GetSelectedRows()[0])) return;
 
                 rowIndexCollection = ogridView.GetSelectedRows();
                 DataSet ds = new DataSet();
@@ -273,7 +273,7 @@ namespace WorkBreakdown
         /// <summary>
         /// Lets the user pick people and adds each one to every rule event selected in gcRule. Each
         /// new recipient row is written into oDsTaskDetails, and any exception ends the method
-        /// silently.
+        /// with a message to the user.
         /// </summary>
         private void SelectRuleNewUsers()
         {
@@ -407,6 +407,14 @@ namespace WorkBreakdown
             }
             catch (Exception exp)
             {
+                System.Windows.Forms.MessageBox.Show(exp.Message, oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                try
+                {
+                    oTools.ErrorLog(exp.ToString(), exp.Message, " ", this.Name, " WorkBreakdown");
+                }
+                catch
+                {
+                }
             }
         }
         /// <summary>
@@ -534,7 +542,7 @@ namespace WorkBreakdown
                         // Rows already linked to a task keep their settings.
                         if (dRow["ROW_STATUS"].ToString() == "A" && (dRow["TASK_ID"].ToString() == "" || dRow["TASK_ID"].ToString() == null))
                         {
-                            dRow["TASK_ID"] = iTASK_ID;
+                            dRow["TASK_ID"] = iTASK_ID[0];
                             // New recipients start with every trigger off and all hour offsets at
                             // zero.
                             dRow["ON_START"] = 0;
