@@ -343,7 +343,9 @@ namespace WorkBreakdown
                 this.Hide();
             }
             catch (Exception ex)
-            { }
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
 
@@ -524,7 +526,7 @@ namespace WorkBreakdown
                 }
                 /*--------------------------------end add notify for task rule genelogy----------------------------------------------*/
             }
-            catch (Exception ex) { }
+            catch (Exception) { throw; }
         }
         /// <summary>
         /// Saves the task recipient changes for the single task iTASK_ID[0]. PROCESS_ID is fixed at
@@ -637,7 +639,7 @@ namespace WorkBreakdown
                 }
             
             }
-            catch (Exception ex) { }
+            catch (Exception) { throw; }
         }
     }
 }
