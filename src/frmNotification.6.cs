@@ -124,6 +124,9 @@ namespace WorkBreakdown
             }
             catch (Exception oException)
             {
+                try { oTools.ErrorLog(oException.ToString(), oException.Message, "", this.Name, "WorkBreakDown"); }
+                catch { }
+                throw;
             }
         }
         /// <summary>
@@ -232,6 +235,9 @@ namespace WorkBreakdown
             }
             catch (Exception oException)
             {
+                try { oTools.ErrorLog(oException.ToString(), oException.Message, "", this.Name, "WorkBreakDown"); }
+                catch { }
+                throw;
             }
         }
         /// <summary>
@@ -339,6 +345,9 @@ namespace WorkBreakdown
             }
             catch (Exception oException)
             {
+                try { oTools.ErrorLog(oException.ToString(), oException.Message, "", this.Name, "WorkBreakDown"); }
+                catch { }
+                throw;
             }
         }
         private void btnClose_Click(object sender, EventArgs e)
