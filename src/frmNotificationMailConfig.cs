@@ -27,6 +27,7 @@ namespace WorkBreakdown
         /// </summary>
         public int iObjectType = 1;
         private string sLambdaEditorNullText = string.Empty;
+        private bool bSaveFailed = false;
         public enum MailEvants
         {
            Task_Scheduling ,
@@ -148,16 +149,15 @@ namespace WorkBreakdown
             string sMessage = string.Empty;
             int iReturncode = -1;
             CenterToParent();            
+            // Captured before any stored content replaces the editor text. FillMessageDetails
+            // writes this text to the empty-body file when an event has no stored content.
+            sLambdaEditorNullText = lambEditor.DocumentText;
             // Checking rbTask here fires rbTask_CheckedChanged before the try below runs. That
-            // loads the task combos and mail events before sLambdaEditorNullText has been
-            // captured.
+            // loads the task combos and mail events.
             rbTask.Checked = true;
                         
             try
             {
-                // Captured before any stored content replaces the editor text. FillMessageDetails
-                // writes this text to the empty-body file when an event has no stored content.
-                sLambdaEditorNullText = lambEditor.DocumentText;
                 //Checking for Edit Security
                 if (!oSecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.iWork_Flow, iWBS_ID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.sa_Edit, ref sMessage))
                 {                    
@@ -258,7 +258,7 @@ namespace WorkBreakdown
         /// <summary>
         /// Both subject and body empty means the stored content is removed; both filled means it is
         /// saved. If only one is filled, the dialog warns and stays open. Either way OK closes
-        /// after saving.
+        /// after a successful save.
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
@@ -286,7 +286,7 @@ namespace WorkBreakdown
                     if (txtSubject.Text == string.Empty && sModifiedMessage == string.Empty)
                     {
                         SaveMessageConfiguration();
-                        Close();
+                        if (!bSaveFailed) Close();
                     }
                     else
                     {
@@ -297,7 +297,7 @@ namespace WorkBreakdown
                 else
                 {
                     SaveMessageConfiguration();
-                    Close();
+                    if (!bSaveFailed) Close();
                 }
             }
             catch (Exception ex)
@@ -514,6 +514,7 @@ namespace WorkBreakdown
 
             try
             {
+                bSaveFailed = false;
                 string[] arrInputParam = new string[2];
 
                 if (txtSubject.Text.Trim() != string.Empty)
@@ -632,13 +633,14 @@ namespace WorkBreakdown
                     oInfoSet.Tables["INPUT_MAIN"].Rows.Add(drRow);
                     oInfoSet.AcceptChanges();
 
-                    // Errors are reported inside this method and never rethrown. btnOK therefore
-                    // closes the dialog even after a failed save.
+                    // Errors are reported inside this method and never rethrown. A failure sets
+                    // bSaveFailed, so btnOK keeps the dialog open.
                     if (oWBS_Services.ManageWBS(NucleusEnumerators.WorkbreakdownStructure.Operations.CreateUpdateDeleteMailTrigger, ref oInfoSet, ref sResults) != NucleusEnumerators.ReturnCode_Nucleus.Successfull) throw (new Exception(sResults));
                 }
             }
             catch (Exception f)
             {
+                bSaveFailed = true;
                 MessageBox.Show(f.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 try { oTools.ErrorLog(f.ToString(), f.Message, "", this.Name, "WBS"); }
                 catch { }
