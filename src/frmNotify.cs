@@ -478,14 +478,14 @@ namespace WorkBreakdown
         /// <summary>
         /// Replaces the designer's editors on the alert columns. A check box shows as checked only
         /// when the cell value equals ValueChecked, and an int never equals a decimal. The checked
-        /// values therefore follow the database type: ints for SQL, decimals otherwise.
+        /// values therefore follow the column type: ints for SQL or genealogy mode, decimals otherwise.
         /// </summary>
         void SetRepository4TreeList()
         {
             DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit checkedit = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
             checkedit.AutoHeight = false;
 
-            if (oTools.DB_Type == Enumerators.ControlData.DatabaseType.SQL)
+            if (oTools.DB_Type == Enumerators.ControlData.DatabaseType.SQL || bIsForGenealogy)
             {
                 checkedit.ValueChecked = 1;
                 checkedit.ValueUnchecked = 0;
@@ -1278,9 +1278,14 @@ namespace WorkBreakdown
                 MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_4372"), 2100062, false), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 Close();
             }
-            catch (Exception)
+            catch (Exception exp)
             {
-
+                MessageBox.Show(exp.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                try
+                {
+                    oTools.ErrorLog(exp.ToString(), exp.Message, " ", this.Name, " WorkBreakdown");
+                }
+                catch { }
             }
             finally
             { }
