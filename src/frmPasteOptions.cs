@@ -548,10 +548,14 @@ namespace WorkBreakdown
                 if (isContinue)
                 {
                     oDseOptions = new DataSet();
-                    // CreatePasteOptions replaces the dataset passed in. When it fails before
-                    // building its table, the caller receives a DataSet with no tables and the
-                    // dialog still closes with OK.
-                    this.CreatePasteOptions(ref oDseOptions, ref sErrMsg);
+                    // CreatePasteOptions replaces the dataset passed in. When it fails, any
+                    // message is shown and the dialog stays open.
+                    if (this.CreatePasteOptions(ref oDseOptions, ref sErrMsg) < 1)
+                    {
+                        if (sErrMsg != string.Empty)
+                            MessageBox.Show(sErrMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        return;
+                    }
                     ODsPateOptions = oDseOptions;
                     this.DialogResult = DialogResult.OK;
                     this.Close();
@@ -729,20 +733,19 @@ namespace WorkBreakdown
             int iValue = 0;
             try
             {
-                // If REMEMBER_TASK_INFO exists but the table has no rows, Rows[0] throws. The
-                // empty catch then skips everything below, including the rule-set gate and the
-                // CWEIManager setup. After Cancel the table passed in here has no rows.
+                // When the table has no rows, as after Cancel, restoring is skipped but the
+                // rule-set gate and the CWEIManager setup still run.
                 if (oDsPateOptions != null && oDsPateOptions.Tables.Count > 0)
                 {
                     // Previous choices are restored only when REMEMBER_TASK_INFO is 1; otherwise
                     // every box keeps its designer state.
-                    if (oDsPateOptions.Tables[0].Columns.Contains("REMEMBER_TASK_INFO") && oDsPateOptions.Tables[0].Rows[0]["REMEMBER_TASK_INFO"].ToString() == "1")
+                    if (oDsPateOptions.Tables[0].Rows.Count > 0 && oDsPateOptions.Tables[0].Columns.Contains("REMEMBER_TASK_INFO") && oDsPateOptions.Tables[0].Rows[0]["REMEMBER_TASK_INFO"].ToString() == "1")
                     {
                         chkShowMessage.Checked = true;
                     }
                     // Each flag below is read from row 0 without a Columns.Contains guard. A
                     // missing column throws, and the empty catch ends Load at that point.
-                    if (chkShowMessage.Checked)
+                    if (chkShowMessage.Checked && oDsPateOptions.Tables[0].Rows.Count > 0)
                     {
                         // Checking Status here fires chkStatus_CheckStateChanged, which also
                         // checks Schedules, Resources and Workflow. So STATUS = 1 restores those
