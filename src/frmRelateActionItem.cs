@@ -207,6 +207,10 @@ namespace WorkBreakdown
                                 iActionItemFound = System.Convert.ToInt32(dsSearchResult.Tables[0].Rows[0]["ITEM_ID"].ToString());
                                 iAttachedActionItemId = iActionItemFound;
                             } 
+                            else
+                            {
+                                return;
+                            }
                         }
                     }
                     else
