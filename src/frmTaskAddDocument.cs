@@ -142,8 +142,8 @@ namespace WorkBreakdown
                 string sFileName = fdlgReport.FileName.Trim();
                 txtExcelName.Text = sFileName;
                 TableName = GetExcelSheetNames(sFileName);
-                // More than one table must be listed; the first is read.
-                if (!(TableName.Length > 1))
+                // At least one table must be listed; the first is read.
+                if (!(TableName.Length > 0))
                 {
                     throw new Exception(MsgManager.GetMessage("M_16877"));
                 }
@@ -836,13 +836,12 @@ namespace WorkBreakdown
             string sErr = string.Empty;
 
             // Document Data
-
-            DataTable dt = ((DataView)grdAddDocument.FocusedView.DataSource).ToTable();
-
-            DataSet dsDocument = new DataSet();
-            dsDocument.Tables.Add(dt);
             try
             {
+                DataTable dt = ((DataView)grdAddDocument.FocusedView.DataSource).ToTable();
+
+                DataSet dsDocument = new DataSet();
+                dsDocument.Tables.Add(dt);
               
                 pbWorkInProgress.Visible = true;
                 iReturn = ValidateDocumentData(ref dsDocument, ref sErr);
@@ -998,6 +997,7 @@ namespace WorkBreakdown
                                         // database. When REV_NO is filled, the order is replaced
                                         // below by the row's OrderID.
                                         iRetVal = GetTaskDetails(iTaskID, ref iDocGenoKey, ref sRevno, ref iOrderID, ref sErrMsg);
+                                        if (iRetVal < 0) throw new Exception(sErrMsg);
 
                                         sDocNo = drDocument["DOC_NO"].ToString();
                                         sDescr = drDocument["DESCR"].ToString();
@@ -1304,6 +1304,7 @@ namespace WorkBreakdown
             {
                 iRetVal = -1;
                 sSql = Ex.Message;
+                rsErr = Ex.Message;
                 try
                 {
                     oTools.ErrorLog(Ex.ToString(), Ex.Message, "", this.Name, " WorkSpace");
