@@ -36,7 +36,11 @@ namespace WorkBreakdown
         #region " Event Handling "
         private void frmTaskDetails_Load(object sender, EventArgs e)
         {
-            System.IO.File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : frmTaskDetails_Load " + "\r\nOBJECT NAME : " + Text + "  \r\nStart Time : " + DateTime.Now + "\r\n");
+            try
+            {
+                System.IO.File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : frmTaskDetails_Load " + "\r\nOBJECT NAME : " + Text + "  \r\nStart Time : " + DateTime.Now + "\r\n");
+            }
+            catch { }
             try
             {
                 // A return other than 1 only stops the load when an error text came back; a non-1
@@ -469,7 +473,17 @@ namespace WorkBreakdown
                 }
             }
 
-            catch { }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "frmTaskDetails_Load", this.Name, "WorkBreakDown");
+                }
+                catch
+                {
+                }
+                MessageBox.Show(ex.Message);
+            }
             finally
             {
                 // These counters are reset even when the load fails part way.
@@ -477,12 +491,12 @@ namespace WorkBreakdown
                 iTaskLoad = -1;
                 CalledFromLoadMultipleTaskDetails = false;
             }
-            System.IO.File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            try { System.IO.File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n"); } catch { }
         }
 
         private void InitializeGenealogiesForOutlookPlugIn()
         {
-            System.IO.File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : InitializeGenealogiesForOutlookPlugIn " + "\r\nOBJECT NAME : " + Text + "  \r\nStart Time : " + DateTime.Now + "\r\n");
+            try { System.IO.File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : InitializeGenealogiesForOutlookPlugIn " + "\r\nOBJECT NAME : " + Text + "  \r\nStart Time : " + DateTime.Now + "\r\n"); } catch { }
             DataSet oDs = new DataSet();
             try
             {
@@ -505,7 +519,7 @@ namespace WorkBreakdown
                 }
                 catch { }
             }
-            System.IO.File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            try { System.IO.File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n"); } catch { }
 
         }
 
@@ -542,7 +556,7 @@ namespace WorkBreakdown
 
         private void Localise()
         {
-            System.IO.File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : Localise " + "\r\nOBJECT NAME : " + Text + "  \r\nStart Time : " + DateTime.Now + "\r\n");
+            try { System.IO.File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : Localise " + "\r\nOBJECT NAME : " + Text + "  \r\nStart Time : " + DateTime.Now + "\r\n"); } catch { }
             Shared.CGuiApi oGuiApi = new Shared.CGuiApi();
             Form oLocalize = null;
             string sAssemblyName = string.Empty;
@@ -552,7 +566,7 @@ namespace WorkBreakdown
                 if (oGuiApi.CustomiseUI(Assembly.GetExecutingAssembly().GetName().Name, ref oLocalize, ref sAssemblyName) != (int)Shared.NucleusEnumerators.ReturnCode_Nucleus.Success) return;
             }
             catch { }
-            System.IO.File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            try { System.IO.File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n"); } catch { }
         }
 
         /// <summary>
