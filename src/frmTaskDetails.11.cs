@@ -219,11 +219,10 @@ namespace WorkBreakdown
         {
 
             // Timing entries are appended to a text file in the application folder, both before
-            // and after the load. A failure writing this file is outside the try, so it escapes to
-            // the caller.
-            File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt",
+            // and after the load. A failure writing this file is ignored.
+            try { File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt",
                 "\r\nFORM NAME : frmTaskDetails \r\nEVENT : LoadVisibleItemsFromCache \r\nOBJECT NAME : " + this.Text +
-                "  \r\nStart Time : " + DateTime.Now + "\r\n");
+                "  \r\nStart Time : " + DateTime.Now + "\r\n"); } catch { }
 
             string[] sTagValue = new string[2];
             string sXMLSearch = string.Empty;
@@ -334,8 +333,8 @@ namespace WorkBreakdown
 
             // This end marker is written even when loading failed, because the catch swallows the
             // error.
-            File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt",
-                "End Time : " + DateTime.Now + "\r\n");
+            try { File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt",
+                "End Time : " + DateTime.Now + "\r\n"); } catch { }
         }
 
         private void CacheVisibleItems()
