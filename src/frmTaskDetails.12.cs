@@ -445,9 +445,9 @@ namespace WorkBreakdown
                         ssqlReferece[6] = "*,SELECT ORD_AREA_ID AREACODE_ID,AREA_CODE,AREA_DESCRIPTION,FILTER_TASK_RES_AREA FROM ORDER_AREA " +
                                           " INNER JOIN ORDER_MASTER ON ORDER_AREA.ORDER_ID=ORDER_MASTER.ORDER_ID " +
                                           " WHERE ORDER_MASTER.ORDER_ID = " + iOrder_ID;
-                        ssqlReferece[7] = "*, SELECT  ORDER_SYSTEM.ORD_SYS_ID,ORDER_SYSTEM.ORDER_ID,ORDER_SYSTEM.PART_ID, " +
+                        ssqlReferece[7] = "*, SELECT  ORDER_SYSTEM.ORD_SYS_ID,ORDER_SYSTEM.ORD_SYS_ID STRUCTURE_ID,ORDER_SYSTEM.ORDER_ID,ORDER_SYSTEM.PART_ID, " +
                             "ORDER_SYSTEM.SI_NO,ORDER_SYSTEM.SYSTEM_CODE, ORDER_SYSTEM.DESCRIPTION,PART_GROUP_MSTR.PART_GENO_KEY, " +
-                            " GENEALOGY.GENEALOGY_STRING,ORDER_SYSTEM.UOM, ORDER_SYSTEM.QTY,PART_GROUP_MSTR.GROUP_DESC," +
+                            " GENEALOGY.GENEALOGY_STRING,ORDER_SYSTEM.UOM, ORDER_SYSTEM.QTY,PART_GROUP_MSTR.GROUP_CODE,PART_GROUP_MSTR.GROUP_DESC," +
                             "ORDER_SYSTEM.FILTER_TASK_RES_SYSTEM,OM.ORDER_DESCRIPTION " +
                             " FROM   ORDER_SYSTEM INNER JOIN  " +
                             " PART_GROUP_MSTR ON  ORDER_SYSTEM.SYSTEM_CODE = PART_GROUP_MSTR.GROUP_CODE" +
@@ -613,7 +613,7 @@ namespace WorkBreakdown
                                 SetValue("GROUP_CODE", UICustomizationDSColumns.KEY_FIELD.ToString(), drFilterRow[0]["STRUCTURE_ID"].ToString(), ref sUICErr);
                                 SetValue("GROUP_CODE", UICustomizationDSColumns.VALUE.ToString(), drFilterRow[0]["GROUP_CODE"].ToString(), ref sUICErr);
                                 SetValue("GROUP_DESC", UICustomizationDSColumns.VALUE.ToString(), drFilterRow[0]["GROUP_DESC"].ToString(), ref sUICErr);
-                                SetValue("PART_NO", UICustomizationDSColumns.VALUE.ToString(), drFilterRow[0]["PART_NO"].ToString(), ref sUICErr);
+                                SetValue("PART_NO", UICustomizationDSColumns.VALUE.ToString(), drFilterRow[0]["PART_ID"].ToString(), ref sUICErr);
                                 SetValue("QTY", UICustomizationDSColumns.VALUE.ToString(), drFilterRow[0]["QTY"].ToString(), ref sUICErr);
                                 SetValue("UOM", UICustomizationDSColumns.VALUE.ToString(), drFilterRow[0]["UOM"].ToString(), ref sUICErr);
                                 SetValue("SI_NO", UICustomizationDSColumns.VALUE.ToString(), drFilterRow[0]["SI_NO"].ToString(), ref sUICErr);                                
