@@ -75,7 +75,8 @@ namespace WorkBreakdown
         /// </summary>
         private void DisplaySubTaskDetails()
         {
-            System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails \r\nEVENT : DisplaySubTaskDetails \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + System.DateTime.Now + "\r\n");
+            try { System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails \r\nEVENT : DisplaySubTaskDetails \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + System.DateTime.Now + "\r\n"); }
+            catch { }
 
             DataRow oRows;
             int iStatus = -1;
@@ -346,7 +347,8 @@ namespace WorkBreakdown
                 sErr = null;
                 oTaskLevelTools = null;
             }
-            System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + System.DateTime.Now + "\r\n");
+            try { System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + System.DateTime.Now + "\r\n"); }
+            catch { }
         }
 
         /// <summary>
