@@ -19,13 +19,13 @@ namespace WorkBreakdown
             // Writes the start entry of the load-time log. On the early return below, the end
             // entry is never written, because that append sits after the try/finally. The log then
             // holds a start entry with no matching end.
-            File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt",
+            try { File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt",
         "\r\nFORM NAME : frmTaskDetails " +
         "\r\nEVENT : DisplayGeneralDetails " +
         "\r\nOBJECT NAME : " + this.Text +
               "  \r\nStart Time : " + System.DateTime.Now +
                               "\r\n"
-                             );
+                             ); } catch { }
 
             string sRights = "";
             DataTable oDt = null;
@@ -34,13 +34,13 @@ namespace WorkBreakdown
             string sDigitFormat = "0.00";
             // A value of -1 means the project's percentage precision has not been fetched yet. The
             // task id of the first TASK_DETAILS row is used to look it up, once per form.
-            if (iDecimalPercentageValue == -1)
+            if (iDecimalPercentageValue == -1 && oDsTaskDetails != null && oDsTaskDetails.Tables.Contains("TASK_DETAILS") && oDsTaskDetails.Tables["TASK_DETAILS"].Rows.Count > 0)
             {
                 GetProjectDecimalDigitForPercentage(Convert.ToInt32(oDsTaskDetails.Tables["TASK_DETAILS"].Rows[0]["TASK_ID"].ToString()));
             }
             // This builds a composite format from the precision. For example, 2 gives "{0:0.00}",
             // so 12.5 is shown as "12.50".
-            sDigitFormat = new string('0', iDecimalPercentageValue);
+            sDigitFormat = new string('0', Math.Max(iDecimalPercentageValue, 0));
             sDigitFormat = "0." + sDigitFormat;
             sDigitFormat = "{0:" + sDigitFormat + "}";
 
@@ -444,10 +444,10 @@ namespace WorkBreakdown
                 Cursor.Current = Cursors.Default;
                 sRights = null;
             }
-            File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt",
+            try { File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt",
      "End Time : " + System.DateTime.Now +
                            "\r\n"
-                          );
+                          ); } catch { }
         }
 
         private void Get_OrginName(string sOrginTypeCode, string sOrginNameCode)
