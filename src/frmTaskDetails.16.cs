@@ -71,7 +71,7 @@ namespace WorkBreakdown
                 {
                     // A document task must have a document genealogy key. The user is sent to the
                     // details tab so the missing field is visible before the error is shown.
-                    if (GetValue("IS_DOCUMENTTASK", UICustomizationDSColumns.VALUE.ToString(), ref sUICErr).Trim() == "1" && (GetValue("DOC_GENEALOGY_STRING", UICustomizationDSColumns.KEY_FIELD.ToString(), ref sUICErr) == null || GetValue("DOC_GENEALOGY_STRING", UICustomizationDSColumns.KEY_FIELD.ToString(), ref sUICErr).ToString() == null))
+                    if (GetValue("IS_DOCUMENTTASK", UICustomizationDSColumns.VALUE.ToString(), ref sUICErr).Trim() == "1" && (GetValue("DOC_GENEALOGY_STRING", UICustomizationDSColumns.KEY_FIELD.ToString(), ref sUICErr) == null || GetValue("DOC_GENEALOGY_STRING", UICustomizationDSColumns.KEY_FIELD.ToString(), ref sUICErr).ToString() == ""))
                     {
                         xtcTaskProperties.SelectedTabPage = xtpTaskDetails;
                         throw new Exception(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_16945"), 2100254, true));
