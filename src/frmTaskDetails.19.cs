@@ -613,8 +613,11 @@ namespace WorkBreakdown
 								// reference points at a superseded file. For example, 812 against
 								// 815 prompts the user, while 815 against 815 opens the latest
 								// file directly.
-								int.TryParse(dsDocFile.Tables[0].Rows[0]["LATEST_FILE_ID"].ToString(), out iLatestFileId);
-								int.TryParse(dsDocFile.Tables[0].Rows[0]["FILE_ID"].ToString(), out iCurrFileId);
+								if (dsDocFile != null && dsDocFile.Tables.Count > 0 && dsDocFile.Tables[0].Rows.Count > 0)
+								{
+									int.TryParse(dsDocFile.Tables[0].Rows[0]["LATEST_FILE_ID"].ToString(), out iLatestFileId);
+									int.TryParse(dsDocFile.Tables[0].Rows[0]["FILE_ID"].ToString(), out iCurrFileId);
+								}
 								if (iCurrFileId != iLatestFileId)
 								{
 									diaRes = MessageBox.Show("This is an old file. Do you want to view the latest file?", this.oTools.ApplicationName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Information);
