@@ -27,8 +27,8 @@ namespace WorkBreakdown
         /// Builds the scheduling back-end requests for a multiple-task update: for each row of
         /// oDtTaskForMU it queues a rule-set remove, rule creates or rule updates in
         /// oDsTaskSchema_Nucleus, depending on how the task's current rule set compares with
-        /// iRulesetid. Any exception is swallowed, so a failure part way leaves the rows queued so
-        /// far in place.
+        /// iRulesetid. Any exception is reported to the user, but a failure part way leaves the rows
+        /// queued so far in place.
         /// </summary>
         private void CollectRuleSetforNucluesOld()
         {
@@ -349,9 +349,9 @@ namespace WorkBreakdown
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
