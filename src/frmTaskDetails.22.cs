@@ -193,13 +193,12 @@ namespace WorkBreakdown
                 try
                 {
 
-                    // Row handles are taken from gvMainDoc, while the rows themselves are read
-                    // from the focused view below, so the handles are looked up in that focused
-                    // view.
-                    int[] rowHandles = gvMainDoc.GetSelectedRows();
+                    // Row handles are taken from the focused view, and the rows themselves are
+                    // read from that same view below.
                     oTools.Msg("multiple Detaching of  document...");
                     Cursor.Current = Cursors.WaitCursor;
                     DevExpress.XtraGrid.Views.Grid.GridView gridView = gdcDoc.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
+                    int[] rowHandles = gridView.GetSelectedRows();
                     if (gridView.RowCount == 0 || gridView.SelectedRowsCount == 0)
                         return;
                     // The grid's DataView is copied only to get its column layout; the rows are
