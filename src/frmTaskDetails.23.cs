@@ -163,12 +163,14 @@ namespace WorkBreakdown
                                 // skipped here.
                                 if (!oDsSchema.Tables.Contains("PROCESS_DETAILS") || oDsSchema.Tables["PROCESS_DETAILS"].Rows.Count == 0)
                                     MessageBox.Show(strDetach, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);  
+                                return;
                             }
                             else
                             {
                                 // The grid is reloaded only on success. oDrLink still refers to
                                 // the row read before the reload and is removed from oDsObjects
                                 // below.
+                                iR = 1;
                                 Display_Documents();
 
 
