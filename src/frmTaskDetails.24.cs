@@ -148,10 +148,14 @@ namespace WorkBreakdown
         {
             // Each load appends a start and end timestamp to TaskLoadTime.txt in the startup
             // folder. The file grows on every load.
+            try
+            {
             File.AppendAllText(
             Application.StartupPath
             + "\\\\TaskLoadTime.txt",
             "\r\nFORM NAME : frmTaskDetails \r\nEVENT : LoadDetails " + "\r\nOBJECT NAME : " + Text + "  \r\nStart Time : " + System.DateTime.Now + "\r\n");
+            }
+            catch { }
             
             String sErr = String.Empty;
             int iRet = -1;
@@ -642,10 +646,14 @@ namespace WorkBreakdown
                 sFetch = null;
 
             }
+            try
+            {
             File.AppendAllText(
             Application.StartupPath
             + "\\\\TaskLoadTime.txt",
             "End Time : " + System.DateTime.Now + "\r\n");
+            }
+            catch { }
         
         }
 
