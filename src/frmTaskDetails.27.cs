@@ -89,7 +89,7 @@ namespace WorkBreakdown
                 int canUpdateClientStatus = 0;
                     bool documentedTask = false;
                     if (GetValue("IS_DOCUMENTTASK", (UICustomizationDSColumns.VALUE).ToString(), ref sUICErr).Trim() == "1") documentedTask = true;
-                    else documentedTask = true;
+                    else documentedTask = false;
 
                     DataSet oDsUserWorkflow = new DataSet();
                     // Clone copies the schema but no rows, so the later ImportRow calls land in a
@@ -639,7 +639,7 @@ namespace WorkBreakdown
         {
             // A start line with the form caption is appended to TaskLoadTime.txt in the startup
             // folder. The end line is written only when the method does not throw past its catch.
-            File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails \r\nEVENT : ShowCustomProperties \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now + "\r\n");
+            try { File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails \r\nEVENT : ShowCustomProperties \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now + "\r\n"); } catch { }
 
             int iReturn = -1;
             string sErr = "";
@@ -715,7 +715,7 @@ namespace WorkBreakdown
                 Custom = null;
                 DS_UserPermission = null;
             }
-            File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            try { File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n"); } catch { }
         }
 
         #endregion
