@@ -508,11 +508,15 @@ namespace WorkBreakdown
         private void AddRepositoryItems()
         {
             // Load times are appended to a text file in the startup folder; a failure to write
-            // there is not caught.
+            // there is ignored.
+            try
+            {
             File.AppendAllText(Application.StartupPath + @"\\TaskLoadTime.txt","\r\nFORM NAME : frmTaskDetails " + "\r\n" 
                 + "EVENT : AddRepositoryItems " + "\r\n"
                 + "OBJECT NAME : " + this.Text + "  " + "\r\n" 
                 + "Start Time : " + System.DateTime.Now + "\r\n");
+            }
+            catch { }
             
             try
             {
@@ -548,7 +552,11 @@ namespace WorkBreakdown
                 }
                 catch { }
             }
+            try
+            {
             File.AppendAllText(Application.StartupPath + @"\\TaskLoadTime.txt","End Time : " + System.DateTime.Now + "\r\n");
+            }
+            catch { }
         }
         /// <summary>
         /// Opens bulk document handling to add correspondence to the current task. It returns 1
