@@ -208,14 +208,20 @@ namespace WorkBreakdown
         /// Loads the custom characteristics for classification iGenoKey and fills them into the
         /// grid. Start and end times are appended to TaskLoadTime.txt in the startup folder. The
         /// end time is written outside try, so it is still logged after a caught error; a failure
-        /// to write the log file itself is not caught.
+        /// to write the log file itself is ignored.
         /// </summary>
         private void ShowTaskCustomProperties(int iGenoKey)
         {
              
-            File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\n" + "FORM NAME : "  + "frmTaskDetails " + "\r\n" + "EVENT : " + "ShowTaskCustomProperties " + "\r\n" + 
-                   "OBJECT NAME : " +  this.Text + "  " + "\r\n" + "Start Time : " + DateTime.Now + "\r\n"
-                    );
+            try
+            {
+                File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\n" + "FORM NAME : "  + "frmTaskDetails " + "\r\n" + "EVENT : " + "ShowTaskCustomProperties " + "\r\n" + 
+                       "OBJECT NAME : " +  this.Text + "  " + "\r\n" + "Start Time : " + DateTime.Now + "\r\n"
+                        );
+            }
+            catch
+            {
+            }
 
             //custom properties..get custom properties and apply changes
             CustomProperties.Custom oCustom = null;
@@ -309,8 +315,14 @@ namespace WorkBreakdown
             {
                 oCustom = null;
             }
-            File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt",  "End Time : " + DateTime.Now + "\r\n"
-                  );
+            try
+            {
+                File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt",  "End Time : " + DateTime.Now + "\r\n"
+                      );
+            }
+            catch
+            {
+            }
         }
 
         /// <summary>
@@ -336,8 +348,8 @@ namespace WorkBreakdown
 
                 int iGeno_key = 0;											//initializing genealogy key = 0 for None, 1 for tasks
                 int iGenoFromTask = 0;
-                int iTask_Id = 0;
-                int iTask_RevNo = 0;
+                int iTask_Id = iTask_ID;
+                int iTask_RevNo = iTaskRevNo;
 
                 DataTable oDTtemp = new DataTable();
                 bool bShowFlag = false;
@@ -394,8 +406,8 @@ namespace WorkBreakdown
 
                     // Task-level update rights are checked only when a classification is already
                     // set and the task row carries GENO_KEY. These reads also set iTask_Id and
-                    // iTask_RevNo, which stay 0 otherwise and are then used in the link-count
-                    // query below.
+                    // iTask_RevNo, which otherwise keep the form's task ID and revision and are
+                    // then used in the link-count query below.
                     if (GetValue("TASK_GENEALOGY_STRING", UICustomizationDSColumns.KEY_FIELD.ToString(), ref sUICErr) != null && GetValue("TASK_GENEALOGY_STRING", UICustomizationDSColumns.KEY_FIELD.ToString(), ref sUICErr).ToString() != string.Empty)
                     {
                         if (oDrTaskRow != null && oDrTaskRow.Table.Columns.Contains("GENO_KEY"))
