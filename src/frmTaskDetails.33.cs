@@ -228,11 +228,11 @@ namespace WorkBreakdown
 
             try
             {
-                // Only the first selected node is moved. Its Id is used as a row index into a
-                // fresh copy of the bound view, so the row read here is detached from oDsRules and
-                // the SL_NO written to it below does not reach the bound table.
+                // Only the first selected node is moved. Its Id is used as a row index into the
+                // bound view, so the row read here belongs to oDsRules and the SL_NO written to
+                // it below reaches the bound table.
                 if (xtlRuleSet.Selection.Count > 0)
-                    oDr = ((System.Data.DataView)xtlRuleSet.Selection[0].TreeList.DataSource).ToTable().Rows[Convert.ToInt32(xtlRuleSet.Selection[0].Id)];
+                    oDr = ((System.Data.DataView)xtlRuleSet.Selection[0].TreeList.DataSource)[Convert.ToInt32(xtlRuleSet.Selection[0].Id)].Row;
                 if (oDr == null)
                     return;
 
