@@ -122,6 +122,11 @@ namespace WorkBreakdown
                                 // exists yet, a preview of the assigned workflow team can still be
                                 // shown below.
                                 iIndicator = ocWorkFlow.HasWorkFlow(Convert.ToInt32(txtTaskTree_CurrentRow["object_id"].ToString()), "TSK", ref bHasWorkFlow, ref iRecordStatus, ref sDocRandomNo);
+                                if (bHasWorkFlow == true)
+                                {
+                                    iDocID = Convert.ToInt32(txtTaskTree_CurrentRow["object_id"].ToString());
+                                    iObjType = 1;
+                                }
 
                                 // The preview path applies only when there is no workflow run and
                                 // the row has a non-empty object_id to query with.
@@ -609,6 +614,7 @@ namespace WorkBreakdown
                         oTools.ErrorLog(ex.ToString(), ex.Message, "nbiFlushWF_LinkClicked", this.Name, "WorkBreakDown");
                     }
                     catch { }
+                    return;
                 }
                 finally { }
                 FlushWorkflow();
