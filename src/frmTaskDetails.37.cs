@@ -317,6 +317,7 @@ namespace WorkBreakdown
 								}
 								else
 									frmCWrkFlow = new Utilities.frmMessageBox(ref oTools, 0, "There is no workflow assigned to this task. Do you want to assign workflow now?", ref iMBResult);
+							}
 
 								frmCWrkFlow.sFrom = "AssignWorkflow";
 								frmCWrkFlow.ShowDialog();
@@ -334,7 +335,7 @@ namespace WorkBreakdown
 
 									oDocumentTools.SetCachedOperationOnSend(iOpCacheValue, 6);
 
-									// bIsStartWF is set only on this status-0, no-run path before
+									// bIsStartWF is set only on this status-0 prompt path before
 									// StartWorkflowOnSend runs.
 									bIsStartWF = true;
 
@@ -354,7 +355,6 @@ namespace WorkBreakdown
 									MessageBox.Show(WMsg.MsgManager.GetMessage("M_17251"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 									return;
 								}
-							}
 						}
 						else
 						{
@@ -410,7 +410,7 @@ namespace WorkBreakdown
 			{
 				// An empty SEQUENCE maps to -1. Any other text must parse as an int, otherwise the
 				// error is caught, shown and logged.
-				if (oDsWorkSpaceDetails.Tables[0].Rows[0]["SEQUENCE"].ToString() != string.Empty)
+				if (oDsWorkSpaceDetails.Tables[0].Columns.Contains("SEQUENCE") && oDsWorkSpaceDetails.Tables[0].Rows[0]["SEQUENCE"].ToString() != string.Empty)
 					oSearch.iSelectedSequence = Convert.ToInt32(oDsWorkSpaceDetails.Tables[0].Rows[0]["SEQUENCE"].ToString());
 				else
 				{
