@@ -235,7 +235,9 @@ namespace WorkBreakdown
                                 // Passing true with the genealogy key asks for document workflow
                                 // resources; the result lands in oDsGroupCodesResources, which is
                                 // reused and overwritten on every call.
+                                sError = string.Empty;
                                 oWBSTools.Get_UsersFromWorkflow(iWFId,0,0, true, Convert.ToInt32(oDtGenos.Rows[IGenos]["DOC_GENO_KEY"].ToString()), iOrderId, Convert.ToInt32(odtGroupCodes.Rows[iRowControl]["SYSTEM_ID"].ToString()), Convert.ToInt32(oDtAreaCodes.Rows[iManagementCode]["AREACODE_ID"].ToString()), 0, ref dTotalHrs, ref dEngHrs, ref dManHrs, ref oDsResources, ref oDsGroupCodesResources, ref oDsTemp, ref sError);
+                                if (!string.IsNullOrEmpty(sError)) throw new Exception(sError);
                                 MappTaskBasedResourse(ref oRowTaskWithGroupCode, oDsGroupCodesResources, ref sError);
                             }
 
@@ -247,7 +249,9 @@ namespace WorkBreakdown
                                 // The genealogy key is passed as 0 and the document flag as false
                                 // for plain tasks; totals and sError are shared by ref across all
                                 // iterations, so they hold only the last call's values.
+                                sError = string.Empty;
                                 oWBSTools.Get_UsersFromWorkflow(iWFId,0,0, false, 0, iOrderId, Convert.ToInt32(odtGroupCodes.Rows[iRowControl]["SYSTEM_ID"].ToString()), Convert.ToInt32(oDtAreaCodes.Rows[iManagementCode]["AREACODE_ID"].ToString()), 0, ref dTotalHrs, ref dEngHrs, ref dManHrs, ref oDsResources, ref oDsGroupCodesResources, ref oDsTemp, ref sError);
+                                if (!string.IsNullOrEmpty(sError)) throw new Exception(sError);
                                 MappTaskBasedResourse(ref oRowTaskWithGroupCode, oDsGroupCodesResources, ref sError);
                             }
                         }
