@@ -311,8 +311,8 @@ namespace WorkBreakdown
             int iCorrId = 0;
             try
             {
-                // Selection is read from gvMainDoc, while the checks and GetDataRow below use the
-                // focused view of gdcDoc, so the row indexes are read against gvTemp.
+                // Selection is read from gvMainDoc here and read again from the focused view of
+                // gdcDoc before its rows are copied, so the row indexes match gvTemp.
                 int[] iRowIndexs = gvMainDoc.GetSelectedRows();
                 oTools.Msg("Documents Delete...");                
                 Cursor.Current = Cursors.WaitCursor;              
@@ -352,6 +352,7 @@ namespace WorkBreakdown
                     }
                     if (gvTemp == null || gvTemp.RowCount == 0 || gvTemp.SelectedRowsCount == 0)
                         return;
+                    iRowIndexs = gvTemp.GetSelectedRows();
                     // Copies only the structure of the bound view; rows are emptied and the
                     // selected ones imported, so the row deleted later belongs to the copy and not
                     // to the grid's source.
