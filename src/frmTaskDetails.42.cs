@@ -528,9 +528,10 @@ namespace WorkBreakdown
                 }
                 else
                 {
-                        // A failed generator call also returns Success; sErr is not passed back to
-                        // rsErr, so NumberGenerate shows no error for it.
-                        iErr = (int)Enumerators.ErrorReturn.Success;
+                        // A failed generator call returns Failure and passes sErr back to rsErr,
+                        // so NumberGenerate shows the error for it.
+                        rsErr = sErr;
+                        iErr = (int)Enumerators.ErrorReturn.Failure;
                         return iErr;
                 }
                 
@@ -545,9 +546,8 @@ namespace WorkBreakdown
                 }
                 catch { }
 
-                // iErr may still be -1 here, and NumberGenerate then shows rsErr as the failure
-                // message.
-                return iErr;
+                // NumberGenerate then shows rsErr as the failure message.
+                return (int)Enumerators.ErrorReturn.Failure;
             }
             finally
             {
