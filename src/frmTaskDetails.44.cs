@@ -214,6 +214,7 @@ namespace WorkBreakdown
 
                 // The dialog gets the current selection for this property as its preselection.
                 // When nothing is selected, oDT stays empty.
+                oDRs = null;
                 if (oDtSelectedLOVs != null && oDtSelectedLOVs.Rows.Count > 0)
                 {
                     oDRs = oDtSelectedLOVs.Select("CHAR_ID =" + iCharId + " AND CLASS_ID =" + iClassId);
@@ -681,6 +682,7 @@ namespace WorkBreakdown
                     rpiNumeric.MinValue = (decimal)0 - Convert.ToDecimal(sMaxnMin);
 
                     gvTaskDetails.Columns["VALUE"].ColumnEdit = rpiNumeric;
+                    rpiNumeric.ReadOnly = true;
                     {
                         if (iEdit == 1 && IsUpdatable == 1)
                         {
@@ -706,7 +708,7 @@ namespace WorkBreakdown
                     rpiCustDate.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTime;
 
                     gvTaskDetails.Columns["VALUE"].ColumnEdit = rpiCustDate;
-                    rpiDate.ReadOnly = true;
+                    rpiCustDate.ReadOnly = true;
                     {
                         if (iEdit == 1 && IsUpdatable == 1)
                         {
