@@ -416,10 +416,14 @@ namespace WorkBreakdown
 		/// </summary>
 		private int LoadScheduledDates(ref string sErr)
 		{
-            // Appends a timing entry to a file next to the executable on every call. This runs
-            // outside the try, so an IO failure here propagates to the caller.
-            System.IO.File.AppendAllText(@Application.StartupPath + @"\\"+"TaskLoadTime.txt",
-                "\r\nFORM NAME : frmTaskDetails \r\nEVENT : LoadScheduledDates \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : "+ System.DateTime.Now + "\r\n");
+            // Appends a timing entry to a file next to the executable on every call. A failure
+            // to write it is ignored so the schedule still loads.
+            try
+            {
+                System.IO.File.AppendAllText(@Application.StartupPath + @"\\"+"TaskLoadTime.txt",
+                    "\r\nFORM NAME : frmTaskDetails \r\nEVENT : LoadScheduledDates \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : "+ System.DateTime.Now + "\r\n");
+            }
+            catch { }
             //Tasks Scheduled Dates Section Begins
             int iRetVal = 0;
 			try
