@@ -350,7 +350,7 @@ namespace WorkBreakdown
                     // Compute returns DBNull when no rule matches, so sDate becomes an empty
                     // string.
                     if (oDsRules != null && oDsRules.Tables.Count > 0 && oDsRules.Tables[0].Rows.Count > 0)
-                        sDate = oDsRules.Tables[0].Compute("MAX(ACT_FINISH_DATE)", "COMPLETION_PERCENTAGE = " + iTaskPercent + " AND TASK_ID=" + iTask_ID + " AND TASK_REV_NO=" + iTaskRevNo).ToString();
+                        sDate = oDsRules.Tables[0].Compute("MAX(ACT_FINISH_DATE)", "COMPLETION_PERCENTAGE = " + iTaskPercent.ToString(System.Globalization.CultureInfo.InvariantCulture) + " AND TASK_ID=" + iTask_ID + " AND TASK_REV_NO=" + iTaskRevNo).ToString();
 
 
                     // CODE TO FETCH RULESET AUTOMATICALLY FROM PROJECT LEVEL
