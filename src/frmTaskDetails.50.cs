@@ -174,11 +174,11 @@ namespace WorkBreakdown
                 {
                     // Detail and criteria tables are copied over, not moved, because a DataTable
                     // can belong to only one DataSet.
-                    if (!oDsRules.Tables.Contains("RULE_SET_DETAILS"))
+                    if (!oDsRules.Tables.Contains("RULE_SET_DETAILS") && oDsTaskDetails_Nucleus.Tables.Contains("RULE_SET_DETAILS"))
                     {
                         oDsRules.Tables.Add(oDsTaskDetails_Nucleus.Tables["RULE_SET_DETAILS"].Copy());
                     }
-                    if (!oDsRules.Tables.Contains("RULE_SET_CRITERIA"))
+                    if (!oDsRules.Tables.Contains("RULE_SET_CRITERIA") && oDsTaskDetails_Nucleus.Tables.Contains("RULE_SET_CRITERIA"))
                     {
                         oDsRules.Tables.Add(oDsTaskDetails_Nucleus.Tables["RULE_SET_CRITERIA"].Copy());
                     }
@@ -393,7 +393,7 @@ namespace WorkBreakdown
 
         private void EnableColumns(LinkButton oLink, bool bStatus)
         {
-            File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails \r\nEVENT : EnableColumns \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now + "\r\n");
+            try { File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails \r\nEVENT : EnableColumns \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now + "\r\n"); } catch { }
             if (oLink == LinkButton.ShowDetails)
             {
                 if (bStatus)
@@ -469,7 +469,7 @@ namespace WorkBreakdown
                 if (sShowRuleCriteria != "Y")
                     RestoreRulesetLayOut();
             }
-            File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            try { File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n"); } catch { }
 
         }
 
