@@ -199,9 +199,15 @@ namespace WorkBreakdown
         /// </summary>
         private void ChkBudDurationControlSetting()
         {
-            File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\nFORM NAME : " + "frmTaskDetails "
+            try
+            {
+                File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\nFORM NAME : " + "frmTaskDetails "
                                 + "\r\nEVENT : " + "ChkBudDurationControlSetting " + "\r\nOBJECT NAME : " + this.Text.ToString() + "  "
                                 + "\r\n" + "Start Time : " + DateTime.Now + "\r\n");
+            }
+            catch
+            {
+            }
 
             string[] sTemp = new string[1];
             string sErr = string.Empty;
@@ -240,7 +246,13 @@ namespace WorkBreakdown
                 }
 
             }
-            File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            try
+            {
+                File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            }
+            catch
+            {
+            }
         }
         private void ribHideLable_CheckedChanged(object sender, EventArgs e)
         {
@@ -728,12 +740,12 @@ namespace WorkBreakdown
                         for (iLoop = 0; iLoop < drSetError.Length; iLoop++)
                         {
                             // Both dates are cut to the day by formatting them as dd-MMM-yyyy in
-                            // en-US and parsing them back. A finish later on today's date passes,
+                            // the current culture and parsing them back. A finish later on today's date passes,
                             // and only a later day fails.
-                            sFinishDate = Convert.ToDateTime(drSetError[iLoop]["ACT_FINISH_DATE"]).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
+                            sFinishDate = Convert.ToDateTime(drSetError[iLoop]["ACT_FINISH_DATE"]).ToString("dd-MMM-yyyy");
                             // Formatting sSysdate again on each pass gives the same text every
                             // time, so repeating it is harmless.
-                            sSysdate = Convert.ToDateTime(sSysdate).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
+                            sSysdate = Convert.ToDateTime(sSysdate).ToString("dd-MMM-yyyy");
                             if (Convert.ToDateTime(sFinishDate) > Convert.ToDateTime(sSysdate))
                             {
                                 iRetVal = -1;
