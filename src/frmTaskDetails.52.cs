@@ -282,13 +282,13 @@ namespace WorkBreakdown
         private void CheckAndSetUserRights()
         {
             // Appends timing entries to a file in the startup folder on every call; an I/O error
-            // here is outside the try and reaches the caller.
-            File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt",
+            // here is ignored.
+            try { File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt",
                 "\r\nFORM NAME : frmTaskDetails " +
                 "\r\nEVENT : CheckAndSetUserRights " +
                 "\r\nOBJECT NAME : " + this.Text + "  " +
                 "\r\nStart Time : " + DateTime.Now + "\r\n"
-                );
+                ); } catch { }
 
 
             CSecurity oSecurity = null;
@@ -403,7 +403,7 @@ namespace WorkBreakdown
             {
                 oSecurity = null;
             }
-            File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            try { File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n"); } catch { }
         }
 
         /// <summary>
@@ -413,12 +413,12 @@ namespace WorkBreakdown
         private void SetUI_BasedOnRights()
         {
 
-            File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt",
+            try { File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt",
                 "\r\nFORM NAME : frmTaskDetails " +
                 "\r\nEVENT : SetUI_BasedOnRights " +
                 "\r\nOBJECT NAME : " + this.Text + "  " +
                 "\r\nStart Time : " + DateTime.Now + "\r\n"
-                );
+                ); } catch { }
 
             try
             {
@@ -563,7 +563,7 @@ namespace WorkBreakdown
             finally
             {
             }
-            File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            try { File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n"); } catch { }
         }
 
         private void btnStructureClear_Click(object sender, EventArgs e)
