@@ -111,8 +111,9 @@ namespace WorkBreakdown
                     // A value of 0 means the task has no rule set. It is mapped to -1 so the
                     // checks below treat it as unassigned.
                     if (iTaskRuleSetId == 0) iTaskRuleSetId = -1;
-                    // iPP_ID is not reset for each task. A task with no INPUT_MAIN row keeps the
-                    // process ID found for an earlier task.
+                    // iPP_ID is reset for each task. A task with no INPUT_MAIN row falls back to
+                    // its task ID.
+                    iPP_ID = 0;
                     if (roDsSchema_Nucleus != null && roDsSchema_Nucleus.Tables.Count > 0 && roDsSchema_Nucleus.Tables["INPUT_MAIN"].Rows.Count > 0)
                     {
                         oDrsInputMain = roDsSchema_Nucleus.Tables["INPUT_MAIN"].Select("TASK_ID=" + iTaskId);
