@@ -194,7 +194,7 @@ namespace WorkBreakdown
                                                     // date; other matching rules stay empty.
                                                     if (iRuleType == 1)
                                                     {
-                                                        oDrFoundRules[iCount]["ACT_FINISH_DATE"] = Convert.ToDateTime(sCurrDate.ToString());
+                                                        oDrFoundRules[iCount]["ACT_FINISH_DATE"] = Convert.ToDateTime(sCurrDate.ToString(), CultureInfo.CreateSpecificCulture("en-US"));
                                                         break;
                                                     }
                                                 }
