@@ -72,7 +72,7 @@ namespace WorkBreakdown
                             // iMasterObj_type holds the type of the first selected item. The other
                             // items are checked against it.
                             int iSelectedObj_type = -1,
-                                iMasterObj_type = -1, iObj_ID = -1;
+                                iMasterObj_type = -1, iObj_ID = -1, iMasterObj_ID = -1;
                             DataRow drSelected = null;
                             DataTable dtDocuments = null;
                             int iTotalRows = gvItem.SelectedRowsCount;
@@ -89,6 +89,7 @@ namespace WorkBreakdown
                                     // in the type checks.
                                     if (iObj_ID > 0)
                                     {
+                                        iMasterObj_ID = iObj_ID;
                                         // The first valid row sets the type. A later row of
                                         // another type ends the operation. A later row of the same
                                         // type is only accepted when that type is 0, so only
@@ -128,18 +129,18 @@ namespace WorkBreakdown
                                     }
                                 }
                             }
-                            // This switches on the type of the last parsed row, and iObj_ID is the
-                            // id of the last valid row. That is sound only because the checks
-                            // above allow a single item for types other than 0. If no row had a
-                            // positive id, the last parsed values still reach this switch.
-                            switch (iSelectedObj_type)
+                            // This switches on the type of the first valid row, and iMasterObj_ID
+                            // is the id of the last valid row. That is sound only because the
+                            // checks above allow a single item for types other than 0. If no row
+                            // had a positive id, the type stays -1 and the default branch runs.
+                            switch (iMasterObj_type)
                             {
                                 case 8:
-                                    oTools.FastTrakBOMCR_Event(iObj_ID, (int)DMComments.Commands.Revise);
+                                    oTools.FastTrakBOMCR_Event(iMasterObj_ID, (int)DMComments.Commands.Revise);
                                     bGetReply = true;
                                     break;
                                 case 2:
-                                    oTools.FastTrakPartCR_Event(iObj_ID, (int)DMComments.Commands.Revise);
+                                    oTools.FastTrakPartCR_Event(iMasterObj_ID, (int)DMComments.Commands.Revise);
                                     bGetReply = true;
                                     break;
                                 case 0:
@@ -553,10 +554,13 @@ namespace WorkBreakdown
         private void PrepareAttachmentMenu()
         {
             // This is written before the try block and the end time after the catch block, so both
-            // lines are logged even when the build fails. A failure to write the log is not caught
-            // here.
-            System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath
-                 + @"\\TaskLoadTime.txt", "\r\n" + "FORM NAME : " + "frmTaskDetails" + " \r\nEVENT : " + "PrepareAttachmentMenu" + " \r\n" + "OBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now + "\r\n");
+            // lines are logged even when the build fails. A failure to write the log is ignored.
+            try
+            {
+                System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath
+                     + @"\\TaskLoadTime.txt", "\r\n" + "FORM NAME : " + "frmTaskDetails" + " \r\nEVENT : " + "PrepareAttachmentMenu" + " \r\n" + "OBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now + "\r\n");
+            }
+            catch { }
             try
             {
                 // The menu is tied to the attachments view, and the items are created here for the
@@ -641,7 +645,11 @@ namespace WorkBreakdown
                 MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
 
-            System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + @"\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            try
+            {
+                System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + @"\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            }
+            catch { }
         }
 
         #endregion
