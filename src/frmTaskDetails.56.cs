@@ -764,7 +764,7 @@ namespace WorkBreakdown
                             // For type -1, the reference document operation runs first, and an
                             // error stops the check-out that follows. Any other type goes straight
                             // to Checkin_OutAttachmentDoc.
-                            oDocumentTools.ReferenceDocumentOperations(ref oDsRequestInfo, (int)DocumentTools.EngBasketOperation.CheckIn, ref sErr, true);
+                            oDocumentTools.ReferenceDocumentOperations(ref oDsRequestInfo, (int)DocumentTools.EngBasketOperation.CheckOut, ref sErr, true);
                             if (sErr.Length > 0) throw new Exception(sErr);
                         }
                     }
