@@ -407,8 +407,12 @@ namespace WorkBreakdown
             #region "TimeConsume"
             // Start and end times are appended to TaskLoadTime.txt beside the executable each time
             // this runs. The file grows without limit and is never truncated here.
-            File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\n" + "FORM NAME : frmTaskDetails " + "\r\nEVENT : TaskDetailTabControlBasedonCustomiseTab " + "\r\nOBJECT NAME : " + this.Text + "  "+ "\r\nStart Time : "
-                + DateTime.Now + "\r\n");
+            try
+            {
+                File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\n" + "FORM NAME : frmTaskDetails " + "\r\nEVENT : TaskDetailTabControlBasedonCustomiseTab " + "\r\nOBJECT NAME : " + this.Text + "  "+ "\r\nStart Time : "
+                    + DateTime.Now + "\r\n");
+            }
+            catch { }
             #endregion
             string sErrMsg = string.Empty;
             DataSet oDs = new DataSet();
@@ -624,7 +628,11 @@ namespace WorkBreakdown
             #region "TimeConsume"
             // The end time is written even when an exception was caught above, because the catch
             // does not rethrow.
-            File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "End Time : " + DateTime.Now +"\r\n");
+            try
+            {
+                File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "End Time : " + DateTime.Now +"\r\n");
+            }
+            catch { }
             #endregion
         }
         /// <summary>
