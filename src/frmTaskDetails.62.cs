@@ -636,7 +636,7 @@ namespace WorkBreakdown
                         dsUpdation.Tables["TASKS"].ImportRow(dr);
                 }
                 else if (ODsTasks.Tables["TASKS"].Rows.Count == 1)
-                    dsUpdation = ODsTasks;
+                    dsUpdation.Tables["TASKS"].ImportRow(ODsTasks.Tables["TASKS"].Rows[0]);
                 else
                     return;
 
