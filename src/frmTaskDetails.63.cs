@@ -296,12 +296,12 @@ namespace WorkBreakdown
                         break;
                 }
                 sbQuery = new System.Text.StringBuilder();
-                // The text starts with "*," and has no comma between OFM.GROUP_ID and "-1 AS
+                // The text starts with "*," and lists OFM.GROUP_ID before "-1 AS
                 // CHAR_ID". The result goes unchanged to oTools.GetData, and how it is read there
                 // is not shown. TASK_NAME gets SL_NO 0, so it sorts first within its group.
                 sbQuery.Append("*,SELECT OFM.FIELD_NAME," + "OFM." + sDescColumn + " AS FIELD_DESC," +
                     "OFM.IS_MANDATORY,'' AS DEFAULT_VALUE,OGG." + sGroupDescColumn + " AS GROUP_NAME," +
-                    " CASE FIELD_NAME WHEN 'TASK_NAME' THEN CAST('0' AS INT) ELSE ROW_NUMBER() OVER (ORDER BY OFM.FIELD_NAME) END AS SL_NO,OFM.GROUP_ID "
+                    " CASE FIELD_NAME WHEN 'TASK_NAME' THEN CAST('0' AS INT) ELSE ROW_NUMBER() OVER (ORDER BY OFM.FIELD_NAME) END AS SL_NO,OFM.GROUP_ID, "
                 + "-1 AS CHAR_ID,0 as VIEW_ID,OFM.DEFAULT_DISPLAY,0 as IS_PERSONALIZE ");
                 sbQuery.Append(" FROM OBJECT_FIELD_MSTR OFM ");
                 sbQuery.Append(" INNER JOIN OBJECT_GENO_GROUP OGG ON OFM.GROUP_ID = OGG.GROUP_ID ");
