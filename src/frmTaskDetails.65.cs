@@ -170,7 +170,11 @@ namespace WorkBreakdown
         {
             // Start and end times go to TaskLoadTime.txt in the startup folder, one entry per
             // call, so load time can be measured.
-            File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails \r\nEVENT : getProgressType \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + System.DateTime.Now + "\r\n");
+            try
+            {
+                File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails \r\nEVENT : getProgressType \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + System.DateTime.Now + "\r\n");
+            }
+            catch { }
             int iError = 0;
             DataSet dsProgType = new DataSet();
             int iPTy = 0;
@@ -197,7 +201,11 @@ namespace WorkBreakdown
             }
             // The end time is written even when the query fails, because the catch above swallows
             // the error.
-            File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + System.DateTime.Now + "\r\n");
+            try
+            {
+                File.AppendAllText(Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + System.DateTime.Now + "\r\n");
+            }
+            catch { }
         }
         /// <summary>
         /// Handles the NodeCellStyle event of the Rule Set Tree List.
