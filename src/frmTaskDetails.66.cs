@@ -227,17 +227,18 @@ namespace WorkBreakdown
 
         /// <summary>
         /// A value at hour 0 gets the current time of day added. For example, 05-03 00:00 picked at
-        /// 14:35 becomes 05-03 14:35. The fixed "dd-MM-yyyy HH:mm" pattern drops the seconds.
+        /// 14:35 becomes 05-03 14:35. The seconds are dropped.
         /// </summary>
         private void ridteDocDt_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
         {
             DateTime odttime = new DateTime();
+            if (e.NewValue == null) return;
             DateTime.TryParse(e.NewValue.ToString(), out odttime);
 
             if (odttime.Hour == 0)
             {
                 DateTime dDate = odttime.Add(DateTime.Now.TimeOfDay);
-                e.NewValue = dDate.ToString("dd-MM-yyyy HH:mm");
+                e.NewValue = dDate.AddTicks(-(dDate.Ticks % TimeSpan.TicksPerMinute));
             }
         }
 
