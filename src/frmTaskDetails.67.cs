@@ -79,7 +79,7 @@ namespace WorkBreakdown
                             tlcPlanFinishDate.OptionsColumn.AllowEdit = false;
                             tlcForecastFinishDate.OptionsColumn.AllowEdit = false;
                         }
-                        tlcActFinishDate.OptionsColumn.AllowEdit = true;
+                        tlcActualFinishDate.OptionsColumn.AllowEdit = true;
                         gcActStrDate.OptionsColumn.AllowEdit = true;
                         gcActFinDate.OptionsColumn.AllowEdit = true;
                         xtlRuleSet.Enabled = true;
