@@ -555,6 +555,8 @@ namespace WorkBreakdown
             }
         }
 
+        private DateTime odttimeLateStartSnapDate = DateTime.MinValue;
+
         private void ridteLateStDate_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e)
         {
             try
@@ -565,15 +567,15 @@ namespace WorkBreakdown
                     e.Value = Convert.ToDateTime(e.Value.ToString(), System.Globalization.DateTimeFormatInfo.CurrentInfo);
                 }
 
-                if (odttimeLateFinishDate.Hour != 0 && odttimeLateFinishDate.Minute != 0)
-                    e.Value = odttimeLateFinishDate;
+                if (odttimeLateStartSnapDate.Hour != 0 && odttimeLateStartSnapDate.Minute != 0)
+                    e.Value = odttimeLateStartSnapDate;
             }
             catch
             {
             }
             finally
             {
-                odttimeLateFinishDate = DateTime.MinValue;
+                odttimeLateStartSnapDate = DateTime.MinValue;
             }
         }
 
@@ -655,8 +657,8 @@ namespace WorkBreakdown
                     }
                 }
                 // This stash feeds the ParseEditValue handler that reads
-                // odttimeLateFinishRuleDate.
-                DateTime.TryParse(e.NewValue.ToString(), out odttimeLateFinishRuleDate);
+                // odttimeLateStartSnapDate.
+                DateTime.TryParse(e.NewValue.ToString(), out odttimeLateStartSnapDate);
             }
             catch
             {
