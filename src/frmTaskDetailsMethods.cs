@@ -372,9 +372,9 @@ void Display_Resources_Users()
 				}
 				xtlPredecessors.BeginUpdate();
 				xtlPredecessors.KeyFieldName = "PRE_TASK_ID";
-				// If the fetch returned no tables, Tables[0] throws here and the message box shows
-				// the error.
-				xtlPredecessors.DataSource = oDsRelationship.Tables[0].DefaultView;
+				// If the fetch returned no tables, nothing is bound.
+				if (oDsRelationship != null && oDsRelationship.Tables.Count > 0)
+					xtlPredecessors.DataSource = oDsRelationship.Tables[0].DefaultView;
 
 			  xtlPredecessors.EndUpdate();
 			}
