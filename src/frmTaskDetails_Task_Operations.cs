@@ -554,8 +554,8 @@ namespace WorkBreakdown
                     {
                         if (dsUpdate.Tables.Contains("PROCESS_DETAILS") && dsUpdate.Tables["PROCESS_DETAILS"].Rows.Count > 1)
                         {
-                            dsError = new DataSet();
-                            oUtilities.ShowHelpWindow(ref dsUpdate, dsError, "Task update operation failed for the followings tasks.", bShowIndividualError, ref bInvalidObjects, true, false);
+                            DataSet dsDetailError = new DataSet();
+                            oUtilities.ShowHelpWindow(ref dsUpdate, dsDetailError, "Task update operation failed for the followings tasks.", bShowIndividualError, ref bInvalidObjects, true, false);
                         }
                     }
 
