@@ -559,6 +559,7 @@ namespace WorkBreakdown
                         lblMessage.Parent = this.pWF;
                         lblMessage.Text = WMsg.MsgManager.GetCaptions("M_8496");
                         lblMessage.BringToFront();
+                        this.iRoutingID = -1;
                         lblMessage.Visible = true;
                     }
                     #endregion
