@@ -372,9 +372,9 @@ namespace WorkBreakdown
                     }
                 }
 
-                // The task id is the run's OBJECT_ID, so this line relies on the run query having
-                // returned a row.
-                if (odsWF_Team.Tables[0].Rows[0]["OBJECT_ID"].ToString() != "")
+                // The task id is the run's OBJECT_ID; it stays -1 when the run query returned no
+                // row.
+                if (odsWF_Team.Tables.Count > 0 && odsWF_Team.Tables[0].Rows.Count > 0 && odsWF_Team.Tables[0].Rows[0]["OBJECT_ID"].ToString() != "")
                 {
                     int.TryParse(odsWF_Team.Tables[0].Rows[0]["OBJECT_ID"].ToString(), out iTask_Id);
                 }
