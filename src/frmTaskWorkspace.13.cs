@@ -674,8 +674,8 @@ namespace WorkBreakdown
                     for (int i = 0; i < cmnuTask.Items.Count; i++) { objCmnu[i] = cmnuTask.Items[i];  }
                     
                 
-                // Same user-first, then WRENCH-default lookup as the configure screen, but denied
-                // items are not filtered out here.
+                // Same user-first, then WRENCH-default lookup as the configure screen; denied
+                // items are left out when the menu is rebuilt below.
                 sCondition[0] = " *, SELECT MID.MENU_ITEM_NAME, MID.VISIBLE, MID.SL_NO,MID.IS_DENIED " +
                          " FROM MENU_ITEM_DETAILS  MID " +
                          "   INNER JOIN FORM_MENU_MSTR " +
@@ -803,9 +803,11 @@ namespace WorkBreakdown
                             int cnt = -1;
                             int.TryParse(oDs.Tables[0].Rows[i]["VISIBLE"].ToString(), out temp);
                             int.TryParse(oDs.Tables[0].Rows[i]["SL_NO"].ToString(), out cnt);
+                            string sDenied = oDs.Tables[0].Rows[i]["IS_DENIED"].ToString().Trim();
+                            bool bDenied = sDenied == "1" || sDenied.Equals("True", StringComparison.OrdinalIgnoreCase);
 
-                            //Add all items to Context Menu Strip which are visible
-                            if (temp == 1)
+                            //Add all items to Context Menu Strip which are visible and not denied
+                            if (temp == 1 && !bDenied)
                             {
 
                                 //Add only Separators as a locator to close to next menu to Add
