@@ -332,9 +332,17 @@ namespace WorkBreakdown
             }
             catch (Exception Ex)
             {
-                // Errors here are only kept in sMsg; the user sees no message and nothing is
-                // logged.
+                // Errors here are kept in sMsg, shown to the user and logged.
                 sMsg = Ex.Message;
+                MessageBox.Show(sMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try
+                {
+                    oTools.ErrorLog(Ex.ToString(), Ex.Message, " ", this.Name, " WorkBreakDown");
+                }
+                catch
+                {
+                    ;
+                }
             }
         }
        
