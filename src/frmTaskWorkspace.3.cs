@@ -214,10 +214,10 @@ namespace WorkBreakdown
                                  " FROM WBS_DETAILS WD INNER JOIN WBS_OBJECTS WO ON WD.TASK_ID=WO.TASK_ID AND WO.LINK_TYPE=0 AND WO.OBJECT_TYPE=0" +
                                  "  INNER JOIN DOC_INFO DI ON DI.IDOC_ID =WO.OBJECT_ID INNER JOIN GENEALOGY GL ON DI.GENO_KEY=GL.GENO_KEY " +
                                  " WHERE WD.TASK_ID IN (" + strWhere + ") ORDER BY WD.TASK_ID,WO.OBJECT_ID";
-                        // The return code and strErr from this query are not checked. If the query
-                        // fails, oDataSet stays empty, and the OBJECT_PERMISSION branch below is
-                        // skipped.
+                        // If the query fails, strErr is thrown and shown by the catch block.
                         iRetCode = oTools.GetData(oTools.Native, strSQL, ref oDataSet, ref strErr);
+                        if (iRetCode != 1)
+                            throw (new Exception(strErr));
 
                         if (oSec == null)
                             oSec = new WSecurity.CSecurity(ref oTools);
@@ -256,7 +256,7 @@ namespace WorkBreakdown
                                     // several refused documents gives one row per distinct
                                     // document. The renamed columns become the headers of the
                                     // detail grid.
-                                    selectedDataTable = new DataView(oDataSet.Tables[0]).ToTable(true, new string[] { "TASK_ID", "TASK_NAME", "DOC_NO", "GENEALOGY_STRING", "SEC_MESSAGE" });
+                                    selectedDataTable = new DataView(oDataSet.Tables[0], "OBJECT_PERMISSION=0", "", DataViewRowState.CurrentRows).ToTable(true, new string[] { "TASK_ID", "TASK_NAME", "DOC_NO", "GENEALOGY_STRING", "SEC_MESSAGE" });
                                     // col.Caption defaults to the column name, so SEC_MESSAGE is
                                     // renamed to "Error Description". The merge then puts the
                                     // messages into the existing column of that name.
@@ -269,12 +269,12 @@ namespace WorkBreakdown
                                     {
                                         oDsDetails.Tables[0].Columns["Error Description"].SetOrdinal(oDsDetails.Tables[0].Columns.Count - 1);
 
-                                        // The refused-row count is compared with the number of
+                                        // The count of distinct refused tasks is compared with the number of
                                         // selected tasks. If they differ, some tasks remain and
                                         // the user may go on with the rest. If they are equal,
                                         // everything is refused and the method only offers the
                                         // details.
-                                        if (oDsDetails.Tables[0].Rows.Count != Ds_Tasks.Tables[0].Rows.Count)
+                                        if (oDsDetails.Tables[0].AsEnumerable().Select(oDetRow => oDetRow["TASK_ID"]).Distinct().Count() != Ds_Tasks.Tables[0].Rows.Count)
                                         {
                                             frmMessageDetails oframeMsg = new frmMessageDetails(System.Windows.Forms.MessageBoxIcon.Question, ref  oTools);
                                             oframeMsg.UIFrom = "BULK_ASC";
@@ -288,6 +288,19 @@ namespace WorkBreakdown
                                             // Forms enum. Any other value cancels.
                                             if (oframeMsg.DialogResult != "OK")
                                                 return;
+                                            foreach (DataRow oRefusedRow in r1)
+                                            {
+                                                foreach (DataRow oValRow in DsToValidate.Tables[0].Select("TASK_ID=" + oRefusedRow["TASK_ID"].ToString()))
+                                                    oValRow.Delete();
+                                            }
+                                            DsToValidate.AcceptChanges();
+                                            sTaskIds = string.Join(",", DsToValidate.Tables[0].AsEnumerable().Select(oKeptRow => oKeptRow["TASK_ID"].ToString()));
+                                            if (sTaskIds == string.Empty)
+                                            {
+                                                MessageBox.Show(MsgManager.GetMessage("M_165"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                                return;
+                                            }
+                                            iFirstOrder_id = int.Parse(Ds_Tasks.Tables[0].Select("TASK_ID=" + DsToValidate.Tables[0].Rows[0]["TASK_ID"].ToString())[0]["ORDER_ID"].ToString());
                                         }
                                         else
                                         {
@@ -310,8 +323,8 @@ namespace WorkBreakdown
                                 }
                             }
                         }
-                        // The dialog gets only the rows accepted above, in DsToValidate. Tasks
-                        // listed in the refusal details are not removed from it.
+                        // The dialog gets only the rows accepted above, in DsToValidate, less any
+                        // tasks listed in the refusal details.
                         WorkspaceCustomer.frmMultipleCustumerWS frmobj = new WorkspaceCustomer.frmMultipleCustumerWS(DsToValidate, ref oTools);
                         frmobj.TaskID = sTaskIds;
                         frmobj.CalledForTask = 1;
