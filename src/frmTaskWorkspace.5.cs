@@ -530,7 +530,13 @@ namespace WorkBreakdown
         {
             // Each call appends a start-time entry to TaskLoadTime.txt in the startup folder; the
             // end time is written before the details open.
-            File.AppendAllText(System.Windows.Forms.Application.StartupPath + @"\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskWorkspace \r\nEVENT : ShowTaskDetails \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now + "\r\n");
+            try
+            {
+                File.AppendAllText(System.Windows.Forms.Application.StartupPath + @"\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskWorkspace \r\nEVENT : ShowTaskDetails \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now + "\r\n");
+            }
+            catch
+            {
+            }
 
             string Status = "";
             GridView Gridview = null;
@@ -597,7 +603,13 @@ namespace WorkBreakdown
 
                         HandleGridFocusedRow(true);
 
-                        File.AppendAllText(System.Windows.Forms.Application.StartupPath + @"\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+                        try
+                        {
+                            File.AppendAllText(System.Windows.Forms.Application.StartupPath + @"\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+                        }
+                        catch
+                        {
+                        }
                         ShowTaskDetails(iTaskID, iRevNo,  iRouting_id, iRouting_Sub_ID, ref Edit);
                         // The task id is kept so the same task can be reselected after the grid is
                         // reloaded.
