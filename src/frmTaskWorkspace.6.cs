@@ -26,7 +26,11 @@ namespace WorkBreakdown
             // Appends a start-time entry to TaskLoadTime.txt beside the executable; the matching
             // end-time entry is written just before the details dialog opens, so the pair measures
             // preparation time only, not time spent in the dialog.
-            File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\n" + "FORM NAME : " + "frmTaskWorkspace" + " \r\nEVENT : " + "ShowTaskDetails" + " \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now  + "\r\n");
+            try
+            {
+                File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\n" + "FORM NAME : " + "frmTaskWorkspace" + " \r\nEVENT : " + "ShowTaskDetails" + " \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now  + "\r\n");
+            }
+            catch { }
             DataSet odsEventCaption = null;
             oTools.Msg(MsgManager.GetMessage("M_9094"));
             Cursor.Current = Cursors.WaitCursor;
@@ -108,7 +112,11 @@ namespace WorkBreakdown
                 frm.oDsWorkflow = odsEventCaption;
                 frm.BringToFront();
                 frm.bTaskWorkSApace = bTaskWSpace;
-                File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+                try
+                {
+                    File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+                }
+                catch { }
                 
                 // Values are read back from frm after ShowDialog returns and before Dispose is
                 // called, because they live on the form instance.
@@ -416,7 +424,11 @@ namespace WorkBreakdown
         private void gridView1_DoubleClick(object sender, EventArgs e)
         {
 
-           File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\n" + "FORM NAME : " + "frmTaskWorkspace" + " \r\nEVENT : " + "gridView1_DoubleClick" + " \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now + "\r\n");
+           try
+           {
+               File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\n" + "FORM NAME : " + "frmTaskWorkspace" + " \r\nEVENT : " + "gridView1_DoubleClick" + " \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now + "\r\n");
+           }
+           catch { }
 
            Utilities.WBSPublicTools objWBSTools = new Utilities.WBSPublicTools(ref oTools);
            
@@ -570,7 +582,11 @@ namespace WorkBreakdown
             }
             // The end time is logged only on the normal path; an exception returns early and
             // leaves the start entry without an end.
-            File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            try
+            {
+                File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            }
+            catch { }
         }
         private void ShowLinkedDocumentDetails()
         {
