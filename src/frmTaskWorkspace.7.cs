@@ -133,7 +133,7 @@ namespace WorkBreakdown
                                         rows = oDSTaskWorkspace.Tables[0].Select(strSearchKey + " LIKE '" + oTools.CompileSQL(sSearchWord) + "%' " + " and ORDER_ID = " + sProjectId);
                                         }
                                         else
-                                            rows = oDSTaskWorkspace.Tables[0].Select(strSearchKey + " LIKE '" + oTools.CompileSQL(sSearchWord) + "'" + "and ORDER_ID = " + sProjectId);
+                                            rows = oDSTaskWorkspace.Tables[0].Select(strSearchKey + " LIKE '" + oTools.CompileSQL(sSearchWord) + "%'" + " and ORDER_ID = " + sProjectId);
                                         break;
                                     default:    
                                         // A non-numeric word cannot be put into a comparison with
@@ -143,7 +143,7 @@ namespace WorkBreakdown
                                         {
                                             if (sSearchWord.Contains("."))
                                             {
-                                                rows = oDSTaskWorkspace.Tables[0].Select(strSearchKey + " = " + sSearchWord + " OR " + strSearchKey + " IS NULL" + " and ORDER_ID = " + sProjectId);
+                                                rows = oDSTaskWorkspace.Tables[0].Select("(" + strSearchKey + " = " + sSearchWord + " OR " + strSearchKey + " IS NULL)" + " and ORDER_ID = " + sProjectId);
                                             }
                                             else
                                             {
@@ -279,8 +279,8 @@ namespace WorkBreakdown
                         sPrevSearchKey = strSearchKey;
                         #region Operations on next or prev click
                         // The position counts down from the end and wraps from 0 back to the last
-                        // match. Both branches decrement, and the second also resets any
-                        // out-of-range position.
+                        // match. Previous counts up instead, wrapping from the last match back to
+                        // 0, and also resets any out-of-range position.
                         if (eSearchType == SearchType.Next)
                         {
                             if (iSearchCurrentRow > 0)
@@ -294,13 +294,13 @@ namespace WorkBreakdown
                         }
                         else
                         {
-                            if (iSearchCurrentRow > 0 && iSearchCurrentRow < iSearchRowCount)
+                            if (iSearchCurrentRow >= 0 && iSearchCurrentRow < iSearchRowCount - 1)
                             {
-                                iSearchCurrentRow--;
+                                iSearchCurrentRow++;
                             }
                             else
                             {
-                                iSearchCurrentRow = iSearchRowCount - 1;
+                                iSearchCurrentRow = 0;
                             }
                         }
                         #endregion
