@@ -290,9 +290,15 @@ namespace WorkBreakdown
             }
             catch (Exception exp)
             {
-                // The error only overwrites sUpdatedDocs. Nothing is shown to the user or written
-                // to the error log from this method.
+                // The error text is kept in sUpdatedDocs, shown to the user and written to the
+                // error log.
                 sUpdatedDocs = exp.Message;
+                MessageBox.Show(exp.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try
+                {
+                    oTools.ErrorLog(exp.ToString(), exp.Message, "RouteAll", this.Name, "WorkBreakdown");
+                }
+                catch { }
             }
             finally
             {
@@ -327,7 +333,8 @@ namespace WorkBreakdown
                 if (oView.Name.ToString() == "gridView1")
                 {
                     // Only the first selected row is routed, even when several rows are selected.
-                    rowRoute[0] = oView.GetDataRow(oView.GetSelectedRows()[0]);
+                    iSelectedRowHandle = oView.GetSelectedRows()[0];
+                    rowRoute[0] = oView.GetDataRow(iSelectedRowHandle);
                     DataSet dsWorkspace = new DataSet();
                     // The row is merged into a fresh set, so the validation and routing calls work
                     // on their own one-row table.
@@ -504,7 +511,8 @@ namespace WorkBreakdown
                         }
 
                         //Order checking for generalTransmittal
-                        DataRow[] dr = dsWSTaskDetails.Tables[0].Select("ORDER_ID <> " + dsWSTaskDetails.Tables[0].Rows[0]["ORDER_ID"].ToString());
+                        DataRow[] dr = dsWSTaskDetails.Tables[0].Rows[0]["ORDER_ID"].ToString() == string.Empty ? null :
+                            dsWSTaskDetails.Tables[0].Select("ORDER_ID <> " + dsWSTaskDetails.Tables[0].Rows[0]["ORDER_ID"].ToString());
                         // An empty result means every row has the first row's order. Only then are
                         // the order id and number passed on to the transmittal.
                         if (dr!=null && dr.Length==0)
