@@ -250,14 +250,15 @@ namespace WorkBreakdown
                     }
 
 
-                    // A single document form is kept and reused while it is not disposed. ds is
-                    // passed only to the constructor, so a reused form gets no new data set here.
+                    // A single document form is kept. ds is passed only to the constructor, so an
+                    // open form is closed and a new one is made with the current data set.
                     if (oAddMultipleDocument == null)
                         oAddMultipleDocument = new Document.frmBulkDocumentHandling(ref oTools, ref ds);
                     else
                     {
-                        if (oAddMultipleDocument.IsDisposed)
-                            oAddMultipleDocument = new Document.frmBulkDocumentHandling(ref oTools, ref ds);
+                        if (!oAddMultipleDocument.IsDisposed)
+                            oAddMultipleDocument.Close();
+                        oAddMultipleDocument = new Document.frmBulkDocumentHandling(ref oTools, ref ds);
                     }
                     oAddMultipleDocument.AccessMode = WBizLogics.CEnum.MultipleDocumentAccessMode.ADD;
 
@@ -877,15 +878,15 @@ namespace WorkBreakdown
                         // would log it.
                         int nTable_Id = Convert.ToInt32(dsResult.Tables[0].Compute("MAX(TABLE_ID)", "").ToString());
 
-                        // One identical LEFT JOIN is added for each value from 1 to the highest
-                        // TABLE_ID. For example, a maximum of 3 gives three copies, and a maximum
-                        // of 0 gives none.
+                        // The LEFT JOIN is added once when the highest TABLE_ID is 1 or more. A
+                        // maximum of 0 gives none.
                         for (int j = 1; j <= nTable_Id; j++)
                         {
                             if (sCustomJoinQuery == string.Empty)
                                 sCustomJoinQuery = "  LEFT JOIN CUSTOM_TASK_CHAR_DETAILS" + " ON CUSTOM_TASK_CHAR_DETAILS.OBJECT_ID=WBS_DETAILS.TASK_ID " +
                                                     "  AND CUSTOM_TASK_CHAR_DETAILS.OBJECT_TYPE=1 AND CUSTOM_TASK_CHAR_DETAILS.OBJECT_REV_NO=WBS_DETAILS.TASK_REVNO ";
-                            else sCustomJoinQuery = sCustomJoinQuery + "  LEFT JOIN CUSTOM_TASK_CHAR_DETAILS " + " ON CUSTOM_TASK_CHAR_DETAILS.OBJECT_ID=WBS_DETAILS.TASK_ID " +
+                            else if (!sCustomJoinQuery.Contains("JOIN CUSTOM_TASK_CHAR_DETAILS "))
+                                sCustomJoinQuery = sCustomJoinQuery + "  LEFT JOIN CUSTOM_TASK_CHAR_DETAILS " + " ON CUSTOM_TASK_CHAR_DETAILS.OBJECT_ID=WBS_DETAILS.TASK_ID " +
                                                     "  AND CUSTOM_TASK_CHAR_DETAILS.OBJECT_TYPE=1 AND CUSTOM_TASK_CHAR_DETAILS.OBJECT_REV_NO=WBS_DETAILS.TASK_REVNO ";
                         }
                     }
