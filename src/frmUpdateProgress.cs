@@ -65,7 +65,7 @@ namespace WorkBreakdown
                         this.iMinValue += 0.01;
                     // The upper bound is the lowest percentage among unfinished stages at or above
                     // the new minimum.
-                    double.TryParse(oDsAllStage.Tables[0].Compute("MIN(COMPLETION_PERCENTAGE)", "ACT_FINISH_DATE IS  NULL AND COMPLETION_PERCENTAGE IS NOT NULL AND ROW_STATUS <> 'D' AND COMPLETION_PERCENTAGE>=" + this.iMinValue + "").ToString(), out this.iMaxValue);
+                    double.TryParse(oDsAllStage.Tables[0].Compute("MIN(COMPLETION_PERCENTAGE)", "ACT_FINISH_DATE IS  NULL AND COMPLETION_PERCENTAGE IS NOT NULL AND ROW_STATUS <> 'D' AND COMPLETION_PERCENTAGE>=" + this.iMinValue.ToString(CultureInfo.InvariantCulture) + "").ToString(), out this.iMaxValue);
                     // A result of 0 means no unfinished stage was found, so the full range up to
                     // 100 is allowed.
                     if (this.iMaxValue == 00)
@@ -123,7 +123,7 @@ namespace WorkBreakdown
 
                     // The completion date is compared with the server's date, not the local clock,
                     // and a later date is refused.
-                    if (Convert.ToDateTime(fdate2) > Convert.ToDateTime(SerDate))
+                    if (Convert.ToDateTime(fdate2, System.Globalization.CultureInfo.CreateSpecificCulture("en-US")) > Convert.ToDateTime(SerDate))
                     {
                         MessageBox.Show(MsgManager.GetMessage("M_116"),
                            this.oTools.ApplicationName, MessageBoxButtons.OK,
@@ -132,12 +132,19 @@ namespace WorkBreakdown
                     }
                 }
 
-                // Only the upper bound is checked here. The lower bound is applied by
-                // EnableDisableLabel, which runs when the pointer enters this button.
+                // Both bounds are checked here, as EnableDisableLabel also does when the
+                // pointer enters this button.
                 if (nudProgress.Value > Convert.ToDecimal(this.iMaxValue))
                 {
                     lblmsg.Text = MsgManager.GetCaptions("M_8538")+this.iMaxValue;
                     nudProgress.Value = Convert.ToDecimal(this.iMaxValue);
+                    return;
+                }
+                else if (nudProgress.Value < Convert.ToDecimal(this.iMinValue) || nudProgress.Value == decimal.Zero)
+                {
+                    this.lblmsg.Visible = true;
+                    lblmsg.Text = MsgManager.GetCaptions("M_8539") + this.iMinValue;
+                    nudProgress.Value = Convert.ToDecimal(this.iMinValue);
                     return;
                 }
                 else
