@@ -224,6 +224,7 @@ namespace WorkBreakdown
                         // list. Delete only marks the row, and DefaultView hides deleted rows. If
                         // a table comes back with zero rows, neither branch runs and the list is
                         // left as it was.
+                        oDsTasksList.Tables[0].PrimaryKey = new DataColumn[] { oDsTasksList.Tables[0].Columns["TASK_ID"] };
                         oDsTasksList.Tables[0].Rows.Find(iTask_ID).Delete();
                     }
 
