@@ -299,7 +299,7 @@ namespace WorkBreakdown
 				// Renamed so the reads below can address the table by name.
 				odsHeader.Tables[0].TableName="HEADER";
 
-				txtWBSCode.Text=odsHeader.Tables["HEADER"].Rows[0]["ORDER_NO"].ToString();
+				txtWBSCode.Text=odsHeader.Tables["HEADER"].Rows[0]["WBS_REF_NO"].ToString();
 				txtWBSName.Text=odsHeader.Tables["HEADER"].Rows[0]["WBS_NAME"].ToString();
 				txtOrderNo.Tag = odsHeader.Tables["HEADER"].Rows[0]["ORDER_ID"].ToString();
 				txtOrderNo.Text = odsHeader.Tables["HEADER"].Rows[0]["ORDER_NO"].ToString();
@@ -378,6 +378,8 @@ namespace WorkBreakdown
 
 		private void btnOK_Click(object sender, System.EventArgs e)
 		{
+			if(CheckMandatoryFields()!=1)
+				return;
 			if(sAction=="A")
 			{
 				CreateWBS();
