@@ -132,11 +132,11 @@ namespace WorkBreakdown
                 }
 
                 //**LEAF_LEVEL***//
-                if (oDsTasks.Tables["TASKS"].DefaultView.ToTable().Rows[gvTasks.FocusedRowHandle]["DOC_GENO_KEY"].ToString() != "")
+                if (gvTasks.GetDataRow(gvTasks.FocusedRowHandle)["DOC_GENO_KEY"].ToString() != "")
                 {
                     // The key is converted to an integer before being placed in the SQL. A
                     // non-numeric key throws, which is caught and returned as -1.
-                    saQry[0] = "*,SELECT GN.LEVEL_CODE ,DL.DOC_NUM_TMPL_ID,DL.CAN_CHANGE_NUM_LOGIC FROM GENEALOGY GN INNER JOIN DP_LEVEL_DOC DL on DL.GENO_KEY=GN.GENO_KEY WHERE GN.GENO_KEY = " + Convert.ToInt32(oDsTasks.Tables["TASKS"].DefaultView.ToTable().Rows[gvTasks.FocusedRowHandle]["DOC_GENO_KEY"].ToString());
+                    saQry[0] = "*,SELECT GN.LEVEL_CODE ,DL.DOC_NUM_TMPL_ID,DL.CAN_CHANGE_NUM_LOGIC FROM GENEALOGY GN INNER JOIN DP_LEVEL_DOC DL on DL.GENO_KEY=GN.GENO_KEY WHERE GN.GENO_KEY = " + Convert.ToInt32(gvTasks.GetDataRow(gvTasks.FocusedRowHandle)["DOC_GENO_KEY"].ToString());
                     // A return value of 1 means the query ran. Only the first row's LEVEL_CODE is
                     // used.
                     if (oTools.GetData(oTools.Native, saQry, ref oDSResult, ref sErr) == 1)
@@ -193,7 +193,7 @@ namespace WorkBreakdown
                     iReturn = GenerateDocumentNumber(oDsTaskMapFields, ref oDsUpdateFlag, ref retDocno, ref sErr);
                     if (retDocno != string.Empty)
                     {
-                        oDsTasks.Tables["TASKS"].DefaultView.ToTable().Rows[gvTasks.FocusedRowHandle]["DOC_NO"] = retDocno;
+                        gvTasks.GetDataRow(gvTasks.FocusedRowHandle)["DOC_NO"] = retDocno;
                         (gvTasks.ActiveEditor).Text = retDocno;
                         sNumDocNo = retDocno;
 
@@ -205,7 +205,7 @@ namespace WorkBreakdown
                     iReturn = GenerateDocumentNumber(oDsTaskMapFields, ref oDsClientUpdateFlag, ref retDocno, ref sErr);
                     if (retDocno != string.Empty)
                     {
-                        oDsTasks.Tables["TASKS"].DefaultView.ToTable().Rows[gvTasks.FocusedRowHandle]["CLIENT_DOC_NO"] = retDocno;
+                        gvTasks.GetDataRow(gvTasks.FocusedRowHandle)["CLIENT_DOC_NO"] = retDocno;
                         (gvTasks.ActiveEditor).Text = retDocno;
                         sNumClientDocNo = retDocno;
                     }
@@ -216,13 +216,13 @@ namespace WorkBreakdown
                     iReturn = GenerateDocumentNumber(oDsTaskMapFields, ref oDsVenderUpdateFlag, ref retDocno, ref sErr);
                     if (retDocno != string.Empty)
                     {
-                        oDsTasks.Tables["TASKS"].DefaultView.ToTable().Rows[gvTasks.FocusedRowHandle]["VENDOR_DOC_NO"] = retDocno;
+                        gvTasks.GetDataRow(gvTasks.FocusedRowHandle)["VENDOR_DOC_NO"] = retDocno;
                         (gvTasks.ActiveEditor).Text = retDocno;
                         sNumVenderDocNo = retDocno;
                     }
                 }
                 // The row is marked updated even when no number was returned.
-                oDsTasks.Tables["TASKS"].DefaultView.ToTable().Rows[gvTasks.FocusedRowHandle]["ROW_STATUS"] = "U";
+                gvTasks.GetDataRow(gvTasks.FocusedRowHandle)["ROW_STATUS"] = "U";
 
                 // The grid is refreshed so the row shows the new state.
                 grdTasks.RefreshDataSource();
@@ -247,8 +247,7 @@ namespace WorkBreakdown
         /// Builds a DOC_INFO row holding the order id, order number and genealogy string, lets the
         /// user pick a template, then generates numbers for it. Each generated row, with its
         /// queries, is appended to roDsUpdateFlag. sDocNo is set only when the generator returns
-        /// numbered rows. Most other paths return 1. The exception path returns iRetval, which may
-        /// already hold the result of Get_Genealogy_String.
+        /// numbered rows. Most other paths return 1. The exception path sets rsErr and returns -1.
         /// </summary>
         private int GenerateDocumentNumber(DataSet oDsMapField, ref DataSet roDsUpdateFlag, ref string sDocNo, ref string rsErr)
         {
@@ -457,9 +456,10 @@ namespace WorkBreakdown
                 iRetval = 1;
                 return iRetval;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return iRetval;
+                rsErr = ex.Message;
+                return -1;
             }
         }
 
