@@ -433,8 +433,7 @@ namespace WorkBreakdown
                                             if (dtDestination.Rows.Count > 0)
                                             {
                                                 // This reuses noReturn. Its value after this line is
-                                                // the result of Get_Genealogy_String, and the
-                                                // workflow check below compares against it.
+                                                // the result of Get_Genealogy_String.
                                                 noReturn = oLevelTools.Get_Genealogy_String(Shared.Enumerators.Objects.Document, int.Parse(oRow["DOC_GENO_KEY"].ToString()), ref sGenealogyString, ref sErrMsg);
                                                 oRow["DOC_GENEALOGY_STRING"] = sGenealogyString.ToString();
                                             }
@@ -460,9 +459,9 @@ namespace WorkBreakdown
                                             {
                                                 blnHasWf = true;
                                             }
-                                            else if (oPubTools.DocumentRelatedTaskHaveWF(Nucleus_Objects.Task, selectedTaskID, ref blnHasWf, ref sErrMsg) > 1)
+                                            else if ((noReturn = oPubTools.DocumentRelatedTaskHaveWF(Nucleus_Objects.Task, selectedTaskID, ref blnHasWf, ref sErrMsg)) > 1)
                                             {
-                                                // noReturn here is whatever was assigned last above.
+                                                // noReturn here is the result of DocumentRelatedTaskHaveWF.
                                                 // The test looks for a result above 1 that differs
                                                 // from this task's ID.
                                                 if ((noReturn > 1) && (noReturn != selectedTaskID) && blnHasWf)
