@@ -118,6 +118,7 @@ namespace WorkBreakdown
                 //Initialise the daaset for the first time
                 if (oDsResources == null || oDsResources.Tables.Count == 0)
                 {
+                    if (oDsResources == null) oDsResources = new DataSet();
                     oDsResources.Tables.Add(new DataTable());
                     oDsResources.Tables[0].Columns.Add("TASK_ID", typeof(int));
                     oDsResources.Tables[0].Columns.Add("TASK_REVNO", typeof(int));
@@ -402,7 +403,7 @@ namespace WorkBreakdown
             try
             {
                 // The select counts rows for this task id and revision only. The delete below uses
-                // the task id alone, so it removes the rows of every revision of the task.
+                // the same task id and revision.
                 sqlStatement[0] = "*,SELECT COUNT(*)AS 'ROWCOUNT' FROM WBS_TASK_RESOURCE_DUR WHERE TASK_REVNO=" + iTaskRevno + " AND TASK_ID=" + iTaskID + "";
                 // iRetVal is not checked. A failed count leaves oDsTask empty, and then nothing is
                 // deleted and no message is shown.
@@ -416,7 +417,7 @@ namespace WorkBreakdown
                         if (bPromptUser)
                             if (MessageBox.Show(WMsg.MsgManager.GetMessage("M_768"), oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No) return;
 
-                        sqlStatement[0] = "DELETE FROM WBS_TASK_RESOURCE_DUR WHERE TASK_ID = " + iTaskID;
+                        sqlStatement[0] = "DELETE FROM WBS_TASK_RESOURCE_DUR WHERE TASK_ID = " + iTaskID + " AND TASK_REVNO = " + iTaskRevno;
                         iRetVal = oTools.ExecuteSQL(oTools.Native, sqlStatement, ref sqlStatement1, ref sErrorMsg);
                         if (iRetVal != 1) throw new Exception(sErrorMsg);
                     }
