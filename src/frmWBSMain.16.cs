@@ -155,12 +155,11 @@ namespace WorkBreakdown
                         {
                             sField = sField.Substring(0, sField.Length - 1);
                         }
-                        // MAX(TABLE_ID) sets how many LEFT JOIN clauses are appended. With a
-                        // maximum of 3, three identical joins on CUSTOM_TASK_CHAR_DETAILS are
-                        // added to sQuery. The joins carry no alias or TABLE_ID condition, so each
-                        // copy is textually the same.
+                        // When MAX(TABLE_ID) is 1 or more, one LEFT JOIN on
+                        // CUSTOM_TASK_CHAR_DETAILS is added to sQuery. The join carries no alias
+                        // or TABLE_ID condition, so further copies would be textually the same.
                         int itableno = Convert.ToInt32(oDsCustum.Tables[0].Compute("MAX(TABLE_ID)", "").ToString());
-                        for (int i = 1; i <= itableno; i++)
+                        for (int i = 1; i <= Math.Min(itableno, 1); i++)
                         {
                             // The first join is written without a leading space and later ones are
                             // appended with two leading spaces, so the text always stays separated
@@ -251,7 +250,7 @@ namespace WorkBreakdown
                             sField = sField.Substring(0, sField.Length - 1);
                         }
                         int itableno = Convert.ToInt32(oDsCustum.Tables[0].Compute("MAX(TABLE_ID)", "").ToString());
-                        for (int i = 1; i <= itableno; i++)
+                        for (int i = 1; i <= Math.Min(itableno, 1); i++)
                         {
                             if (sQuery == string.Empty)
                                 sQuery = " LEFT JOIN CUSTOM_TASK_CHAR_DETAILS " +
