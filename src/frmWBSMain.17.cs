@@ -11,9 +11,8 @@ namespace WorkBreakdown
     {
         /// <summary>
         /// Resets the form to the default grid layout, then overlays the saved view chosen by
-        /// iApplythisViewID if one has a stored file. Any exception is swallowed, and in that case
-        /// the task controls stay disabled because re-enabling happens only at the end of the try
-        /// block.
+        /// iApplythisViewID if one has a stored file. Any exception is shown in a message box, and in that case
+        /// the task controls are enabled again in the catch block.
         /// </summary>
         private void DefaultView()
         {
@@ -60,7 +59,7 @@ namespace WorkBreakdown
                         // stale layout from another view cannot be applied.
                         if (System.IO.File.Exists(sFileName)) System.IO.File.Delete(sFileName);
                         // A return below 1 from Copy_File counts as failure; the exception is then
-                        // caught by the outer empty catch.
+                        // caught by the outer catch, which shows it.
                         if (oCheckout.Copy_File(iViewFileId, ref sFileName, ref sErrorMsg) < 1) throw new ApplicationException(WMsg.MsgManager.GetMessage("M_3985"));
                     }
                 }
@@ -83,9 +82,11 @@ namespace WorkBreakdown
                 gcCurrentStageUser.OptionsColumn.ShowInCustomizationForm = true;
                 gcCurrentStageUser.Visible = false;
             }
-            catch
+            catch (Exception ex)
             {
-
+                xtlTasks.Enabled = true;
+                grdTasks.Enabled = true;
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             finally
             {
@@ -369,6 +370,7 @@ namespace WorkBreakdown
 
                 WBSTools oTool = new WBSTools(ref oTools);
                 iretval = oTool.CopyTask(oDs, sClipBoardFileName, iWBS_ID, iTaskOperation, ref errMsg);
+                if (iretval < 1) throw new Exception(errMsg);
             }
             catch (Exception ex)
             {
