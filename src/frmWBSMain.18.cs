@@ -232,6 +232,8 @@ namespace WorkBreakdown
                                             for (int iRow = 0; iRow < oDsTaskToSave.Tables["TASKS"].Rows.Count; iRow++)
                                             {
                                                 drTask = oDsTaskToSave.Tables["TASKS"].Rows[iRow];
+                                                if (drTask != toEdit)
+                                                    continue;
                                                 for (int iColumn = 0; iColumn < lstTaskChar.Count; iColumn++)
                                                 {
                                                     step = lstTaskChar[iColumn];
