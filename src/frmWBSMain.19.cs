@@ -190,14 +190,12 @@ namespace WorkBreakdown
                                     // is refused and the user is told to refresh.
                                     if (odsCount.Tables[1].Rows.Count > 0)
                                     {
-                                        // The comparison uses == on two object-typed cells, so it
-                                        // tests reference identity, not value; boxed revision
-                                        // numbers from different tables are separate objects, so
-                                        // the server TASK_REVNO is copied onto the row whenever a
-                                        // matching revision record exists.
-                                        if (!(odsCount.Tables[1].Rows[0]["TASK_REVNO"] == oDrTask["TASK_REVNO"]))
+                                        // The server TASK_REVNO is compared by value with the
+                                        // grid's; when they differ the save is refused and the
+                                        // user is told to refresh.
+                                        if (oTools.ConvertToInt(odsCount.Tables[1].Rows[0]["TASK_REVNO"].ToString()) != oTools.ConvertToInt(oDrTask["TASK_REVNO"].ToString()))
                                         {
-                                            oDrTask["TASK_REVNO"] = odsCount.Tables[1].Rows[0]["TASK_REVNO"];
+                                            throw new Exception("Task cannot be saved, revision number is not latest on the grid. Please refresh WBS");
                                         }
                                     }
                                     else
@@ -268,6 +266,7 @@ namespace WorkBreakdown
                             //last computed error 
                             xtlTasks.FocusedColumn = null;
                             xtlTasks.FocusedColumn = this.tlcComments;
+                            return;
                         }
                         finally
                         {
@@ -278,8 +277,8 @@ namespace WorkBreakdown
                             catch
                             { }
                         }
-                        // The log entry is written even when the save failed, because the catch
-                        // above swallows the exception. iWBSID actually receives TASK_ID.
+                        // The log entry is written only when the save succeeded, because the catch
+                        // above returns. iWBSID actually receives TASK_ID.
                         int iWBSID = -1;
                         int iTaskRevision = -1;
                         string _sError = string.Empty;
@@ -544,6 +543,7 @@ namespace WorkBreakdown
             finally
             {
                 EnableDisableWbsEvents(true, 0);
+                xtlTasks.AfterExpand -= new DevExpress.XtraTreeList.NodeEventHandler(xtlTasks_AfterExpand);
                 xtlTasks.AfterExpand += new DevExpress.XtraTreeList.NodeEventHandler(xtlTasks_AfterExpand);
                 bIsSchDateChanged = false;
             }
