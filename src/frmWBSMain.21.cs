@@ -721,7 +721,12 @@ namespace WorkBreakdown
                 this.gcCurrentStageUser.OptionsColumn.ShowInCustomizationForm = true;
                 this.gcCurrentStageUser.Visible = false;
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                xtlTasks.Enabled = true;
+                grdTasks.Enabled = true;
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
@@ -810,7 +815,12 @@ namespace WorkBreakdown
                 FillFilterColumns();
             }
 
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                xtlTasks.Enabled = true;
+                grdTasks.Enabled = true;
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
             finally
             {
                 iAdvancedGroupedView = 0;
