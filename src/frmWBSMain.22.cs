@@ -32,8 +32,8 @@ namespace WorkBreakdown
         private void ResourceGroupedView()
         {
             // Both task controls stay disabled while the grid is rebuilt, so the user cannot edit
-            // or select rows mid-switch. They are re-enabled only when every step succeeds; an
-            // exception leaves them disabled, and it is swallowed silently.
+            // or select rows mid-switch. They are re-enabled when every step succeeds; an
+            // exception re-enables them and is shown to the user.
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
@@ -62,8 +62,11 @@ namespace WorkBreakdown
                 this.gcCurrentStageUser.OptionsColumn.ShowInCustomizationForm = true;
                 this.gcCurrentStageUser.Visible = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                xtlTasks.Enabled = true;
+                grdTasks.Enabled = true;
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
         #endregion
@@ -183,11 +186,11 @@ namespace WorkBreakdown
                         }
                         else
                         {
-                            if (oRow[cl.ColumnName] == string.Empty)
+                            if (string.Empty.Equals(oRow[cl.ColumnName]))
                             {
                                 // Only the first matching definition row supplies the default. A
                                 // definition with no default leaves the field as it is.
-                                if (arrRow[0]["DEFAULT_VALUE"] != null && arrRow[0]["DEFAULT_VALUE"] != "")
+                                if (arrRow[0]["DEFAULT_VALUE"] != null && !string.Empty.Equals(arrRow[0]["DEFAULT_VALUE"]))
                                 {
                                     oRow[cl.ColumnName] = arrRow[0]["DEFAULT_VALUE"];
                                 }
