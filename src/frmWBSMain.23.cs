@@ -89,11 +89,11 @@ namespace WorkBreakdown
                                     #region LOV Text
 
                                     // LOV_TYPE 1 uses the plain list combo. Because the next check
-                                    // starts a new if, a LOV_TYPE 1 field still goes on to the
-                                    // DATA_TYPE branches, and a numeric or date editor can replace
-                                    // the combo set here.
+                                    // is an else if, a LOV_TYPE 1 field skips the DATA_TYPE
+                                    // branches and keeps the combo set here.
                                     if (Convert.ToInt32(CustomPropertyRow[0]["LOV_TYPE"].ToString()) == 1)
                                     {
+                                        ribLoVcombo.ReadOnly = false;
                                         gvTasks.Columns[strFieldName].ColumnEdit = (DevExpress.XtraEditors.Repository.RepositoryItem)ribLoVcombo;
                                         if (CustomPropertyRow[0]["CLASS_ID"].ToString() != string.Empty)
                                         {
@@ -113,8 +113,9 @@ namespace WorkBreakdown
                                     // LOV_TYPE 2 uses the wrench combo. The DATA_TYPE checks are
                                     // else branches of this test, so they apply only when LOV_TYPE
                                     // is not 2.
-                                    if (Convert.ToInt32(CustomPropertyRow[0]["LOV_TYPE"].ToString()) == 2)
+                                    else if (Convert.ToInt32(CustomPropertyRow[0]["LOV_TYPE"].ToString()) == 2)
                                     {
+                                        ribWrenchLoVcombo.ReadOnly = false;
                                         gvTasks.Columns[strFieldName].ColumnEdit = (DevExpress.XtraEditors.Repository.RepositoryItem)ribWrenchLoVcombo;
                                         if (CustomPropertyRow[0]["CLASS_ID"].ToString() != string.Empty)
                                         {
@@ -175,7 +176,7 @@ namespace WorkBreakdown
                                     // uses them.
                                     if (strName.Contains("gcChar"))
                                     {
-                                        if (iActiveView != 1 && iAdvancedView != 1)
+                                        if (iActiveView != 1 || iAdvancedView != 1)
                                         {
                                             ribWrenchLoVcombo.ReadOnly = true;
                                             ribLoVcombo.ReadOnly = true;
