@@ -242,7 +242,8 @@ namespace WorkBreakdown
                             gcRemarks.OptionsColumn.AllowEdit = true;
                         }
                         else if ((Convert.ToInt32(gvTasks.GetDataRow(RowHandle)["STATUS"].ToString()) == (int)WBS_STATUS.INPROGRESS ||
-                            Convert.ToInt32(gvTasks.GetDataRow(RowHandle)["STATUS"].ToString()) == (int)WBS_STATUS.COMPLETED) && gvTasks.GetDataRow(RowHandle)["IS_SUMMARY"].ToString() == "1")
+                            Convert.ToInt32(gvTasks.GetDataRow(RowHandle)["STATUS"].ToString()) == (int)WBS_STATUS.COMPLETED ||
+                            Convert.ToInt32(gvTasks.GetDataRow(RowHandle)["STATUS"].ToString()) == (int)WBS_STATUS.REVOKED) && gvTasks.GetDataRow(RowHandle)["IS_SUMMARY"].ToString() == "1")
                         {
                             gcPriority.OptionsColumn.AllowEdit = true;
                             gcContributionToProject.OptionsColumn.AllowEdit = true;
