@@ -56,12 +56,10 @@ namespace WorkBreakdown
 
                 if (sFieldName == "GENEALOGY_STRING")
                 {
-                    // The old GENO_KEY is read from oDsTasks by rowHandle, not from oRow. This
-                    // assumes the grid row handle equals the index in the TASKS table, which holds
-                    // only while the view is neither sorted nor filtered.
-                    int iOldGenoKey = (int)oDsTasks.Tables["TASKS"].Rows[rowHandle]["GENO_KEY"];
+                    // The old GENO_KEY and revision are read from the edited row itself.
+                    int iOldGenoKey = (int)oRow["GENO_KEY"];
                     int iGenoValue;
-                    int iTaskRevNo = (int)oDsTasks.Tables["TASKS"].Rows[rowHandle]["TASK_REVNO"];
+                    int iTaskRevNo = (int)oRow["TASK_REVNO"];
                     DataRow[] rows;
                     DataSet ods = null;
                     DataTable dtGenealogy = new DataTable();
@@ -296,8 +294,7 @@ namespace WorkBreakdown
                 {
                     // The lookup is only loaded and matched when the cached set is empty. Because
                     // it is nulled after each use, every edit reaches this branch. The matched
-                    // code is written by rowHandle into oDsTasks, which has the same row-index
-                    // assumption as above.
+                    // code is written into the edited row.
                     if (!((oDsAprReq != null) && (oDsAprReq.Tables.Count > 0)) || (oDsAprReq.Tables[0].Rows.Count == 0))
                     {
                         checkApprovalReqCode();
@@ -306,7 +303,7 @@ namespace WorkBreakdown
                         oDsAprReq = null;
                         if (gnoRow != null && gnoRow.Length > 0)
                         {
-                            oDsTasks.Tables["TASKS"].Rows[rowHandle]["APR_REQ_CODE"] = gnoRow[0]["APR_REQ_CODE"].ToString();
+                            oRow["APR_REQ_CODE"] = gnoRow[0]["APR_REQ_CODE"].ToString();
                             oRow["ROW_STATUS"] = "U";
                             gvTasks.ClearColumnErrors();
                         }
@@ -330,7 +327,7 @@ namespace WorkBreakdown
                         OdsDocOrginType = null;
                         if (gnoRow != null && gnoRow.Length > 0)
                         {
-                            oDsTasks.Tables["TASKS"].Rows[rowHandle]["DOC_ORGIN_CODE"] = gnoRow[0]["ID"].ToString();
+                            oRow["DOC_ORGIN_CODE"] = gnoRow[0]["ID"].ToString();
                             oRow["ROW_STATUS"] = "U";
                             gvTasks.ClearColumnErrors();
                         }
@@ -361,7 +358,7 @@ namespace WorkBreakdown
                         oDsOriginName = null;
                         if (gnoRow != null && gnoRow.Length > 0)
                         {
-                            oDsTasks.Tables["TASKS"].Rows[rowHandle]["ORGIN_NAME_CODE"] = gnoRow[0]["CODE"].ToString();
+                            oRow["ORGIN_NAME_CODE"] = gnoRow[0]["CODE"].ToString();
                             oRow["ROW_STATUS"] = "U";
                             gvTasks.ClearColumnErrors();
                         }
@@ -393,7 +390,10 @@ namespace WorkBreakdown
                         oRow["ROW_STATUS"] = "O";
                     }
                     else
+                    {
+                        oRow["ROW_STATUS"] = "U";
                         gvTasks.ClearColumnErrors();
+                    }
                 }
                 else
                 {
@@ -537,7 +537,7 @@ namespace WorkBreakdown
 
                     // This runs even when oRow is null. DataValidate dereferences the row straight
                     // away, so a null row ends in the catch below.
-                    Value = e.Value.ToString();
+                    Value = Convert.ToString(e.Value);
                     DataValidate(oRow, e.RowHandle, Value);
                 }
             }
