@@ -287,9 +287,9 @@ namespace WorkBreakdown
             {
                 TreeListColumn oColumn = e.DragObject as TreeListColumn;
 
-                // In the tree, only a column dropped out of view (VisibleIndex -1) triggers a
+                // In the tree, only a column dropped into view (VisibleIndex not -1) triggers a
                 // fetch, while the grid fetches when a column is grouped or shown.
-                if (oColumn.VisibleIndex == -1)
+                if (oColumn.VisibleIndex != -1)
                 {
                     sViewColumns = oColumn.FieldName.ToString();
 
