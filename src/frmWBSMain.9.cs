@@ -201,8 +201,8 @@ namespace WorkBreakdown
 					if (CheckEmptyValuesinTable(oDsTasks.Tables[1], "TASK_NAME", ref sMessageReturn)) throw new Exception("Please specify a valid task name.");
 				}
 
-				if (oWFTools.Task_Has_Resources(iParentProgress) == 1) throw new Exception(oTools.GetMessage("Proposed parent task contains resources, process terminated", 2100169, true));
-				if (oWFTools.HasWorkflow(iParentProgress, true) == 1) throw new Exception(oTools.GetMessage("Proposed parent task has an active workflow.",2100182,true));
+				if (oWFTools.Task_Has_Resources(iParentTaskIdForSubTasks) == 1) throw new Exception(oTools.GetMessage("Proposed parent task contains resources, process terminated", 2100169, true));
+				if (oWFTools.HasWorkflow(iParentTaskIdForSubTasks, true) == 1) throw new Exception(oTools.GetMessage("Proposed parent task has an active workflow.",2100182,true));
 				if (oWFTools.Task_Has_Objects(iParentTaskIdForSubTasks, SelectedItem.Document) == 1)
 					throw new Exception(oTools.GetMessage("Selected task has objects attached to it. Sub tasks cannot be added to this task.", 2100170, true));
 				int iImportStatus = oWFTools.GetImportStatus(iWBS_ID);
