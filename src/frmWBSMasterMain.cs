@@ -925,8 +925,10 @@ namespace WorkBreakdown
             {
                 if (e.KeyCode == System.Windows.Forms.Keys.Return)
                 {
-                    if (Find_WBSId(ref iWBS_ID, txtWBSCode.Text, ref sErr) > 0)
+                    int iFoundID = 0;
+                    if (Find_WBSId(ref iFoundID, txtWBSCode.Text, ref sErr) > 0)
                     {
+                        iWBS_ID = iFoundID;
                         DisplayWBSDetails();
                     }
                 }
@@ -2185,7 +2187,7 @@ namespace WorkBreakdown
                             " LEFT JOIN VENDOR_HDR_MST V ON V.VENDOR_CODE = WD.ORGIN_NAME_CODE " +
                             " LEFT JOIN OTHUNIT_HDR_MSTR O ON O.OTHER_UNIT_CODE = WD.ORGIN_NAME_CODE " +
                             "LEFT OUTER JOIN  CHKL_TRN_HDR CHM ON WD.CHECKLIST_ID=CHM.CHKL_TRN_ID " +
-                           " WHERE WBS_ID = " + iWBS_ID + "" + " AND IS_SUMMARY=0";
+                           " WHERE WBS_ID = " + iWBS_ID + "";
 
                 sKeys[1] += " ORDER BY SLNO";
                 iRet = oTools.GetData(oTools.Native, sKeys, ref oDsTasks, ref rsErr);
@@ -2568,7 +2570,7 @@ namespace WorkBreakdown
                 {
                     riWBSID = Convert.ToInt32(oDset.Tables[0].Rows[0]["WBS_ID"].ToString());
                 }
-                return 1;
+                return iRet;
             }
             catch (Exception ex)
             {
