@@ -425,15 +425,14 @@ namespace WorkBreakdown
                         int iMaxSrno = 0;
                         object cnt = null;
                         iMaxRow = SlNo - 1;
-                        // The filter also matches the edited row, because the caller wrote the new
-                        // value into it first. The highest SL_NO among the matches supplies the
-                        // "previous" date and the lowest SL_NO supplies the "next" date. Example:
-                        // SL_NO 1, 2 and 3 are dated 08:00, 09:00 and 10:00, and SL_NO 2 is set to
-                        // 11:00. The previous date is 10:00, which is not later, so no warning
-                        // from that side. The next date is 08:00, which is earlier than 11:00, so
-                        // the warning is raised.
+                        // The filter takes only the dated rows before the edited row. The highest
+                        // SL_NO among them supplies the "previous" date, and the lowest SL_NO among
+                        // the rows after it supplies the "next" date. Example: SL_NO 1, 2 and 3 are
+                        // dated 08:00, 09:00 and 10:00, and SL_NO 2 is set to 11:00. The previous
+                        // date is 08:00, which is not later, so no warning from that side. The
+                        // next date is 10:00, which is earlier than 11:00, so the warning is raised.
                         dRows = oDsRuleDtails.Tables[0].Select("RULE_ID =" + iRuleID + " and " + sField
-                            + " is not null and TASK_ID=" + iTaskID + " and RULE_TYPE=" + iSLNo2);
+                            + " is not null and TASK_ID=" + iTaskID + " and RULE_TYPE=" + iSLNo2 + " and SL_NO <" + SlNo);
                         if (dRows != null && dRows.Length > 0)
                         {
                             DataRow row = null;
@@ -461,10 +460,10 @@ namespace WorkBreakdown
                         }
                         iMaxRow = SlNo + 1;
 
-                        // This is the same filter as above. dtCopy is cleared first so that
-                        // Min(SL_NO) is taken over this match alone.
+                        // This filter takes the dated rows after the edited row. dtCopy is cleared
+                        // first so that Min(SL_NO) is taken over this match alone.
                         dRows = oDsRuleDtails.Tables[0].Select("RULE_ID =" + iRuleID + " and " + sField
-                            + " is not null and TASK_ID=" + iTaskID + " and RULE_TYPE=" + iSLNo2);
+                            + " is not null and TASK_ID=" + iTaskID + " and RULE_TYPE=" + iSLNo2 + " and SL_NO >" + SlNo);
                         sNext = string.Empty;
                         if (dRows != null && dRows.Length > 0)
                         {
@@ -659,8 +658,7 @@ namespace WorkBreakdown
                          + "' and SL_NO=" + sIndex + " and RULE_ID=" + iPks);
                 if (objDate != null && objDate.ToString().Length > 0)
                 {
-                    // The new value is written into the cached row before ValidateDate runs, so
-                    // the neighbour lookup there finds the edited row among the rule's dated rows.
+                    // The new value is written into the cached row before ValidateDate runs.
                     // Every reject path below must therefore put the old value back.
                     rows[0][sUpdateFiled] = objDate.ToString();
                     // sCreateddate carries surrounding single quotes here, and ValidateDate strips
@@ -1141,6 +1139,7 @@ namespace WorkBreakdown
                             iFileID = Convert.ToInt32(drRow[0]["FILE_ID"].ToString());
                             iViewstyle = iFileID;
                             iViewID = Convert.ToInt32(drRow[0]["VIEW_ID"].ToString());
+                            iCurrentView = iViewID;
                             // The previous download is deleted first so the File.Exists check
                             // below sees only this download.
                             if (System.IO.File.Exists(sFilepath)) System.IO.File.Delete(sFilepath);
@@ -1417,9 +1416,9 @@ namespace WorkBreakdown
                             sField = sField + ",CUSTOM_TASK_CHAR_DETAILS." + dtTables.Rows[iCount]["FIELD_NAME"].ToString().Trim();
                         }
                         int.TryParse(dsCustom.Tables[0].Compute("MAX(TABLE_ID)", "").ToString(), out iTableId);
-                        // One join text is appended for each number from 1 to the highest
-                        // TABLE_ID. A highest TABLE_ID of 0 adds none.
-                        for (int icount1 = 1; icount1 <= iTableId; icount1++)
+                        // One join text is appended when the highest TABLE_ID is 1 or more. A
+                        // highest TABLE_ID of 0 adds none.
+                        for (int icount1 = 1; icount1 <= Math.Min(iTableId, 1); icount1++)
                         {
                             sQuery = sQuery + " LEFT JOIN CUSTOM_TASK_CHAR_DETAILS ON CUSTOM_TASK_CHAR_DETAILS.OBJECT_ID=WD.TASK_ID " +
                                 "  AND CUSTOM_TASK_CHAR_DETAILS.OBJECT_TYPE=1 AND CUSTOM_TASK_CHAR_DETAILS.OBJECT_REV_NO=WD.TASK_REVNO";
@@ -1789,10 +1788,10 @@ namespace WorkBreakdown
                 sIndex = oDs[0]["SL_NO"].ToString();
                 int.TryParse(oDs[0]["RULE_ID"].ToString(), out iPks);
                 objDate = oDates;
-                // Unlike the single-cell edit, this filter does not include SL_NO. rows[0] is
-                // therefore the first cached row with this task, description and rule id.
+                // As in the single-cell edit, this filter includes SL_NO, so rows[0] is the
+                // cached row behind the target cell.
                 rows = oDsRuleDtails.Tables[0].Select("TASK_ID=" + iTask + " and RULE_DESCRIPTION='"
-                    + sDescription.Replace("'", "''") + "' and RULE_ID=" + iPks);
+                    + sDescription.Replace("'", "''") + "' and SL_NO=" + sIndex + " and RULE_ID=" + iPks);
                 if (objDate != null && objDate.ToString().Length > 0)
                 {
                     rows[0][sUpdateField] = objDate.ToString();
