@@ -27,7 +27,7 @@ namespace WorkBreakdown
         {
             // Appends a start-time entry to TaskLoadTime.txt in the startup folder. The matching
             // end entry is written at the end of the method, even after an error.
-            System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : CacheLastOpenedTab " + "\r\nOBJECT NAME : " + this.Text + "  " + "\r\nStart Time : " + System.DateTime.Now + "\r\n");
+            try { System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : CacheLastOpenedTab " + "\r\nOBJECT NAME : " + this.Text + "  " + "\r\nStart Time : " + System.DateTime.Now + "\r\n"); } catch { }
             DataSet oDs = null;
             string[] arrXmlStatus = null;
             string sOpenedTab = string.Empty;
@@ -250,7 +250,7 @@ namespace WorkBreakdown
             {
                 MessageBox.Show(err.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
-            System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + System.DateTime.Now + "\r\n");
+            try { System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + System.DateTime.Now + "\r\n"); } catch { }
         }
 
         /// <summary>
@@ -292,7 +292,7 @@ namespace WorkBreakdown
         /// </summary>
         private void ControlFormating()
         {
-            System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : ControlFormating " + "\r\nOBJECT NAME : " + this.Text + "  " + "\r\nStart Time : " + System.DateTime.Now + "\r\n");
+            try { System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : ControlFormating " + "\r\nOBJECT NAME : " + this.Text + "  " + "\r\nStart Time : " + System.DateTime.Now + "\r\n"); } catch { }
             try
             {
                 this.gcPlanFinDate.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
@@ -383,7 +383,7 @@ namespace WorkBreakdown
             catch (System.Exception )
             {
             }
-            System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + System.DateTime.Now + "\r\n");
+            try { System.IO.File.AppendAllText(System.Windows.Forms.Application.StartupPath + "\\\\TaskLoadTime.txt", "End Time : " + System.DateTime.Now + "\r\n"); } catch { }
         }
 
         /// <summary>

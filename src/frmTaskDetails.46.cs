@@ -273,7 +273,7 @@ namespace WorkBreakdown
         {
             // Load timing is appended to a text file in the application folder, paired with the
             // end time written after the try block.
-            System.IO.File.AppendAllText(Application.StartupPath + @"\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails \r\nEVENT : InitialiseControls \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now + "\r\n");
+            try { System.IO.File.AppendAllText(Application.StartupPath + @"\\TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails \r\nEVENT : InitialiseControls \r\nOBJECT NAME : " + this.Text + "  \r\nStart Time : " + DateTime.Now + "\r\n"); } catch { }
 
             try
             {
@@ -399,7 +399,7 @@ namespace WorkBreakdown
             {
             }
 
-            System.IO.File.AppendAllText(Application.StartupPath + @"\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            try { System.IO.File.AppendAllText(Application.StartupPath + @"\\TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n"); } catch { }
         }
 
         private int MappTaskBasedResourse(ref DataRow[] oDrTaskList, DataSet oDsResourse, ref string rsErr)

@@ -24,7 +24,7 @@ namespace WorkBreakdown
             // Appends a start-time entry to TaskLoadTime.txt in the startup folder on every call.
             // Together with the start and end entries in CustomizeNavBar, it lets load time be
             // measured.
-            File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : LoadTaskDetailsTab_Multiple " + "\r\nOBJECT NAME : " + this.Text + "  " + "\r\nStart Time : " + DateTime.Now + "\r\n");
+            try { File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : LoadTaskDetailsTab_Multiple " + "\r\nOBJECT NAME : " + this.Text + "  " + "\r\nStart Time : " + DateTime.Now + "\r\n"); } catch { }
 
             int iRetVal = -1;
 
@@ -241,7 +241,7 @@ namespace WorkBreakdown
         {
             // Logs the start of navigation-bar customization. An end-time entry is written after
             // the try block even when an error occurs.
-            File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : CustomizeNavBar " + "\r\nOBJECT NAME : " + this.Text + "  " + "\r\nStart Time : " + DateTime.Now + "\r\n");
+            try { File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : CustomizeNavBar " + "\r\nOBJECT NAME : " + this.Text + "  " + "\r\nStart Time : " + DateTime.Now + "\r\n"); } catch { }
 
             try
             {
@@ -271,7 +271,7 @@ namespace WorkBreakdown
             {
             }
 
-            File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n");
+            try { File.AppendAllText(Application.StartupPath + "\\\\" + "TaskLoadTime.txt", "End Time : " + DateTime.Now + "\r\n"); } catch { }
         }
 
         private void gvTaskDetails_ShowingEditor(object sender, CancelEventArgs e)
