@@ -88,20 +88,20 @@ namespace WorkBreakdown
                                 // 2024", built with a fixed en-US culture. This keeps the month
                                 // name readable when the DateTime scale parses it back, whatever
                                 // the user's culture.
-                                DevPoint = new DevExpress.XtraCharts.SeriesPoint(Convert.ToDateTime(drow["INTERVEL"].ToString()).ToString("dd MMMM yyyy", CultureInfo.CreateSpecificCulture("en-US")), new object[] { drow["ACTUAL_PERCENT_GRAPH"] });
+                                DevPoint = new DevExpress.XtraCharts.SeriesPoint(Convert.ToDateTime(drow["INTERVEL"].ToString(), CultureInfo.CreateSpecificCulture("en-US")).ToString("dd MMMM yyyy", CultureInfo.CreateSpecificCulture("en-US")), new object[] { drow["ACTUAL_PERCENT_GRAPH"] });
                                 DevPoint.Tag = drow["INTERVEL"].ToString();
                                 SeriesA.Points.Add(DevPoint);
                             }
                             if (drow["INTERVEL"].ToString().Length > 0)
                             {
-                                DevPoint = new DevExpress.XtraCharts.SeriesPoint(Convert.ToDateTime(drow["INTERVEL"].ToString()).ToString("dd MMMM yyyy", CultureInfo.CreateSpecificCulture("en-US")), new object[] { drow["SCHEDULED_PERCENT_GRAPH"] });
+                                DevPoint = new DevExpress.XtraCharts.SeriesPoint(Convert.ToDateTime(drow["INTERVEL"].ToString(), CultureInfo.CreateSpecificCulture("en-US")).ToString("dd MMMM yyyy", CultureInfo.CreateSpecificCulture("en-US")), new object[] { drow["SCHEDULED_PERCENT_GRAPH"] });
                                 DevPoint.Tag = drow["INTERVEL"].ToString();
                                 SeriesS.Points.Add(DevPoint);
 
                             }
                             if (drow["INTERVEL"].ToString().Length > 0)
                             {
-                                DevPoint = new DevExpress.XtraCharts.SeriesPoint(Convert.ToDateTime(drow["INTERVEL"].ToString()).ToString("dd MMMM yyyy", CultureInfo.CreateSpecificCulture("en-US")), new object[] { drow["FORCAST_PERCENT_GRAPH"] });
+                                DevPoint = new DevExpress.XtraCharts.SeriesPoint(Convert.ToDateTime(drow["INTERVEL"].ToString(), CultureInfo.CreateSpecificCulture("en-US")).ToString("dd MMMM yyyy", CultureInfo.CreateSpecificCulture("en-US")), new object[] { drow["FORCAST_PERCENT_GRAPH"] });
                                 DevPoint.Tag = drow["INTERVEL"].ToString();
                                 SeriesF.Points.Add(DevPoint);
                             }
@@ -112,7 +112,7 @@ namespace WorkBreakdown
                             // zero.
                             if (drow["CUM_ACTUAL_PERCENT"].ToString().Length > 0)
                             {
-                                DevPoint = new DevExpress.XtraCharts.SeriesPoint(Convert.ToDateTime(drow["INTERVEL"].ToString()).ToString("dd MMMM yyyy", CultureInfo.CreateSpecificCulture("en-US")), new object[] { drow["CUM_ACTUAL_PERCENT"] });
+                                DevPoint = new DevExpress.XtraCharts.SeriesPoint(Convert.ToDateTime(drow["INTERVEL"].ToString(), CultureInfo.CreateSpecificCulture("en-US")).ToString("dd MMMM yyyy", CultureInfo.CreateSpecificCulture("en-US")), new object[] { drow["CUM_ACTUAL_PERCENT"] });
                                 SeriesACum.Points.Add(DevPoint);
 
                             }
@@ -127,7 +127,7 @@ namespace WorkBreakdown
                                 decimal.TryParse(drow["CUM_SCHEDULED_PERCENT"].ToString(), out iTemp);
                                 if (j != 1)
                                 {
-                                    DevPoint = new DevExpress.XtraCharts.SeriesPoint(Convert.ToDateTime(drow["INTERVEL"].ToString()).ToString("dd MMMM yyyy", CultureInfo.CreateSpecificCulture("en-US")), new object[] { drow["CUM_SCHEDULED_PERCENT"] });
+                                    DevPoint = new DevExpress.XtraCharts.SeriesPoint(Convert.ToDateTime(drow["INTERVEL"].ToString(), CultureInfo.CreateSpecificCulture("en-US")).ToString("dd MMMM yyyy", CultureInfo.CreateSpecificCulture("en-US")), new object[] { drow["CUM_SCHEDULED_PERCENT"] });
                                     if (iTemp == 100)
                                         j = 1;
                                     SeriesSCum.Points.Add(DevPoint);
@@ -141,7 +141,7 @@ namespace WorkBreakdown
                                 decimal.TryParse(drow["CUM_FORECAST_PERCENT"].ToString(), out iTemp);
                                 if (k != 1)
                                 {
-                                    DevPoint = new DevExpress.XtraCharts.SeriesPoint(Convert.ToDateTime(drow["INTERVEL"].ToString()).ToString("dd MMMM yyyy", CultureInfo.CreateSpecificCulture("en-US")), new object[] { drow["CUM_FORECAST_PERCENT"] });
+                                    DevPoint = new DevExpress.XtraCharts.SeriesPoint(Convert.ToDateTime(drow["INTERVEL"].ToString(), CultureInfo.CreateSpecificCulture("en-US")).ToString("dd MMMM yyyy", CultureInfo.CreateSpecificCulture("en-US")), new object[] { drow["CUM_FORECAST_PERCENT"] });
                                     if (iTemp == 100)
                                         k = 1;
                                     SeriesFCum.Points.Add(DevPoint);
