@@ -137,6 +137,22 @@ namespace WorkBreakdown.Tests
             Assert.Equal("3|0", JobData.Value("SELECT COALESCE(GENO_KEY::text, '-') || '|' || COALESCE(PRIORITY::text, '-') FROM WBS_DETAILS WHERE TASK_NAME = 'Pump foundations'"));
         }
 
+        /// <summary>A parent task with resources (task 3, its engineer) takes no sub-tasks from Excel.</summary>
+        [Fact]
+        public void ImportSubTasksFromExcel_ParentWithResources_IsRefused()
+        {
+            JobData.Reset();
+            string sFile = DialogWork.TempFile(".csv");
+            File.WriteAllText(sFile, "TASK_NAME,TASK_CODE\nPump foundations,CON-010\n");
+            using (Dialogs oDialogs = new Dialogs(Wizard(sFile)))
+            using (WbsWindow oWindow = new WbsWindow())
+            {
+                oWindow.Select(3).Run("bbiImpExcel_ItemClick");
+                Assert.Contains("MessageBoxForm: Proposed parent task contains resources, process terminated", oDialogs.Shown);
+            }
+            Assert.Equal("0", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS WHERE TASK_NAME = 'Pump foundations'"));
+        }
+
         #endregion
     }
 }

@@ -141,6 +141,30 @@ namespace WorkBreakdown.Tests
             Assert.Equal("0", RelatedUi.Value("SELECT COUNT(*) FROM WBS_NOTIFICATION"));
         }
 
+        /// <summary>Removing users with an event's group row selected removes the users under it.</summary>
+        [Fact]
+        public void Subscription_RemovingUsersByTheEventsGroupRow_RemovesThem()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            DataTable oDt = null;
+            RelatedUi.Answering(() => RelatedUi.Call(oWbs, "bbiSubsNotify_ItemClick", null, null),
+                RelatedUi.Press<frmNotification>("btnClose", f =>
+                {
+                    SelectEvent(f, 2);
+                    RelatedUi.Call(f, "btnTskAddUsers_Click", null, EventArgs.Empty);
+                    GridView oView = (GridView)RelatedUi.Get<DevExpress.XtraGrid.GridControl>(f, "gcTask").FocusedView;
+                    int iGroup = oView.GetParentRowHandle(Enumerable.Range(0, oView.DataRowCount).First(h => oView.GetDataRow(h)["LOGIN_NAME"].ToString() == "engineer"));
+                    oView.ClearSelection();
+                    oView.FocusedRowHandle = iGroup;
+                    oView.SelectRow(iGroup);
+                    RelatedUi.Call(f, "btnTskRemoveUsers_Click", null, EventArgs.Empty);
+                    oDt = RelatedUi.Get<DataSet>(f, "oDsTaskDetails").Tables["TASK_NOTIFICATION_DETAILS"];
+                }),
+                RelatedUi.Pick("LOGIN_NAME", "engineer"));
+
+            Assert.Empty(oDt.Select("LOGIN_NAME = 'engineer'"));
+        }
+
         [Fact]
         public void Job76_BudgetUtilizationAlert_MailsBudgetAgainstBookedHours()
         {

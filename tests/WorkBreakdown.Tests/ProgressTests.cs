@@ -202,6 +202,18 @@ namespace WorkBreakdown.Tests
             Assert.Equal("50.00", JobData.Value("SELECT PERCENT_COMPLETED FROM WBS_DETAILS WHERE TASK_ID = 2"));
         }
 
+        /// <summary>Update pressed (not pointed at) with a percentage below the finished 40 % stage saves nothing.</summary>
+        [Fact]
+        public void Job43_UpdatePercentageBelowTheFinishedStage_IsRefused()
+        {
+            JobData.Reset();
+            using (new JobDialogs(JobDialogs.Within(f => { ScheduleTab(f); JobDialogs.Run(f, "nbiUpdatePercentage_LinkClicked", null, null); }),
+                JobDialogs.Press("btnUpdate", F => ((NumericUpDown)F("nudProgress")).Value = 30)))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.OpenTask(2);
+            Assert.Equal("0:40: 0:80: 0:100:", Rules());
+        }
+
         [Fact]
         public void Job44_EarnedQuantityInTheTaskWindow_IsRecordedUnderTheRule()
         {
@@ -248,6 +260,24 @@ namespace WorkBreakdown.Tests
                 oWindow.OpenTask(2);
             Assert.Equal("0:40: 0:80: 0:100: 1:: -2", sAdded);
             Assert.Equal("0:40: 0:80: 0:100: 0.0000 40.00", Rules() + " " + JobData.Value("SELECT EARNED_QUANTITY || ' ' || PERCENT_COMPLETED FROM WBS_DETAILS WHERE TASK_ID = 2"));
+        }
+
+        [Fact]
+        public void Job45_RuleMovedDownInTheTaskWindow_SwapsPlaceWithTheNextRule()
+        {
+            JobData.Reset();
+            string sOrder = null;
+            using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f =>
+            {
+                ScheduleTab(f);
+                SelectRule(f, 2);
+                JobDialogs.Run(f, "btnDown_Click", null, EventArgs.Empty);
+                DataTable oDt = ((DataView)JobDialogs.Field<TreeList>(f, "xtlRuleSet").DataSource).Table;
+                sOrder = string.Join(" ", oDt.Select("RULE_ID > 0", "RULE_ID").Select(r => r["SL_NO"].ToString()));
+            })))
+            using (WbsWindow oWindow = new WbsWindow())
+                oWindow.OpenTask(2);
+            Assert.Equal("1 3 2", sOrder);
         }
 
         [Fact]

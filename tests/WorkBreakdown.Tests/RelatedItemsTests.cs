@@ -323,6 +323,23 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
+        public void Job54_AFileThatCannotBeStored_IsNotLinkedToTheTask()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            string sFile = Path.Combine(Path.GetTempPath(), "wbs-jobsek", "no-such-photo.txt");
+            RelatedUi.TaskDetails(oWbs, 3, f => RelatedUi.Answering(() => RelatedUi.Call(f, "btnAttach_Click", null, EventArgs.Empty), a =>
+            {
+                if (!(a is frmAttachFile)) return false;
+                RelatedUi.Get<DataSet>(a, "oDsFiles").Tables[0].Rows.Add(sFile);
+                RelatedUi.Press(RelatedUi.Get<Button>(a, "btnOK"));
+                a.Close();
+                return true;
+            }));
+
+            Assert.Equal("0", RelatedUi.Value("SELECT COUNT(*) FROM WBS_TASK_RELATED_FILES WHERE TASK_ID = 3"));
+        }
+
+        [Fact]
         public void Job55_AMailDroppedOnTheCorrespondence_IsFiledWithTheTask()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
@@ -370,6 +387,28 @@ namespace WorkBreakdown.Tests
 
             Assert.Equal("Order the pump", oMinutes.Rows[0]["ITEM_DESCRIPTION"]);
             Assert.Equal("0 0", RelatedUi.Value("SELECT COUNT(*) FROM MOM_DETAILS") + " " + RelatedUi.Value("SELECT COUNT(*) FROM WBS_OBJECTS WHERE TASK_ID = 3"));
+        }
+    
+        /// <summary>Minutes picked, their action items closed without a choice: nothing is linked to the task.</summary>
+        [Fact]
+        public void Job56_AnExistingActionItemNotChosen_LinksNothing()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            RelatedUi.Query("INSERT INTO MOM_MASTER (MOM_ID, MOM_REF_NO, MOM_STATUS) VALUES (1, 'MOM-001', 1) RETURNING 1");
+            RelatedUi.Query("INSERT INTO MOM_DETAILS (MOM_ID, ITEM_ID, ITEM_DESCRIPTION) VALUES (1, 1, 'Order the pump') RETURNING 1");
+            RelatedUi.TaskDetails(oWbs, 3, f => RelatedUi.Answering(() => RelatedUi.Call(f, "cmnAttachAI_Click", null, EventArgs.Empty),
+                a =>
+                {
+                    if (!(a is frmRelateActionItem)) return false;
+                    RelatedUi.Get<RadioButton>(a, "rdbExisting").Checked = true;
+                    RelatedUi.Press(RelatedUi.Get<Button>(a, "btnSelect"));
+                    a.Close();
+                    return true;
+                },
+                RelatedUi.Pick("MOM_REF_NO", "MOM-001"),
+                m => m is MOM.frmMOMSearching && RelatedUi.Click(m, "Cancel")));
+
+            Assert.Equal("0", RelatedUi.Value("SELECT COUNT(*) FROM WBS_OBJECTS WHERE TASK_ID = 3"));
         }
     
         [Fact]

@@ -162,5 +162,28 @@ namespace WorkBreakdown.Tests
             Assert.Equal("Install pumps rev 0", sOpened);
             Assert.Empty(lstShown);
         }
+
+        [Fact]
+        public void AddToTimesheet_OfTheOnlyTaskOfTheWbs_LeavesTheWindowsTaskList()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(5);
+            string sBooked = null, sLeft = null;
+            RelatedUi.TaskDetails(oWbs, 5, f =>
+            {
+                // the WBS holds this one task
+                foreach (DataRow r in f.ODsTasks.Tables["TASKS"].Select("TASK_ID <> 5")) f.ODsTasks.Tables["TASKS"].Rows.Remove(r);
+                RelatedUi.Answering(() => RelatedUi.Call(f, "nbiAddToTimesheet_LinkClicked", null, null), s =>
+                {
+                    if (!(s is Timesheet.frmWorkspaceDetails)) return false;
+                    DataRow r = RelatedUi.Get<DataTable>(s, "moDt").Rows[0];
+                    sBooked = r["TASK_ID"] + "," + r["ORDER_ID"];
+                    s.Close();
+                    return true;
+                });
+                sLeft = string.Join(",", f.ODsTasks.Tables.Cast<DataTable>().Select(t => t.TableName));
+            });
+            Assert.Equal("5,1", sBooked);
+            Assert.Equal("HEADER,TASKS", sLeft);
+        }
     }
 }

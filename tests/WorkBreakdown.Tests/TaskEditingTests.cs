@@ -101,6 +101,16 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
+        public void Job12_ADocumentTaskIsNotSavedWithoutItsDocumentGenealogy()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            W.Press(oWbs, "tsmTaskProperties_Click", TaskDialog("btnSave_Click", "IS_DOCUMENTTASK", "VALUE", "1"));
+
+            Assert.Equal("0", RelatedUi.Value("SELECT IS_DOCUMENTTASK FROM WBS_DETAILS WHERE TASK_ID = 3"));
+            W.Close(oWbs);
+        }
+
+        [Fact]
         public void Job13_SelectedTasksAreUpdatedTogether()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);

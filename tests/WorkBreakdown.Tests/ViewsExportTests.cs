@@ -146,6 +146,16 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
+        public void Job59_SCurve_IsCumulativeAndReachesOneHundredPercent()
+        {
+            JobData.Reset();
+            DataSet oDs = new DataSet();
+            string sErr = string.Empty;
+            Assert.Equal(1, new WBSTools(ref JobData.oTools).GenSCurveData("2,3,5", ref oDs, WBSTools.Interval.Weekly, ref sErr));
+            Assert.Equal(100m, oDs.Tables[0].Rows[oDs.Tables[0].Rows.Count - 1]["CUM_SCHEDULED_PERCENT"]);
+        }
+
+        [Fact]
         public void Job59_TaskLogTab_ExportedFileIsHandedToTheDesktop()
         {
             JobData.Reset();

@@ -90,6 +90,20 @@ namespace WorkBreakdown.Tests
             Assert.Equal("0", JobData.Value("SELECT COUNT(*) FROM WBS_DETAILS_MST WHERE WBS_ID = 1"));
         }
 
+        /// <summary>An opened master shows its summary tasks too: the seeded master's three tasks.</summary>
+        [Fact]
+        public void OpenMaster_ShowsItsSummaryTasks()
+        {
+            JobData.Reset();
+            int iTasks = -1;
+            OpenMasters(Dialogs.Do(f =>
+            {
+                DialogWork.Call(f, "tsbOpen_ButtonClick");
+                iTasks = DialogWork.Get<DataSet>(f, "oDsTasks").Tables["TASKS"].Rows.Count;
+            }), SearchSeededMaster);
+            Assert.Equal(3, iTasks);
+        }
+
         #endregion
     }
 }

@@ -103,6 +103,19 @@ namespace WorkBreakdown.Tests
             Close(oWbs);
         }
 
+        /// <summary>The header dialog shows the WBS's own code (not its project's number), and OK keeps it.</summary>
+        [Fact]
+        public void Job02_EditedHeaderKeepsTheWbsCode()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(1);
+            string[] saOut = new string[1];
+            string sErr = string.Empty;
+            RelatedUi.oTools.ExecuteSQL(RelatedUi.oTools.Native, new[] { "UPDATE WBS_HEADER SET WBS_REF_NO = 'PS-UPG' WHERE WBS_ID = 1" }, ref saOut, ref sErr);
+            Press(oWbs, "llEditDetails_Click", Header(null, null, "Kick-off"));
+            Assert.Equal("PS-UPG Kick-off", RelatedUi.Value("SELECT WBS_REF_NO || ' ' || REMARKS FROM WBS_HEADER WHERE WBS_ID = 1"));
+            Close(oWbs);
+        }
+
         [Fact]
         public void Job03_AnotherWbsIsOpenedThenTheRecentOneAndTheWindowCloses()
         {
