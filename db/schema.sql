@@ -433,7 +433,7 @@ CREATE TABLE form_menu_mstr (
     menu_id integer,
     menu_name varchar(200),
     object integer,
-    project varchar(200)  -- the module's name, e.g. N'WorkBreakDown' (frmWBSMain.32.cs)
+    project varchar(200)  -- the module's name, e.g. N'WorkBreakDown' (frmWBSMain.DragDropAndSearchMenu.cs)
 );
 
 CREATE TABLE genealogy (
@@ -1882,7 +1882,7 @@ LEFT JOIN order_system os ON os.ord_sys_id = wd.system_id
 LEFT JOIN order_area oa ON oa.ord_area_id = wd.areacode_id;
 
 -- Everyone in the resource pool of a document level: named users and the members of the named groups
--- (WBSTools.5.cs: users not in the pool of GENO_KEY).
+-- (WBSTools.TaskUsersAndRuleSets.cs: users not in the pool of GENO_KEY).
 CREATE VIEW view_dp_level_doc_resource_pool AS
 SELECT rp.geno_key, rp.login_name, rp.duration, CAST(NULL AS integer) AS group_code
 FROM dp_level_doc_resource_pool rp

@@ -1,7 +1,7 @@
 namespace WorkBreakdown
 {
     /// <summary>
-    /// Codes of the task workspace (frmTaskWorkspace.8.cs imports them with
+    /// Codes of the task workspace (frmTaskWorkspace.CustomViewsAndGridEvents.cs imports them with
     /// <c>using static WorkBreakdown.Comments;</c>).
     /// </summary>
     public static class Comments

@@ -1,4 +1,4 @@
-// Namespaces of the module that the task details files import (frmTaskDetails.14, .41, .59, .67) but from
+// Namespaces of the module that the task details files import (frmTaskDetails.DisableButtons.cs, frmTaskDetails.ReassignAndDocumentNumbers.cs, frmTaskDetails.DateEditorsAndLegend.cs, frmTaskDetails.DefaultViews.cs) but from
 // which nothing is used by name. Each holds a marker type, since C# only knows a namespace that declares a type.
 
 namespace WorkBreakdown.UIDependencies

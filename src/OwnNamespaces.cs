@@ -1,4 +1,4 @@
-// Namespaces of the module that WBSTools.2.cs, frmWBSMain.25.cs and frmWBSMain.27.cs import but from which
+// Namespaces of the module that WBSTools.ProgressChart.cs, frmWBSMain.GridPasteValidation.cs and frmWBSMain.PasteSpecial.cs import but from which
 // nothing is used by name (the set-up screens and generated web references are not part of this code).
 // Each holds a marker type, since C# only knows a namespace that declares a type.
 

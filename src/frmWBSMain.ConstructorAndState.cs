@@ -238,7 +238,7 @@ namespace WorkBreakdown
 
         #endregion
 
-        #region EVMS summary state (frmWBSMain.28)
+        #region EVMS summary state (frmWBSMain.CustomSummary.cs)
 
         private ArrayList arBudDur, arBudDurAct, arBudDurPlan, arTotalBDur, arActualPer, arScheduPer, arForecastPer, arEarlyPer, arLatePer;
         private decimal dBudDur, dTotalBudDur, dTotalBudDurAct, dActualPer, dScheduPer, dForecastPer, dEarlyPer, dLatePer;
