@@ -232,8 +232,8 @@ namespace WorkBreakdown
         private List<GridColumn> grdlstcl = new List<GridColumn>();
         private List<GridColumn> grdColCollectionGenealogy = new List<GridColumn>();
         private List<TreeListColumn> treeListColCollectionGenealogy = new List<TreeListColumn>();
-        private TreeListColumn Chare;
-        private GridColumn GrdChare;
+        private TreeListColumn tlcCharColumn;
+        private GridColumn gcCharColumn;
         private GridColumn gridColGenealogy;
 
         #endregion

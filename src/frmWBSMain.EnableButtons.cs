@@ -132,20 +132,20 @@ namespace WorkBreakdown
                             if (!("," + sField + ",").Contains("," + oRow["FIELD_NAME"].ToString() + ","))
                                 sField = sField + oRow["FIELD_NAME"].ToString() + ",";
                             sCustumFields[iCntr] = oRow["FIELD_NAME"].ToString();
-                            Chare = new TreeListColumn();
-                            Chare.Caption = oRow["CHAR_NAME"].ToString();
-                            Chare.FieldName = oRow["FIELD_NAME"].ToString();
-                            Chare.Name = "tlcChar_1" + oRow["FIELD_NAME"].ToString().Trim();
-                            Chare.OptionsColumn.AllowEdit = false;
-                            Chare.Width = 100;
+                            tlcCharColumn = new TreeListColumn();
+                            tlcCharColumn.Caption = oRow["CHAR_NAME"].ToString();
+                            tlcCharColumn.FieldName = oRow["FIELD_NAME"].ToString();
+                            tlcCharColumn.Name = "tlcChar_1" + oRow["FIELD_NAME"].ToString().Trim();
+                            tlcCharColumn.OptionsColumn.AllowEdit = false;
+                            tlcCharColumn.Width = 100;
                             // Every custom tree column gets the same VisibleIndex, one past the
                             // visible count taken on entry. The tree list therefore positions them
                             // relative to each other by insertion order.
-                            Chare.VisibleIndex = iUnBandedColCount + 1;
+                            tlcCharColumn.VisibleIndex = iUnBandedColCount + 1;
 
-                            lstcl.Add(Chare);
+                            lstcl.Add(tlcCharColumn);
                             iCntr = iCntr + 1;
-                            Chare = null;
+                            tlcCharColumn = null;
                         }
                         // The loop leaves a trailing comma after every appended field. It is
                         // trimmed here so sField can go straight into a select list. This only
@@ -187,22 +187,22 @@ namespace WorkBreakdown
                             }
                             else
                             {
-                                Chare = new TreeListColumn();
-                                Chare.Caption = saCustomColumns[i, 1];
-                                Chare.FieldName = saCustomColumns[i, 0];
-                                Chare.Name = "tlcChar_1" + saCustomColumns[i, 0].ToString().Trim();
-                                Chare.OptionsColumn.AllowEdit = false;
-                                Chare.Width = 100;
+                                tlcCharColumn = new TreeListColumn();
+                                tlcCharColumn.Caption = saCustomColumns[i, 1];
+                                tlcCharColumn.FieldName = saCustomColumns[i, 0];
+                                tlcCharColumn.Name = "tlcChar_1" + saCustomColumns[i, 0].ToString().Trim();
+                                tlcCharColumn.OptionsColumn.AllowEdit = false;
+                                tlcCharColumn.Width = 100;
                                 // TASK_RESOURCES is the only custom column left editable. It uses
                                 // the resource editor so resources can be changed in place.
                                 if (saCustomColumns[i, 0] == "TASK_RESOURCES")
                                 {
-                                    Chare.OptionsColumn.AllowEdit = true;
-                                    Chare.ColumnEdit = rimxTreeResources;
+                                    tlcCharColumn.OptionsColumn.AllowEdit = true;
+                                    tlcCharColumn.ColumnEdit = rimxTreeResources;
                                 }
-                                Chare.VisibleIndex = iUnBandedColCount + 1;
-                                lstcl.Add(Chare);
-                                Chare = null;
+                                tlcCharColumn.VisibleIndex = iUnBandedColCount + 1;
+                                lstcl.Add(tlcCharColumn);
+                                tlcCharColumn = null;
                             }
                         }
                     }
@@ -224,26 +224,26 @@ namespace WorkBreakdown
                             if (!("," + sField + ",").Contains("," + oRow["FIELD_NAME"].ToString() + ","))
                                 sField = sField + oRow["FIELD_NAME"].ToString() + ",";
                             sCustumFields[iCntr] = oRow["FIELD_NAME"].ToString();
-                            GrdChare = new GridColumn();
-                            GrdChare.Caption = oRow["CHAR_NAME"].ToString();
-                            GrdChare.FieldName = oRow["FIELD_NAME"].ToString();
-                            GrdChare.Name = "gcChar_1" + oRow["FIELD_NAME"].ToString().Trim();
+                            gcCharColumn = new GridColumn();
+                            gcCharColumn.Caption = oRow["CHAR_NAME"].ToString();
+                            gcCharColumn.FieldName = oRow["FIELD_NAME"].ToString();
+                            gcCharColumn.Name = "gcChar_1" + oRow["FIELD_NAME"].ToString().Trim();
                             // DATA_TYPE 3 switches the auto-filter row to exact matching for that
                             // column. Other types keep the grid's default filter condition.
                             if (int.TryParse(oRow["DATA_TYPE"].ToString(), out imeta) && imeta == 3)
                             {
-                                GrdChare.OptionsFilter.AutoFilterCondition = DevExpress.XtraGrid.Columns.AutoFilterCondition.Equals;
+                                gcCharColumn.OptionsFilter.AutoFilterCondition = DevExpress.XtraGrid.Columns.AutoFilterCondition.Equals;
                             }
-                            GrdChare.OptionsColumn.AllowEdit = false;
-                            GrdChare.Width = 100;
+                            gcCharColumn.OptionsColumn.AllowEdit = false;
+                            gcCharColumn.Width = 100;
                             // The assignment inside the expression advances iBandedColCount, so
                             // grid columns take consecutive positions. With 5 visible columns, the
                             // first custom column goes to 6 and the next to 7.
-                            GrdChare.VisibleIndex = iBandedColCount = iBandedColCount + 1;
-                            grdlstcl.Add(GrdChare);
+                            gcCharColumn.VisibleIndex = iBandedColCount = iBandedColCount + 1;
+                            grdlstcl.Add(gcCharColumn);
 
                             iCntr = iCntr + 1;
-                            GrdChare = null;
+                            gcCharColumn = null;
                         }
                         if (sField.Substring(sField.Length - 1) == ",")
                         {
@@ -275,31 +275,31 @@ namespace WorkBreakdown
                             else
                             {
 
-                                GrdChare = new GridColumn();
-                                GrdChare.Caption = saCustomColumns[i, 1];
-                                GrdChare.FieldName = saCustomColumns[i, 0];
-                                GrdChare.Name = "gcChar_1" + saCustomColumns[i, 0].ToString().Trim();
-                                GrdChare.OptionsColumn.AllowEdit = false;
-                                GrdChare.Width = 100;
+                                gcCharColumn = new GridColumn();
+                                gcCharColumn.Caption = saCustomColumns[i, 1];
+                                gcCharColumn.FieldName = saCustomColumns[i, 0];
+                                gcCharColumn.Name = "gcChar_1" + saCustomColumns[i, 0].ToString().Trim();
+                                gcCharColumn.OptionsColumn.AllowEdit = false;
+                                gcCharColumn.Width = 100;
 
                                 // SENT_DATE is shown with date and 12-hour time and filtered by
                                 // equality. Other workflow columns keep the default format.
                                 if (saCustomColumns[i, 0] == "SENT_DATE")
                                 {
-                                    GrdChare.DisplayFormat.FormatString = "dd-MMM-yyyy hh:mm tt";
-                                    GrdChare.DisplayFormat.FormatType = FormatType.Custom;
-                                    GrdChare.OptionsFilter.AutoFilterCondition = DevExpress.XtraGrid.Columns.AutoFilterCondition.Equals;
+                                    gcCharColumn.DisplayFormat.FormatString = "dd-MMM-yyyy hh:mm tt";
+                                    gcCharColumn.DisplayFormat.FormatType = FormatType.Custom;
+                                    gcCharColumn.OptionsFilter.AutoFilterCondition = DevExpress.XtraGrid.Columns.AutoFilterCondition.Equals;
                                 }
 
                                 if (saCustomColumns[i, 0] == "TASK_RESOURCES")
                                 {
-                                    GrdChare.OptionsColumn.AllowEdit = true;
-                                    GrdChare.ColumnEdit = rimxGridResources;
+                                    gcCharColumn.OptionsColumn.AllowEdit = true;
+                                    gcCharColumn.ColumnEdit = rimxGridResources;
                                 }
 
-                                GrdChare.VisibleIndex = iBandedColCount = iBandedColCount + 1;
-                                grdlstcl.Add(GrdChare);
-                                GrdChare = null;
+                                gcCharColumn.VisibleIndex = iBandedColCount = iBandedColCount + 1;
+                                grdlstcl.Add(gcCharColumn);
+                                gcCharColumn = null;
                             }
                         }
                         // Hiding gcComments first and then re-showing it at the next index moves

@@ -59,7 +59,7 @@ namespace WorkBreakdown
         /// disables the Update and Users buttons.
         /// </summary>
         public int iISEditMode = 0;
-        private TreeListColumn Chare = null;
+        private TreeListColumn tlcBaselineDuration = null;
         private List<TreeListColumn> lstcl = new List<TreeListColumn>();
 
         /// <summary>
@@ -435,23 +435,23 @@ namespace WorkBreakdown
 
                            this.oDsWBSUsers.Tables[0].Columns.Add("BASELINE_DURATION_" + i, typeof (decimal));
 
-                           this.Chare = new TreeListColumn();
+                           this.tlcBaselineDuration = new TreeListColumn();
 
-                           this.Chare.Caption = "Baseline duration_" + i;
+                           this.tlcBaselineDuration.Caption = "Baseline duration_" + i;
 
-                           this.Chare.FieldName = "BASELINE_DURATION_" + i;
+                           this.tlcBaselineDuration.FieldName = "BASELINE_DURATION_" + i;
 
-                           this.Chare.Name = "tlcChar" + this.Chare.FieldName;
+                           this.tlcBaselineDuration.Name = "tlcChar" + this.tlcBaselineDuration.FieldName;
 
-                           this.Chare.OptionsColumn.AllowEdit = false;
+                           this.tlcBaselineDuration.OptionsColumn.AllowEdit = false;
 
-                           this.Chare.OptionsColumn.AllowMoveToCustomizationForm = false;
+                           this.tlcBaselineDuration.OptionsColumn.AllowMoveToCustomizationForm = false;
 
-                           this.Chare.Width = 115;
+                           this.tlcBaselineDuration.Width = 115;
 
-                          w=Chare.VisibleIndex = w + 1;
+                          w=tlcBaselineDuration.VisibleIndex = w + 1;
 
-                           this.lstcl.Add(this.Chare);
+                           this.lstcl.Add(this.tlcBaselineDuration);
 
 
                            foreach (DataRow dr in this.oDsWBSUsers.Tables[0].Rows)
