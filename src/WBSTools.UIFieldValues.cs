@@ -225,16 +225,16 @@ namespace WorkBreakdown
                                     }
                                     break;                                
                                 case "CONTRIBUTION_TOWARDS":
-                                    Decimal Ctbn = default(Decimal);
+                                    Decimal dContributionTowards = default(Decimal);
                                     string sValue3 = string.Empty;
                                     sValue3 = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
                                     if (sValue3 != string.Empty)
-                                        Ctbn = Convert.ToDecimal(sValue3);
-                                    rows[0][frmTaskDetails.UICustomizationDSColumns.KEY_FIELD.ToString()] = Ctbn.ToString();
+                                        dContributionTowards = Convert.ToDecimal(sValue3);
+                                    rows[0][frmTaskDetails.UICustomizationDSColumns.KEY_FIELD.ToString()] = dContributionTowards.ToString();
                                     // 0 maps to "Planned and Actual" and 1 to "Planned". Any other
                                     // amount maps to "Actual", for example 2 or 0.5. An empty
                                     // source also lands on 0.
-                                    rows[0][frmTaskDetails.UICustomizationDSColumns.VALUE.ToString()] = (Ctbn == Decimal.Zero ? "Planned and Actual" : (Ctbn == Decimal.One ? "Planned" : "Actual"));
+                                    rows[0][frmTaskDetails.UICustomizationDSColumns.VALUE.ToString()] = (dContributionTowards == Decimal.Zero ? "Planned and Actual" : (dContributionTowards == Decimal.One ? "Planned" : "Actual"));
                                     break;
                                 case "PROGRESS_VALUE_TYPE":
                                     int iVal = -1;
@@ -335,13 +335,13 @@ namespace WorkBreakdown
                                     }
                                     break;
                                 case "CONTRIBUTION_TOWARDS":
-                                    Decimal Ctbn = default(Decimal);
+                                    Decimal dContributionTowards = default(Decimal);
                                     string sValue3 = string.Empty;
                                     sValue3 = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
                                     if (sValue3 != string.Empty)
-                                        Ctbn = Convert.ToDecimal(sValue3);
-                                    rows[0][frmTaskDetails.UICustomizationDSColumns.KEY_FIELD.ToString()] = Ctbn.ToString();
-                                    rows[0][frmTaskDetails.UICustomizationDSColumns.VALUE.ToString()] = (Ctbn == Decimal.Zero ? "Planned and Actual" : (Ctbn == Decimal.One ? "Planned" : "Actual"));
+                                        dContributionTowards = Convert.ToDecimal(sValue3);
+                                    rows[0][frmTaskDetails.UICustomizationDSColumns.KEY_FIELD.ToString()] = dContributionTowards.ToString();
+                                    rows[0][frmTaskDetails.UICustomizationDSColumns.VALUE.ToString()] = (dContributionTowards == Decimal.Zero ? "Planned and Actual" : (dContributionTowards == Decimal.One ? "Planned" : "Actual"));
                                     break;
                                 case "PROGRESS_VALUE_TYPE":
                                     int iVal = -1;

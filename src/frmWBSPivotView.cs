@@ -116,7 +116,7 @@ namespace WorkBreakdown
             System.Text.StringBuilder sSQLBuilder = null;
             string sFieldtype = string.Empty;
             string sQuery = string.Empty;
-            PivotGridField pvtcustm = null;
+            PivotGridField pgfLevelField = null;
             try
             {
                 // Custom characteristic fields and their joins must be built first, because they
@@ -158,9 +158,9 @@ namespace WorkBreakdown
                                         oDsRuleDtails.Tables[0].Columns[oLevelRow["LEVEL_FIELD_NAME"].ToString()].ColumnName = oLevelRow["LEVEL_NAME"].ToString();
                                         if (!pgcWbsPivot.Fields.Contains(oUnbPvtField))
                                         {
-                                            pvtcustm = pgcWbsPivot.Fields.Add(oLevelRow["LEVEL_NAME"].ToString(), DevExpress.XtraPivotGrid.PivotArea.RowArea);
-                                            pvtcustm.FieldName = oLevelRow["LEVEL_NAME"].ToString();
-                                            pvtcustm.Width = 175;
+                                            pgfLevelField = pgcWbsPivot.Fields.Add(oLevelRow["LEVEL_NAME"].ToString(), DevExpress.XtraPivotGrid.PivotArea.RowArea);
+                                            pgfLevelField.FieldName = oLevelRow["LEVEL_NAME"].ToString();
+                                            pgfLevelField.Width = 175;
                                         }
                                     }
                                     catch (Exception oEx)
@@ -173,9 +173,9 @@ namespace WorkBreakdown
 
                                         if (!pgcWbsPivot.Fields.Contains(oUnbPvtField))
                                         {
-                                            pvtcustm = pgcWbsPivot.Fields.Add(oLevelRow["LEVEL_NAME"].ToString() + " ", DevExpress.XtraPivotGrid.PivotArea.RowArea);
-                                            pvtcustm.FieldName = oLevelRow["LEVEL_NAME"].ToString() + " ";
-                                            pvtcustm.Width = 175;
+                                            pgfLevelField = pgcWbsPivot.Fields.Add(oLevelRow["LEVEL_NAME"].ToString() + " ", DevExpress.XtraPivotGrid.PivotArea.RowArea);
+                                            pgfLevelField.FieldName = oLevelRow["LEVEL_NAME"].ToString() + " ";
+                                            pgfLevelField.Width = 175;
                                         }
                                     }
                                     // Level 0 of OBJECT 1 goes first in the row area and level 0
@@ -183,21 +183,21 @@ namespace WorkBreakdown
                                     // assigned by Fields.Add.
                                     if (Convert.ToInt32(oLevelRow["OBJECT"].ToString()) == 1 && Convert.ToInt32(oLevelRow["LEVEL_NUMBER"].ToString()) == 0)
                                     {
-                                        pvtcustm.AreaIndex = 0;
+                                        pgfLevelField.AreaIndex = 0;
                                     }
                                     else if (Convert.ToInt32(oLevelRow["OBJECT"].ToString()) == 0 && Convert.ToInt32(oLevelRow["LEVEL_NUMBER"].ToString()) == 0)
                                     {
-                                        pvtcustm.AreaIndex = 2;
+                                        pgfLevelField.AreaIndex = 2;
                                     }
-                                    pvtcustm.Options.ShowUnboundExpressionMenu = true;
-                                    pvtcustm.Options.ShowValues = false;
-                                    pvtcustm.Options.AllowDrag = DevExpress.Utils.DefaultBoolean.True;
-                                    pvtcustm.Options.AllowDragInCustomizationForm = DevExpress.Utils.DefaultBoolean.True;
-                                    pvtcustm.Options.AllowEdit = false;
-                                    pvtcustm.Options.ShowCustomTotals = false;
-                                    pvtcustm.Options.ShowGrandTotal = false;
-                                    pvtcustm.Options.ShowTotals = false;
-                                    pvtcustm.SummaryType = DevExpress.Data.PivotGrid.PivotSummaryType.Min;
+                                    pgfLevelField.Options.ShowUnboundExpressionMenu = true;
+                                    pgfLevelField.Options.ShowValues = false;
+                                    pgfLevelField.Options.AllowDrag = DevExpress.Utils.DefaultBoolean.True;
+                                    pgfLevelField.Options.AllowDragInCustomizationForm = DevExpress.Utils.DefaultBoolean.True;
+                                    pgfLevelField.Options.AllowEdit = false;
+                                    pgfLevelField.Options.ShowCustomTotals = false;
+                                    pgfLevelField.Options.ShowGrandTotal = false;
+                                    pgfLevelField.Options.ShowTotals = false;
+                                    pgfLevelField.SummaryType = DevExpress.Data.PivotGrid.PivotSummaryType.Min;
                                 }
                             }
                         }
@@ -1371,7 +1371,7 @@ namespace WorkBreakdown
             string sMessage = string.Empty;
             DataSet dsCustom = new DataSet();
             DataTable dtTables = new DataTable();
-            PivotGridField pvtcustm = null;
+            PivotGridField pgfCustomField = null;
             int iTableId = 0;
             try
             {
@@ -1393,24 +1393,24 @@ namespace WorkBreakdown
                     {
                         for (int iCount = 0; iCount < dtTables.Rows.Count; iCount++)
                         {
-                            pvtcustm = new PivotGridField();
-                            pvtcustm.Caption = dtTables.Rows[iCount]["CHAR_NAME"].ToString().Trim();
-                            pvtcustm.FieldName = dtTables.Rows[iCount]["FIELD_NAME"].ToString().Trim();
-                            pvtcustm.Name = "pvtCustom_" + dtTables.Rows[iCount]["FIELD_NAME"].ToString().Trim();
+                            pgfCustomField = new PivotGridField();
+                            pgfCustomField.Caption = dtTables.Rows[iCount]["CHAR_NAME"].ToString().Trim();
+                            pgfCustomField.FieldName = dtTables.Rows[iCount]["FIELD_NAME"].ToString().Trim();
+                            pgfCustomField.Name = "pvtCustom_" + dtTables.Rows[iCount]["FIELD_NAME"].ToString().Trim();
                             // These fields are hidden and cannot be dragged within the grid. They
                             // are listed in the customization form so users can add them from
                             // there.
-                            pvtcustm.Options.AllowDrag = DevExpress.Utils.DefaultBoolean.False;
-                            pvtcustm.Options.AllowDragInCustomizationForm = DevExpress.Utils.DefaultBoolean.True;
-                            pvtcustm.Options.AllowEdit = false;
-                            pvtcustm.Options.AllowFilter = DevExpress.Utils.DefaultBoolean.False;
-                            pvtcustm.Options.ShowCustomTotals = false;
-                            pvtcustm.Options.ShowGrandTotal = false;
-                            pvtcustm.Options.ShowInCustomizationForm = true;
-                            pvtcustm.Options.ShowTotals = false;
-                            pvtcustm.Visible = false;
-                            pvtcustm.Width = 100;
-                            pgcWbsPivot.Fields.Add(pvtcustm);
+                            pgfCustomField.Options.AllowDrag = DevExpress.Utils.DefaultBoolean.False;
+                            pgfCustomField.Options.AllowDragInCustomizationForm = DevExpress.Utils.DefaultBoolean.True;
+                            pgfCustomField.Options.AllowEdit = false;
+                            pgfCustomField.Options.AllowFilter = DevExpress.Utils.DefaultBoolean.False;
+                            pgfCustomField.Options.ShowCustomTotals = false;
+                            pgfCustomField.Options.ShowGrandTotal = false;
+                            pgfCustomField.Options.ShowInCustomizationForm = true;
+                            pgfCustomField.Options.ShowTotals = false;
+                            pgfCustomField.Visible = false;
+                            pgfCustomField.Width = 100;
+                            pgcWbsPivot.Fields.Add(pgfCustomField);
                             // Each field adds a leading comma: FIELD_NAME values A and B give
                             // ",CUSTOM_TASK_CHAR_DETAILS.A,CUSTOM_TASK_CHAR_DETAILS.B".
                             sField = sField + ",CUSTOM_TASK_CHAR_DETAILS." + dtTables.Rows[iCount]["FIELD_NAME"].ToString().Trim();
@@ -1441,7 +1441,7 @@ namespace WorkBreakdown
                 sMessage = string.Empty;
                 dsCustom = new DataSet();
                 dtTables = new DataTable();
-                pvtcustm = null;
+                pgfCustomField = null;
             }
         }
         #endregion
@@ -2437,7 +2437,7 @@ namespace WorkBreakdown
         /// </summary>
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            PivotGridField pvtcustm = null;
+            PivotGridField pgfUnboundField = null;
             System.Globalization.CultureInfo inv = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
             inv.NumberFormat.NumberDecimalDigits = 2;
             try
@@ -2461,56 +2461,56 @@ namespace WorkBreakdown
                 {
                     PivotGridFieldBase pivotFilterField = new PivotGridFieldBase(txtColumnName.Text.ToString(), PivotArea.ColumnArea);
                     if (!pgcWbsPivot.Fields.Contains(pivotFilterField))
-                        pvtcustm = pgcWbsPivot.Fields.Add(txtColumnName.Text.ToString(), PivotArea.ColumnArea);
+                        pgfUnboundField = pgcWbsPivot.Fields.Add(txtColumnName.Text.ToString(), PivotArea.ColumnArea);
                 }
                 else if (cmbPivotAreaType.SelectedIndex == 3)
                 {
                     PivotGridFieldBase pivotFilterField = new PivotGridFieldBase(txtColumnName.Text.ToString(), PivotArea.DataArea);
                     if (!pgcWbsPivot.Fields.Contains(pivotFilterField))
-                        pvtcustm = pgcWbsPivot.Fields.Add(txtColumnName.Text.ToString(), PivotArea.DataArea);
+                        pgfUnboundField = pgcWbsPivot.Fields.Add(txtColumnName.Text.ToString(), PivotArea.DataArea);
                 }
                 else if (cmbPivotAreaType.SelectedIndex == 2)
                 {
                     PivotGridFieldBase pivotFilterField = new PivotGridFieldBase(txtColumnName.Text.ToString(), PivotArea.FilterArea);
                     if (!pgcWbsPivot.Fields.Contains(pivotFilterField))
-                        pvtcustm = pgcWbsPivot.Fields.Add(txtColumnName.Text.ToString(), PivotArea.FilterArea);
+                        pgfUnboundField = pgcWbsPivot.Fields.Add(txtColumnName.Text.ToString(), PivotArea.FilterArea);
                 }
                 else if (cmbPivotAreaType.SelectedIndex == 0)
                 {
                     PivotGridFieldBase pivotFilterField = new PivotGridFieldBase(txtColumnName.Text.ToString(), PivotArea.RowArea);
                     if (!pgcWbsPivot.Fields.Contains(pivotFilterField))
-                        pvtcustm = pgcWbsPivot.Fields.Add(txtColumnName.Text.ToString(), PivotArea.RowArea);
+                        pgfUnboundField = pgcWbsPivot.Fields.Add(txtColumnName.Text.ToString(), PivotArea.RowArea);
                 }
 
                 if (cmbColumnType.SelectedIndex == 4)
                 {
-                    pvtcustm.UnboundType = DevExpress.Data.UnboundColumnType.Boolean;
+                    pgfUnboundField.UnboundType = DevExpress.Data.UnboundColumnType.Boolean;
                 }
                 if (cmbColumnType.SelectedIndex == 3)
                 {
-                    pvtcustm.UnboundType = DevExpress.Data.UnboundColumnType.DateTime;
+                    pgfUnboundField.UnboundType = DevExpress.Data.UnboundColumnType.DateTime;
                 }
                 if (cmbColumnType.SelectedIndex == 2)
                 {
-                    pvtcustm.UnboundType = DevExpress.Data.UnboundColumnType.Decimal;
-                    pvtcustm.ValueFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+                    pgfUnboundField.UnboundType = DevExpress.Data.UnboundColumnType.Decimal;
+                    pgfUnboundField.ValueFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
                     // Decimal fields show three decimals, so 12.5 displays as "12.500".
-                    pvtcustm.ValueFormat.FormatString = "n3";
+                    pgfUnboundField.ValueFormat.FormatString = "n3";
                 }
                 if (cmbColumnType.SelectedIndex == 1)
                 {
-                    pvtcustm.UnboundType = DevExpress.Data.UnboundColumnType.Integer;
+                    pgfUnboundField.UnboundType = DevExpress.Data.UnboundColumnType.Integer;
                 }
                 if (cmbColumnType.SelectedIndex == 0)
                 {
-                    pvtcustm.UnboundType = DevExpress.Data.UnboundColumnType.String;
+                    pgfUnboundField.UnboundType = DevExpress.Data.UnboundColumnType.String;
                 }
 
-                pvtcustm.Width = 175;
-                pvtcustm.Options.ShowUnboundExpressionMenu = true;
-                pvtcustm.Options.ShowValues = false;
-                pvtcustm.Options.ShowTotals = false;
-                pvtcustm.Options.AllowDrag = DevExpress.Utils.DefaultBoolean.True;
+                pgfUnboundField.Width = 175;
+                pgfUnboundField.Options.ShowUnboundExpressionMenu = true;
+                pgfUnboundField.Options.ShowValues = false;
+                pgfUnboundField.Options.ShowTotals = false;
+                pgfUnboundField.Options.AllowDrag = DevExpress.Utils.DefaultBoolean.True;
 
                 // The inputs are reset only after a field is added. An error goes to the empty
                 // catch and leaves the inputs as typed.
