@@ -40,8 +40,8 @@ namespace WorkBreakdown
             int iRetVal = 0;
             string[] sArrBobj = null;
             DataSet dsBobj = null;
-            int retVal2 = -1;
-            DataSet dsbi = null;
+            int iCheckoutModeRet = -1;
+            DataSet dsCheckoutMode = null;
             int iDocCheckOutForReference = -1;
             string[] sArrSqlBilInfo = new string[1];
             int iTaskId = -1;
@@ -80,19 +80,19 @@ namespace WorkBreakdown
                         // The mode is read per login name, so each user's own setting applies, not
                         // a form-wide one.
                         sArrSqlBilInfo[0] = "*,SELECT ASSIGNED_DOC_CHECKOUT_MODE FROM USER_MSTR WHERE LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName) + "'";
-                        retVal2 = oTools.GetData(oTools.Native, sArrSqlBilInfo, ref dsbi, ref sErrorMessage);
-                        if (retVal2 == 1)
+                        iCheckoutModeRet = oTools.GetData(oTools.Native, sArrSqlBilInfo, ref dsCheckoutMode, ref sErrorMessage);
+                        if (iCheckoutModeRet == 1)
                         {
                             // iCheckoutFrom stays -1 when the mode is NULL or blank. That value
                             // reaches MultipleCheckOutTask and picks the message at line 292, so
                             // -1 must remain a valid "unset" value.
-                            if (dsbi.Tables[0].Rows[0]["ASSIGNED_DOC_CHECKOUT_MODE"] != DBNull.Value && dsbi.Tables[0].Rows[0]["ASSIGNED_DOC_CHECKOUT_MODE"].ToString().Length > 0)
-                                iCheckoutFrom = System.Convert.ToInt32(dsbi.Tables[0].Rows[0]["ASSIGNED_DOC_CHECKOUT_MODE"].ToString());
+                            if (dsCheckoutMode.Tables[0].Rows[0]["ASSIGNED_DOC_CHECKOUT_MODE"] != DBNull.Value && dsCheckoutMode.Tables[0].Rows[0]["ASSIGNED_DOC_CHECKOUT_MODE"].ToString().Length > 0)
+                                iCheckoutFrom = System.Convert.ToInt32(dsCheckoutMode.Tables[0].Rows[0]["ASSIGNED_DOC_CHECKOUT_MODE"].ToString());
                             // A NULL mode is treated as 0, the mode with no link-type filter. Any
                             // value other than 0, 1 or 2 leaves every sArrBobj entry null.
-                            if (dsbi != null && dsbi.Tables.Count > 0 && dsbi.Tables[0].Rows.Count > 0 && (dsbi.Tables[0].Rows[0][0] != DBNull.Value))
+                            if (dsCheckoutMode != null && dsCheckoutMode.Tables.Count > 0 && dsCheckoutMode.Tables[0].Rows.Count > 0 && (dsCheckoutMode.Tables[0].Rows[0][0] != DBNull.Value))
                             {
-                                iDocCheckOutForReference = System.Convert.ToInt32(dsbi.Tables[0].Rows[0]["ASSIGNED_DOC_CHECKOUT_MODE"]);
+                                iDocCheckOutForReference = System.Convert.ToInt32(dsCheckoutMode.Tables[0].Rows[0]["ASSIGNED_DOC_CHECKOUT_MODE"]);
 
                             }
                             else
@@ -567,8 +567,8 @@ namespace WorkBreakdown
             int iRetVal = 0;
             string[] sArrBobj = null;
             DataSet dsBobj = null;
-            int retVal2 = -1;
-            DataSet dsbi = null;
+            int iCheckoutModeRet = -1;
+            DataSet dsCheckoutMode = null;
             int iDocCheckOutForReference = -1;
             string[] sArrTask = new string[1];
 
@@ -597,13 +597,13 @@ namespace WorkBreakdown
                         // Same mode lookup as in check-out, but iCheckoutFrom is not read here.
                         // Only the 0/1/2 branch choice matters.
                         sArrTask[0] = "*,SELECT ASSIGNED_DOC_CHECKOUT_MODE FROM USER_MSTR WHERE LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName) + "'";
-                        retVal2 = oTools.GetData(oTools.Native, sArrTask, ref dsbi, ref sErrorMessage);
-                        if (retVal2 == 1)
+                        iCheckoutModeRet = oTools.GetData(oTools.Native, sArrTask, ref dsCheckoutMode, ref sErrorMessage);
+                        if (iCheckoutModeRet == 1)
                         {
                             // A NULL mode falls back to 0, which means all linked documents.
-                            if (dsbi != null && dsbi.Tables.Count > 0 && dsbi.Tables[0].Rows.Count > 0 && (dsbi.Tables[0].Rows[0][0] != DBNull.Value))
+                            if (dsCheckoutMode != null && dsCheckoutMode.Tables.Count > 0 && dsCheckoutMode.Tables[0].Rows.Count > 0 && (dsCheckoutMode.Tables[0].Rows[0][0] != DBNull.Value))
                             {
-                                iDocCheckOutForReference = System.Convert.ToInt32(dsbi.Tables[0].Rows[0]["ASSIGNED_DOC_CHECKOUT_MODE"]);
+                                iDocCheckOutForReference = System.Convert.ToInt32(dsCheckoutMode.Tables[0].Rows[0]["ASSIGNED_DOC_CHECKOUT_MODE"]);
 
                             }
                             else

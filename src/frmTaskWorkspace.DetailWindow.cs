@@ -188,14 +188,14 @@ namespace WorkBreakdown
                 // Selected handles can include negative values, which GridView uses for group
                 // rows. The first pass counts only data-row handles (zero or more) so the DataRow
                 // array has exactly one slot per real task. For handles {-1, 3, 5} the count is 2.
-                int[] Rowh = ((GridView)this.grdTasks.FocusedView).GetSelectedRows();
+                int[] iSelectedRows = ((GridView)this.grdTasks.FocusedView).GetSelectedRows();
 
-                if (Rowh.Length > 0)
+                if (iSelectedRows.Length > 0)
                 {
                     int s = 0;
-                    for (int j = 0; j < Rowh.Length; j++)
+                    for (int j = 0; j < iSelectedRows.Length; j++)
                     {
-                        if (Rowh[j] < 0) continue;
+                        if (iSelectedRows[j] < 0) continue;
                         s += 1;
                     }
                     DataRow[] dr = new DataRow[s];
@@ -203,11 +203,11 @@ namespace WorkBreakdown
 
                     // The second pass must skip the same negative handles as the count pass,
                     // otherwise k would run past the array length and throw.
-                    for (int j = 0; j < Rowh.Length; j++)
+                    for (int j = 0; j < iSelectedRows.Length; j++)
                     {
-                        if (Rowh[j] < 0) continue;
+                        if (iSelectedRows[j] < 0) continue;
 
-                        dr[k] = ((GridView)this.grdTasks.FocusedView).GetDataRow(Rowh[j]);
+                        dr[k] = ((GridView)this.grdTasks.FocusedView).GetDataRow(iSelectedRows[j]);
 
                         k += 1;
                     }
