@@ -43,8 +43,8 @@ namespace WorkBreakdown
             WBSFunctions oWBSFunction = new WBSFunctions(ref oTools);
             string sNucleus_Err = string.Empty;
             string[] saNucleus_Err = null;
-            DataSet odsNUWA_Task = new DataSet();
-            DataSet odsNUWA_WF = new DataSet();
+            DataSet oDsAssociateSchema = new DataSet();
+            DataSet oDsDetachWfSchema = new DataSet();
             string sTaskIDs = "";
             int iProcessID_Task = 0;
             int iProcessID_WF = 0;
@@ -170,7 +170,7 @@ namespace WorkBreakdown
                 // The schema call supplies the empty input tables that ManageTask expects,
                 // including INPUT_MAIN and the create, remove and update tables checked further
                 // down.
-                if (oNucleus_Task.GetSchema_Task(Shared.NucleusEnumerators.Task.Operations.Associate_Objects, ref odsNUWA_Task, ref sNucleus_Err) != Shared.NucleusEnumerators.ReturnCode_Nucleus.Nucleus_Success)
+                if (oNucleus_Task.GetSchema_Task(Shared.NucleusEnumerators.Task.Operations.Associate_Objects, ref oDsAssociateSchema, ref sNucleus_Err) != Shared.NucleusEnumerators.ReturnCode_Nucleus.Nucleus_Success)
                 {
                     throw new Exception(sNucleus_Err);
                 }
@@ -179,7 +179,7 @@ namespace WorkBreakdown
                 eReturnCode = Shared.NucleusEnumerators.ReturnCode_Nucleus.Nucleus_Unknown;
                 // Only Nucleus_False stops here; any other return code lets the workflow schema be
                 // used as returned.
-                eReturnCode = oNucleusWorkFlow.GetSchema(Shared.NucleusEnumerators.WorkFlow.Operations.Detach_Object, ref odsNUWA_WF, ref saNucleus_Err);
+                eReturnCode = oNucleusWorkFlow.GetSchema(Shared.NucleusEnumerators.WorkFlow.Operations.Detach_Object, ref oDsDetachWfSchema, ref saNucleus_Err);
                 if (eReturnCode == Shared.NucleusEnumerators.ReturnCode_Nucleus.Nucleus_False)
                 {
                     throw new Exception(WMsg.MsgManager.GetMessage("M_5988"));
@@ -210,12 +210,12 @@ namespace WorkBreakdown
                         // Each removed item gets its own process ID starting at 1, in selection
                         // order.
                         iProcessID_Task++;
-                        oRow = odsNUWA_Task.Tables["INPUT_TASK_RELATED_ITEMS_REMOVE"].NewRow();
+                        oRow = oDsAssociateSchema.Tables["INPUT_TASK_RELATED_ITEMS_REMOVE"].NewRow();
                         oRow["PROCESS_ID"] = iProcessID_Task;
                         oRow["OBJECT_ID"] = iItem_ID;
                         oRow["OBJECT_TYPE"] = (int)Shared.NucleusEnumerators.Object.Action_Item;
-                        odsNUWA_Task.Tables["INPUT_TASK_RELATED_ITEMS_REMOVE"].Rows.Add(oRow);
-                        odsNUWA_Task.AcceptChanges();
+                        oDsAssociateSchema.Tables["INPUT_TASK_RELATED_ITEMS_REMOVE"].Rows.Add(oRow);
+                        oDsAssociateSchema.AcceptChanges();
 
                         // If MOM_ID cannot be parsed, TryParse sets it to 0, which skips the
                         // workflow lookup and the MOM_DETAILS cleanup.
@@ -231,11 +231,11 @@ namespace WorkBreakdown
                             if (iRunID > 0)
                             {
                                 iProcessID_WF = iProcessID_WF + 1;
-                                oRow = odsNUWA_WF.Tables["INPUT_MAIN"].NewRow();
+                                oRow = oDsDetachWfSchema.Tables["INPUT_MAIN"].NewRow();
                                 oRow["PROCESS_ID"] = iProcessID_WF;
                                 oRow["RUN_ID"] = iRunID;
-                                odsNUWA_WF.Tables["INPUT_MAIN"].Rows.Add(oRow);
-                                odsNUWA_WF.AcceptChanges();
+                                oDsDetachWfSchema.Tables["INPUT_MAIN"].Rows.Add(oRow);
+                                oDsDetachWfSchema.AcceptChanges();
                             }
                             // Rows with MOM_ID -2 are cleared for each unreleased item. The
                             // statements are joined with semicolons and split again before
@@ -254,25 +254,25 @@ namespace WorkBreakdown
                 //// Here we call nucleus ManageTask which removes action items and configuration item from main task as well as sub tasks.
 
 
-                if (!(odsNUWA_Task == null ||
-                    (odsNUWA_Task.Tables["INPUT_TASK_RELATED_ITEMS_CREATE"].Rows.Count <= (int)Shared.Constants.DataTable_Row_Count.EmptyRowCount &&
-                    odsNUWA_Task.Tables["INPUT_TASK_RELATED_ITEMS_REMOVE"].Rows.Count <= (int)Shared.Constants.DataTable_Row_Count.EmptyRowCount &&
-                    odsNUWA_Task.Tables["INPUT_TASK_RELATED_ITEMS_UPDATE"].Rows.Count <= (int)Shared.Constants.DataTable_Row_Count.EmptyRowCount)))
+                if (!(oDsAssociateSchema == null ||
+                    (oDsAssociateSchema.Tables["INPUT_TASK_RELATED_ITEMS_CREATE"].Rows.Count <= (int)Shared.Constants.DataTable_Row_Count.EmptyRowCount &&
+                    oDsAssociateSchema.Tables["INPUT_TASK_RELATED_ITEMS_REMOVE"].Rows.Count <= (int)Shared.Constants.DataTable_Row_Count.EmptyRowCount &&
+                    oDsAssociateSchema.Tables["INPUT_TASK_RELATED_ITEMS_UPDATE"].Rows.Count <= (int)Shared.Constants.DataTable_Row_Count.EmptyRowCount)))
                 {
                     //Prepare to execute nucleus api:ManageTask
-                    if (odsNUWA_Task.Tables["INPUT_MAIN"].Rows.Count == (int)Shared.Constants.DataTable_Row_Count.EmptyRowCount)
+                    if (oDsAssociateSchema.Tables["INPUT_MAIN"].Rows.Count == (int)Shared.Constants.DataTable_Row_Count.EmptyRowCount)
                     {
-                        oRow = odsNUWA_Task.Tables["INPUT_MAIN"].NewRow();
+                        oRow = oDsAssociateSchema.Tables["INPUT_MAIN"].NewRow();
                         oRow["PROCESS_ID"] = (int)Shared.Constants.Process_ID.First_Process_ID;
                         oRow["TASK_ID"] = iTask_ID;
-                        odsNUWA_Task.Tables["INPUT_MAIN"].Rows.Add(oRow);
-                        odsNUWA_Task.AcceptChanges();
+                        oDsAssociateSchema.Tables["INPUT_MAIN"].Rows.Add(oRow);
+                        oDsAssociateSchema.AcceptChanges();
                     }
 
                     // ManageTask with Associate_Objects removes the listed items from the main
                     // task and its sub tasks, and it runs before the SQL cleanup and the workflow
                     // detach.
-                    if (oNucleus_Task.ManageTask(Shared.NucleusEnumerators.Task.Operations.Associate_Objects, ref odsNUWA_Task, ref sNucleus_Err) != Shared.NucleusEnumerators.ReturnCode_Nucleus.Nucleus_Success)
+                    if (oNucleus_Task.ManageTask(Shared.NucleusEnumerators.Task.Operations.Associate_Objects, ref oDsAssociateSchema, ref sNucleus_Err) != Shared.NucleusEnumerators.ReturnCode_Nucleus.Nucleus_Success)
                     {
                         throw new Exception(sNucleus_Err);
                     }
@@ -292,11 +292,11 @@ namespace WorkBreakdown
 
                 // The workflow detach runs after the task update. A failure here is thrown after
                 // items have already been removed from the task.
-                if (odsNUWA_WF != null && odsNUWA_WF.Tables.Count > 0 && odsNUWA_WF.Tables["INPUT_MAIN"].Rows.Count > 0)
+                if (oDsDetachWfSchema != null && oDsDetachWfSchema.Tables.Count > 0 && oDsDetachWfSchema.Tables["INPUT_MAIN"].Rows.Count > 0)
                 {
                     
                     eReturnCode = Shared.NucleusEnumerators.ReturnCode_Nucleus.Nucleus_Unknown;
-                    eReturnCode = oNucleusWorkFlow.WFProcess(Shared.NucleusEnumerators.WorkFlow.Operations.Detach_Object, ref odsNUWA_WF, ref saNucleus_Err);
+                    eReturnCode = oNucleusWorkFlow.WFProcess(Shared.NucleusEnumerators.WorkFlow.Operations.Detach_Object, ref oDsDetachWfSchema, ref saNucleus_Err);
                     if (eReturnCode == Shared.NucleusEnumerators.ReturnCode_Nucleus.Nucleus_False)
                     {
                         // The last entry of the error array is shown, with its message tag
@@ -328,8 +328,8 @@ namespace WorkBreakdown
                 // oNucleus_Task is cleared after each run and created again on the next call.
                 oNucleus_Task = null;
                 oNucleusWorkFlow = null;
-                odsNUWA_Task = null;
-                odsNUWA_WF = null;
+                oDsAssociateSchema = null;
+                oDsDetachWfSchema = null;
                 oTools.Msg();
                 Cursor.Current = Cursors.Default;
             }
