@@ -703,13 +703,13 @@ namespace WorkBreakdown
                                          select Row.Field<int>("CHAR_ID")).ToArray();
 
                     /// remove the custom fields that are not there in the custom class.
-                    var v1 = oDsFields.Tables[0].AsEnumerable()
+                    var oStaleCharRows = oDsFields.Tables[0].AsEnumerable()
                         .Where(Row => Row.Field<int>("CHAR_ID") > 0 && !iAllCharIds.Contains(Row.Field<int>("CHAR_ID")));
                     // The query is materialized first because removing rows while enumerating the
                     // table would throw. Layout fields for characteristics no longer in the class
                     // are removed here. Standard fields have CHAR_ID -1, so they are never
                     // removed.
-                    foreach (var row in v1.ToArray()) oDsFields.Tables[0].Rows.Remove(row);
+                    foreach (var row in oStaleCharRows.ToArray()) oDsFields.Tables[0].Rows.Remove(row);
 
                     // These are the characteristics already shown in the layout and marked
                     // mandatory there.
@@ -719,7 +719,7 @@ namespace WorkBreakdown
 
                     // These are the characteristics that are mandatory in the class but not yet
                     // shown as mandatory. Each one must end up in the layout.
-                    var v2 = oDsFields.Tables[2].AsEnumerable()
+                    var oMissingMandatoryRows = oDsFields.Tables[2].AsEnumerable()
                         .Where(Row => Row.Field<int>("CHAR_ID") > 0 && Row.Field<int>("IS_MANDATORY") == 1 &&
                                       !iMandatoryShown.Contains(Row.Field<int>("CHAR_ID")));
 
@@ -728,7 +728,7 @@ namespace WorkBreakdown
                     // New rows take SL_NO after the current last row. For example, with 20 rows
                     // left, the first added characteristic gets SL_NO 21.
                     iFCol = oDsFields.Tables[0].Rows.Count;
-                    foreach (var row in v2.ToArray())
+                    foreach (var row in oMissingMandatoryRows.ToArray())
                     {
                         // The characteristic is absent, so it is appended as a mandatory row.
                         // ImportRow copies the row, and the default table keeps its own copy.
@@ -776,11 +776,11 @@ namespace WorkBreakdown
                     // These are characteristics that are no longer mandatory in the class but are
                     // still flagged mandatory in the layout. The class settings take precedence,
                     // so the flag is cleared.
-                    var v3 = oDsFields.Tables[2].AsEnumerable()
+                    var oNoLongerMandatoryRows = oDsFields.Tables[2].AsEnumerable()
                         .Where(Row => Row.Field<int>("CHAR_ID") > 0 && Row.Field<int>("IS_MANDATORY") == 0 &&
                                       iMandatoryShownCheck.Contains(Row.Field<int>("CHAR_ID")));
 
-                    foreach (var row in v3.ToArray())
+                    foreach (var row in oNoLongerMandatoryRows.ToArray())
                     {
                         if (
                             oDsFields.Tables[0].Select(
