@@ -89,31 +89,31 @@ namespace WorkBreakdown
 				// With no tables there is nothing to list, so the menu keeps its current items.
 				if(oDS == null || oDS.Tables.Count == 0) return;
         string _path = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "WrenchConfig.xml");
-        string val = string.Empty;
-        string val1 = string.Empty;
-        string val2 = string.Empty;
+        string sFileId = string.Empty;
+        string sActiveView = string.Empty;
+        string sWsPreview = string.Empty;
 
         // The local WrenchConfig.xml keeps the last view picked in Get_View. A positive FILE_ID
         // there takes priority over the database default in Tables[3]. The ReadData return codes
         // are overwritten, so a missing entry reads as an empty string.
-        iReturn = Manager.ReadData("TSK_WS_VIEW", "FILE_ID", ref val, _path, ref sMsg);
-        iReturn = Manager.ReadData("TSK_WS_VIEW", "ACTIVE_VIEW", ref val1, _path, ref sMsg);
-        iReturn = Manager.ReadData("TSK_WS_VIEW", "WS_PREVIEW", ref val2, _path, ref sMsg);
+        iReturn = Manager.ReadData("TSK_WS_VIEW", "FILE_ID", ref sFileId, _path, ref sMsg);
+        iReturn = Manager.ReadData("TSK_WS_VIEW", "ACTIVE_VIEW", ref sActiveView, _path, ref sMsg);
+        iReturn = Manager.ReadData("TSK_WS_VIEW", "WS_PREVIEW", ref sWsPreview, _path, ref sMsg);
 
         // Only a positive stored id restores the saved view, active view type and preview flag.
         // Zero or a negative id is then compared with the Regular and AdvancedView file codes.
-        if (oTools.ConvertToInt(val) > 0)
+        if (oTools.ConvertToInt(sFileId) > 0)
         {
-          iViewFileId = oTools.ConvertToInt(val);
-          iActiveView = oTools.ConvertToInt(val1);
+          iViewFileId = oTools.ConvertToInt(sFileId);
+          iActiveView = oTools.ConvertToInt(sActiveView);
 
-          iShowWFPane = oTools.ConvertToInt(val2);
+          iShowWFPane = oTools.ConvertToInt(sWsPreview);
         }
-        else if (oTools.ConvertToInt(val) == (int)DocTypes.Files.Regular)
+        else if (oTools.ConvertToInt(sFileId) == (int)DocTypes.Files.Regular)
         {
           NormalView();
         }
-        else if (oTools.ConvertToInt(val) == (int)DocTypes.Files.AdvancedView)
+        else if (oTools.ConvertToInt(sFileId) == (int)DocTypes.Files.AdvancedView)
         {
           object osender = new object();
           EventArgs ee = new EventArgs();
