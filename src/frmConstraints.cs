@@ -122,19 +122,17 @@ namespace WorkBreakdown
             DataTable dataTable = null;
             string[] strArrays = null;
             string[] strArrays1 = null;
-            string str1 = string.Empty;
-            int num2 = 0;
+            int iProcessId = 0;
             cWorkBreakdownStructure _cWorkBreakdownStructure = new cWorkBreakdownStructure(ref this.oTools);
             cUtilities _cUtility = new cUtilities(ref this.oTools);
             ReturnCode_Nucleus returnNucleus = ReturnCode_Nucleus.Nuc_UNKNOWN_ERROR;
             DataSet dataSet = new DataSet();
             DataRow[] dataRowArray1 = null;
             string empty = "";
-            int num3 = -1;
-            DataSet dataSet1 = null;
-            int num4 = -1;
-            int num5 = -1;
-            int num6 = -1;
+            int iHelpResult = -1;
+            DataSet oDsConstraints = null;
+            int iWbsId = -1;
+            int iTaskId = -1;
             // The key on TASKS is chosen before the try block, so a failure here is not reported
             // through the message box below. Setting PrimaryKey throws if existing rows repeat the
             // chosen columns. That is why resource view adds SENT_TO and the routing columns, and
@@ -166,8 +164,8 @@ namespace WorkBreakdown
                 }
                 // A fresh schema DataSet on each click keeps rows from an earlier attempt out of
                 // the new request.
-                dataSet1 = new DataSet();
-                if (_cWorkBreakdownStructure.GetSchemaManageConstraints(ref dataSet1, ref item) != ReturnCode_Nucleus.Nuc_SUCCESS)
+                oDsConstraints = new DataSet();
+                if (_cWorkBreakdownStructure.GetSchemaManageConstraints(ref oDsConstraints, ref item) != ReturnCode_Nucleus.Nuc_SUCCESS)
                 {
                     throw new Exception(item);
                 }
@@ -176,12 +174,12 @@ namespace WorkBreakdown
                 if (this.bFromWbs)
                 {
                     // Only the first TASKS row supplies WBS_ID, and an empty table throws into the
-                    // catch below. If parsing fails, TryParse sets num5 to 0, not -1, so 0 is
+                    // catch below. If parsing fails, TryParse sets iWbsId to 0, not -1, so 0 is
                     // sent.
-                    int.TryParse(this.oDsTasks.Tables["TASKS"].Rows[0]["WBS_ID"].ToString(), out num5);
-                    DataRow dataRow = dataSet1.Tables["INPUT_MAIN"].NewRow();
+                    int.TryParse(this.oDsTasks.Tables["TASKS"].Rows[0]["WBS_ID"].ToString(), out iWbsId);
+                    DataRow dataRow = oDsConstraints.Tables["INPUT_MAIN"].NewRow();
                     dataRow["PROCESS_ID"] = 1;
-                    dataRow["WBS_ID"] = num5;
+                    dataRow["WBS_ID"] = iWbsId;
                     // TASK_ID -1 is what the whole-structure request sends in place of a single
                     // task.
                     dataRow["TASK_ID"] = -1;
@@ -204,11 +202,11 @@ namespace WorkBreakdown
                     {
                         dataRow["IS_FORECAST_FINISH_CONSTRAINT"] = 0;
                     }
-                    dataSet1.Tables["INPUT_MAIN"].Rows.Add(dataRow);
+                    oDsConstraints.Tables["INPUT_MAIN"].Rows.Add(dataRow);
                     // AcceptChanges leaves the new row Unchanged rather than Added when the
                     // DataSet is passed to ManageConstraints.
-                    dataSet1.AcceptChanges();
-                    returnNucleus = _cWorkBreakdownStructure.ManageConstraints(ref dataSet1, ref item);
+                    oDsConstraints.AcceptChanges();
+                    returnNucleus = _cWorkBreakdownStructure.ManageConstraints(ref oDsConstraints, ref item);
                     // Only Nuc_NOT_SUCCESSFUL with a non-empty message is raised here. Any other
                     // code, or an empty message, falls through to the table checks. If those find
                     // nothing, the dialog closes with bOkCancel true.
@@ -219,21 +217,21 @@ namespace WorkBreakdown
 
                     // Any rows in a second returned table are shown as errors. The dialog stays
                     // open with bOkCancel false.
-                    if (dataSet1 != null && dataSet1.Tables.Count > 1 && dataSet1.Tables[1].Rows.Count > 0)
+                    if (oDsConstraints != null && oDsConstraints.Tables.Count > 1 && oDsConstraints.Tables[1].Rows.Count > 0)
                     {
                         dataSet = new DataSet();
                         empty = MsgManager.GetMessage("M_16484");
-                        dataSet.Merge(dataSet1.Tables[1]);
-                        _cUtility.ShowHelpWindow(dataSet, empty, 0, ref num3);
+                        dataSet.Merge(oDsConstraints.Tables[1]);
+                        _cUtility.ShowHelpWindow(dataSet, empty, 0, ref iHelpResult);
                         this.bOkCancel = false;
                         return;
                     }
-                    if (dataSet1 != null)
+                    if (oDsConstraints != null)
                     {
                         // A null _PROCESS_STATUS_ counts as 0, so only rows explicitly marked -1
                         // count as failed. Only one row is sent here, so a single failed row is
                         // the only case checked.
-                        dataRowArray = dataSet1.Tables["INPUT_MAIN"].Select("ISNULL(_PROCESS_STATUS_,0) = -1");
+                        dataRowArray = oDsConstraints.Tables["INPUT_MAIN"].Select("ISNULL(_PROCESS_STATUS_,0) = -1");
                         if (dataRowArray != null && dataRowArray.Length == 1)
                         {
                             throw new Exception(dataRowArray[0]["_NUCLEUS_ERROR_MESSAGE_"].ToString());
@@ -249,17 +247,17 @@ namespace WorkBreakdown
                         DataRow item1 = null;
                         // PROCESS_ID counts up from 1 per selected row. Three selected tasks are
                         // sent as 1, 2 and 3.
-                        num2 = 1;
+                        iProcessId = 1;
                         for (int i = 0; i < this.oDtSelectedTAsk.Rows.Count; i++)
                         {
                             // If parsing fails, TryParse sets the value to 0, so such a row is
                             // sent with WBS_ID or TASK_ID 0.
-                            int.TryParse(this.oDtSelectedTAsk.Rows[i]["WBS_ID"].ToString(), out num5);
-                            int.TryParse(this.oDtSelectedTAsk.Rows[i]["TASK_ID"].ToString(), out num6);
-                            item1 = dataSet1.Tables["INPUT_MAIN"].NewRow();
-                            item1["PROCESS_ID"] = num2;
-                            item1["WBS_ID"] = num5;
-                            item1["TASK_ID"] = num6;
+                            int.TryParse(this.oDtSelectedTAsk.Rows[i]["WBS_ID"].ToString(), out iWbsId);
+                            int.TryParse(this.oDtSelectedTAsk.Rows[i]["TASK_ID"].ToString(), out iTaskId);
+                            item1 = oDsConstraints.Tables["INPUT_MAIN"].NewRow();
+                            item1["PROCESS_ID"] = iProcessId;
+                            item1["WBS_ID"] = iWbsId;
+                            item1["TASK_ID"] = iTaskId;
                             item1["ACTION"] = 0;
                             if (this.cbScheduledStart.Checked)
                             {
@@ -277,32 +275,32 @@ namespace WorkBreakdown
                             {
                                 item1["IS_FORECAST_FINISH_CONSTRAINT"] = 0;
                             }
-                            dataSet1.Tables["INPUT_MAIN"].Rows.Add(item1);
+                            oDsConstraints.Tables["INPUT_MAIN"].Rows.Add(item1);
                             // AcceptChanges runs after each row, so every row reaches
                             // ManageConstraints as Unchanged.
-                            dataSet1.AcceptChanges();
-                            num2++;
+                            oDsConstraints.AcceptChanges();
+                            iProcessId++;
                         }
-                        returnNucleus = _cWorkBreakdownStructure.ManageConstraints(ref dataSet1, ref item);
+                        returnNucleus = _cWorkBreakdownStructure.ManageConstraints(ref oDsConstraints, ref item);
                         if (returnNucleus == ReturnCode_Nucleus.Nuc_NOT_SUCCESSFUL && item.Length > 0)
                         {
                             throw new Exception(item);
                         }
 
-                        if (dataSet1 != null && dataSet1.Tables.Count > 1 && dataSet1.Tables[1].Rows.Count > 0)
+                        if (oDsConstraints != null && oDsConstraints.Tables.Count > 1 && oDsConstraints.Tables[1].Rows.Count > 0)
                         {
                             dataSet = new DataSet();
                             empty = MsgManager.GetMessage("M_16484");
-                            dataSet.Merge(dataSet1.Tables[1]);
-                            _cUtility.ShowHelpWindow(dataSet, empty, 0, ref num3);
+                            dataSet.Merge(oDsConstraints.Tables[1]);
+                            _cUtility.ShowHelpWindow(dataSet, empty, 0, ref iHelpResult);
                             this.bOkCancel = false;
                             return;
                         }
-                        if (dataSet1 != null)
+                        if (oDsConstraints != null)
                         {
                             // One failed row is raised as an exception with its message. Several
                             // are collected into an error table and shown in the help window.
-                            dataRowArray = dataSet1.Tables["INPUT_MAIN"].Select("ISNULL(_PROCESS_STATUS_,0) = -1");
+                            dataRowArray = oDsConstraints.Tables["INPUT_MAIN"].Select("ISNULL(_PROCESS_STATUS_,0) = -1");
                             if (dataRowArray != null && dataRowArray.Length == 1)
                             {
                                 throw new Exception(dataRowArray[0]["_NUCLEUS_ERROR_MESSAGE_"].ToString());
@@ -322,7 +320,7 @@ namespace WorkBreakdown
                                 }
                                 if (dataSet != null && dataSet.Tables.Count > 0 && dataSet.Tables[0].Rows.Count > 0)
                                 {
-                                    _cUtility.ShowHelpWindow(dataSet, empty, 0, ref num3);
+                                    _cUtility.ShowHelpWindow(dataSet, empty, 0, ref iHelpResult);
                                 }
                                 // This return skips the success path, so the dialog stays open.
                                 this.bOkCancel = false;
@@ -333,10 +331,10 @@ namespace WorkBreakdown
                 }
                 else
                 {
-                    int.TryParse(this.oDsTasks.Tables["TASKS"].Rows[0]["WBS_ID"].ToString(), out num5);
-                    DataRow dataRow1 = dataSet1.Tables["INPUT_MAIN"].NewRow();
+                    int.TryParse(this.oDsTasks.Tables["TASKS"].Rows[0]["WBS_ID"].ToString(), out iWbsId);
+                    DataRow dataRow1 = oDsConstraints.Tables["INPUT_MAIN"].NewRow();
                     dataRow1["PROCESS_ID"] = 1;
-                    dataRow1["WBS_ID"] = num5;
+                    dataRow1["WBS_ID"] = iWbsId;
                     dataRow1["TASK_ID"] = -1;
                     dataRow1["ACTION"] = 0;
                     if (this.cbScheduledStart.Checked)
@@ -355,26 +353,26 @@ namespace WorkBreakdown
                     {
                         dataRow1["IS_FORECAST_FINISH_CONSTRAINT"] = 0;
                     }
-                    dataSet1.Tables["INPUT_MAIN"].Rows.Add(dataRow1);
-                    dataSet1.AcceptChanges();
-                    returnNucleus = _cWorkBreakdownStructure.ManageConstraints(ref dataSet1, ref item);
+                    oDsConstraints.Tables["INPUT_MAIN"].Rows.Add(dataRow1);
+                    oDsConstraints.AcceptChanges();
+                    returnNucleus = _cWorkBreakdownStructure.ManageConstraints(ref oDsConstraints, ref item);
                     if (returnNucleus == ReturnCode_Nucleus.Nuc_NOT_SUCCESSFUL && item.Length > 0)
                     {
                         throw new Exception(item);
                     }
 
-                    if (dataSet1 != null && dataSet1.Tables.Count > 1 && dataSet1.Tables[1].Rows.Count > 0)
+                    if (oDsConstraints != null && oDsConstraints.Tables.Count > 1 && oDsConstraints.Tables[1].Rows.Count > 0)
                     {
                         dataSet = new DataSet();
                         empty = MsgManager.GetMessage("M_16484");
-                        dataSet.Merge(dataSet1.Tables[1]);
-                        _cUtility.ShowHelpWindow(dataSet, empty, 0, ref num3);
+                        dataSet.Merge(oDsConstraints.Tables[1]);
+                        _cUtility.ShowHelpWindow(dataSet, empty, 0, ref iHelpResult);
                         this.bOkCancel = false;
                         return;
                     }
-                    if (dataSet1 != null)
+                    if (oDsConstraints != null)
                     {
-                        dataRowArray = dataSet1.Tables["INPUT_MAIN"].Select("ISNULL(_PROCESS_STATUS_,0) = -1");
+                        dataRowArray = oDsConstraints.Tables["INPUT_MAIN"].Select("ISNULL(_PROCESS_STATUS_,0) = -1");
                         if (dataRowArray != null && dataRowArray.Length == 1)
                         {
                             throw new Exception(dataRowArray[0]["_NUCLEUS_ERROR_MESSAGE_"].ToString());
