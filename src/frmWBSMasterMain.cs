@@ -837,7 +837,7 @@ namespace WorkBreakdown
 
                 Cursor.Current = Cursors.WaitCursor;
                 oTools.Msg(WMsg.MsgManager.GetMessage("M_17147"));
-                Shared.WidowsXP.XPVisualize(this);
+                Shared.WindowsXP.XPVisualize(this);
 
                 if (oTools.IntegratePart == 0)
                 {

@@ -1,5 +1,5 @@
 // Data helpers of the Shared module: SQL statements from a DataTable's ROW_STATUS (SqlTools), DataTable
-// helpers (DataSetTools), file-type icons (RegTools) and the system look of a window (WidowsXP).
+// helpers (DataSetTools), file-type icons (RegTools) and the system look of a window (WindowsXP).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -212,7 +212,7 @@ namespace Shared
     }
 
     /// <summary>Gives a window the system (visual style) look.</summary>
-    public static class WidowsXP
+    public static class WindowsXP
     {
         /// <summary>Switches the buttons, check boxes and group boxes of oControl and its children to the system style.</summary>
         public static void XPVisualize(Control oControl)
