@@ -388,7 +388,7 @@ namespace WorkBreakdown
         /// Clipboard copy that also takes a resource file. The tree view requires all selected
         /// nodes to be on one level, and rows are sorted by TASK_LEVEL and SLNO before writing.
         /// </summary>
-        private void CopyTask1()
+        private void CopyTaskWithResources()
         {
             int iretval = -1;
             string sres = "";

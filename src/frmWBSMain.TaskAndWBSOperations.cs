@@ -192,7 +192,7 @@ namespace WorkBreakdown
             }
             if (viOperation == 0 && !CanChangeWBS(true)) return;
             iTaskOperation = viOperation == 0 ? (int)TaskOperation.Cut : (int)TaskOperation.Copy;
-            CopyTask1();
+            CopyTaskWithResources();
         }
 
         /// <summary>Deletes the selected tasks (WBSTools.DeleteTask asks first) and reloads the WBS.</summary>
