@@ -11,8 +11,8 @@ using Kind = Shared.Tools.TSql.Kind;
 namespace Shared
 {
     /// <summary>
-    /// The data API of Tools over PostgreSQL (Npgsql). Every call keeps the shape the module uses
-    /// (notes/sql.md section 1): 1 = success (also with no rows), -1 = failure with the message in the ref string.
+    /// The data API of Tools over PostgreSQL (Npgsql). Every call keeps the shape the module uses:
+    /// 1 = success (also with no rows), -1 = failure with the message in the ref string.
     /// All calls share one connection; inside DBTransaction("B") .. ("C"/"R") they run in its transaction.
     /// </summary>
     public partial class Tools
@@ -187,7 +187,7 @@ namespace Shared
 
         /// <summary>
         /// Runs one element: plain statements are rewritten and sent; IF/ELSE, BEGIN..END, DECLARE, SET @v and
-        /// SELECT @v = .. are carried out here (notes/sql.md 2.2 step 3), each condition and value asked of the server.
+        /// SELECT @v = .. are carried out here, each condition and value asked of the server.
         /// </summary>
         private int RunBatch(string sText, DataSet oDs, string sTableName)
         {

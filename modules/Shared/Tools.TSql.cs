@@ -10,7 +10,7 @@ namespace Shared
     {
         #region T-SQL text: tokens and rewrites
         /// <summary>
-        /// Reads the T-SQL the module sends and rewrites only what PostgreSQL cannot take (notes/sql.md section 2):
+        /// Reads the T-SQL the module sends and rewrites only what PostgreSQL cannot take:
         /// N'..', numbers glued to keywords, [x], dbo., AS 'x', DELETE without FROM, CONVERT, TOP n, APPLY, WITH,
         /// #temp tables, OBJECT_ID, STUFF(.. FOR XML PATH('')), "alias = expr", EXEC and bare procedure calls.
         /// Quoted literals and comments are never touched.

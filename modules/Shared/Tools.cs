@@ -96,7 +96,7 @@ namespace Shared
 
         /// <summary>
         /// The dialect the editors are set up for. PostgreSQL takes int ids and flags as SQL Server did, so this is
-        /// SQLServer (notes/sql.md section 4).
+        /// SQLServer.
         /// </summary>
         public Enumerators.ControlData.DatabaseType DB_Type { get { return Enumerators.ControlData.DatabaseType.SQLServer; } }
 
