@@ -9,8 +9,6 @@ namespace WorkBreakdown
 {
     /// <summary>
     /// Handles WBS Related Functions.
-    ///W_OM_02_03_005.1
-    ///W_OM_02_26_001.1
     /// </summary>
     public partial class WBSTools 
     {

@@ -680,7 +680,7 @@ namespace WorkBreakdown
 
 		/// <summary>
 		/// Open a dialog box to select a document or mail to
-		///	attach with this WBS task. CR 1521. Feb 09 2015
+		///	attach with this WBS task.
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>

@@ -369,7 +369,7 @@ namespace WorkBreakdown
                 DataColumnCollection columns = oDs.Tables["TASKS"].Columns;
 
                 //Removing the New columns from the "TASKS" if they are not part of the "sViewColumns"
-                //BUG#:427551 START-For Advanced View condition
+                //START-For Advanced View condition
 
                 if (iAdvancedView == 2)
                 {
@@ -403,7 +403,7 @@ namespace WorkBreakdown
                     }
                 }
 
-                //BUG#:427551 END
+                //END-For Advanced View condition
 
                 if (iAdvancedView == 2)
                 {

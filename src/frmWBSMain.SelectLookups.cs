@@ -444,7 +444,7 @@ namespace WorkBreakdown
                                             }                                            
                                         }
                                     }
-                                    #region "Bug #9783 & Bug #10088 (Genealogy change after workflow)"
+                                    #region "Genealogy change after workflow"
                                     //++ Code to update wf only if documents not added to that task
 
                                     if (selectedTaskID > 0)
