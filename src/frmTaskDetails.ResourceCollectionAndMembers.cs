@@ -878,7 +878,6 @@ namespace WorkBreakdown
 
         private System.Data.DataSet oDsCustomLovValues = null;
 
-        //Defect7939
         private int iAdminAccess = -1;
         private int iCounter = 0;
 
@@ -891,7 +890,7 @@ namespace WorkBreakdown
 
         private int iRulesetid = -1, iUpdate=1;
 
-        private System.Data.DataTable oDtHelps = null;//Defect 7950
+        private System.Data.DataTable oDtHelps = null;
 
         #region Popup Menu Grid
         private System.Data.DataSet oDsRelatedFiles = new System.Data.DataSet(); // ATP
@@ -998,7 +997,7 @@ namespace WorkBreakdown
         private bool bResoursefromResoursefool = false;
         int iDragAttach = -1;
 
-        private bool bIsParentTask = false;//Defect 187797
+        private bool bIsParentTask = false;
 
         #endregion
 

@@ -184,7 +184,6 @@ namespace WorkBreakdown
                     }
                 }
 
-                // Bug 3839 
                 if (int.Parse(oRow["IS_DOCUMENTTASK"].ToString()) == 1)
                 {
                     int GenoKey = -1;
