@@ -26,11 +26,11 @@ namespace WorkBreakdown
         void InitializeComponentPart4()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmTaskDetails));
-            ((DevExpress.XtraEditors.Repository.RepositoryItemPopupBase)(this.rpiComboWrench)).ShowDropDown = DevExpress.XtraEditors.Controls.ShowDropDown.Never;
+            this.rpiComboWrench.ShowDropDown = DevExpress.XtraEditors.Controls.ShowDropDown.Never;
             this.rpiComboWrench.SelectedValueChanged += new System.EventHandler(this.rpiComboWrench_SelectedValueChanged);
-            ((DevExpress.XtraEditors.Repository.RepositoryItemPopupBase)(this.rpiComboWrench)).QueryPopUp += new System.ComponentModel.CancelEventHandler(this.rpiComboWrench_QueryPopUp);
-            ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)(this.rpiComboWrench)).ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.rpiComboWrench_ButtonClick);
-            ((DevExpress.XtraEditors.Repository.RepositoryItem)(this.rpiComboWrench)).KeyDown += new System.Windows.Forms.KeyEventHandler(this.rpiComboWrench_KeyDown);
+            this.rpiComboWrench.QueryPopUp += new System.ComponentModel.CancelEventHandler(this.rpiComboWrench_QueryPopUp);
+            this.rpiComboWrench.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.rpiComboWrench_ButtonClick);
+            this.rpiComboWrench.KeyDown += new System.Windows.Forms.KeyEventHandler(this.rpiComboWrench_KeyDown);
 
             this.cardView1.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
             this.gridColumn13,
