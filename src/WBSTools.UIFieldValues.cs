@@ -188,8 +188,7 @@ namespace WorkBreakdown
                                     break;
                                 case "BETA_INTERVAL":
                                     Decimal iBeta = new Decimal();
-                                    string sValue = string.Empty;
-                                    sValue = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
+                                    string sValue = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
                                     if (sValue != string.Empty)
                                     iBeta = (Decimal)oTools.ConvertToInt(sValue);
                                     rows[0][frmTaskDetails.UICustomizationDSColumns.KEY_FIELD.ToString()] = iBeta.ToString();
@@ -200,8 +199,7 @@ namespace WorkBreakdown
                                     break;
                                 case "BETA_DISTRIBUTION_TYPE":
                                     int iBetaType = 0;
-                                    string sValue1 = string.Empty;
-                                    sValue1 = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
+                                    string sValue1 = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
                                     if (sValue1 != string.Empty)
                                       iBetaType = oTools.ConvertToInt(sValue1);
 
@@ -226,8 +224,7 @@ namespace WorkBreakdown
                                     break;                                
                                 case "CONTRIBUTION_TOWARDS":
                                     Decimal dContributionTowards = default(Decimal);
-                                    string sValue3 = string.Empty;
-                                    sValue3 = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
+                                    string sValue3 = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
                                     if (sValue3 != string.Empty)
                                         dContributionTowards = Convert.ToDecimal(sValue3);
                                     rows[0][frmTaskDetails.UICustomizationDSColumns.KEY_FIELD.ToString()] = dContributionTowards.ToString();
@@ -238,8 +235,7 @@ namespace WorkBreakdown
                                     break;
                                 case "PROGRESS_VALUE_TYPE":
                                     int iVal = -1;
-                                    string sValue2 = string.Empty;
-                                    sValue2 = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
+                                    string sValue2 = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
                                     // An empty string keeps -1, which gets an empty label.
                                     // Non-numeric text makes TryParse return 0, which gets a label
                                     // only if 0 is one of the enum values.
@@ -336,8 +332,7 @@ namespace WorkBreakdown
                                     break;
                                 case "CONTRIBUTION_TOWARDS":
                                     Decimal dContributionTowards = default(Decimal);
-                                    string sValue3 = string.Empty;
-                                    sValue3 = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
+                                    string sValue3 = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
                                     if (sValue3 != string.Empty)
                                         dContributionTowards = Convert.ToDecimal(sValue3);
                                     rows[0][frmTaskDetails.UICustomizationDSColumns.KEY_FIELD.ToString()] = dContributionTowards.ToString();
@@ -345,8 +340,7 @@ namespace WorkBreakdown
                                     break;
                                 case "PROGRESS_VALUE_TYPE":
                                     int iVal = -1;
-                                    string sValue2 = string.Empty;
-                                    sValue2 = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
+                                    string sValue2 = ObjectDetails.Tables[0].Rows[0][ObjectDetails.Tables[0].Columns[iCol].ColumnName.ToString()].ToString();
                                     if (sValue2 != string.Empty)
                                         int.TryParse(sValue2, out iVal);
                                     rows[0][frmTaskDetails.UICustomizationDSColumns.KEY_FIELD.ToString()] = iVal.ToString();
