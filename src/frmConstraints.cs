@@ -112,10 +112,10 @@ namespace WorkBreakdown
         private void btnApply_Click(object sender, EventArgs e)
         {
             DataRow[] dataRowArray;
-            int num;
+            int iErrorTableRet;
             // Receives error text from the back-end calls by reference and becomes the exception
             // message when one is raised.
-            string item = string.Empty;
+            string sErrorMessage = string.Empty;
             this.oWFTools = new WBSFunctions(ref this.oTools);
             bool wbsBlnScheduledStart = false;
             bool wbsBlnScheduledFinish = false;
@@ -126,9 +126,9 @@ namespace WorkBreakdown
             cWorkBreakdownStructure _cWorkBreakdownStructure = new cWorkBreakdownStructure(ref this.oTools);
             cUtilities _cUtility = new cUtilities(ref this.oTools);
             ReturnCode_Nucleus returnNucleus = ReturnCode_Nucleus.Nuc_UNKNOWN_ERROR;
-            DataSet dataSet = new DataSet();
+            DataSet oDsHelp = new DataSet();
             DataRow[] dataRowArray1 = null;
-            string empty = "";
+            string sHelpMessage = "";
             int iHelpResult = -1;
             DataSet oDsConstraints = null;
             int iWbsId = -1;
@@ -165,9 +165,9 @@ namespace WorkBreakdown
                 // A fresh schema DataSet on each click keeps rows from an earlier attempt out of
                 // the new request.
                 oDsConstraints = new DataSet();
-                if (_cWorkBreakdownStructure.GetSchemaManageConstraints(ref oDsConstraints, ref item) != ReturnCode_Nucleus.Nuc_SUCCESS)
+                if (_cWorkBreakdownStructure.GetSchemaManageConstraints(ref oDsConstraints, ref sErrorMessage) != ReturnCode_Nucleus.Nuc_SUCCESS)
                 {
-                    throw new Exception(item);
+                    throw new Exception(sErrorMessage);
                 }
                 // bFromWbs takes precedence over the radio buttons. The load handler also checks
                 // rbtWbs and disables rbtTask in that case.
@@ -206,23 +206,23 @@ namespace WorkBreakdown
                     // AcceptChanges leaves the new row Unchanged rather than Added when the
                     // DataSet is passed to ManageConstraints.
                     oDsConstraints.AcceptChanges();
-                    returnNucleus = _cWorkBreakdownStructure.ManageConstraints(ref oDsConstraints, ref item);
+                    returnNucleus = _cWorkBreakdownStructure.ManageConstraints(ref oDsConstraints, ref sErrorMessage);
                     // Only Nuc_NOT_SUCCESSFUL with a non-empty message is raised here. Any other
                     // code, or an empty message, falls through to the table checks. If those find
                     // nothing, the dialog closes with bOkCancel true.
-                    if (returnNucleus == ReturnCode_Nucleus.Nuc_NOT_SUCCESSFUL && item.Length > 0)
+                    if (returnNucleus == ReturnCode_Nucleus.Nuc_NOT_SUCCESSFUL && sErrorMessage.Length > 0)
                     {
-                        throw new Exception(item);
+                        throw new Exception(sErrorMessage);
                     }
 
                     // Any rows in a second returned table are shown as errors. The dialog stays
                     // open with bOkCancel false.
                     if (oDsConstraints != null && oDsConstraints.Tables.Count > 1 && oDsConstraints.Tables[1].Rows.Count > 0)
                     {
-                        dataSet = new DataSet();
-                        empty = MsgManager.GetMessage("M_16484");
-                        dataSet.Merge(oDsConstraints.Tables[1]);
-                        _cUtility.ShowHelpWindow(dataSet, empty, 0, ref iHelpResult);
+                        oDsHelp = new DataSet();
+                        sHelpMessage = MsgManager.GetMessage("M_16484");
+                        oDsHelp.Merge(oDsConstraints.Tables[1]);
+                        _cUtility.ShowHelpWindow(oDsHelp, sHelpMessage, 0, ref iHelpResult);
                         this.bOkCancel = false;
                         return;
                     }
@@ -281,18 +281,18 @@ namespace WorkBreakdown
                             oDsConstraints.AcceptChanges();
                             iProcessId++;
                         }
-                        returnNucleus = _cWorkBreakdownStructure.ManageConstraints(ref oDsConstraints, ref item);
-                        if (returnNucleus == ReturnCode_Nucleus.Nuc_NOT_SUCCESSFUL && item.Length > 0)
+                        returnNucleus = _cWorkBreakdownStructure.ManageConstraints(ref oDsConstraints, ref sErrorMessage);
+                        if (returnNucleus == ReturnCode_Nucleus.Nuc_NOT_SUCCESSFUL && sErrorMessage.Length > 0)
                         {
-                            throw new Exception(item);
+                            throw new Exception(sErrorMessage);
                         }
 
                         if (oDsConstraints != null && oDsConstraints.Tables.Count > 1 && oDsConstraints.Tables[1].Rows.Count > 0)
                         {
-                            dataSet = new DataSet();
-                            empty = MsgManager.GetMessage("M_16484");
-                            dataSet.Merge(oDsConstraints.Tables[1]);
-                            _cUtility.ShowHelpWindow(dataSet, empty, 0, ref iHelpResult);
+                            oDsHelp = new DataSet();
+                            sHelpMessage = MsgManager.GetMessage("M_16484");
+                            oDsHelp.Merge(oDsConstraints.Tables[1]);
+                            _cUtility.ShowHelpWindow(oDsHelp, sHelpMessage, 0, ref iHelpResult);
                             this.bOkCancel = false;
                             return;
                         }
@@ -307,20 +307,20 @@ namespace WorkBreakdown
                             }
                             if (dataRowArray != null && dataRowArray.Length > 1)
                             {
-                                dataSet = new DataSet();
-                                dataSet.Merge(dataRowArray);
-                                empty = MsgManager.GetMessage("M_16484");
-                                num = _cUtility.CreateErrorTable(ref dataSet, ref item);
+                                oDsHelp = new DataSet();
+                                oDsHelp.Merge(dataRowArray);
+                                sHelpMessage = MsgManager.GetMessage("M_16484");
+                                iErrorTableRet = _cUtility.CreateErrorTable(ref oDsHelp, ref sErrorMessage);
                                 // CreateErrorTable returns -1 on failure. A message with it is
                                 // raised. Without a message, the dialog still stays open with
                                 // nothing shown.
-                                if (num == -1 && item.Length > 0)
+                                if (iErrorTableRet == -1 && sErrorMessage.Length > 0)
                                 {
-                                    throw new Exception(item);
+                                    throw new Exception(sErrorMessage);
                                 }
-                                if (dataSet != null && dataSet.Tables.Count > 0 && dataSet.Tables[0].Rows.Count > 0)
+                                if (oDsHelp != null && oDsHelp.Tables.Count > 0 && oDsHelp.Tables[0].Rows.Count > 0)
                                 {
-                                    _cUtility.ShowHelpWindow(dataSet, empty, 0, ref iHelpResult);
+                                    _cUtility.ShowHelpWindow(oDsHelp, sHelpMessage, 0, ref iHelpResult);
                                 }
                                 // This return skips the success path, so the dialog stays open.
                                 this.bOkCancel = false;
@@ -355,18 +355,18 @@ namespace WorkBreakdown
                     }
                     oDsConstraints.Tables["INPUT_MAIN"].Rows.Add(dataRow1);
                     oDsConstraints.AcceptChanges();
-                    returnNucleus = _cWorkBreakdownStructure.ManageConstraints(ref oDsConstraints, ref item);
-                    if (returnNucleus == ReturnCode_Nucleus.Nuc_NOT_SUCCESSFUL && item.Length > 0)
+                    returnNucleus = _cWorkBreakdownStructure.ManageConstraints(ref oDsConstraints, ref sErrorMessage);
+                    if (returnNucleus == ReturnCode_Nucleus.Nuc_NOT_SUCCESSFUL && sErrorMessage.Length > 0)
                     {
-                        throw new Exception(item);
+                        throw new Exception(sErrorMessage);
                     }
 
                     if (oDsConstraints != null && oDsConstraints.Tables.Count > 1 && oDsConstraints.Tables[1].Rows.Count > 0)
                     {
-                        dataSet = new DataSet();
-                        empty = MsgManager.GetMessage("M_16484");
-                        dataSet.Merge(oDsConstraints.Tables[1]);
-                        _cUtility.ShowHelpWindow(dataSet, empty, 0, ref iHelpResult);
+                        oDsHelp = new DataSet();
+                        sHelpMessage = MsgManager.GetMessage("M_16484");
+                        oDsHelp.Merge(oDsConstraints.Tables[1]);
+                        _cUtility.ShowHelpWindow(oDsHelp, sHelpMessage, 0, ref iHelpResult);
                         this.bOkCancel = false;
                         return;
                     }
