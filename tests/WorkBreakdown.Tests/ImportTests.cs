@@ -7,7 +7,7 @@ using Xunit;
 
 namespace WorkBreakdown.Tests
 {
-    /// <summary>Jobs 69-71 (import) on the seeded project P-1001 (WBS 1, tasks 1..5) and its WBS master (order type 1).</summary>
+    /// <summary>Importing into the WBS on the seeded project P-1001 (WBS 1, tasks 1..5) and its WBS master (order type 1).</summary>
     public class ImportTests
     {
         /// <summary>A Microsoft Project XML plan: the project summary (level 0) and the given tasks (UID, level, name, percent).</summary>
@@ -33,7 +33,7 @@ namespace WorkBreakdown.Tests
 
         /// <summary>Imported under the selected unlinked task (Imp MS Proj), the plan's tasks keep their structure below it.</summary>
         [Fact]
-        public void Job69_ImportFromMSProject_AddsThePlanTasksLinkedToThePlan()
+        public void ImportFromMSProject_AddsThePlanTasksLinkedToThePlan()
         {
             JobData.Reset();
             string sPlan = ProjectPlan(new object[] { 1, 1, "Commissioning", 0 }, new object[] { 2, 2, "Pump trials", 10 });
@@ -64,7 +64,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job70_ImportFromWBSMaster_CopiesTheMasterTasksIntoTheWBS()
+        public void ImportFromWBSMaster_CopiesTheMasterTasksIntoTheWBS()
         {
             JobData.Reset();
             using (new Dialogs(Dialogs.Do(f => { DialogWork.Call(f, "btnShow_Click"); DialogWork.Call(f, "btnImportAll_Click"); })))
@@ -76,7 +76,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job71_UpdateLinkedSubTaskFromItsPlan_AndShowTheImportDetails()
+        public void UpdateLinkedSubTaskFromItsPlan_AndShowTheImportDetails()
         {
             JobData.Reset();
             string sPlan = ProjectPlan(new object[] { 2, 1, "Hydraulic calculations rev B", 75 }), sErr = string.Empty, sFile = DialogWork.TempFile(".csv");

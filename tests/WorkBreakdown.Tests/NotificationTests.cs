@@ -10,7 +10,7 @@ using Xunit;
 namespace WorkBreakdown.Tests
 {
     /// <summary>
-    /// Jobs 74-76 (notification mail texts, subscriptions to task and genealogy events, the budget-utilisation alert) from
+    /// Notification mail texts, subscriptions to task and genealogy events and the budget-utilisation alert, from
     /// the WBS window of P-1001: task 2 (genealogy 4) is budgeted 20 hours and has 12 hours booked by engineer.
     /// </summary>
     public class NotificationTests : IDisposable
@@ -39,7 +39,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job74_MailConfig_SavesTheEventsSubjectAndBodyForTheWbs()
+        public void MailConfig_SavesTheEventsSubjectAndBodyForTheWbs()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);
             List<string> lstProperties = null;
@@ -61,7 +61,7 @@ namespace WorkBreakdown.Tests
 
         /// <summary>Texts stored for two events are shown again on reopening, and OK keeps them.</summary>
         [Fact]
-        public void Job74_MailConfigReopened_ShowsAndKeepsTheStoredTexts()
+        public void MailConfigReopened_ShowsAndKeepsTheStoredTexts()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);
             string sShown = null;
@@ -93,7 +93,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job75_SubscribeNotify_SubscribesAUserToAnEventOfTheTask()
+        public void SubscribeNotify_SubscribesAUserToAnEventOfTheTask()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);
             List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "bbiSubsNotify_ItemClick", null, null),
@@ -110,7 +110,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job75_InheritNotification_SubscribesAGroupToTheTasksGenealogy()
+        public void InheritNotification_SubscribesAGroupToTheTasksGenealogy()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);
             List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "bbiInheritNotification_ItemClick", null, null),
@@ -166,7 +166,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job76_BudgetUtilizationAlert_MailsBudgetAgainstBookedHours()
+        public void BudgetUtilizationAlert_MailsBudgetAgainstBookedHours()
         {
             // The mail program is a host program: a stand-in xdg-open (Utilities.MailTools hands it the mailto: link) keeps the link.
             string sDir = Path.Combine(Path.GetTempPath(), "wbs-jobsij-mail");

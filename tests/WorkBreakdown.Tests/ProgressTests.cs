@@ -8,7 +8,7 @@ using Xunit;
 namespace WorkBreakdown.Tests
 {
     /// <summary>
-    /// Jobs 41-46 (status and progress) and 40 (micro-scheduling) on the seeded project P-1001: task 2 is a document task
+    /// Status and progress, and micro-scheduling, on the seeded project P-1001: task 2 is a document task
     /// in progress that earns its progress by the document rules 40 / 80 / 100 % (the first one reached).
     /// </summary>
     public class ProgressTests
@@ -42,7 +42,7 @@ namespace WorkBreakdown.Tests
         #region Jobs
 
         [Fact]
-        public void Job40_MicroSchedulingOfATaskWithoutRuleSet_IsRefused()
+        public void MicroSchedulingOfATaskWithoutRuleSet_IsRefused()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f => JobDialogs.Run(f, "nbiMicroScheduling_LinkClicked", null, null))))
@@ -54,7 +54,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job40_MicroSchedulingOfATask_SavesTheForecastDateAndReloadsTheRules()
+        public void MicroSchedulingOfATask_SavesTheForecastDateAndReloadsTheRules()
         {
             JobData.Reset();
             object oShown = null;
@@ -88,7 +88,7 @@ namespace WorkBreakdown.Tests
 
         /// <summary>A double-click on a date cell of the micro-scheduling list edits the cell: the list stays open until OK.</summary>
         [Fact]
-        public void Job40_MicroScheduling_DoubleClickOnADateEditsTheCell()
+        public void MicroScheduling_DoubleClickOnADateEditsTheCell()
         {
             JobData.Reset();
             bool bEditing = false;
@@ -115,7 +115,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job40_MicroSchedulingOfTheSelectedTasksFromTheRibbon_SpreadsTheRuleDatesOverThePlan()
+        public void MicroSchedulingOfTheSelectedTasksFromTheRibbon_SpreadsTheRuleDatesOverThePlan()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnOK", F => { ((CheckBox)F("chkPlanned")).Checked = true; ((CheckBox)F("chkPlanEquals")).Checked = true; })))
@@ -129,7 +129,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job41_ApprovalStatusFromTheRibbon_IsSetOnTheDocumentTask()
+        public void ApprovalStatusFromTheRibbon_IsSetOnTheDocumentTask()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("Update", F => ((ComboBox)F("cboStatus")).SelectedValue = "2")))
@@ -142,7 +142,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job41_ApprovalStatusInTheTaskDetails_ListsTheDocumentsTheUserMayNotChange()
+        public void ApprovalStatusInTheTaskDetails_ListsTheDocumentsTheUserMayNotChange()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);
             // in progress without a routing: the user is neither on a route of the task nor its resource
@@ -158,7 +158,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job42_InternalStatusFromTheRibbon_IsSetOnTheDocumentsOfTheTasks()
+        public void InternalStatusFromTheRibbon_IsSetOnTheDocumentsOfTheTasks()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("Yes"),
@@ -187,7 +187,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job43_UpdatePercentageInTheTaskWindow_AddsAProgressEntry()
+        public void UpdatePercentageInTheTaskWindow_AddsAProgressEntry()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f => { ScheduleTab(f); JobDialogs.Run(f, "nbiUpdatePercentage_LinkClicked", null, null); }),
@@ -204,7 +204,7 @@ namespace WorkBreakdown.Tests
 
         /// <summary>Update pressed (not pointed at) with a percentage below the finished 40 % stage saves nothing.</summary>
         [Fact]
-        public void Job43_UpdatePercentageBelowTheFinishedStage_IsRefused()
+        public void UpdatePercentageBelowTheFinishedStage_IsRefused()
         {
             JobData.Reset();
             using (new JobDialogs(JobDialogs.Within(f => { ScheduleTab(f); JobDialogs.Run(f, "nbiUpdatePercentage_LinkClicked", null, null); }),
@@ -215,7 +215,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job44_EarnedQuantityInTheTaskWindow_IsRecordedUnderTheRule()
+        public void EarnedQuantityInTheTaskWindow_IsRecordedUnderTheRule()
         {
             JobData.Reset();
             // 80 earned before the window opens, which its Ok does not write back
@@ -239,7 +239,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job45_ManualRulesInTheTaskWindow_AreAddedAndRemoved()
+        public void ManualRulesInTheTaskWindow_AreAddedAndRemoved()
         {
             JobData.Reset();
             string sAdded = null;
@@ -263,7 +263,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job45_RuleMovedDownInTheTaskWindow_SwapsPlaceWithTheNextRule()
+        public void RuleMovedDownInTheTaskWindow_SwapsPlaceWithTheNextRule()
         {
             JobData.Reset();
             string sOrder = null;
@@ -281,7 +281,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job45_RuleSetChosenInTheTaskWindow_IsKeptWithTheTask()
+        public void RuleSetChosenInTheTaskWindow_IsKeptWithTheTask()
         {
             JobData.Reset();
             string sReopened = null, sKept = null;
@@ -324,7 +324,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job46_PlanAndActualFromTheMenu_AreSetOnTheSelectedTasks()
+        public void PlanAndActualFromTheMenu_AreSetOnTheSelectedTasks()
         {
             JobData.Reset();
             string sShown = null;
@@ -379,7 +379,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job59_GenealogyTab_ShowsTheTasksGenealogyByName()
+        public void GenealogyTab_ShowsTheTasksGenealogyByName()
         {
             JobData.Reset();
             JobData.Exec("INSERT INTO WBS_CUSTOMISE_TABS (ID, SL_NO, SEL_TAB_NAME, LOGIN_NAME, WBS_ID, TASK_DETAILS) VALUES (1, 1, 'TASK HIERARCHY', 'admin', 1, 0), (2, 2, 'CHECKLIST', 'admin', 1, 0)");

@@ -185,7 +185,7 @@ namespace WorkBreakdown.Tests
     }
 
     /// <summary>
-    /// Jobs 47-57 (related items, documents and correspondence of tasks) on the seeded project P-1001: task 2 is a document
+    /// Related items, documents and correspondence of tasks on the seeded project P-1001: task 2 is a document
     /// task linked to document 1 (P1001-ENG-CAL-0001), task 3 a task without documents.
     /// </summary>
     public class RelatedItemsTests : IDisposable
@@ -194,7 +194,7 @@ namespace WorkBreakdown.Tests
         public void Dispose() { foreach (Form o in Application.OpenForms.Cast<Form>().Where(f => f is frmMain).ToList()) o.Close(); TestDb.Pump(); }
 
         [Fact]
-        public void Job47_AddRelatedItem_RefersAnExistingDocumentToTheTask()
+        public void AddRelatedItem_RefersAnExistingDocumentToTheTask()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "ValidateAndAddRelatedItem"),
@@ -222,7 +222,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job48_DroppingAFileOnATask_StoresItAsANewDocumentOfTheTask()
+        public void DroppingAFileOnATask_StoresItAsANewDocumentOfTheTask()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             Assert.Empty(Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve")));
@@ -234,7 +234,7 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
-        public void Job50_ViewingTheReferredDocumentsOfATask_OpensTheirFile()
+        public void ViewingTheReferredDocumentsOfATask_OpensTheirFile()
         {
             TestDb.StandInOpener();
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
@@ -249,7 +249,7 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
-        public void Job51_TheTasksDocument_IsCheckedOutInReplacedCopiedOutAndDetached()
+        public void TheTasksDocument_IsCheckedOutInReplacedCopiedOutAndDetached()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve"));
@@ -286,7 +286,7 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
-        public void Job49_BulkAttachDocuments_AttachesTheFilesPickedToEachLeafTask()
+        public void BulkAttachDocuments_AttachesTheFilesPickedToEachLeafTask()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             List<string> lstShown = RelatedUi.Answering(() => RelatedUi.Call(oWbs, "bbiBulkAttachDocuments_ItemClick", null, null));
@@ -300,7 +300,7 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
-        public void Job54_AFileAttachedToTheTask_IsStoredAndDeletedAgain()
+        public void AFileAttachedToTheTask_IsStoredAndDeletedAgain()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             string sFile = NewFile("site-photo.txt", "photo");
@@ -323,7 +323,7 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
-        public void Job54_AFileThatCannotBeStored_IsNotLinkedToTheTask()
+        public void AFileThatCannotBeStored_IsNotLinkedToTheTask()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             string sFile = Path.Combine(Path.GetTempPath(), "wbs-jobsek", "no-such-photo.txt");
@@ -340,7 +340,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job55_AMailDroppedOnTheCorrespondence_IsFiledWithTheTask()
+        public void AMailDroppedOnTheCorrespondence_IsFiledWithTheTask()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             string sMail = NewFile("pump-offer.eml", "From: sales@hydro.example\r\nTo: admin@example.com\r\nSubject: Pump offer\r\nDate: Mon, 3 Mar 2025 10:15:00 +0000\r\n\r\nOffer attached.\r\n");
@@ -358,7 +358,7 @@ namespace WorkBreakdown.Tests
             Assert.Equal("sales@hydro.example|Pump offer|1", string.Join("|", oCorr.Rows[0].ItemArray));
             Assert.Contains("Selected mail is already added.", lstShown);
 
-            // job 50: the task's only correspondence opens from the WBS
+            // viewing a task's correspondence: the task's only correspondence opens from the WBS
             string sView = Path.Combine(RelatedUi.oTools.LocalUserAppDataPath, "View", "pump-offer.eml");
             if (File.Exists(sView)) { File.SetAttributes(sView, FileAttributes.Normal); File.Delete(sView); }
             RelatedUi.Answering(() => RelatedUi.Call(oWbs, "tsmViewCorrespondence_Click", null, EventArgs.Empty));
@@ -366,7 +366,7 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
-        public void Job56_ANewActionItemOfTheTask_IsListedInItsMinutesAndDeleted()
+        public void ANewActionItemOfTheTask_IsListedInItsMinutesAndDeleted()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             DataTable oMinutes = null;
@@ -391,7 +391,7 @@ namespace WorkBreakdown.Tests
     
         /// <summary>Minutes picked, their action items closed without a choice: nothing is linked to the task.</summary>
         [Fact]
-        public void Job56_AnExistingActionItemNotChosen_LinksNothing()
+        public void AnExistingActionItemNotChosen_LinksNothing()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             RelatedUi.Query("INSERT INTO MOM_MASTER (MOM_ID, MOM_REF_NO, MOM_STATUS) VALUES (1, 'MOM-001', 1) RETURNING 1");
@@ -412,7 +412,7 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
-        public void Job52_TheTasksDocument_TakesASpectreFileAndAReferenceToAnExistingDocument()
+        public void TheTasksDocument_TakesASpectreFileAndAReferenceToAnExistingDocument()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve"));
@@ -434,7 +434,7 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
-        public void Job52_SquadCheckCommentsAndMarkups_AreLookedUpForTheSelectedDocument()
+        public void SquadCheckCommentsAndMarkups_AreLookedUpForTheSelectedDocument()
         {
             TestDb.StandInOpener();
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);
@@ -456,7 +456,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job52_AnAttachment_IsCheckedOutAndReplacedAsADocumentOfItsOwn()
+        public void AnAttachment_IsCheckedOutAndReplacedAsADocumentOfItsOwn()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);
             const string DOC = "SELECT D.VERSION_NO || ':' || F.ORIGINAL_F_NAME || ':' || COALESCE(F.COUT_BY, '') FROM DOC_INFO D JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = ";
@@ -491,7 +491,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job53_TheWorkflowOfATasksDocument_IsAssignedShownAndFlushed()
+        public void TheWorkflowOfATasksDocument_IsAssignedShownAndFlushed()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             Drop(oWbs, NewFile("pump-calc.txt", "calculation"));
@@ -517,7 +517,7 @@ namespace WorkBreakdown.Tests
         }
     
         [Fact]
-        public void Job57_TheSpectreFileOfTheTasksDocument_IsCopiedToTheFolderPicked()
+        public void TheSpectreFileOfTheTasksDocument_IsCopiedToTheFolderPicked()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             Drop(oWbs, NewFile("pump-curve.txt", "Q-H curve"));
@@ -563,7 +563,7 @@ namespace WorkBreakdown.Tests
         private const string TASK_MAILS = "SELECT string_agg(TC.TASK_ID || ':' || DI.DOC_NO || ':' || COALESCE(DC.MAIL_FROM, ''), ',' ORDER BY TC.TASK_ID DESC, DC.CORR_ID) FROM TASK_CORRESPONDENCE TC JOIN DOC_CORRESPONDENCE DC ON DC.CORR_ID = TC.CORR_ID JOIN DOC_INFO DI ON DI.IDOC_ID = DC.IDOC_ID";
 
         [Fact]
-        public void Job48_AnOutlookMailDroppedOnTheDropBox_BecomesCorrespondenceOfTheTask()
+        public void AnOutlookMailDroppedOnTheDropBox_BecomesCorrespondenceOfTheTask()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             DataObject oMail = new DataObject();
@@ -583,7 +583,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job55_MailsAddedAsMultiple_AreRepliedToAndReferredByAnotherTask()
+        public void MailsAddedAsMultiple_AreRepliedToAndReferredByAnotherTask()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             RelatedUi.TaskDetails(oWbs, 3, f =>
@@ -609,7 +609,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job54_UploadingWithoutANewFile_KeepsTheTasksFile()
+        public void UploadingWithoutANewFile_KeepsTheTasksFile()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             string sFile = NewFile("site-photo.txt", "photo");

@@ -229,7 +229,7 @@ namespace WorkBreakdown.Tests
     }
 
     /// <summary>
-    /// Jobs 25-40 (scheduling and workflow) on the seeded project P-1001 (WBS 1, tasks 1..5; task 2 waits on admin at the
+    /// Scheduling and workflow on the seeded project P-1001 (WBS 1, tasks 1..5; task 2 waits on admin at the
     /// last stage "Approve" of workflow team 2).
     /// </summary>
     public class SchedulingWorkflowTests
@@ -237,7 +237,7 @@ namespace WorkBreakdown.Tests
         #region Jobs
 
         [Fact]
-        public void Job25_ScheduleFromTheRibbon_SetsTheTasksScheduled()
+        public void ScheduleFromTheRibbon_SetsTheTasksScheduled()
         {
             JobData.Reset();
             JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 0, PLAN_STATUS = 0 WHERE TASK_ID IN (3, 5)");
@@ -252,7 +252,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job26_StartWorkflowFromTheRibbon_GivesTheTaskThePickedTeamAndRoutesItToItsResource()
+        public void StartWorkflowFromTheRibbon_GivesTheTaskThePickedTeamAndRoutesItToItsResource()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Pick("1")))
@@ -278,7 +278,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job26_StartWorkflowFromTheTaskWindow_StartsThePickedTeamsWorkflowOnTheTask()
+        public void StartWorkflowFromTheTaskWindow_StartsThePickedTeamsWorkflowOnTheTask()
         {
             JobData.Reset();
             using (new JobDialogs(JobDialogs.Within(f => JobDialogs.ClickLink(f, "WF")), JobDialogs.Pick("1")))
@@ -289,7 +289,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job27_ScheduleAndStartFromTheRibbon_SchedulesAndStartsTheTeamsWorkflow()
+        public void ScheduleAndStartFromTheRibbon_SchedulesAndStartsTheTeamsWorkflow()
         {
             JobData.Reset();
             JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 0, PLAN_STATUS = 0, WF_TEAM_ID = 2 WHERE TASK_ID = 5");
@@ -304,7 +304,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job28_SendFromTheRibbon_RoutesTheLastStageAndCompletesTheTask()
+        public void SendFromTheRibbon_RoutesTheLastStageAndCompletesTheTask()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs())
@@ -327,7 +327,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job29_ShowWorkflowFromTheRibbon_ListsTheStagesWithTheCurrentOne()
+        public void ShowWorkflowFromTheRibbon_ListsTheStagesWithTheCurrentOne()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs())
@@ -347,7 +347,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job30_FlushFromTheRibbon_RemovesTheRunAndSetsTheTaskBackToScheduled()
+        public void FlushFromTheRibbon_RemovesTheRunAndSetsTheTaskBackToScheduled()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Answer(DialogResult.Yes)))
@@ -360,7 +360,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job30_FlushInTheTaskWindow_RemovesTheRunningWorkflow()
+        public void FlushInTheTaskWindow_RemovesTheRunningWorkflow()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Within(f => JobDialogs.Run(f, "nbiFlushWF_LinkClicked", null, null)), JobDialogs.Answer(DialogResult.Yes)))
@@ -374,7 +374,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job31_ScheduleAndStartOfABypassingTeam_BypassesTheFirstStage()
+        public void ScheduleAndStartOfABypassingTeam_BypassesTheFirstStage()
         {
             JobData.Reset();
             JobData.Exec("UPDATE WF_TEAM_MST SET BYPASS_FIRST_STAGE_ON_START = 1; UPDATE WBS_DETAILS SET STATUS = 0, WF_TEAM_ID = 2 WHERE TASK_ID = 5; "
@@ -390,7 +390,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job32_ReassignFromTheMenu_HandsTheUsersRoutingToThePickedUser()
+        public void ReassignFromTheMenu_HandsTheUsersRoutingToThePickedUser()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Pick("planner")))
@@ -400,7 +400,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job33_CompleteFromTheMenu_CompletesTheTask()
+        public void CompleteFromTheMenu_CompletesTheTask()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs())
@@ -413,7 +413,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job34_ConstraintsFromTheRibbon_AreCreatedRemovedAndResolved()
+        public void ConstraintsFromTheRibbon_AreCreatedRemovedAndResolved()
         {
             JobData.Reset();
             JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 4 WHERE TASK_ID = 3");
@@ -440,7 +440,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job35_AutoInitiationOptionsFromTheRibbon_AreKeptOnTheWbs()
+        public void AutoInitiationOptionsFromTheRibbon_AreKeptOnTheWbs()
         {
             JobData.Reset();
             JobData.Exec("UPDATE WBS_DETAILS SET STATUS = 0 WHERE TASK_ID = 3");   // only a new task takes options of its own
@@ -459,7 +459,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job36_ClickOnTheViolationColumn_ListsTheBrokenScheduleRules()
+        public void ClickOnTheViolationColumn_ListsTheBrokenScheduleRules()
         {
             JobData.Reset();
             // the sub-task finishes after its summary task
@@ -480,7 +480,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job37_ValidateRulesFromTheRibbon_ListsTheTasksWhoseRulesAreOutOfOrderAndShowsTheirDetails()
+        public void ValidateRulesFromTheRibbon_ListsTheTasksWhoseRulesAreOutOfOrderAndShowsTheirDetails()
         {
             JobData.Reset();
             JobData.Exec("UPDATE WBS_TASK_RULES SET COMPLETION_PERCENTAGE = 0 WHERE RULE_ID = 1");
@@ -495,7 +495,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job38_BetaDistributionFromTheRibbon_SpreadsTheTaskOverItsPeriods()
+        public void BetaDistributionFromTheRibbon_SpreadsTheTaskOverItsPeriods()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnOK", F => { ((RadioButton)F("optNewValues")).Checked = true; ((NumericUpDown)F("nmuAlpha")).Value = 2; ((NumericUpDown)F("nmuBeta")).Value = 3; })))
@@ -509,7 +509,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job38_BetaDistributionFromTheTaskDetails_KeepsTheRulesTheScheduleReads()
+        public void BetaDistributionFromTheTaskDetails_KeepsTheRulesTheScheduleReads()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             List<string> lstShown = null;
@@ -522,7 +522,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job38_BetaDistributionSettings_AreShownAgainOnTheNextOpening()
+        public void BetaDistributionSettings_AreShownAgainOnTheNextOpening()
         {
             JobData.Reset();
             string sShown = null;
@@ -538,7 +538,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job39_EvmsOptionsFromTheRibbon_AreKeptForTheUser()
+        public void EvmsOptionsFromTheRibbon_AreKeptForTheUser()
         {
             JobData.Reset();
             using (JobDialogs oDialogs = new JobDialogs(JobDialogs.Press("btnOk", F => ((CheckBox)F("chkASD")).Checked = true)))

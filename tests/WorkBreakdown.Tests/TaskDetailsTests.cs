@@ -7,7 +7,7 @@ using Xunit;
 namespace WorkBreakdown.Tests
 {
     /// <summary>
-    /// Job 84 (a task's resources, access users, checklist, genealogy and predecessors in the Task Details window) on the seeded
+    /// A task's resources, access users, checklist, genealogy and predecessors in the Task Details window, on the seeded
     /// project P-1001: task 5 "Install pumps" has planner as its resource and access user, the genealogy WBS-->CON-->INS
     /// and task 3 as its predecessor.
     /// </summary>
@@ -26,7 +26,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job84_ResourcesAccessUsersChecklistGenealogyAndPredecessors_AreSavedWithTheTask()
+        public void ResourcesAccessUsersChecklistGenealogyAndPredecessors_AreSavedWithTheTask()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(5);
             RelatedUi.Query("UPDATE WBS_DETAILS SET STATUS = 0 WHERE TASK_ID = 5 RETURNING 1");   // an open task's resources take durations
@@ -79,7 +79,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job84_WorkflowTeam_IsPickedForATaskWithALinkedDocument()
+        public void WorkflowTeam_IsPickedForATaskWithALinkedDocument()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             // Add Related Item: a new document linked to the task

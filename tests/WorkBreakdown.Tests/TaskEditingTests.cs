@@ -13,7 +13,7 @@ using W = WorkBreakdown.Tests.WBSWindowTests;
 namespace WorkBreakdown.Tests
 {
     /// <summary>
-    /// Jobs 9-24 (editing the task structure of the WBS window) on the seeded WBS of P-1001: Engineering (1) with
+    /// Editing the task structure of the WBS window on the seeded WBS of P-1001: Engineering (1) with
     /// Hydraulic calculations (2, actual progress, a document) and Pump selection (3); Construction (4) with Install pumps (5).
     /// </summary>
     public class TaskEditingTests
@@ -52,7 +52,7 @@ namespace WorkBreakdown.Tests
         #endregion
 
         [Fact]
-        public void Job09_TaskAndWbsLevelAreCreated()
+        public void TaskAndWbsLevelAreCreated()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(1);
             W.Press(oWbs, "bbiCreateTask_ItemClick", TaskDialog("btnSave_Click", NewTask("Layout drawings", 4, "WBS-->ENG-->DES")));
@@ -68,7 +68,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job10_SubTaskIsAddedUnderTheSelectedSummary()
+        public void SubTaskIsAddedUnderTheSelectedSummary()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(4);
             W.Press(oWbs, "tsmAdd_Click", TaskDialog("btnSave_Click", "TASK_NAME", "VALUE", "Pipe works"));
@@ -78,7 +78,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job11_TasksAreInsertedBeforeAndAfterTheSelectedOne()
+        public void TasksAreInsertedBeforeAndAfterTheSelectedOne()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(5);
             W.Press(oWbs, "bbiInsertBefore_ItemClick", TaskDialog("btnSave_Click", NewTask("Foundations", 6, "WBS-->CON-->INS")));
@@ -90,7 +90,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job12_TaskPropertiesAreEditedInTheTaskDetails()
+        public void TaskPropertiesAreEditedInTheTaskDetails()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             W.Press(oWbs, "tsmTaskProperties_Click", TaskDialog("btnSave_Click", "TASK_NAME", "VALUE", "Pump sizing", "TASK_CODE", "VALUE", "ENG-021"));
@@ -101,7 +101,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job12_ADocumentTaskIsNotSavedWithoutItsDocumentGenealogy()
+        public void ADocumentTaskIsNotSavedWithoutItsDocumentGenealogy()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             W.Press(oWbs, "tsmTaskProperties_Click", TaskDialog("btnSave_Click", "IS_DOCUMENTTASK", "VALUE", "1"));
@@ -111,7 +111,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job13_SelectedTasksAreUpdatedTogether()
+        public void SelectedTasksAreUpdatedTogether()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             W.Select(oWbs, 3, 5);
@@ -125,7 +125,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job14_CellEditedInTheTreeIsSaved()
+        public void CellEditedInTheTreeIsSaved()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             TreeList oTree = RelatedUi.Get<TreeList>(oWbs, "xtlTasks");
@@ -148,7 +148,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job15_TasksAreIndentedOutdentedAndMoved()
+        public void TasksAreIndentedOutdentedAndMoved()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(4);
             W.Select(oWbs);
@@ -168,7 +168,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job16_CopyWritesTheSelectedTasksToTheClipboardFile()
+        public void CopyWritesTheSelectedTasksToTheClipboardFile()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(5);
             string sFile = RelatedUi.Get<string>(oWbs, "sClipBoardFileName");
@@ -183,7 +183,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job17_CopiedTaskIsPastedAndCutTaskMoved()
+        public void CopiedTaskIsPastedAndCutTaskMoved()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(5);
             RelatedUi.Query("INSERT INTO WBS_TASK_RULES (RULE_ID, TASK_ID, TASK_REV_NO, PARENT_RULE_ID, RULE_TYPE, RULE_DESCRIPTION, COMPLETION_PERCENTAGE, ACT_FINISH_DATE) "
@@ -203,7 +203,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job18_PasteSpecialMakesTheChosenNumberOfCopies()
+        public void PasteSpecialMakesTheChosenNumberOfCopies()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(5);
             W.Press(oWbs, "bbiCopy_ItemClick");
@@ -216,7 +216,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job19_TaskIsDeletedAndListedAsDeletedButNotOneWithProgress()
+        public void TaskIsDeletedAndListedAsDeletedButNotOneWithProgress()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);
             string sRefused = W.Press(oWbs, "bbiDelete_ItemClick");
@@ -238,7 +238,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job20_OkInTheTaskDetailsSavesAndCloses()
+        public void OkInTheTaskDetailsSavesAndCloses()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);
             bool bOpen = true;
@@ -297,7 +297,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job21_TaskIsRevised()
+        public void TaskIsRevised()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);
             W.Press(oWbs, "bbiTaskRevise_ItemClick");
@@ -308,7 +308,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job21_23_TaskIsRevisedAndNumberedInTheTaskDetails()
+        public void TaskIsRevisedAndNumberedInTheTaskDetails()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             string sShown = W.Press(oWbs, "tsmTaskProperties_Click", f =>
@@ -327,7 +327,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job22_WbsIsBaselinedCompletedReopenedAndRevised()
+        public void WbsIsBaselinedCompletedReopenedAndRevised()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             string[] saOut = new string[1];
@@ -350,7 +350,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job23_DocumentNumbersAreGeneratedForSelectedTasks()
+        public void DocumentNumbersAreGeneratedForSelectedTasks()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
             W.Select(oWbs, 3, 5);
@@ -365,7 +365,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job23_TaskWithADocumentGenealogyIsNumberedInTheTaskDetails()
+        public void TaskWithADocumentGenealogyIsNumberedInTheTaskDetails()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(2);
             string sShown = W.Press(oWbs, "tsmTaskProperties_Click", f =>
@@ -383,7 +383,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job24_WeightageAndWbsPercentageAreRecalculated()
+        public void WeightageAndWbsPercentageAreRecalculated()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(1);
             W.Press(oWbs, "bbiUpdtPercnt_ItemClick");

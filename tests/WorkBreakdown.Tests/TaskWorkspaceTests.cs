@@ -11,7 +11,7 @@ using Xunit;
 namespace WorkBreakdown.Tests
 {
     /// <summary>
-    /// Jobs 77-83 (the task workspace of admin) on the seed: the document task 2 (document 1, P1001-ENG-CAL-0001) went
+    /// The task workspace of admin on the seed: the document task 2 (document 1, P1001-ENG-CAL-0001) went
     /// through the stages Prepare and Check of run 1 and waits on admin in its last stage, Approve (routing 3).
     /// </summary>
     public class TaskWorkspaceTests : IDisposable
@@ -48,7 +48,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job77_Workspace_ShowsTheTaskWaitingOnTheUserAndRefreshes()
+        public void Workspace_ShowsTheTaskWaitingOnTheUserAndRefreshes()
         {
             Assert.Equal("2", Tasks());
             Assert.Equal("planner|Checked, please approve", oView.GetDataRow(0)["SENT_BY"] + "|" + oView.GetDataRow(0)["ROUTING_COMMENTS"]);
@@ -84,7 +84,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job78_Route_SendsTheTaskOnFromItsLastStageAndCompletesIt()
+        public void Route_SendsTheTaskOnFromItsLastStageAndCompletesIt()
         {
             Assert.Empty(Press("tsmRoute_Click", RelatedUi.Press<Form>("btnOK", f => Assert.Equal("Route", f.Text))));
 
@@ -150,7 +150,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job79_CheckOutAndCheckIn_MakeANewVersionOfTheTasksDocument()
+        public void CheckOutAndCheckIn_MakeANewVersionOfTheTasksDocument()
         {
             string sVault = RelatedItemsTests.NewFile("P1001-ENG-CAL-0001.pdf", "%PDF calculation");
             RelatedUi.Query("UPDATE FILE_INDEX SET VAULT_PATH = '" + sVault + "' WHERE FILE_ID = 1 RETURNING 1");
@@ -187,7 +187,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job80_AttachDocumentsFromExcel_AddsTheSheetsDocumentToItsTask()
+        public void AttachDocumentsFromExcel_AddsTheSheetsDocumentToItsTask()
         {
             // Only the resources of the calculation level may create its documents: admin joins them.
             RelatedUi.Query("INSERT INTO DP_LEVEL_DOC_RESOURCE_POOL (GENO_KEY, LOGIN_NAME, DURATION) VALUES (12, 'admin', 8) RETURNING 1");
@@ -212,14 +212,14 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job81_CreateTransmittal_TransmitsTheTasksDocument()
+        public void CreateTransmittal_TransmitsTheTasksDocument()
         {
             Assert.Equal(new[] { "Transmittal P-1001-TRN-001 created." }, Press("tsmCreateTransmittal_Click", RelatedUi.Press<Transmittal.frmTransmittal>("btnOK")));
             Assert.Equal("P-1001-TRN-001,1,P1001-ENG-CAL-0001", RelatedUi.Value("SELECT TM.TRANS_NO || ',' || TD.IDOC_ID || ',' || TD.DOC_NO FROM TRANSMITTAL_MST TM JOIN TRANS_DOC_DET TD ON TD.TRANS_ID = TM.TRANS_ID"));
         }
 
         [Fact]
-        public void Job82_AddToTimesheet_BooksHoursOnTheTask()
+        public void AddToTimesheet_BooksHoursOnTheTask()
         {
             Press("tsmTimesheet_Click");
             Timesheet.frmWorkspaceDetails oSheet = Application.OpenForms.OfType<Timesheet.frmWorkspaceDetails>().Single();
@@ -230,7 +230,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job83_SendToPersonalFolder_PutsTheTaskIntoTheFolder()
+        public void SendToPersonalFolder_PutsTheTaskIntoTheFolder()
         {
             Assert.Empty(Press("tsmSendToPFolder_Click"));
             Assert.Equal("1,2,1", string.Join(",", RelatedUi.Query("SELECT FOLDER_ID, OBJECT_ID, OBJECT_TYPE FROM PERSONAL_FOLDER_OBJECTS").Rows[0].ItemArray));

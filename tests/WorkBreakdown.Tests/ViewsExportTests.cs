@@ -108,13 +108,13 @@ namespace WorkBreakdown.Tests
         }
     }
 
-    /// <summary>Jobs 58-68 (views, analysis, export) on the seeded project P-1001 (WBS 1, tasks 1..5; task 2 has three rules).</summary>
+    /// <summary>Views, analysis and export on the seeded project P-1001 (WBS 1, tasks 1..5; task 2 has three rules).</summary>
     public class ViewsExportTests
     {
         #region Jobs
 
         [Fact]
-        public void Job58_PivotView_EditedPlanFinishIsSavedToTheRule()
+        public void PivotView_EditedPlanFinishIsSavedToTheRule()
         {
             JobData.Reset();
             using (new Dialogs())
@@ -128,7 +128,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job59_SCurveTab_DrawsTheCumulativeSeries()
+        public void SCurveTab_DrawsTheCumulativeSeries()
         {
             JobData.Reset();
             JobData.Exec("INSERT INTO WBS_CUSTOMISE_TABS (ID, SL_NO, SEL_TAB_NAME, LOGIN_NAME, WBS_ID, TASK_DETAILS) VALUES (1, 1, 'SCHEDULES', 'admin', 1, 0), (2, 2, 'TIMELINE', 'admin', 1, 0)");
@@ -146,7 +146,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job59_SCurve_IsCumulativeAndReachesOneHundredPercent()
+        public void SCurve_IsCumulativeAndReachesOneHundredPercent()
         {
             JobData.Reset();
             DataSet oDs = new DataSet();
@@ -156,7 +156,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job59_TaskLogTab_ExportedFileIsHandedToTheDesktop()
+        public void TaskLogTab_ExportedFileIsHandedToTheDesktop()
         {
             JobData.Reset();
             JobData.Exec("INSERT INTO WBS_CUSTOMISE_TABS (ID, SL_NO, SEL_TAB_NAME, LOGIN_NAME, WBS_ID, TASK_DETAILS) VALUES (1, 1, 'OPERATIONS LOG', 'admin', 1, 0)");
@@ -173,7 +173,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job60_SavedView_IsOfferedInTheGalleryAndAppliesItsLayout()
+        public void SavedView_IsOfferedInTheGalleryAndAppliesItsLayout()
         {
             JobData.Reset();
             using (new Dialogs(Dialogs.Do(f => { DialogWork.All(f).OfType<TextBox>().First().Text = "Planner"; DialogWork.All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick(); })))
@@ -192,7 +192,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job61_CustomiseTabs_SavesTheChosenTabsInOrder()
+        public void CustomiseTabs_SavesTheChosenTabsInOrder()
         {
             JobData.Reset();
             using (new Dialogs(Dialogs.Do(f =>
@@ -214,7 +214,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job62_ConfigureContextMenu_HiddenItemStaysHiddenOnReopening()
+        public void ConfigureContextMenu_HiddenItemStaysHiddenOnReopening()
         {
             JobData.Reset();
             using (new Dialogs(Dialogs.Do(f =>
@@ -237,7 +237,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job63_CompareRevisions_FlagsChangedAndNewTasks()
+        public void CompareRevisions_FlagsChangedAndNewTasks()
         {
             JobData.Reset();
             KeepRevisionZero();
@@ -254,7 +254,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job64_ViewOldRevision_ShowsItsTasksAndApprover()
+        public void ViewOldRevision_ShowsItsTasksAndApprover()
         {
             JobData.Reset();
             KeepRevisionZero();
@@ -268,7 +268,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job65_CustomerSchedule_ExportsTheFlaggedTasksToExcel()
+        public void CustomerSchedule_ExportsTheFlaggedTasksToExcel()
         {
             JobData.Reset();
             JobData.Exec("UPDATE WBS_DETAILS SET IS_CUST_SCH = 1 WHERE TASK_ID IN (1, 2)");
@@ -292,7 +292,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job66_ExportSelectedTasksWithSubTasks_WritesThemToExcel()
+        public void ExportSelectedTasksWithSubTasks_WritesThemToExcel()
         {
             JobData.Reset();
             string sFile = DialogWork.TempFile(".xlsx");
@@ -305,7 +305,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job67_ExportTemplate_IsAddedWithItsColumnsForTheWBS()
+        public void ExportTemplate_IsAddedWithItsColumnsForTheWBS()
         {
             JobData.Reset();
             using (new Dialogs(Dialogs.Do(f => DialogWork.Call(f, "btnAdd_Click")), Dialogs.Do(f =>
@@ -323,7 +323,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job68_AdvancedImportTemplate_HasTheImportColumns()
+        public void AdvancedImportTemplate_HasTheImportColumns()
         {
             string sFile = DialogWork.TempFile(".xlsx");
             using (new Dialogs(Dialogs.Do(f =>

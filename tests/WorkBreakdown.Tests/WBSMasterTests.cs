@@ -6,7 +6,7 @@ using Xunit;
 
 namespace WorkBreakdown.Tests
 {
-    /// <summary>Jobs 72-73 (WBS masters) on the seeded project P-1001 and the seeded master "Standard pump station" (WBS master 1).</summary>
+    /// <summary>WBS masters on the seeded project P-1001 and the seeded master "Standard pump station" (WBS master 1).</summary>
     public class WBSMasterTests
     {
         /// <summary>The answer of the master search: search, select the seeded master, Select.</summary>
@@ -33,7 +33,7 @@ namespace WorkBreakdown.Tests
         #region Jobs
 
         [Fact]
-        public void Job72_ExportSelectedTasksToWBSMaster_SavesThemUnderTheProjectType()
+        public void ExportSelectedTasksToWBSMaster_SavesThemUnderTheProjectType()
         {
             JobData.Reset();
             using (new Dialogs(Dialogs.Do(f => { DialogWork.Call(f, "btnOrderType_Click"); DialogWork.Call(f, "tsbSave_Click"); }), Dialogs.Answer(DialogResult.OK)))
@@ -47,7 +47,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job73_NewWBSMaster_IsSavedWithItsNameAndTakesTasksOnEdit()
+        public void NewWBSMaster_IsSavedWithItsNameAndTakesTasksOnEdit()
         {
             JobData.Reset();
             TestDb.StandInOpener();

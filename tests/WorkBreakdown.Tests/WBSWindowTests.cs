@@ -12,7 +12,7 @@ using Xunit;
 namespace WorkBreakdown.Tests
 {
     /// <summary>
-    /// Jobs 1-8 (the WBS window, its header and users, the WBS facts of the host API) on the seeded project P-1001:
+    /// The WBS window, its header and users, and the WBS facts of the host API, on the seeded project P-1001:
     /// WBS 1 with the summaries Engineering (tasks 2, 3) and Construction (task 5); task 2 has actual progress.
     /// </summary>
     public class WBSWindowTests
@@ -58,7 +58,7 @@ namespace WorkBreakdown.Tests
         #endregion
 
         [Fact]
-        public void Job01_OpenProjectWbsListsItsTasksInTheTree()
+        public void OpenProjectWbsListsItsTasksInTheTree()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(1);
             TreeList oTree = RelatedUi.Get<TreeList>(oWbs, "xtlTasks");
@@ -73,7 +73,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job01_UnknownProjectOpensNoWindow()
+        public void UnknownProjectOpensNoWindow()
         {
             Tools oTools = RelatedUi.oTools;
             frmMain oMain = new frmMain(ref oTools);
@@ -87,7 +87,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job02_NewWbsIsCreatedOpenedAndItsHeaderEdited()
+        public void NewWbsIsCreatedOpenedAndItsHeaderEdited()
         {
             Form oMain = RelatedUi.OpenWbs(1).MdiParent;
             RelatedUi.Answering(() => RelatedUi.Get<ToolStripMenuItem>(oMain, "tsmWBS").DropDownItems[0].PerformClick(), Header("NEW-1", "New structure", null));
@@ -105,7 +105,7 @@ namespace WorkBreakdown.Tests
 
         /// <summary>The header dialog shows the WBS's own code (not its project's number), and OK keeps it.</summary>
         [Fact]
-        public void Job02_EditedHeaderKeepsTheWbsCode()
+        public void EditedHeaderKeepsTheWbsCode()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(1);
             string[] saOut = new string[1];
@@ -117,7 +117,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job03_AnotherWbsIsOpenedThenTheRecentOneAndTheWindowCloses()
+        public void AnotherWbsIsOpenedThenTheRecentOneAndTheWindowCloses()
         {
             File.Delete(Path.Combine(Application.StartupPath, "WRENCH TEMP", "WBS_RecentList.XML"));
             frmWBSMain oWbs = RelatedUi.OpenWbs(1);
@@ -146,7 +146,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job04_WbsIsDeletedButNotOneWithProgress()
+        public void WbsIsDeletedButNotOneWithProgress()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(1);
             string sRefused = Press(oWbs, "bbiRemove_ItemClick");
@@ -162,7 +162,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job05_RefreshInfoFindHelpAndClear()
+        public void RefreshInfoFindHelpAndClear()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(1);
             TreeList oTree = RelatedUi.Get<TreeList>(oWbs, "xtlTasks");
@@ -191,7 +191,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job06_WbsFactsOfTheHostApi()
+        public void WbsFactsOfTheHostApi()
         {
             Tools oTools = RelatedUi.oTools;
             WBSTools oWbsTools = new WBSTools(ref oTools);
@@ -220,7 +220,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job07_UserIsAddedToTheWbsUsers()
+        public void UserIsAddedToTheWbsUsers()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(1);
             string[] saOut = new string[1];
@@ -244,7 +244,7 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void Job08_ProjectOfTheWbsIsShown()
+        public void ProjectOfTheWbsIsShown()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(1);
             Form oProject = new Form { Text = "P-1001" };
