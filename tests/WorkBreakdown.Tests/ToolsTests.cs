@@ -5,7 +5,7 @@ using Xunit;
 namespace WorkBreakdown.Tests
 {
     /// <summary>
-    /// The rules the module's data access rests on (notes/sql.md sections 1 and 2), each through Tools against the
+    /// The rules the module's data access rests on, each through Tools against the
     /// seeded database (db/start.sh): project P-1001, WBS 1, tasks 1..5.
     /// </summary>
     public class ToolsTests
