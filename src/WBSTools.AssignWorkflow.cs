@@ -816,7 +816,6 @@ namespace WorkBreakdown
                                     DataSet dsGrid = new DataSet(); dsGrid.Tables.Add(dtFailedResults);
                                     Utilities.frmHelpGrid frmHelp = new Utilities.frmHelpGrid("Shedule and Start Workflow operation failed for the following tasks", dsGrid, "TASK_ID");
                                     frmHelp.ShowDialog();
-                                    return -1;
                                 }
                                 return -1;
                             }

@@ -159,7 +159,7 @@ namespace WorkBreakdown
                         // CUSTOM_TASK_CHAR_DETAILS is added to sQuery. The join carries no alias
                         // or TABLE_ID condition, so further copies would be textually the same.
                         int itableno = Convert.ToInt32(oDsCustum.Tables[0].Compute("MAX(TABLE_ID)", "").ToString());
-                        for (int i = 1; i <= Math.Min(itableno, 1); i++)
+                        if (itableno >= 1)
                         {
                             // The first join is written without a leading space and later ones are
                             // appended with two leading spaces, so the text always stays separated
@@ -250,7 +250,7 @@ namespace WorkBreakdown
                             sField = sField.Substring(0, sField.Length - 1);
                         }
                         int itableno = Convert.ToInt32(oDsCustum.Tables[0].Compute("MAX(TABLE_ID)", "").ToString());
-                        for (int i = 1; i <= Math.Min(itableno, 1); i++)
+                        if (itableno >= 1)
                         {
                             if (sQuery == string.Empty)
                                 sQuery = " LEFT JOIN CUSTOM_TASK_CHAR_DETAILS " +

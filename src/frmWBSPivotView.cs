@@ -1418,7 +1418,7 @@ namespace WorkBreakdown
                         int.TryParse(dsCustom.Tables[0].Compute("MAX(TABLE_ID)", "").ToString(), out iTableId);
                         // One join text is appended when the highest TABLE_ID is 1 or more. A
                         // highest TABLE_ID of 0 adds none.
-                        for (int icount1 = 1; icount1 <= Math.Min(iTableId, 1); icount1++)
+                        if (iTableId >= 1)
                         {
                             sQuery = sQuery + " LEFT JOIN CUSTOM_TASK_CHAR_DETAILS ON CUSTOM_TASK_CHAR_DETAILS.OBJECT_ID=WD.TASK_ID " +
                                 "  AND CUSTOM_TASK_CHAR_DETAILS.OBJECT_TYPE=1 AND CUSTOM_TASK_CHAR_DETAILS.OBJECT_REV_NO=WD.TASK_REVNO";
