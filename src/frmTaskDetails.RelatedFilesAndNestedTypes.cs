@@ -152,6 +152,14 @@ namespace WorkBreakdown
                                         sFileDestination = dlgSave.SelectedPath;
                                         DataRow row = gridViewDiscussions.GetDataRow(selectedRowHandles[i]);
 
+                                        // Every selected file needs its own view right, not only
+                                        // the first one checked above.
+                                        if (!oSecurityCSecurity.SM_CheckSecurity(Nucleus_Objects.FILE_MASTER, Convert.ToInt32(row["RELATED_FILE_ID"]), oTools.LoginName, CSecurity.SecurityAccess.VIEW, ref this.sErr))
+                                        {
+                                            MessageBox.Show(this.sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                            return;
+                                        }
+
                                         // Each file is saved under its stored original name in the
                                         // chosen folder. For example, folder C:\Out and name
                                         // plan.pdf give C:\Out\plan.pdf. Two selected rows with
@@ -159,6 +167,10 @@ namespace WorkBreakdown
                                         sFileDestination = sFileDestination + "\\" + row["ORIGINAL_F_NAME"].ToString();
                                         iFileId = Convert.ToInt32(row["FILE_ID"]);
                                         iResult = oDocTool.Copy_File(iFileId, ref sFileDestination, ref sErr);
+                                        // The first failed copy ends the loop, so its error is
+                                        // the one reported below.
+                                        if (iResult != 1)
+                                            break;
                                     }
 
                                     if (iResult != 1)
@@ -398,6 +410,13 @@ namespace WorkBreakdown
                         {
                             DataRow oRowRelatedFile = null;
                             DataRow row = gridViewDiscussions.GetDataRow(selectedRowHandles[i]);
+                            // Every selected file needs its own REPLACE right, not only the first
+                            // one checked above. Nothing is detached when one is denied.
+                            if (!oSecurityCSecurity.SM_CheckSecurity(Nucleus_Objects.FILE_MASTER, Convert.ToInt32(row["RELATED_FILE_ID"]), oTools.LoginName, CSecurity.SecurityAccess.REPLACE, ref sErr))
+                            {
+                                MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                return;
+                            }
                             oRowRelatedFile = oDsManageTask_IN.Tables["INPUT_TASK_RELATED_FILE_REMOVE"].NewRow();
                             oRowRelatedFile["PROCESS_ID"] = (int)Task.Operations.TRANS_MANAGE_TASK;
                             oRowRelatedFile["RELATED_FILE_ID"] = Convert.ToInt32(row["RELATED_FILE_ID"]);
