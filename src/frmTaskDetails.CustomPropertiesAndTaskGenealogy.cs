@@ -695,10 +695,11 @@ namespace WorkBreakdown
                                         {
                                             bFound = true;
                                         }
-                                        else if (utilities.DocumentRelatedTaskHaveWF(Shared.NucleusEnumerators.Nucleus_Objects.TASKS, iTask_ID, ref bFound, ref sErr) > 1)
+                                        else if ((iWFID = utilities.DocumentRelatedTaskHaveWF(Shared.NucleusEnumerators.Nucleus_Objects.TASKS, iTask_ID, ref bFound, ref sErr)) > 1)
                                         {
-                                            // iWFID stays -1 here, so this branch always sets
-                                            // bFound to false.
+                                            // iWFID is the task sharing the documents whose
+                                            // workflow runs; bFound stays true only when that is
+                                            // another task.
                                             if (iWFID > 1 && iWFID != iTask_ID && bFound)
                                             {
                                                 bFound = true;

@@ -718,7 +718,7 @@ namespace WorkBreakdown
                         }
                     }
                 }
-                DateTime.TryParse(e.NewValue.ToString(), out odttimeForcastFinishDate);
+                DateTime.TryParse(e.NewValue.ToString(), out odttimeInternalFinishDate);
             }
             catch (Exception ex)
             {

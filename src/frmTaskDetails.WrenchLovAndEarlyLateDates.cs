@@ -429,7 +429,7 @@ namespace WorkBreakdown
                 }
 
                 // Code 5 is kept in oListClearDates while this date is empty and removed once it
-                // has text. The other date editors do the same with 6 and 8.
+                // has text. The other date editors do the same with 6, 7 and 8.
                 if (((DateEdit)sender).Text.Length > 0)
                 {
                     if (oListClearDates.Contains(5))
@@ -593,14 +593,14 @@ namespace WorkBreakdown
 
                 if (((DateEdit)sender).Text.Length > 0)
                 {
-                    if (oListClearDates.Contains(8))
+                    if (oListClearDates.Contains(7))
                     {
-                        oListClearDates.Remove(8);
+                        oListClearDates.Remove(7);
                     }
                 }
                 else
                 {
-                    oListClearDates.Add(8);
+                    oListClearDates.Add(7);
                 }
             }
             catch

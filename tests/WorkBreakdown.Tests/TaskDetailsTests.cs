@@ -185,5 +185,74 @@ namespace WorkBreakdown.Tests
             Assert.Equal("5,1", sBooked);
             Assert.Equal("HEADER,TASKS", sLeft);
         }
+
+        /// <summary>Types the text into the column's cell of the schedule grid and presses Enter.</summary>
+        private static void TypeScheduleDate(frmTaskDetails oFrm, string sColumn, string sText)
+        {
+            RelatedUi.Get<DevExpress.XtraTab.XtraTabControl>(oFrm, "xtcTaskProperties").SelectedTabPage = oFrm.xtpSchedule;
+            DevExpress.XtraGrid.Views.Grid.GridView oView = RelatedUi.Get<DevExpress.XtraGrid.Views.Grid.GridView>(oFrm, "gvScheduleGen");
+            oView.FocusedColumn = RelatedUi.Get<DevExpress.XtraGrid.Columns.GridColumn>(oFrm, sColumn);
+            oView.ShowEditor();
+            Control oTyped = oView.ActiveEditor.Controls[0];
+            oTyped.Text = sText;
+            RelatedUi.Call(oTyped, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+        }
+
+        [Fact]
+        public void AClearedLateStart_StaysClearedWhenALateFinishIsEnteredAfterIt()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            RelatedUi.Query("UPDATE WBS_DETAILS SET LATE_START_DATE = '2025-03-10 08:00', LATE_FINISH_DATE = '2025-04-25 17:00' WHERE TASK_ID = 3 RETURNING 1");
+            RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                TypeScheduleDate(f, "gcLateStartDate", "");
+                TypeScheduleDate(f, "gcLateFinishDate", "28-04-2025 10:00");
+                RelatedUi.Answering(() => RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty));
+            });
+
+            Assert.Equal(" 2025-04-28", RelatedUi.Value("SELECT COALESCE(TO_CHAR(LATE_START_DATE, 'YYYY-MM-DD'), '') || ' ' || TO_CHAR(LATE_FINISH_DATE, 'YYYY-MM-DD') FROM WBS_DETAILS WHERE TASK_ID = 3"));
+        }
+
+        [Fact]
+        public void AnInterimFinish_DoesNotReplaceTheForecastFinishTypedAfterIt()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            // an open task (its interim dates take edits) of a project whose working day ends at 17:30
+            RelatedUi.Query("UPDATE WBS_DETAILS SET STATUS = 0 WHERE TASK_ID = 3 RETURNING 1");
+            RelatedUi.Query("UPDATE CALENDAR_MASTER SET DAY_END_TIME = '17:30' RETURNING 1");
+            RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                // the interim dates are among the advanced details of the schedule tab
+                RelatedUi.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties").SelectedTabPage = f.xtpSchedule;
+                RelatedUi.Call(f, "lnkShwDetails_LinkClicked", null, null);
+                TestDb.Pump();
+                TypeScheduleDate(f, "gcInstFinDate", "15-04-2025 10:00");
+                TypeScheduleDate(f, "gcForecastFinish", "22-05-2025 10:00");
+                RelatedUi.Answering(() => RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty));
+            });
+
+            Assert.Equal("2025-05-22 17:30", RelatedUi.Value("SELECT TO_CHAR(FORECAST_FINISH_DATE, 'YYYY-MM-DD HH24:MI') FROM WBS_DETAILS WHERE TASK_ID = 3"));
+        }
+
+        [Fact]
+        public void TheGenealogyDefaults_GiveNoWorkflowToATaskWhoseDocumentsAnotherTasksRunningWorkflowRoutes()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            // task 3, now in revision 1, had the calculation of task 2 (whose workflow runs) and a deliverable linked in revision 0
+            RelatedUi.Query("UPDATE WBS_DETAILS SET TASK_REVNO = 1 WHERE TASK_ID = 3 RETURNING 1");
+            // its genealogy's default workflow team is the one for tasks without documents
+            RelatedUi.Query("UPDATE DP_LEVEL_TASK SET WORK_FLOW_TEAM_ID = 3 WHERE GENO_KEY = 5 RETURNING 1");
+            RelatedUi.Query("INSERT INTO WBS_OBJECTS (TASK_ID, TASK_REV_NO, OBJECT_ID, OBJECT_TYPE, LINK_TYPE, WEIGHTAGE, PERCENTAGE_PROGRESS, LAST_EDITED_BY, LAST_EDITED_ON) "
+                + "VALUES (3, 0, 1, 0, 0, 100, 0, 'admin', '2025-01-20'), (3, 0, 1, 1, 0, 0, 0, 'admin', '2025-01-20') RETURNING 1");
+            string sTeam = null;
+            RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                // the user picks the task's genealogy again and applies its defaults (Yes)
+                RelatedUi.Answering(() => PickLookup(f, "TASK_GENEALOGY_STRING"), RelatedUi.Pick("GENEALOGY_STRING", "WBS-->ENG-->PRC"));
+                sTeam = RelatedUi.Get<TextBox>(f, "txtWF").Text;
+            });
+
+            Assert.Equal("", sTeam);
+        }
     }
 }
