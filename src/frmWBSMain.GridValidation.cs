@@ -660,6 +660,7 @@ namespace WorkBreakdown
                         string sText = ((object)gvTasks.GetRowCellValue(index, ColumnName)).ToString();
                         if (sText == "Not Applicable")
                         {
+                            j++;
                             continue;
                         }
                         if (ColumnName == "DOC_TASK")
@@ -710,12 +711,12 @@ namespace WorkBreakdown
                                 if (cellValue == "Low")
                                 {
                                     row["PRIORITY"] = 0;
-                                    gvTasks.SetRowCellValue(index, "PRIORITY", 1);
+                                    gvTasks.SetRowCellValue(index, "PRIORITY", 0);
                                 }
                                 else if (cellValue == "Medium")
                                 {
                                     row["PRIORITY"] = 1;
-                                    gvTasks.SetRowCellValue(index, "PRIORITY", 0);
+                                    gvTasks.SetRowCellValue(index, "PRIORITY", 1);
                                 }
                                 else if (cellValue == "High")
                                 {

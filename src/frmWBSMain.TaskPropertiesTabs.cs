@@ -499,8 +499,9 @@ namespace WorkBreakdown
                                 ReadVisibleColumns();
 
                             // The extra field is appended to the visible column list before the
-                            // query, so that field comes back in the reloaded rows too.
-                            if (sFieldName.Length > 0)
+                            // query, so that field comes back in the reloaded rows too; once
+                            // appended it is not appended again on the next call.
+                            if (sFieldName.Length > 0 && !("," + sViewColumns + ",").Contains("," + sFieldName + ","))
                                 sViewColumns = sViewColumns + "," + sFieldName;
 
                             // The stage and sent columns need the extended view, so their presence
@@ -518,6 +519,13 @@ namespace WorkBreakdown
                                 if (oDsGetDetails != null && oDsGetDetails.Tables.Count > 0 && oDsGetDetails.Tables.Contains("TASKS")
                                          && oDsGetDetails.Tables["TASKS"].Rows.Count > 0)
                                 {
+                                    // In the extended view the old rows of the updated tasks are
+                                    // removed before merging, as in UpdateTaskDetails, because the
+                                    // merge would not replace them and the tasks would be listed twice.
+                                    if (bView)
+                                        foreach (DataRow drUpdated in oDsGetDetails.Tables["TASKS"].Rows)
+                                            foreach (DataRow drOld in oDsTasks.Tables["TASKS"].Select("TASK_ID=" + drUpdated["TASK_ID"].ToString()))
+                                                oDsTasks.Tables["TASKS"].Rows.Remove(drOld);
                                     // The merge updates rows that already exist by primary key and
                                     // adds rows that are new. AcceptChanges then marks them
                                     // unchanged so they do not show as pending edits.
@@ -653,8 +661,10 @@ namespace WorkBreakdown
                         throw new Exception(sResult);
                 }
             }
-            catch
+            catch (Exception Ex)
             {
+                bRefresh = true;
+                MessageBox.Show(Ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }        
 
