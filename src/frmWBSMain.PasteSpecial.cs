@@ -163,9 +163,12 @@ namespace WorkBreakdown
                                 {
                                     // This throw happens after the user answers Yes. The exception
                                     // goes to the outer catch, which only shows the message, so
-                                    // the new GENO_KEY written above stays in the row.
+                                    // the new GENO_KEY written above stays in the row, and the row
+                                    // is marked as updated before it.
                                     if ((ods.Tables[1].Rows.Count > 0) && (int.Parse(ods.Tables[1].Rows[0]["ROWCOUNT"].ToString()) > 0))
                                     {
+                                        oRow["ROW_STATUS"] = "U";
+                                        gvTasks.ClearColumnErrors();
                                         throw new Exception(WMsg.MsgManager.GetMessage("M_16996"));
                                     }
 

@@ -397,13 +397,15 @@ namespace WorkBreakdown
                         // user agrees. The classification itself was already written above.
                         if (MessageBox.Show(WMsg.MsgManager.GetMessage("M_725"), oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
-                            // If the task already has linked objects, the exception stops all
-                            // further changes to this row and skips the ROW_STATUS update at the
-                            // end.
+                            // If the task already has linked objects, the exception stops the
+                            // document and workflow changes below. The classification written
+                            // above stays, so the row is marked as updated first.
                             if (dsGET_SELECT_ITEMS_TASK.Tables[1].Rows.Count > 0)
                             {
                                 if (int.Parse(dsGET_SELECT_ITEMS_TASK.Tables[1].Rows[0]["ROWCOUNT"].ToString()) > 0)
                                 {
+                                    oRow["ROW_STATUS"] = "U";
+                                    oRow.AcceptChanges();
                                     throw new System.Exception(WMsg.MsgManager.GetMessage("M_16996"));
                                 }
                             }
@@ -492,8 +494,9 @@ namespace WorkBreakdown
                         }
                     }
                 }
-                // An early return for missing permission skips this line. An exception also skips
-                // it. In those cases the row is not marked as updated.
+                // An early return for missing permission skips this line. Any other exception than
+                // the linked-objects one above also skips it. In those cases the row is not marked
+                // as updated.
                 oRow["ROW_STATUS"] = "U";
                 oRow.AcceptChanges();
             }

@@ -631,14 +631,17 @@ namespace WorkBreakdown
                             {
                                 strJoin = new string[iMaxTableId];
                                 string tableName = string.Empty;
-                                for (int iTableCount = 1; iTableCount <= iMaxTableId; iTableCount++)
+                                // Only one join on CUSTOM_TASK_CHAR_DETAILS is added. The join carries no
+                                // alias or TABLE_ID condition, so further copies would be textually the
+                                // same and the database would refuse the query.
+                                if (iMaxTableId >= 1)
                                 {
                                     tableName = "CUSTOM_TASK_CHAR_DETAILS";
                                     // Joins on task id, revision and object type 1, so only task
                                     // property rows attach.
-                                    strJoin[iTableCount - 1] = " LEFT OUTER JOIN " + tableName + " ON WD." + Shared.WBS.Columns.TASK_ID + " = " + tableName + "." + Shared.WBS.Columns.OBJECT_ID
+                                    strJoin[0] = " LEFT OUTER JOIN " + tableName + " ON WD." + Shared.WBS.Columns.TASK_ID + " = " + tableName + "." + Shared.WBS.Columns.OBJECT_ID
                                         + " AND WD." + Shared.WBS.Columns.TASK_REVNO + " = " + tableName + "." + Shared.WBS.Columns.OBJECT_REV_NO + " AND " + tableName + "." + Shared.WBS.Columns.OBJECT_TYPE + " = 1 ";
-                                    sQuery.Append(strJoin[iTableCount - 1].ToString());
+                                    sQuery.Append(strJoin[0].ToString());
                                 }
 
                                 sQuery.Append("WHERE(WD." + Shared.WBS.Columns.WBS_ID + " = " + iWBS_ID + ")");

@@ -392,7 +392,7 @@ namespace WorkBreakdown
                         return 1;
                     }
                     // Callers pass the date wrapped in single quotes. They are removed here before
-                    // Convert.ToDateTime parses the text.
+                    // Convert.ToDateTime parses the text, which callers write in en-US.
                     sPlanDate = sPlanDate.Replace("'", "");
                     if (sField == "PLAN_FINISH_DATE")
                     {
@@ -493,7 +493,7 @@ namespace WorkBreakdown
                         // which drops the seconds: 10:30:45 and 10:30:10 compare as equal. The
                         // warning appears only while iShowMessage is 0.
                         if (Convert.ToDateTime(Convert.ToDateTime(sdDateVal.ToString()).ToString("dd-MMM-yyyy hh:mm tt",
-                            System.Globalization.CultureInfo.CreateSpecificCulture("en-US"))) > Convert.ToDateTime(Convert.ToDateTime(sPlanDate).ToString("dd-MMM-yyyy hh:mm tt", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"))) && iShowMessage == 0)
+                            System.Globalization.CultureInfo.CreateSpecificCulture("en-US")), System.Globalization.CultureInfo.CreateSpecificCulture("en-US")) > Convert.ToDateTime(Convert.ToDateTime(sPlanDate, System.Globalization.CultureInfo.CreateSpecificCulture("en-US")).ToString("dd-MMM-yyyy hh:mm tt", System.Globalization.CultureInfo.CreateSpecificCulture("en-US")), System.Globalization.CultureInfo.CreateSpecificCulture("en-US")) && iShowMessage == 0)
                         {
                             frmMessageDetails objfrm = new frmMessageDetails(MessageBoxIcon.Warning, ref oTools);
                             objfrm.UIFrom = "PROJECT";
@@ -536,9 +536,9 @@ namespace WorkBreakdown
                     if (sNext != string.Empty)
                     {
                         if (Convert.ToDateTime(Convert.ToDateTime(sNext.ToString()).ToString("dd-MMM-yyyy hh:mm tt",
-                        System.Globalization.CultureInfo.CreateSpecificCulture("en-US"))) < Convert.ToDateTime(
-                        Convert.ToDateTime(sPlanDate).ToString("dd-MMM-yyyy hh:mm tt", System.Globalization.CultureInfo.
-                        CreateSpecificCulture("en-US"))) && iShowMessage == 0)
+                        System.Globalization.CultureInfo.CreateSpecificCulture("en-US")), System.Globalization.CultureInfo.CreateSpecificCulture("en-US")) < Convert.ToDateTime(
+                        Convert.ToDateTime(sPlanDate, System.Globalization.CultureInfo.CreateSpecificCulture("en-US")).ToString("dd-MMM-yyyy hh:mm tt", System.Globalization.CultureInfo.
+                        CreateSpecificCulture("en-US")), System.Globalization.CultureInfo.CreateSpecificCulture("en-US")) && iShowMessage == 0)
                         {
                             frmMessageDetails objfrm = new frmMessageDetails(MessageBoxIcon.Warning, ref oTools);
                             objfrm.UIFrom = "PROJECT";
@@ -695,8 +695,9 @@ namespace WorkBreakdown
                         }
                         sPvtDate = Convert.ToDateTime(objDate.ToString()).ToString("yyyy/MMM/dd hh:mm tt", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
                         // Actual finish may not be later than the server's current time from
-                        // GetDate. The local clock is not used.
-                        if (Convert.ToDateTime(sPvtDate) > Convert.ToDateTime(sServerDate))
+                        // GetDate. The local clock is not used. sPvtDate is en-US text and is read
+                        // back in en-US.
+                        if (Convert.ToDateTime(sPvtDate, System.Globalization.CultureInfo.CreateSpecificCulture("en-US")) > Convert.ToDateTime(sServerDate))
                         {
                             MessageBox.Show(MsgManager.GetMessage("M_114"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             e.Editor.EditValue = null;
@@ -711,7 +712,7 @@ namespace WorkBreakdown
                         // second result set of FillData. An actual finish at 00:00 on that day
                         // passes, while 23:59 on the day before is rejected. This reads
                         // Tables[1].Rows[0] directly and assumes the order query returned a row.
-                        if (Convert.ToDateTime(sPvtDate) < Convert.ToDateTime(Convert.ToDateTime(oDsRuleDtails.Tables[1].Rows[0]["START_DATE"].ToString()).ToShortDateString() + " 00:00:00"))
+                        if (Convert.ToDateTime(sPvtDate, System.Globalization.CultureInfo.CreateSpecificCulture("en-US")) < Convert.ToDateTime(Convert.ToDateTime(oDsRuleDtails.Tables[1].Rows[0]["START_DATE"].ToString()).ToShortDateString() + " 00:00:00"))
                         {
                             MessageBox.Show(MsgManager.GetMessage("M_115"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             e.Editor.EditValue = null;
@@ -1823,7 +1824,7 @@ namespace WorkBreakdown
                         // start check made by the single-cell edit does not apply here.
                         if (oFunctions.GetDate(ref sServerDate, ref sMessage) != 1) throw new Exception(sMessage);
                         sPvtDate = Convert.ToDateTime(objDate.ToString()).ToString("yyyy/MMM/dd hh:mm tt", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
-                        if (Convert.ToDateTime(sPvtDate) > Convert.ToDateTime(sServerDate))
+                        if (Convert.ToDateTime(sPvtDate, System.Globalization.CultureInfo.CreateSpecificCulture("en-US")) > Convert.ToDateTime(sServerDate))
                         {
                             MessageBox.Show("Actual completion cannot be greater than the current date.\r\n Please change the actual completion dates of the rules.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             rows[0][sUpdateField] = DBNull.Value;
