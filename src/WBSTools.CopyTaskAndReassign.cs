@@ -17,8 +17,8 @@ namespace WorkBreakdown
         #region UserComplete
         /// <summary>
         /// Moves the workflow users of each pasted task's source run onto the run of its new task.
-        /// Summary rows are skipped. Returns the last GetData result, or 1 early when the current
-        /// stage is the checklist stage. Exceptions are swallowed, so a failure part way leaves
+        /// Summary rows are skipped, and so is a task whose current stage is the checklist stage.
+        /// Returns the last GetData result. Exceptions are swallowed, so a failure part way leaves
         /// earlier tasks already processed.
         /// </summary>
         private int WFReassignAndBypassTask(DataTable oDtInput, ref string rsErr)
@@ -133,10 +133,10 @@ namespace WorkBreakdown
                                             int.TryParse(drCheckListRes[0]["STAGE_ID"].ToString(), out iStageIdCur);
 
                                         // The current stage is already the checklist stage, so
-                                        // there is nothing to bypass. This returns 1 at once and
-                                        // leaves any remaining input rows unprocessed.
+                                        // there is nothing to bypass for this task; the loop
+                                        // moves on to the next input row.
                                         if (iStageType == iStageIdCur)
-                                            return 1;
+                                            continue;
 
                                         DataSet dsUser = new DataSet();
                                         // Merge takes the rows together with their schema, so

@@ -1660,6 +1660,7 @@ namespace WorkBreakdown
                 if (iRetByPassVal != 1)
                 {
                     oWF.RollBack(ref bInternal);
+                    return iRetByPassVal;
                 }
 
                 iRetByPassVal = oWF.Commit(ref bInternal, ref sErr);
@@ -1671,6 +1672,7 @@ namespace WorkBreakdown
             catch (Exception)
             {
                 oWF.RollBack(ref bInternal);
+                iRetByPassVal = -1;
             }
             return iRetByPassVal;
         }

@@ -82,7 +82,7 @@ namespace WorkBreakdown
 				oTools.Msg(MsgManager.GetMessage("M_16939"));
 				System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 				// Redraw stays suspended while the key field, the parent field and the data source
-				// change. EndUpdate below resumes it.
+				// change. EndUpdate in the finally block resumes it.
 				xtlGenealogyList.BeginUpdate();
 				// Set these before DataSource so each row nests under the row whose TASK_Id equals
 				// its PARENT_Id.
@@ -110,7 +110,6 @@ namespace WorkBreakdown
 						xtlGenealogyList.DataSource = poDataSet.Tables["GENEALOGY_DETAILS"];
 				}
 				xtlGenealogyList.ExpandAll();
-				xtlGenealogyList.EndUpdate();
 			}
 			catch(Exception o)
 			{
@@ -118,6 +117,7 @@ namespace WorkBreakdown
 			}
 			finally
 			{
+				xtlGenealogyList.EndUpdate();
 				oTools.Msg();
 				System.Windows.Forms.Cursor.Current = Cursors.Default;
 			}

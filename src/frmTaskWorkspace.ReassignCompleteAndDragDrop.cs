@@ -428,14 +428,13 @@ namespace WorkBreakdown
 
                     SQL = new string[1];
                     // Property values are stored as one row per task revision, with one column per
-                    // FIELD_NAME. If that row does not exist, no property is treated as empty and
-                    // validation passes.
+                    // FIELD_NAME. If that row does not exist, every property counts as empty.
                     SQL[0] = "*, SELECT * FROM CUSTOM_TASK_CHAR_DETAILS WHERE OBJECT_ID= " + iTask_Id + " AND OBJECT_TYPE = " + iOpenVault + " AND OBJECT_REV_NO = " + iTask_rev_no + "";
 
                     iSuccess = oTools.GetData(oTools.Native, SQL, ref oDScharDetails, ref sSQL);
 
                     if (iSuccess != 1) throw new Exception(sSQL);
-                    if (oDScharDetails != null && oDScharDetails.Tables.Count > 0 && oDScharDetails.Tables[0].Rows.Count > 0)
+                    if (oDScharDetails != null && oDScharDetails.Tables.Count > 0)
                     {
                         // The team-level definitions are checked first. The first mandatory field
                         // with an empty value stops the loop. DBNull also converts to "", so a
@@ -446,7 +445,7 @@ namespace WorkBreakdown
                             if (odsChars.Tables[0].Rows[i]["IS_MANDATORY"].ToString() == "1")
                             {
                                 sFiledName = odsChars.Tables[0].Rows[i]["FIELD_NAME"].ToString();
-                                if (oDScharDetails.Tables[0].Rows[0][sFiledName].ToString() == "")
+                                if (oDScharDetails.Tables[0].Rows.Count == 0 || oDScharDetails.Tables[0].Rows[0][sFiledName].ToString() == "")
                                 {
                                     bValidation = true;
                                     break;
@@ -465,7 +464,7 @@ namespace WorkBreakdown
                                 {
                                     sFiledName = odsChars.Tables[1].Rows[i]["FIELD_NAME"].ToString();
 
-                                    if (oDScharDetails.Tables[0].Rows[0][sFiledName].ToString() == "")
+                                    if (oDScharDetails.Tables[0].Rows.Count == 0 || oDScharDetails.Tables[0].Rows[0][sFiledName].ToString() == "")
                                     {
                                         bValidation = true;
                                         break;

@@ -237,8 +237,8 @@ namespace WorkBreakdown
                         if (!isValidateCustomerAllowed)
                         {
                             // When permission is denied but the result has no OBJECT_PERMISSION
-                            // column, or has no rows, this block is skipped. The dialog below
-                            // still opens in that case.
+                            // column, or has no rows, there are no details to show: M_166 is shown
+                            // and the update is refused, as when no row is marked refused.
                             if (oDataSet != null && oDataSet.Tables.Count > 0 && oDataSet.Tables[0].Rows.Count > 0 && oDataSet.Tables[0].Columns.Contains("OBJECT_PERMISSION"))
                             {
                                 DataSet oDsDetails = new DataSet();
@@ -321,6 +321,11 @@ namespace WorkBreakdown
                                     MessageBox.Show(MsgManager.GetMessage("M_166"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                     return;
                                 }
+                            }
+                            else
+                            {
+                                MessageBox.Show(MsgManager.GetMessage("M_166"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                return;
                             }
                         }
                         // The dialog gets only the rows accepted above, in DsToValidate, less any
