@@ -623,5 +623,55 @@ namespace WorkBreakdown.Tests
 
             Assert.Equal("site-photo.txt", RelatedUi.Value("SELECT F.ORIGINAL_F_NAME FROM WBS_TASK_RELATED_FILES R JOIN FILE_INDEX F ON F.FILE_ID = R.FILE_ID WHERE R.TASK_ID = 3"));
         }
+
+        [Fact]
+        public void DownloadingSeveralFiles_ReportsAnEarlierCopyThatFailed()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            string sPhoto = NewFile("site-photo.txt", "photo"), sPlan = NewFile("site-plan.txt", "plan");
+            string sFolder = Path.Combine(Path.GetTempPath(), "wbs-jobsek", "download");
+            if (Directory.Exists(sFolder)) Directory.Delete(sFolder, true);
+            Directory.CreateDirectory(sFolder);
+            List<string> lstShown = null;
+            string sLost = null;
+            RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                RelatedUi.Answering(() => RelatedUi.Call(f, "btnAttach_Click", null, EventArgs.Empty),
+                    RelatedUi.Press<frmAttachFile>("btnOK", a => { RelatedUi.Get<DataSet>(a, "oDsFiles").Tables[0].Rows.Add(sPhoto); RelatedUi.Get<DataSet>(a, "oDsFiles").Tables[0].Rows.Add(sPlan); }));
+                DevExpress.XtraGrid.Views.Grid.GridView oFiles = (DevExpress.XtraGrid.Views.Grid.GridView)RelatedUi.Get<DevExpress.XtraGrid.GridControl>(f, "grdRelatedFiles").DefaultView;
+                Assert.Equal(2, oFiles.RowCount);
+                // the stored file of the first row is gone from the vault, the second one copies
+                sLost = Convert.ToString(oFiles.GetRowCellValue(0, "ORIGINAL_F_NAME"));
+                File.Delete(RelatedUi.Value("SELECT VAULT_PATH FROM FILE_INDEX WHERE FILE_ID = " + oFiles.GetRowCellValue(0, "FILE_ID")));
+                oFiles.SelectRow(0);
+                oFiles.SelectRow(1);
+                lstShown = RelatedUi.Answering(() => RelatedUi.Call(f, "downloadToolStripMenuItem_Click", null, EventArgs.Empty), RelatedUi.PickPath(sFolder));
+            });
+
+            Assert.Contains(lstShown, s => s.Contains(sLost));
+        }
+
+        /// <summary>When the genealogy of the task cannot be read, the hierarchy window says so and its tree is not left suspended.</summary>
+        [Fact]
+        public void TaskHierarchyThatFailsToLoad_LeavesItsTreeDrawing()
+        {
+            TestDb.Reset();
+            RelatedUi.oTools = new Tools();
+            Tools oTools = RelatedUi.oTools;
+            string[] saOut = new string[1];
+            string sErr = string.Empty;
+            Assert.True(oTools.ExecuteSQL(oTools.Native, new[] { "ALTER TABLE GENEALOGY RENAME TO GENEALOGY_AWAY" }, ref saOut, ref sErr) == 1, sErr);
+            frmTaskHierarchycs oHierarchy = new frmTaskHierarchycs(ref oTools, 2, 0);
+            try
+            {
+                Assert.Single(RelatedUi.Answering(oHierarchy.Show));
+                Assert.Equal(0, RelatedUi.Get<int>(RelatedUi.Get<DevExpress.XtraTreeList.TreeList>(oHierarchy, "xtlGenealogyList"), "iUpdate"));
+            }
+            finally
+            {
+                oHierarchy.Close();
+                oTools.ExecuteSQL(oTools.Native, new[] { "ALTER TABLE GENEALOGY_AWAY RENAME TO GENEALOGY" }, ref saOut, ref sErr);
+            }
+        }
     }
 }

@@ -392,5 +392,162 @@ namespace WorkBreakdown.Tests
             Assert.Equal("12.00 %", RelatedUi.Get<DevExpress.XtraBars.BarStaticItem>(oWbs, "bsiPercentage").Caption);
             W.Close(oWbs);
         }
+
+        /// <summary>The list grid of the window as the advanced views show it, with the tasks' cell of the column focused.</summary>
+        private static DevExpress.XtraGrid.Views.Grid.GridView ListGrid(frmWBSMain oWbs, int iTaskId, string sColumn)
+        {
+            RelatedUi.Set(oWbs, "iActiveView", 1);
+            RelatedUi.Set(oWbs, "iAdvancedView", 1);
+            DevExpress.XtraGrid.Views.Grid.GridView oView = RelatedUi.Get<DevExpress.XtraGrid.Views.Grid.GridView>(oWbs, "gvTasks");
+            oView.FocusedRowHandle = Row(oView, iTaskId);
+            oView.FocusedColumn = oView.Columns.ColumnByFieldName(sColumn);
+            return oView;
+        }
+
+        /// <summary>Row handle of the task in the list grid.</summary>
+        private static int Row(DevExpress.XtraGrid.Views.Grid.GridView oView, int iTaskId)
+        {
+            return Enumerable.Range(0, oView.RowCount).Single(i => oView.GetDataRow(i)["TASK_ID"].ToString() == iTaskId.ToString());
+        }
+
+        /// <summary>Runs the multiple update of tasks 3 and 5; the dialog reports both as updated and the reload is confirmed.</summary>
+        private static string UpdateTogether(frmWBSMain oWbs)
+        {
+            return string.Join("|", RelatedUi.Answering(() => RelatedUi.Call(oWbs, "ShowTaskDetails_MultipleUpdate", 1, 1, new[] { 3, 5 }, 0, false, false, frmTaskDetails.OperationMode.Edit), f =>
+            {
+                if (!(f is frmTaskDetails)) return false;
+                ((frmTaskDetails)f).sUpdatedTaskId = "3,5";
+                f.Close();
+                return true;
+            }));
+        }
+
+        [Fact]
+        public void PastedMediumPriorityStaysMediumOnEverySelectedRow()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(5);
+            DevExpress.XtraGrid.Views.Grid.GridView oView = ListGrid(oWbs, 5, "PRIORITY");
+            // the copied cell is the priority text Medium (the product's priority column shows the text; here it shows the number)
+            RelatedUi.Set(oWbs, "cellValue", "Medium");
+            oView.ClearSelection();
+            oView.SelectRow(Row(oView, 3));
+            oView.SelectRow(Row(oView, 5));
+            RelatedUi.Answering(() => RelatedUi.Call(oWbs, "pasteCell"));
+
+            DataTable oTasks = RelatedUi.Get<DataSet>(oWbs, "oDsTasks").Tables["TASKS"];
+            Assert.Equal("1,1", oTasks.Select("TASK_ID = 3")[0]["PRIORITY"] + "," + oTasks.Select("TASK_ID = 5")[0]["PRIORITY"]);
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void RejectedPasteGivesEachSelectedRowItsOwnValueBackWhenOneShowsNotApplicable()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            DataTable oTasks = RelatedUi.Get<DataSet>(oWbs, "oDsTasks").Tables["TASKS"];
+            // task 3's approval requirement shows Not Applicable, as a field of a former classification does
+            oTasks.Select("TASK_ID = 3")[0]["APR_REQ_DESC"] = "Not Applicable";
+            DevExpress.XtraGrid.Views.Grid.GridView oView = ListGrid(oWbs, 3, "TASK_NAME");
+            RelatedUi.Call(oWbs, "copyCell");
+            // the task name is pasted into the approval requirement, which has no such entry
+            oView.FocusedColumn = oView.Columns.ColumnByFieldName("APR_REQ_DESC");
+            oView.ClearSelection();
+            oView.SelectRow(Row(oView, 3));
+            oView.SelectRow(Row(oView, 5));
+            string sShown = string.Join("|", RelatedUi.Answering(() => RelatedUi.Call(oWbs, "pasteCell")));
+
+            Assert.Contains("M_2353", sShown);
+            Assert.Equal("Not Applicable|", oTasks.Select("TASK_ID = 3")[0]["APR_REQ_DESC"] + "|" + oTasks.Select("TASK_ID = 5")[0]["APR_REQ_DESC"]);
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void UpdatingSelectedTasksInTheExtendedViewListsEachTaskOnce()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            RelatedUi.Set(oWbs, "sViewColumns", RelatedUi.Get<string>(oWbs, "sViewColumns") + ",STAGE_NAME");   // a workflow stage column is shown
+            RelatedUi.Call(oWbs, "DisplayWBSDetails");
+            UpdateTogether(oWbs);
+
+            DataTable oTasks = RelatedUi.Get<DataSet>(oWbs, "oDsTasks").Tables["TASKS"];
+            Assert.Equal("1,1", oTasks.Select("TASK_ID = 3").Length + "," + oTasks.Select("TASK_ID = 5").Length);
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void RepeatedMultipleUpdateReadsTheExtraFieldOnce()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            RelatedUi.Set(oWbs, "sFieldName", "CLIENT_REF");
+            UpdateTogether(oWbs);
+            UpdateTogether(oWbs);
+
+            Assert.Single(RelatedUi.Get<string>(oWbs, "sViewColumns").Split(',').Where(s => s == "CLIENT_REF"));
+            W.Close(oWbs);
+        }
+
+        [Fact]
+        public void FailedReloadOfTheEditedTaskIsShown()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            string[] saOut = new string[1];
+            string sErr = string.Empty;
+            string sShown = W.Press(oWbs, "tsmTaskProperties_Click", f =>
+            {
+                if (!(f is frmTaskDetails)) return false;
+                RelatedUi.Call(f, "SetValue", "TASK_NAME", "VALUE", "Pump sizing", string.Empty);
+                RelatedUi.Call(f, "btnSave_Click", null, EventArgs.Empty);
+                // the server loses a table the task list reads before the window reloads the task
+                RelatedUi.oTools.ExecuteSQL(RelatedUi.oTools.Native, new[] { "ALTER TABLE ORIGIN RENAME TO ORIGIN_GONE" }, ref saOut, ref sErr);
+                f.Close();
+                return true;
+            });
+            RelatedUi.oTools.ExecuteSQL(RelatedUi.oTools.Native, new[] { "ALTER TABLE ORIGIN_GONE RENAME TO ORIGIN" }, ref saOut, ref sErr);
+
+            Assert.Contains("origin", sShown);
+            Assert.True(RelatedUi.Get<bool>(oWbs, "bRefresh"));
+            W.Close(oWbs);
+        }
+
+        /// <summary>
+        /// A new classification picked for a task with a linked document is kept and marked for saving, although its
+        /// defaults are refused (M_16996).
+        /// </summary>
+        [Fact]
+        public void ClassificationPickedForATaskWithLinkedObjectsIsMarkedUpdated()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(2);
+            RelatedUi.Answering(() => RelatedUi.Call(oWbs, "AdvancedGroupView"));   // the grid view in which a classification is picked
+            DataRow oRow = RelatedUi.Get<DataSet>(oWbs, "oDsTasks").Tables["TASKS"].Select("TASK_ID = 2")[0];
+            string sShown = string.Join("|", RelatedUi.Answering(() => RelatedUi.Call(oWbs, "SelectTaskGenealogy", oRow), RelatedUi.Pick("GENEALOGY_STRING", "WBS-->ENG-->PRC")));
+
+            Assert.Contains("M_16996", sShown);
+            Assert.Equal("5|U", oRow["GENO_KEY"] + "|" + oRow["ROW_STATUS"]);
+            W.Close(oWbs);
+        }
+
+        /// <summary>
+        /// Pasting tasks with their status moves the workflow users of each source run onto the run of its copy: a task
+        /// whose run stands at its checklist stage is passed over, and the tasks after it are still done.
+        /// </summary>
+        [Fact]
+        public void PastingWithStatus_ATaskAtItsChecklistStageDoesNotStopTheTasksAfterIt()
+        {
+            TestDb.Reset();
+            RelatedUi.oTools = new Shared.Tools();
+            // task 2's run (1) stands at its checklist stage 3; task 3's run (2) at Prepare; the copies 4 and 5 have runs 3 and 4
+            RelatedUi.Query("UPDATE WF_RUN_STAGE_STATUS SET STAGE_TYPE = 1 WHERE ROUTING_ID = 3 RETURNING 1");
+            RelatedUi.Query("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, STATUS, WF_TEAM_ID) VALUES (2, 3, 'TSK', 0, 2), (3, 4, 'TSK', 0, 2), (4, 5, 'TSK', 0, 2) RETURNING 1");
+            RelatedUi.Query("INSERT INTO WF_RUN_STAGE_STATUS (ROUTING_ID, RUN_ID, STAGE_ID, STAGE_TYPE, STATUS) VALUES (10, 2, 1, 0, 0) RETURNING 1");
+            RelatedUi.Query("INSERT INTO WF_RUN_STAGE_RES_LIST (RUN_ID, STAGE_ID, LOGIN_NAME, SEQUENCE) VALUES (1, 3, 'engineer', 1), (2, 1, 'planner', 1) RETURNING 1");
+            DataTable oPasted = new DataTable();
+            foreach (string s in new[] { "TASK_ID", "NEW_TASK_ID", "IS_SUMMARY" }) oPasted.Columns.Add(s, typeof(int));
+            oPasted.Rows.Add(2, 4, 0);
+            oPasted.Rows.Add(3, 5, 0);
+            Shared.Tools oTools = RelatedUi.oTools;
+
+            RelatedUi.Call(new WBSTools(ref oTools), "WFReassignAndBypassTask", oPasted, string.Empty);
+
+            Assert.Equal("ADMIN", RelatedUi.Value("SELECT STRING_AGG(SENT_TO, ',') FROM WF_RUN_ROUTING_HISTORY WHERE RUN_ID = 4"));
+        }
     }
 }

@@ -235,5 +235,21 @@ namespace WorkBreakdown.Tests
             Assert.Empty(Press("tsmSendToPFolder_Click"));
             Assert.Equal("1,2,1", string.Join(",", RelatedUi.Query("SELECT FOLDER_ID, OBJECT_ID, OBJECT_TYPE FROM PERSONAL_FOLDER_OBJECTS").Rows[0].ItemArray));
         }
+
+        /// <summary>
+        /// A property the last stage (Approve) of task 2's workflow team makes mandatory stops the completion of the task
+        /// when the task has no row of property values at all, as it does when the value is empty.
+        /// </summary>
+        [Fact]
+        public void Complete_WithAMandatoryPropertyButNoValuesRow_IsRefused()
+        {
+            RelatedUi.Query("INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, FIELD_NAME, IS_MANDATORY) VALUES (1, 'Purpose', 'PURPOSE', 1) RETURNING 1");
+            RelatedUi.Query("INSERT INTO CUSTOM_OBJECT_TYPE_CHAR_LINK (CHAR_ID, FIELD_NAME, OBJECT_TYPE) VALUES (1, 'PURPOSE', 1) RETURNING 1");
+            RelatedUi.Query("INSERT INTO CUSTOM_OBJ_TYPE_CLASS_LINK (CLASS_ID, FIELD_OBJECT_TYPE, OBJ_TYPE, OBJ_TYPE_ID, O_C_LINK_ID) VALUES (1, 1, 1, 4, 1) RETURNING 1");
+            RelatedUi.Query("INSERT INTO CUSTOM_CLASS_WORKFLOW_LINK (CHAR_ID, CLASS_ID, DESTINATION_STAGE_ID, IS_MANDATORY, O_C_LINK_ID, SOURCE_STAGE_ID, WF_ID, WF_TEAM_ID) VALUES (1, 1, -1, 1, 1, 3, 1, 2) RETURNING 1");
+
+            Assert.Contains("M_5889", Press("tsmComplete_Click"));
+            Assert.Equal("0", RelatedUi.Value("SELECT STATUS FROM WF_RUN_ROUTING_HISTORY WHERE ROUTING_ID = 3"));
+        }
     }
 }

@@ -450,5 +450,29 @@ namespace WorkBreakdown.Tests
         }
 
         #endregion
+
+        /// <summary>
+        /// Under the culture ro-MD, where "Mar" is the short name of Tuesday, an actual finish in March edited in the pivot
+        /// is checked (its en-US text read back in en-US) and saved to the rule.
+        /// </summary>
+        [Fact]
+        public void PivotView_ActualFinishInMarchUnderAMoldovanCulture_IsSavedToTheRule()
+        {
+            JobData.Reset();
+            System.Globalization.CultureInfo oCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ro-MD");
+            try
+            {
+                using (Dialogs oDialogs = new Dialogs())
+                using (WbsWindow oWindow = new WbsWindow())
+                {
+                    oWindow.Run("bbiPivotView_ItemClick");
+                    EditPivotCell(DialogWork.Get<PivotGridControl>(oWindow.Field<frmWBSPivotView>("oView"), "pgcWbsPivot"), "Prepare", "Actual Finish Date", new DateTime(2025, 3, 3));
+                    Assert.Empty(oDialogs.Shown);
+                }
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = oCulture; }
+            Assert.Equal(new DateTime(2025, 3, 3), JobData.Query("SELECT ACT_FINISH_DATE FROM WBS_TASK_RULES WHERE RULE_ID = 1").Rows[0][0]);
+        }
     }
 }

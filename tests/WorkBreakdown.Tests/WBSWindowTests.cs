@@ -257,5 +257,22 @@ namespace WorkBreakdown.Tests
             oProject.Dispose();
             Close(oWbs);
         }
+
+        /// <summary>With a highest TABLE_ID above 1 the task custom properties still load (their table is joined once).</summary>
+        [Fact]
+        public void TaskCustomPropertiesLoadWhenTheHighestTableIdIsAboveOne()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(1);
+            string[] saOut = new string[3];
+            string sErr = string.Empty;
+            RelatedUi.oTools.ExecuteSQL(RelatedUi.oTools.Native, new[] { "ALTER TABLE CUSTOM_TASK_CHAR_DETAILS ADD COLUMN CHAR_1 varchar(100)",
+                "INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, FIELD_NAME, TABLE_ID) VALUES (1, 'Colour', 'CHAR_1', 2)",
+                "INSERT INTO CUSTOM_OBJECT_TYPE_CHAR_LINK (CHAR_ID, FIELD_NAME, OBJECT_TYPE) VALUES (1, 'CHAR_1', 1)" }, ref saOut, ref sErr);
+            object[] aArgs = { null, true, string.Empty };
+
+            Assert.Equal(1, RelatedUi.Call(oWbs, "GetTaskCustomProperty", aArgs));
+            Assert.True(((DataSet)aArgs[0]).Tables[1].Columns.Contains("CHAR_1"), (string)aArgs[2]);
+            Close(oWbs);
+        }
     }
 }
