@@ -160,7 +160,7 @@ namespace WorkBreakdown
         #region Date Validation Method Exceptions
         /// <summary>
         /// Snaps a newly picked day to the project calendar's start time. The result is stored in
-        /// odttimeForcastStartDate, which ridteForecastStDt_ParseEditValue reads.
+        /// odttimeInternalStartDate, the interim start date's own field.
         /// </summary>
         private void ridteIntStDt_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
         {
@@ -215,7 +215,7 @@ namespace WorkBreakdown
                 }
                 // If the string does not parse back, the field stays MinValue. Its hour is then 0,
                 // so the parse handler keeps its own value.
-                DateTime.TryParse(e.NewValue.ToString(), out odttimeForcastStartDate);
+                DateTime.TryParse(e.NewValue.ToString(), out odttimeInternalStartDate);
 
             }
             catch (Exception)
@@ -243,8 +243,8 @@ namespace WorkBreakdown
         }
 
         /// <summary>
-        /// Same snapping as ridteIntStDt_EditValueChanging, and it writes the same
-        /// odttimeForcastStartDate field.
+        /// Same snapping as ridteIntStDt_EditValueChanging, into its own field,
+        /// odttimeConstraintStartDate.
         /// </summary>
         private void ridteConstStDt_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)                
         {
@@ -287,7 +287,7 @@ namespace WorkBreakdown
                         }
                     }
                 }
-                DateTime.TryParse(e.NewValue.ToString(), out odttimeForcastStartDate);
+                DateTime.TryParse(e.NewValue.ToString(), out odttimeConstraintStartDate);
 
             }
             catch (Exception)
@@ -299,7 +299,7 @@ namespace WorkBreakdown
 
         /// <summary>
         /// Finish dates snap to END_TIME, falling back to DAY_END_TIME, so a new day lands on the
-        /// end of the working day. The result goes to odttimeForcastFinishDate.
+        /// end of the working day. The result goes to odttimeConstraintFinishDate.
         /// </summary>
         private void ridteConstFinDt_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
         {
@@ -341,7 +341,7 @@ namespace WorkBreakdown
                         }
                     }
                 }
-                DateTime.TryParse(e.NewValue.ToString(), out odttimeForcastFinishDate);
+                DateTime.TryParse(e.NewValue.ToString(), out odttimeConstraintFinishDate);
 
             }
             catch (Exception)
@@ -572,8 +572,8 @@ namespace WorkBreakdown
         }
 
         /// <summary>
-        /// Same rule, using odttimeForcastStartDate. The forecast, internal and construction start
-        /// handlers all write that field.
+        /// Same rule, using odttimeForcastStartDate, which ridteForecastStDt_EditValueChanging
+        /// writes.
         /// </summary>
         private void ridteForecastStDt_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e)
         {
@@ -596,7 +596,7 @@ namespace WorkBreakdown
         }
 
         /// <summary>
-        /// Same rule, using odttimeForcastFinishDate, which ridteConstFinDt_EditValueChanging
+        /// Same rule, using odttimeForcastFinishDate, which ridteForCastFinDt_EditValueChanging
         /// writes.
         /// </summary>
         private void ridteForCastFinDt_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e)

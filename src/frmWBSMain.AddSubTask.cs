@@ -484,9 +484,9 @@ namespace WorkBreakdown
 								ods.Tables["INPUT_MAIN"].Rows.Add(oDr);
 								ods.AcceptChanges();
 								if (sViewColumns.Trim().Length == 0) ReadVisibleColumns();
-								// The extra field is added on every call, so sViewColumns can end
-								// up with the same name more than once.
-								if (sFieldName.Length > 0) sViewColumns = sViewColumns + "," + sFieldName;
+								// The extra field is added once; a later call finds it already in
+								// sViewColumns.
+								if (sFieldName.Length > 0 && !("," + sViewColumns + ",").Contains("," + sFieldName + ",")) sViewColumns = sViewColumns + "," + sFieldName;
 								// Any of these workflow columns needs the extended task list.
 								if (sViewColumns.Contains("STAGE_NAME") || sViewColumns.Contains("SENT_TO") || sViewColumns.Contains("SENT_DATE")) bView = true;
 								else bView = false;
@@ -495,6 +495,13 @@ namespace WorkBreakdown
 								{
 									if (ods1 != null && ods1.Tables.Count > 0 && ods1.Tables.Contains("TASKS") && ods1.Tables["TASKS"].Rows.Count > 0)
 									{
+										// In the extended view the old rows of the reloaded
+										// tasks are removed first: the merge would not replace
+										// them and the tasks would be listed twice.
+										if (bView)
+											foreach (DataRow drUpdated in ods1.Tables["TASKS"].Rows)
+												foreach (DataRow drOld in oDsTasks.Tables["TASKS"].Select("TASK_ID=" + drUpdated["TASK_ID"].ToString()))
+													oDsTasks.Tables["TASKS"].Rows.Remove(drOld);
 										// Merge by primary key replaces the reloaded rows in
 										// place, so the bound views keep their other rows.
 										oDsTasks.Tables["TASKS"].Merge(ods1.Tables["TASKS"]);

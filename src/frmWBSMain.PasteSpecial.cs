@@ -143,7 +143,8 @@ namespace WorkBreakdown
                         sSQL[1] = "*,SELECT COUNT(1)AS 'ROWCOUNT' FROM WBS_OBJECTS WHERE LINK_TYPE=0 AND TASK_REV_NO=" + iTaskRevNo + " AND TASK_ID=" + iTaskId;
 
                         // GetData returns 1 on success. iDocTaskId is reused here as that return
-                        // code and later as the return of Get_Genealogy_String.
+                        // code, later as the return of Get_Genealogy_String and as the task that
+                        // DocumentRelatedTaskHaveWF finds.
                         iDocTaskId = oTools.GetData(oTools.Native, sSQL, ref ods, ref sError);
 
                         if (iDocTaskId != 1)
@@ -220,7 +221,7 @@ namespace WorkBreakdown
                                                 {
                                                     bRightToChange = true;
                                                 }
-                                                else if (oWBSPublicT.DocumentRelatedTaskHaveWF(Shared.NucleusEnumerators.Nucleus_Objects.DOCUMENT, iTaskId, ref bRightToChange, ref sError) > 1)
+                                                else if ((iDocTaskId = oWBSPublicT.DocumentRelatedTaskHaveWF(Shared.NucleusEnumerators.Nucleus_Objects.DOCUMENT, iTaskId, ref bRightToChange, ref sError)) > 1)
                                                 {
                                                     if (iDocTaskId > 1 && iDocTaskId != iTaskId && bRightToChange)
                                                     {
