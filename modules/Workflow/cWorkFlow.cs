@@ -266,7 +266,7 @@ namespace Workflow
             string sMsg = string.Empty;
             DataTable oDt = OpenRows(sObjectType, new[] { iObjectId }, null, ref sMsg);
             if (oDt == null) { sErr = sMsg; return -1; }
-            odtActivities = oDt;
+            odtActivities = oDt.Copy();
             return 1;
         }
 
