@@ -254,5 +254,25 @@ namespace WorkBreakdown.Tests
 
             Assert.Equal("", sTeam);
         }
+
+        [Fact]
+        public void AnInterimStart_DoesNotReplaceTheForecastStartTypedAfterIt()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            // an open task of a project whose working day starts at 08:30
+            RelatedUi.Query("UPDATE WBS_DETAILS SET STATUS = 0 WHERE TASK_ID = 3 RETURNING 1");
+            RelatedUi.Query("UPDATE CALENDAR_MASTER SET DAY_START_TIME = '08:30' RETURNING 1");
+            RelatedUi.TaskDetails(oWbs, 3, f =>
+            {
+                RelatedUi.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties").SelectedTabPage = f.xtpSchedule;
+                RelatedUi.Call(f, "lnkShwDetails_LinkClicked", null, null);
+                TestDb.Pump();
+                TypeScheduleDate(f, "gcIntStartDate", "15-04-2025 10:00");
+                TypeScheduleDate(f, "gcForcastDate", "22-05-2025 10:00");
+                RelatedUi.Answering(() => RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty));
+            });
+
+            Assert.Equal("2025-05-22 08:30", RelatedUi.Value("SELECT TO_CHAR(FORECAST_START_DATE, 'YYYY-MM-DD HH24:MI') FROM WBS_DETAILS WHERE TASK_ID = 3"));
+        }
     }
 }

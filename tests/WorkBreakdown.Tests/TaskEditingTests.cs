@@ -549,5 +549,25 @@ namespace WorkBreakdown.Tests
 
             Assert.Equal("ADMIN", RelatedUi.Value("SELECT STRING_AGG(SENT_TO, ',') FROM WF_RUN_ROUTING_HISTORY WHERE RUN_ID = 4"));
         }
+
+        [Fact]
+        public void TaskPropertiesOfTwoSelectedTasksInTheExtendedViewListsEachOnceAndAddsTheExtraFieldOnce()
+        {
+            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
+            RelatedUi.Set(oWbs, "sViewColumns", RelatedUi.Get<string>(oWbs, "sViewColumns") + ",STAGE_NAME");   // a workflow stage column is shown
+            RelatedUi.Call(oWbs, "DisplayWBSDetails");
+            RelatedUi.Set(oWbs, "sFieldName", "CLIENT_REF");
+            for (int i = 0; i < 2; i++)
+            {
+                W.Select(oWbs, 3, 5);
+                // the dialog hands both tasks back as updated; the reload question (M_760) is answered Yes
+                W.Press(oWbs, "tsmTaskProperties_Click", f => { if (!(f is frmTaskDetails)) return false; ((frmTaskDetails)f).sUpdatedTaskId = "3,5"; f.Close(); return true; });
+            }
+
+            DataTable oTasks = RelatedUi.Get<DataSet>(oWbs, "oDsTasks").Tables["TASKS"];
+            Assert.Equal("1,1", oTasks.Select("TASK_ID = 3").Length + "," + oTasks.Select("TASK_ID = 5").Length);
+            Assert.Single(RelatedUi.Get<string>(oWbs, "sViewColumns").Split(',').Where(s => s == "CLIENT_REF"));
+            W.Close(oWbs);
+        }
     }
 }
