@@ -731,6 +731,12 @@ namespace WorkBreakdown
                     }
                 }
 
+                // The tasks left in oDtTaskForMU are the updated ones; the WBS window reads them
+                // back from the server by these ids.
+                sUpdatedTaskId = string.Empty;
+                foreach (DataRow drTask in oDtTaskForMU.Rows)
+                    sUpdatedTaskId += (sUpdatedTaskId.Length > 0 ? "," : "") + drTask["TASK_ID"].ToString();
+
                 // iRet holds the result of the last server call made. If the document step ran,
                 // that was a schema call, so success of the task save alone does not decide
                 // whether this message appears.
