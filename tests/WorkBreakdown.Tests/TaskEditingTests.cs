@@ -560,13 +560,20 @@ namespace WorkBreakdown.Tests
             for (int i = 0; i < 2; i++)
             {
                 W.Select(oWbs, 3, 5);
-                // the dialog hands both tasks back as updated; the reload question (M_760) is answered Yes
-                W.Press(oWbs, "tsmTaskProperties_Click", f => { if (!(f is frmTaskDetails)) return false; ((frmTaskDetails)f).sUpdatedTaskId = "3,5"; f.Close(); return true; });
+                // a name typed in the multiple-update dialog and OK save both tasks (M_3673); the reload question (M_760) is answered Yes
+                Assert.Equal("M_3673|M_760", W.Press(oWbs, "tsmTaskProperties_Click", f =>
+                {
+                    if (!(f is frmTaskDetails)) return false;
+                    RelatedUi.Get<TextBox>(f, "txtTaskName").Text = "Checked " + i;
+                    RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty);
+                    return true;
+                }));
             }
 
             DataTable oTasks = RelatedUi.Get<DataSet>(oWbs, "oDsTasks").Tables["TASKS"];
             Assert.Equal("1,1", oTasks.Select("TASK_ID = 3").Length + "," + oTasks.Select("TASK_ID = 5").Length);
             Assert.Single(RelatedUi.Get<string>(oWbs, "sViewColumns").Split(',').Where(s => s == "CLIENT_REF"));
+            Assert.Equal("Checked 1,Checked 1", oTasks.Select("TASK_ID = 3")[0]["TASK_NAME"] + "," + oTasks.Select("TASK_ID = 5")[0]["TASK_NAME"]);
             W.Close(oWbs);
         }
     }
