@@ -516,6 +516,11 @@ namespace WorkBreakdown
 							{
 								try
 								{
+									// In the extended view the old rows go first, as on the Yes path.
+									if (bView)
+										foreach (DataRow drUpdated in dtReregenatedNodes.Rows)
+											foreach (DataRow drOld in oDsTasks.Tables["TASKS"].Select("TASK_ID=" + drUpdated["TASK_ID"].ToString()))
+												oDsTasks.Tables["TASKS"].Rows.Remove(drOld);
 									oDsTasks.Tables["TASKS"].Merge(dtReregenatedNodes.Copy());
 								}
 								catch (Exception)

@@ -543,7 +543,12 @@ namespace WorkBreakdown
                             try
                             {
                                 // A merge failure on the No path is ignored; the tree state is
-                                // still restored below.
+                                // still restored below. In the extended view the old rows go
+                                // first, as on the Yes path.
+                                if (bView)
+                                    foreach (DataRow drUpdated in oTaskDetails.oDtTaskForMU.Rows)
+                                        foreach (DataRow drOld in oDsTasks.Tables["TASKS"].Select("TASK_ID=" + drUpdated["TASK_ID"].ToString()))
+                                            oDsTasks.Tables["TASKS"].Rows.Remove(drOld);
                                 oDsTasks.Tables["TASKS"].Merge(oTaskDetails.oDtTaskForMU.Copy());
                             }
                             catch (Exception exTask)
