@@ -560,20 +560,21 @@ namespace WorkBreakdown.Tests
             for (int i = 0; i < 2; i++)
             {
                 W.Select(oWbs, 3, 5);
-                // a name typed in the multiple-update dialog and OK save both tasks (M_3673); the reload question (M_760) is answered Yes
+                // a name typed in the multiple-update dialog and OK save both tasks (M_3673); the reload question (M_760) is answered Yes, then No
                 Assert.Equal("M_3673|M_760", W.Press(oWbs, "tsmTaskProperties_Click", f =>
                 {
                     if (!(f is frmTaskDetails)) return false;
                     RelatedUi.Get<TextBox>(f, "txtTaskName").Text = "Checked " + i;
                     RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty);
                     return true;
-                }));
+                }, f => i == 1 && RelatedUi.Click(f, "No")));
             }
 
             DataTable oTasks = RelatedUi.Get<DataSet>(oWbs, "oDsTasks").Tables["TASKS"];
             Assert.Equal("1,1", oTasks.Select("TASK_ID = 3").Length + "," + oTasks.Select("TASK_ID = 5").Length);
             Assert.Single(RelatedUi.Get<string>(oWbs, "sViewColumns").Split(',').Where(s => s == "CLIENT_REF"));
-            Assert.Equal("Checked 1,Checked 1", oTasks.Select("TASK_ID = 3")[0]["TASK_NAME"] + "," + oTasks.Select("TASK_ID = 5")[0]["TASK_NAME"]);
+            // the Yes reload listed the saved names; the No answer lists the dialog's rows, read before it (no reload)
+            Assert.Equal("Checked 0,Checked 0", oTasks.Select("TASK_ID = 3")[0]["TASK_NAME"] + "," + oTasks.Select("TASK_ID = 5")[0]["TASK_NAME"]);
             W.Close(oWbs);
         }
     }
