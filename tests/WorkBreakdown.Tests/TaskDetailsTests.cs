@@ -214,27 +214,6 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void AnInterimFinish_DoesNotReplaceTheForecastFinishTypedAfterIt()
-        {
-            frmWBSMain oWbs = RelatedUi.OpenWbs(3);
-            // an open task (its interim dates take edits) of a project whose working day ends at 17:30
-            RelatedUi.Query("UPDATE WBS_DETAILS SET STATUS = 0 WHERE TASK_ID = 3 RETURNING 1");
-            RelatedUi.Query("UPDATE CALENDAR_MASTER SET DAY_END_TIME = '17:30' RETURNING 1");
-            RelatedUi.TaskDetails(oWbs, 3, f =>
-            {
-                // the interim dates are among the advanced details of the schedule tab
-                RelatedUi.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties").SelectedTabPage = f.xtpSchedule;
-                RelatedUi.Call(f, "lnkShwDetails_LinkClicked", null, null);
-                TestDb.Pump();
-                TypeScheduleDate(f, "gcInstFinDate", "15-04-2025 10:00");
-                TypeScheduleDate(f, "gcForecastFinish", "22-05-2025 10:00");
-                RelatedUi.Answering(() => RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty));
-            });
-
-            Assert.Equal("2025-05-22 17:30", RelatedUi.Value("SELECT TO_CHAR(FORECAST_FINISH_DATE, 'YYYY-MM-DD HH24:MI') FROM WBS_DETAILS WHERE TASK_ID = 3"));
-        }
-
-        [Fact]
         public void TheGenealogyDefaults_GiveNoWorkflowToATaskWhoseDocumentsAnotherTasksRunningWorkflowRoutes()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
@@ -256,23 +235,26 @@ namespace WorkBreakdown.Tests
         }
 
         [Fact]
-        public void AnInterimStart_DoesNotReplaceTheForecastStartTypedAfterIt()
+        public void InterimDates_DoNotReplaceTheForecastDatesTypedAfterThem()
         {
             frmWBSMain oWbs = RelatedUi.OpenWbs(3);
-            // an open task of a project whose working day starts at 08:30
+            // an open task (its interim dates take edits) of a project whose working day runs from 08:30 to 17:30
             RelatedUi.Query("UPDATE WBS_DETAILS SET STATUS = 0 WHERE TASK_ID = 3 RETURNING 1");
-            RelatedUi.Query("UPDATE CALENDAR_MASTER SET DAY_START_TIME = '08:30' RETURNING 1");
+            RelatedUi.Query("UPDATE CALENDAR_MASTER SET DAY_START_TIME = '08:30', DAY_END_TIME = '17:30' RETURNING 1");
             RelatedUi.TaskDetails(oWbs, 3, f =>
             {
+                // the interim dates are among the advanced details of the schedule tab
                 RelatedUi.Get<DevExpress.XtraTab.XtraTabControl>(f, "xtcTaskProperties").SelectedTabPage = f.xtpSchedule;
                 RelatedUi.Call(f, "lnkShwDetails_LinkClicked", null, null);
                 TestDb.Pump();
                 TypeScheduleDate(f, "gcIntStartDate", "15-04-2025 10:00");
+                TypeScheduleDate(f, "gcInstFinDate", "16-04-2025 10:00");
                 TypeScheduleDate(f, "gcForcastDate", "22-05-2025 10:00");
+                TypeScheduleDate(f, "gcForecastFinish", "23-05-2025 10:00");
                 RelatedUi.Answering(() => RelatedUi.Call(f, "btnOk_Click", null, EventArgs.Empty));
             });
 
-            Assert.Equal("2025-05-22 08:30", RelatedUi.Value("SELECT TO_CHAR(FORECAST_START_DATE, 'YYYY-MM-DD HH24:MI') FROM WBS_DETAILS WHERE TASK_ID = 3"));
+            Assert.Equal("2025-05-22 08:30|2025-05-23 17:30", RelatedUi.Value("SELECT TO_CHAR(FORECAST_START_DATE, 'YYYY-MM-DD HH24:MI') || '|' || TO_CHAR(FORECAST_FINISH_DATE, 'YYYY-MM-DD HH24:MI') FROM WBS_DETAILS WHERE TASK_ID = 3"));
         }
     }
 }
