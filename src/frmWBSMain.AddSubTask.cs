@@ -498,10 +498,7 @@ namespace WorkBreakdown
 										// In the extended view the old rows of the reloaded
 										// tasks are removed first: the merge would not replace
 										// them and the tasks would be listed twice.
-										if (bView)
-											foreach (DataRow drUpdated in ods1.Tables["TASKS"].Rows)
-												foreach (DataRow drOld in oDsTasks.Tables["TASKS"].Select("TASK_ID=" + drUpdated["TASK_ID"].ToString()))
-													oDsTasks.Tables["TASKS"].Rows.Remove(drOld);
+										if (bView) RemoveTaskRows(ods1.Tables["TASKS"]);
 										// Merge by primary key replaces the reloaded rows in
 										// place, so the bound views keep their other rows.
 										oDsTasks.Tables["TASKS"].Merge(ods1.Tables["TASKS"]);
@@ -517,10 +514,7 @@ namespace WorkBreakdown
 								try
 								{
 									// In the extended view the old rows go first, as on the Yes path.
-									if (bView)
-										foreach (DataRow drUpdated in dtReregenatedNodes.Rows)
-											foreach (DataRow drOld in oDsTasks.Tables["TASKS"].Select("TASK_ID=" + drUpdated["TASK_ID"].ToString()))
-												oDsTasks.Tables["TASKS"].Rows.Remove(drOld);
+									if (bView) RemoveTaskRows(dtReregenatedNodes);
 									oDsTasks.Tables["TASKS"].Merge(dtReregenatedNodes.Copy());
 								}
 								catch (Exception)

@@ -523,9 +523,7 @@ namespace WorkBreakdown
                                     // removed before merging, as in UpdateTaskDetails, because the
                                     // merge would not replace them and the tasks would be listed twice.
                                     if (bView)
-                                        foreach (DataRow drUpdated in oDsGetDetails.Tables["TASKS"].Rows)
-                                            foreach (DataRow drOld in oDsTasks.Tables["TASKS"].Select("TASK_ID=" + drUpdated["TASK_ID"].ToString()))
-                                                oDsTasks.Tables["TASKS"].Rows.Remove(drOld);
+                                        RemoveTaskRows(oDsGetDetails.Tables["TASKS"]);
                                     // The merge updates rows that already exist by primary key and
                                     // adds rows that are new. AcceptChanges then marks them
                                     // unchanged so they do not show as pending edits.
@@ -546,9 +544,7 @@ namespace WorkBreakdown
                                 // still restored below. In the extended view the old rows go
                                 // first, as on the Yes path.
                                 if (bView)
-                                    foreach (DataRow drUpdated in oTaskDetails.oDtTaskForMU.Rows)
-                                        foreach (DataRow drOld in oDsTasks.Tables["TASKS"].Select("TASK_ID=" + drUpdated["TASK_ID"].ToString()))
-                                            oDsTasks.Tables["TASKS"].Rows.Remove(drOld);
+                                    RemoveTaskRows(oTaskDetails.oDtTaskForMU);
                                 oDsTasks.Tables["TASKS"].Merge(oTaskDetails.oDtTaskForMU.Copy());
                             }
                             catch (Exception exTask)
@@ -575,6 +571,17 @@ namespace WorkBreakdown
             }
         }
         
+        /// <summary>
+        /// Removes from the task list the rows of the tasks in <paramref name="dtTasks"/>, before rows of the
+        /// same tasks are merged in the extended view, where the merge would not replace them.
+        /// </summary>
+        private void RemoveTaskRows(DataTable dtTasks)
+        {
+            foreach (DataRow drUpdated in dtTasks.Rows)
+                foreach (DataRow drOld in oDsTasks.Tables["TASKS"].Select("TASK_ID=" + drUpdated["TASK_ID"].ToString()))
+                    oDsTasks.Tables["TASKS"].Rows.Remove(drOld);
+        }
+
         //to refresh the updated task in the task list
         private void UpdateTaskDetails(frmTaskDetails oTaskDetails)
         {
